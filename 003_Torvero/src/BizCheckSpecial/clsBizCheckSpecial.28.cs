@@ -1,0 +1,957 @@
+using Torvero.Conn;
+using Torvero.Function;
+using System;
+using System.Collections;
+
+namespace Torvero.BizCheckSpecial
+{
+	public partial class clsBizCheckSpecial
+	{
+		private int tr_expert_check_0207010001(S_TASK[] sPrmTaskArr)
+		{
+			string text = "";
+			int num = 0;
+			int num2 = 0;
+			int num3 = 0;
+			int num4 = 0;
+			int num5 = 0;
+			int num6 = 0;
+			int num7 = 0;
+			int num8 = 0;
+			double num9 = 0.0;
+			double num10 = 0.0;
+			double num11 = 0.0;
+			double num13 = 0.0;
+			double num14 = 0.0;
+			string text2 = "".PadRight(5);
+			string text3 = "";
+			string empty = string.Empty;
+			num14 = 0.0;
+			num9 = 0.0;
+			num5 = nTaskCnt;
+			// The sort must run before the scan: every grouping loop below relies on items with
+			// the same rule number and treatment code sitting next to each other.
+			tr_expert_process_sort(sPrmTaskArr, ref num5, 3);
+			int num15 = num4 = 0;
+			S_TASK val = sPrmTaskArr[num4];
+			S_TASK val2 = sPrmTaskArr[num15];
+			num = tr_expert_one_ibwon("ALL");
+			num2 = tr_expert_sujin_io_count("1");
+			num8 = 1;
+			while (true)
+			{
+				// A group ends when the rule number changes or the code matches neither the
+				// current code nor its paired code, so B3120 and C3825 items are summed as one
+				// group.
+				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0 || (TrFuncs.StrNCmp(val.sItem.cDivCd, text3, 5) != 0 && TrFuncs.StrNCmp(val.sItem.cDivCd, text, 5) != 0))
+				{
+					// Totals are checked only when the previous group had a positive quantity; on
+					// the first pass both are zero, so nothing is evaluated before the first group
+					// is set up.
+					if (num14 + num9 != 0.0)
+					{
+						// num8 is the limit of 1 unit for the whole group, e.g. totals of 1.5 in
+						// one group go over it by 0.5.
+						if (num14 > (double)num8)
+						{
+							if (num3 > 0 && num5 > 0)
+							{
+								tr_expert_jrnae_apit_rtn(sPrmTaskArr, num15, text2, "ALL", "A", 0.0, "02070102", "B", "X");
+							}
+							else if (num5 > 0 && num3 == 0)
+							{
+								if (num > 0 || num2 > 1)
+								{
+									S_TASK val3 = val2;
+									int num16 = num15;
+									num6 = 0;
+									text2 = "";
+									TrFuncs.StrNCpy(ref text2, val3.sItem.cSpecSeqNo, 5);
+									while (true)
+									{
+										if (TrFuncs.StrNCmp(val3.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val3.sItem.cDivCd, text3, 5) != 0)
+										{
+											if (TrFuncs.StrNCmp(val3.cRuleNo, strRuleNum, 10) != 0)
+											{
+												break;
+											}
+											TrFuncs.StrNCpy(ref text2, val3.sItem.cSpecSeqNo, 5);
+											num6 = tr_expert_one_ibwon(text2);
+										}
+										num16++;
+										if (num16 >= sPrmTaskArr.Length)
+										{
+											break;
+										}
+										val3 = sPrmTaskArr[num16];
+									}
+								}
+								else
+								{
+									S_TASK val4 = val2;
+									int num16 = num15;
+									num10 = (num13 = 0.0);
+									while (TrFuncs.StrNCmp(val4.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(val4.sItem.cDivCd, text3, 5) == 0)
+									{
+										if (tr_expert_special_fetch(val4, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val4, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val4, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val4, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val4.sItem.cDivTypeCd == "1"))
+										{
+											num10 += (double)val4.sItem.lMdcnExecFreq;
+										}
+										else
+										{
+											num10 += val4.sItem.fDdMqtyExecFreq * (double)val4.sItem.lMdcnExecFreq;
+										}
+										num13 = val4.sItem.fDdMqtyExecFreq * (double)val4.sItem.lMdcnExecFreq;
+										// num10 is a running total, so only the item that first
+										// pushes it over the limit, and items after it, are
+										// reduced.
+										if (num10 > (double)num8)
+										{
+											// Excess over the limit, e.g. running total 2.5 with
+											// limit 1 gives 0.5 to take off this item.
+											double num17 = num10 - (double)num8;
+											int num18 = tr_Expert_lm_double_check(sPrmTaskArr, num15, val4.sItem.cDivCd);
+											// If the excess is more than this item's own quantity
+											// the item is zeroed; otherwise it is kept as one
+											// execution whose daily quantity is the remainder,
+											// e.g. 2 x 1 = 2 minus excess 0.5 leaves 1.5 x 1.
+											if (num17 > val4.sItem.fDdMqtyExecFreq * (double)val4.sItem.lMdcnExecFreq)
+											{
+												// Changing lMdcnExecFreq here changes what the outer
+												// loop sees only if S_TASK is a reference type; the
+												// later records use this same object.
+												val4.sItem.lMdcnExecFreq = 0L;
+												tr_expert_jrnae_jojung_insert(val4, "02070101", "B", (num18 == 0) ? "X" : "Y");
+											}
+											else
+											{
+												val4.sItem.lMdcnExecFreq = 1L;
+												val4.sItem.fDdMqtyExecFreq = num13 - num17;
+												tr_expert_jrnae_jojung_insert(val4, "02070101", "B", (num18 == 0) ? "X" : "Y");
+											}
+										}
+										num16++;
+										if (num16 >= sPrmTaskArr.Length)
+										{
+											break;
+										}
+										val4 = sPrmTaskArr[num16];
+									}
+								}
+							}
+							else
+							{
+								S_TASK val5 = val2;
+								int num16 = num15;
+								num10 = (num13 = 0.0);
+								while (TrFuncs.StrNCmp(val5.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(val5.sItem.cDivCd, text3, 5) == 0)
+								{
+									if (tr_expert_special_fetch(val5, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val5, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val5, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val5, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val5.sItem.cDivTypeCd == "1"))
+									{
+										num10 += (double)val5.sItem.lMdcnExecFreq;
+									}
+									else
+									{
+										num10 += val5.sItem.fDdMqtyExecFreq * (double)val5.sItem.lMdcnExecFreq;
+									}
+									num13 = val5.sItem.fDdMqtyExecFreq * (double)val5.sItem.lMdcnExecFreq;
+									if (num10 > (double)num8)
+									{
+										double num17 = num10 - (double)num8;
+										int num18 = tr_Expert_lm_double_check(sPrmTaskArr, num15, val5.sItem.cDivCd);
+										if (num17 > val5.sItem.fDdMqtyExecFreq * (double)val5.sItem.lMdcnExecFreq)
+										{
+											val5.sItem.lMdcnExecFreq = 0L;
+											tr_expert_jrnae_jojung_insert(val5, "02070101", "B", (num18 == 0) ? "X" : "Y");
+										}
+										else
+										{
+											val5.sItem.lMdcnExecFreq = 1L;
+											val5.sItem.fDdMqtyExecFreq = num13 - num17;
+											tr_expert_jrnae_jojung_insert(val5, "02070101", "B", (num18 == 0) ? "X" : "Y");
+										}
+									}
+									num16++;
+									if (num16 >= sPrmTaskArr.Length)
+									{
+										break;
+									}
+									val5 = sPrmTaskArr[num16];
+								}
+							}
+						}
+						else
+						{
+							S_TASK val6 = val2;
+							int num19 = num15;
+							num13 = (num10 = 0.0);
+							text2 = "";
+							// This branch resets the running total for each new cSpecSeqNo, so the
+							// limit of num7 = 1 applies per sequence number rather than per group.
+							while (TrFuncs.StrNCmp(val6.sItem.cDivCd, text3, 5) == 0)
+							{
+								if (TrFuncs.StrNCmp(val6.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val6.sItem.cSpecSeqNo, text2, 5) != 0)
+								{
+									if (TrFuncs.StrNCmp(val6.cRuleNo, strRuleNum, 10) != 0)
+									{
+										break;
+									}
+									TrFuncs.StrNCpy(ref text2, val6.sItem.cSpecSeqNo, 5);
+									num7 = 1;
+									num6 = tr_expert_one_ibwon(text2);
+									num10 = 0.0;
+								}
+								if (tr_expert_special_fetch(val6, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val6, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val6, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val6, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val6.sItem.cDivTypeCd == "1"))
+								{
+									num10 += (double)val6.sItem.lMdcnExecFreq;
+								}
+								else
+								{
+									num10 += val6.sItem.fDdMqtyExecFreq * (double)val6.sItem.lMdcnExecFreq;
+								}
+								num13 = val6.sItem.fDdMqtyExecFreq * (double)val6.sItem.lMdcnExecFreq;
+								// Items are cut only when the clause class is '2' or
+								// tr_expert_one_ibwon returned zero for the sequence; otherwise
+								// they are summed but left unchanged.
+								if (tr_Expert_ge_clause_cls(text2) == '2' || num6 == 0)
+								{
+									if (num10 > (double)num7)
+									{
+										double num17 = num10 - (double)num7;
+										if (num17 > val6.sItem.fDdMqtyExecFreq * (double)val6.sItem.lMdcnExecFreq)
+										{
+											val6.sItem.lMdcnExecFreq = 0L;
+											tr_expert_jrnae_jojung_insert(val6, "02070101", "B", "X");
+										}
+										else
+										{
+											val6.sItem.lMdcnExecFreq = 1L;
+											val6.sItem.fDdMqtyExecFreq = num13 - num17;
+											tr_expert_jrnae_jojung_insert(val6, "02070101", "B", "X");
+										}
+									}
+								}
+								num19++;
+								if (num19 >= sPrmTaskArr.Length)
+								{
+									break;
+								}
+								val6 = sPrmTaskArr[num19];
+							}
+						}
+					}
+					// Only after the last group is flushed does a rule number change end the scan;
+					// the trailing empty S_TASK makes sure that flush happens at the end of the
+					// array.
+					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					{
+						break;
+					}
+					// B3120 and C3825 are each other's partner code; any other code is its own
+					// partner, so the second test in the group check simply repeats the first.
+					TrFuncs.StrNCpy(ref text3, val.sItem.cDivCd, 5);
+					if (TrFuncs.StrNCmp(text3, "B3120", 5) == 0)
+					{
+						TrFuncs.StrNCpy(ref text, "C3825", 5);
+					}
+					else if (TrFuncs.StrNCmp(text3, "C3825", 5) == 0)
+					{
+						TrFuncs.StrNCpy(ref text, "B3120", 5);
+					}
+					else
+					{
+						TrFuncs.StrNCpy(ref text, val.sItem.cDivCd, 5);
+					}
+					val2 = val;
+					num15 = num4;
+					// All group totals and counters go back to zero at each group boundary so one
+					// group's amounts never carry over into the next.
+					num14 = (num9 = (num11 = 0.0));
+					num5 = (num3 = 0);
+				}
+				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				{
+					if (TrFuncs.StrNCmp(val.sItem.cDivCd, "B3120", 5) == 0 || TrFuncs.StrNCmp(val.sItem.cDivCd, "C3825", 5) == 0)
+					{
+						if (tr_expert_special_fetch(val, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val.sItem.cDivTypeCd == "1"))
+						{
+							// Items with a JS005 to JS008 flag, or a type-1 item under use mode 3,
+							// count by execution frequency only, in num9, and not by daily
+							// quantity times frequency.
+							num9 += (int)val.sItem.lMdcnExecFreq;
+						}
+						else
+						{
+							num14 += val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq;
+							num11 += val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq;
+						}
+					}
+					else
+					{
+						num14 += val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq;
+					}
+					// Clause class '1' items are counted in num5 and all others in num3; the mix
+					// of the two decides which of the three branches above is used.
+					if (tr_Expert_ge_clause_cls(val.sItem.cSpecSeqNo) == '1')
+					{
+						num5++;
+					}
+					else
+					{
+						num3++;
+					}
+				}
+				num4++;
+				if (num4 >= sPrmTaskArr.Length)
+				{
+					// Past the end, an empty S_TASK stands in as the current item so the boundary
+					// test fires once more and the last group is flushed.
+					val = new S_TASK();
+				}
+				else
+				{
+					val = sPrmTaskArr[num4];
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Returns 1 when the distinct sequence numbers with this code, from the given index to the
+		/// end of the same rule run, fill at least 10 characters of the '|' list, e.g. two
+		/// 5-character numbers give "xxxxx|yyyyy|", which is 12; otherwise 0.
+		/// </summary>
+		private int tr_Expert_lm_double_check(S_TASK[] sPrmTaskArr, int iPrmTaskArr, string cCode)
+		{
+			string text = "";
+			string text2 = "";
+			S_TASK val = sPrmTaskArr[iPrmTaskArr];
+			TrFuncs.StrNCpy(ref text, val.cRuleNo, 10);
+			do
+			{
+				// Only the first 9 characters of the code are compared, and IndexOf on the joined
+				// list keeps each sequence number in it only once.
+				if (TrFuncs.StrNCmp(cCode, val.sItem.cDivCd, 9) == 0 && text2.IndexOf(val.sItem.cSpecSeqNo) == -1)
+				{
+					TrFuncs.StrCat(ref text2, val.sItem.cSpecSeqNo);
+					TrFuncs.StrCat(ref text2, "|");
+				}
+				iPrmTaskArr++;
+				if (iPrmTaskArr >= sPrmTaskArr.Length)
+				{
+					val = new S_TASK();
+				}
+				else
+				{
+					val = sPrmTaskArr[iPrmTaskArr];
+				}
+			}
+			while (TrFuncs.StrNCmp(val.cRuleNo, text, 10) == 0);
+			if (TrFuncs.LenX(text2) >= 10)
+			{
+				return 1;
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Checks executions per sequence number against the per-period limits from
+		/// tr_expert_week_chk; there is room for at most 31 sequence numbers.
+		/// </summary>
+		private int tr_expert_check_0207020001(S_TASK[] sPrmTaskArr)
+		{
+			int i;
+			int num = 0;
+			int num2 = 0;
+			int num3 = 0;
+			int num4 = 0;
+			int num5 = 0;
+			int[] array = new int[31];
+			int[] array2 = new int[31];
+			string[] array3 = new string[31];
+			char c = 'N';
+			S_TASK val;
+			int num6 = 0;
+			string empty = string.Empty;
+			string empty2 = string.Empty;
+			string text = "".PadRight(5);
+			string text2 = "";
+			int num7 = 0;
+			array = new int[31];
+			array2 = new int[31];
+			array3 = new string[31];
+			for (int j = 0; j < 31; j++)
+			{
+				array[j] = 0;
+				array2[j] = 0;
+				array3[j] = "";
+			}
+			text2 = "";
+			num7 = 0;
+			num4 = nTaskCnt;
+			tr_expert_process_sort(sPrmTaskArr, ref num4, 2);
+			int num8 = num6 = 0;
+			val = sPrmTaskArr[num6];
+			// Every array element is stored; more than 31 items would go beyond array3.
+			for (int k = 0; k < sPrmTaskArr.Length; k++)
+			{
+				empty = sPrmTaskArr[k].sItem.cSpecSeqNo;
+				array3[num3++] = empty;
+			}
+			array2[0] = num3;
+			array2[1] = 2;
+			num5 = tr_expert_week_chk(array3, array2);
+			// The first num3 - num4 sequence numbers make the in-range list; a group whose
+			// sequence number is in it is checked against the overall total num5, and any other
+			// group against each slot's limit.
+			for (i = 0; i < num3 - num4; i++)
+			{
+				TrFuncs.StrCat(ref text2, array3[i]);
+				TrFuncs.StrCat(ref text2, "|");
+			}
+			while (true)
+			{
+				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val.sItem.cDivCd, empty2, 5) != 0 || text2.IndexOf(val.sItem.cSpecSeqNo) == -1)
+				{
+					// A 0207020002 item with no 0207020001 result already recorded for it gets its
+					// own 02070202 record.
+					if (val.sItem != null && val.cRuleNo.Trim() == "0207020002" && tr_expert_sang_exists_check(val, "0207020001", "I", "X") != 'Y')
+					{
+						tr_expert_jrnae_jojung_insert(val, "02070202", "B", "X");
+					}
+					if (num7 != 0)
+					{
+						if (text2.IndexOf(text) != -1)
+						{
+							// A total over the overall limit num5 flags the whole group; otherwise
+							// each slot in range is compared with its own limit.
+							if (num7 > num5)
+							{
+								c = 'Y';
+							}
+							num2 = 0;
+							num = num3 - num4;
+						}
+						else
+						{
+							num2 = num3 - num4;
+							num = num3;
+						}
+						if (c == 'N')
+						{
+							for (i = num2; i < num; i++)
+							{
+								if (array[i] > array2[i])
+								{
+									if (text2.IndexOf(text) == -1)
+									{
+										tr_expert_jrnae_apit_rtn(sPrmTaskArr, num8, text, "ALL", "A", 0.0, "02070201", "B", "X");
+									}
+									else
+									{
+										c = 'Y';
+									}
+								}
+							}
+						}
+						if (c == 'Y')
+						{
+							tr_expert_jrnae_jojung_insert(sPrmTaskArr[num8], "02070201", "B", "X");
+						}
+					}
+					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					{
+						break;
+					}
+					// Starting a new group clears the per-slot counts in array but keeps the
+					// limits in array2.
+					num8 = num6;
+					TrFuncs.StrNCpy(ref empty2, val.sItem.cDivCd, 5);
+					TrFuncs.StrNCpy(ref text, val.sItem.cSpecSeqNo, 5);
+					num7 = 0;
+					array = new int[31];
+					for (int num11 = 0; num11 < 31; num11++)
+					{
+						array[num11] = 0;
+					}
+					c = 'N';
+				}
+				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				{
+					num7 += (int)val.sItem.lMdcnExecFreq;
+					for (i = 0; i < num3; i++)
+					{
+						if (TrFuncs.StrNCmp(array3[i], val.sItem.cSpecSeqNo, 5) == 0)
+						{
+							array[i] += (int)val.sItem.lMdcnExecFreq;
+						}
+					}
+				}
+				num6++;
+				if (num6 >= sPrmTaskArr.Length)
+				{
+					val = new S_TASK();
+				}
+				else
+				{
+					val = sPrmTaskArr[num6];
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Works like the 0207020001 check but takes its sequence-number list from the string the
+		/// sort returns and splits by rule number only, with period mode 3.
+		/// </summary>
+		private int tr_expert_check_0207030001(S_TASK[] sPrmTaskArr)
+		{
+			int i;
+			int num = 0;
+			int num2 = 0;
+			int num3 = 0;
+			int num4 = 0;
+			char c = 'N';
+			int num5 = 0;
+			int[] array = new int[31];
+			int[] array2 = new int[31];
+			string[] array3 = new string[31];
+			string empty = string.Empty;
+			int num6 = 0;
+			S_TASK val;
+			int num7;
+			int num8;
+			string text = "".PadRight(5);
+			array = new int[31];
+			array2 = new int[31];
+			array3 = new string[31];
+			for (int j = 0; j < 31; j++)
+			{
+				array[j] = 0;
+				array2[j] = 0;
+				array3[j] = "";
+			}
+			empty = "";
+			num6 = 0;
+			num4 = nTaskCnt;
+			string text2 = tr_expert_process_sort(sPrmTaskArr, ref num4, 2);
+			num7 = num8 = 0;
+			val = sPrmTaskArr[num8];
+			string[] array4 = text2.Split("|".ToCharArray());
+			foreach (string text4 in array4)
+			{
+				// Parsing stops at the first empty piece, so the list's closing '|' adds no empty
+				// slot.
+				if (text4.Equals(string.Empty))
+				{
+					break;
+				}
+				array3[num3++] = text4;
+			}
+			array2[0] = num3;
+			array2[1] = 3;
+			num5 = tr_expert_week_chk(array3, array2);
+			for (i = 0; i < num3 - num4; i++)
+			{
+				TrFuncs.StrCat(ref empty, array3[i]);
+				TrFuncs.StrCat(ref empty, "|");
+			}
+			while (true)
+			{
+				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+				{
+					if (num6 != 0 && TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					{
+						if (empty.IndexOf(text) != -1)
+						{
+							if (num6 > num5)
+							{
+								c = 'Y';
+							}
+							num2 = 0;
+							num = num3 - num4;
+						}
+						else
+						{
+							num2 = num3 - num4;
+							num = num3;
+							// When the first slot's count alone is over num5 and the list holds at
+							// least one 5-character number, the group is flagged.
+							if (array[0] > num5 && TrFuncs.LenX(empty) >= 5)
+							{
+								c = 'Y';
+							}
+							for (i = num2; i < num; i++)
+							{
+								if (array[i] > array2[i])
+								{
+									if (empty.IndexOf(text) == -1)
+									{
+										tr_expert_jrnae_apit_rtn(sPrmTaskArr, num7, text, "ALL", "A", 0.0, "02070301", "B", "X");
+									}
+									else
+									{
+										c = 'Y';
+									}
+								}
+							}
+						}
+						if (c == 'Y')
+						{
+							tr_expert_jrnae_apit_rtn(sPrmTaskArr, num7, text, "ALL", "A", 0.0, "02070301", "B", "X");
+						}
+					}
+					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					{
+						break;
+					}
+					num7 = num8;
+					num6 = 0;
+					array = new int[31];
+					for (int num12 = 0; num12 < 31; num12++)
+					{
+						array[num12] = 0;
+					}
+					c = 'N';
+				}
+				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				{
+					num6 += (int)val.sItem.lMdcnExecFreq;
+					TrFuncs.StrNCpy(ref text, val.sItem.cSpecSeqNo, 5);
+					for (i = 0; i < num3; i++)
+					{
+						if (TrFuncs.StrNCmp(array3[i], val.sItem.cSpecSeqNo, 5) == 0)
+						{
+							array[i] += (int)val.sItem.lMdcnExecFreq;
+						}
+					}
+				}
+				num8++;
+				if (num8 >= sPrmTaskArr.Length)
+				{
+					val = new S_TASK();
+				}
+				else
+				{
+					val = sPrmTaskArr[num8];
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Limits executions per sequence number and code to the number of days from
+		/// tr_Expert_ge_inoutday, and the per-day quantity to 1, or 2 for E6532.
+		/// </summary>
+		private int tr_expert_check_0207040001(S_TASK[] sPrmTaskArr)
+		{
+			ArrayList arrayList = new ArrayList();
+			ArrayList arrayList2 = new ArrayList();
+			int num = 0;
+			int num2 = 0;
+			int num3 = 0;
+			string cCode = "".PadRight(5);
+			string empty2 = string.Empty;
+			if (cIsSort == 'Y')
+			{
+				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+			}
+			int num4 = 0;
+			int num7;
+			int num5 = num7 = 0;
+			S_TASK val = sPrmTaskArr[num7];
+			S_TASK val2 = sPrmTaskArr[num5];
+			while (true)
+			{
+				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val.sItem.cSpecSeqNo, cCode, 5) != 0 || TrFuncs.StrNCmp(val.sItem.cDivCd, empty2, 5) != 0)
+				{
+					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					{
+						break;
+					}
+					if (TrFuncs.StrNCmp(val.sItem.cDivCd, empty2, 5) != 0 || TrFuncs.StrNCmp(val.sItem.cSpecSeqNo, cCode, 5) != 0)
+					{
+						TrFuncs.StrNCpy(ref empty2, val.sItem.cDivCd, 5);
+						TrFuncs.StrNCpy(ref cCode, val.sItem.cSpecSeqNo, 5);
+						// num4 is the group's total count, worked out in advance so the E6532
+						// branch can compare the whole group at once, while num2 grows item by
+						// item.
+						num = tr_Expert_ge_inoutday(cCode);
+						num4 = 0;
+						num2 = 0;
+						val2 = val;
+						num5 = num7;
+						while (TrFuncs.StrNCmp(val2.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(val2.sItem.cSpecSeqNo, cCode, 5) == 0 && TrFuncs.StrNCmp(val2.sItem.cDivCd, empty2, 5) == 0)
+						{
+							if (val2.sItem.fDdMqtyExecFreq * (double)val2.sItem.lMdcnExecFreq > 0.0)
+							{
+								num4 += (int)val2.sItem.lMdcnExecFreq;
+							}
+							num5++;
+							if (num5 >= sPrmTaskArr.Length)
+							{
+								break;
+							}
+							val2 = sPrmTaskArr[num5];
+						}
+					}
+				}
+				double num6 = tr_expert_iltu_sum(val, ref arrayList, ref arrayList2, '1');
+				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				{
+					if (TrFuncs.StrNCmp(val.sItem.cDivCd, "E6532", 5) != 0)
+					{
+						if (num6 > 1.0)
+						{
+							val.sItem.fDdMqtyExecFreq = 1.0;
+							tr_expert_jrnae_jojung_insert(val, "02070402", "B", "X");
+						}
+						num2 += (int)val.sItem.lMdcnExecFreq;
+						// An MT001 'H' flag on the item lifts the day limit. The excess is taken
+						// off this item, and it is zeroed if the excess is larger, e.g. limit 5
+						// with running count 7 takes 2 away.
+						if (num2 > num && tr_expert_special_fetch(val, 'I', "MT001", "H", true) != 'Y')
+						{
+							num3 = num2 - num;
+							if (num3 > val.sItem.lMdcnExecFreq)
+							{
+								val.sItem.lMdcnExecFreq = 0L;
+							}
+							else
+							{
+								val.sItem.lMdcnExecFreq -= num3;
+							}
+							tr_expert_jrnae_jojung_insert(val, "02070401", "B", "X");
+						}
+					}
+					else
+					{
+						if (num6 > 1.0)
+						{
+							if (tr_expert_special_fetch(val, 'I', "JT001", "B", true) != 'Y')
+							{
+								tr_expert_jrnae_msg(val, "02070401", "X", '1');
+							}
+							else if (val.sItem.fDdMqtyExecFreq > 2.0)
+							{
+								val.sItem.fDdMqtyExecFreq = 2.0;
+								tr_expert_jrnae_jojung_insert(val, "02070403", "B", "X");
+							}
+						}
+						if (num4 > num)
+						{
+							tr_expert_jrnae_jojung_insert(val, "02070404", "B", "X");
+						}
+					}
+				}
+				num7++;
+				if (num7 >= sPrmTaskArr.Length)
+				{
+					val = new S_TASK();
+				}
+				else
+				{
+					val = sPrmTaskArr[num7];
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Checks C3710 and C3711 per sequence number against a budget built from the day count; a
+		/// MT002 V001 to V005 flag ends the whole check at once.
+		/// </summary>
+		private int tr_expert_check_0207050001(S_TASK[] sPrmTaskArr)
+		{
+			char c = 'N';
+			int num = 0;
+			int num2 = 0;
+			char c2 = 'N';
+			bool flag = false;
+			long num3 = 0L;
+			long num4 = 0L;
+			long num5 = 0L;
+			long num6 = 0L;
+			long num7 = 0L;
+			int num8 = 0;
+			double num9 = 0.0;
+			S_TASK val;
+			string empty = string.Empty;
+			string text = "".PadRight(5);
+			SortISanSort comparer = new SortISanSort();
+			if (cIsSort == 'Y')
+			{
+				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+			}
+			// This second sort replaces the order from tr_expert_process_sort for the first
+			// nTaskCnt items, and the boundary tests below depend on it.
+			Array.Sort(sPrmTaskArr, 0, nTaskCnt, comparer);
+			int num10 = 0;
+			val = sPrmTaskArr[num10];
+			while (true)
+			{
+				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val.sItem.cSpecSeqNo, text, 5) != 0)
+				{
+					if (num5 > 0)
+					{
+						foreach (S_TASK val4 in sPrmTaskArr)
+						{
+							// The 02070502 record is written at group close, only for long stays
+							// (over 21 days), when total C3710 quantity is over the budget and no
+							// other result was set in the group.
+							if (TrFuncs.StrNCmp(val4.sItem.cDivCd, "C3710", 5) == 0 && (double)num8 < num9 && !flag && val4.sItem.cSpecSeqNo == text && num2 > 21)
+							{
+								tr_expert_jrnae_jojung_insert(val4, "02070502", "B", "X");
+							}
+						}
+					}
+					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					{
+						break;
+					}
+					if (tr_expert_special_fetch(val, "MT002", "V001|V002|V003|V004|V005", false) == 'Y')
+					{
+						return 0;
+					}
+					if (TrFuncs.StrNCmp(val.sItem.cSpecSeqNo, text, 5) != 0)
+					{
+						TrFuncs.StrNCpy(ref text, val.sItem.cSpecSeqNo, 5);
+						num = tr_Expert_ge_clause_cls(text);
+						flag = false;
+						num5 = 0L;
+						num3 = (num6 = (num4 = 0L));
+						num9 = 0.0;
+						num2 = tr_Expert_ge_inoutday(text);
+						c = tr_expert_special_fetch(val, "MT001", "H", false);
+						c2 = tr_expert_sang_exists_check(val, "0207050001", "I", "X", '0');
+						// The budget is 4 per day for the first 21 days and 2 per day after that,
+						// e.g. 30 days gives 84 + 2 x 9 = 102; 10 days gives 40.
+						if (num2 > 21)
+						{
+							num8 = 84;
+							num8 += 2 * (num2 - 21);
+						}
+						else
+						{
+							num8 = 4 * num2;
+						}
+					}
+				}
+				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				{
+					if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0)
+					{
+						num5 += val.sItem.lMdcnExecFreq;
+						num9 += val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq;
+					}
+					else
+					{
+						num3 += val.sItem.lMdcnExecFreq;
+					}
+					// Clause class 49 has its own daily-quantity rules; any other class only
+					// checks C3710 above 2 and C3711 above 1.
+					if (num == 49)
+					{
+						if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0)
+						{
+							if (val.sItem.fDdMqtyExecFreq > 4.0)
+							{
+								flag = true;
+								tr_expert_jrnae_jojung_insert(val, "02070503", "B", "X");
+							}
+							// Only quantities of exactly 3 or 4 are counted in num7 and num6, so
+							// these counts exclude fractional daily quantities.
+							if (val.sItem.fDdMqtyExecFreq == 3.0)
+							{
+								num7 += val.sItem.lMdcnExecFreq;
+								if (num7 > 21)
+								{
+									flag = true;
+									tr_expert_jrnae_msg(val, "02070504", "X", '1');
+								}
+							}
+							if (val.sItem.fDdMqtyExecFreq == 4.0)
+							{
+								num6 += val.sItem.lMdcnExecFreq;
+							}
+						}
+						else if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3711", 5) == 0)
+						{
+							if (val.sItem.fDdMqtyExecFreq > 2.0)
+							{
+								if (tr_expert_special_fetch(val, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val.sItem.cDivTypeCd == "1"))
+								{
+									if (TrFuncs.RoundTrunc(val.sItem.fDdMqtyExecFreq) > 2)
+									{
+										flag = true;
+										tr_expert_jrnae_msg(val, "02070503", "X", '1');
+									}
+								}
+								else
+								{
+									flag = true;
+									tr_expert_jrnae_msg(val, "02070503", "X", '1');
+								}
+							}
+							if (val.sItem.fDdMqtyExecFreq == 2.0)
+							{
+								num4 += val.sItem.lMdcnExecFreq;
+							}
+						}
+						if (num6 > 21 && TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0 && val.sItem.fDdMqtyExecFreq == 4.0)
+						{
+							flag = true;
+							tr_expert_jrnae_jojung_insert(val, "02070501", "B", "X");
+						}
+					}
+					else if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0)
+					{
+						if (val.sItem.fDdMqtyExecFreq > 2.0)
+						{
+							tr_expert_jrnae_msg(val, "02070502", "X", '1');
+						}
+					}
+					else if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3711", 5) == 0)
+					{
+						if (tr_expert_special_fetch(val, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val.sItem.cDivTypeCd == "1"))
+						{
+							if (TrFuncs.RoundTrunc(val.sItem.fDdMqtyExecFreq) > 1)
+							{
+								flag = true;
+								tr_expert_jrnae_msg(val, "02070501", "X", '1');
+							}
+						}
+						else if (TrFuncs.RoundTrunc(val.sItem.fDdMqtyExecFreq) > 1)
+						{
+							flag = true;
+							tr_expert_jrnae_msg(val, "02070501", "X", '1');
+						}
+					}
+					// The execution total for the item's code going over the day count takes
+					// precedence; unless MT001 'H' is set, it is recorded before the 02070505
+					// message is considered.
+					if (((TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0 && num5 > num2) || (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3711", 5) == 0 && num3 > num2)) && c != 'Y')
+					{
+						flag = true;
+						tr_expert_jrnae_jojung_insert(val, "02070504", "B", "X");
+					}
+					else if (!flag && c2 != 'Y' && TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0)
+					{
+						flag = true;
+						tr_expert_jrnae_msg(val, "02070505", "X", '1');
+					}
+				}
+				num10++;
+				if (num10 >= sPrmTaskArr.Length)
+				{
+					val = new S_TASK();
+				}
+				else
+				{
+					val = sPrmTaskArr[num10];
+				}
+			}
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,881 @@
+namespace Torvero.BizCheckSpecial
+{
+    using Torvero.BizCheckSpecial;
+    using System;
+    using System.Collections;
+
+    public partial class clsBizCheckSpecial
+    {
+        private const string CONST_STR_JUNGSIN = "031";
+        private const string CONST_STR_PREC_01 = "01";
+        private string strRuleNum;
+        private char cIsSort;
+        private int nTaskCnt;
+        private progress_delegate d;
+        private string sCheckDoctor;
+
+        private int tr_expert_check_0707010001(S_TASK[] sPrmTaskArr)
+        {
+            char ch = 'N';
+            char ch2 = 'N';
+            char ch3 = 'N';
+            char ch4 = 'N';
+            int num4 = 0;
+            int num2 = 0;
+            int num3 = 0;
+            double num6 = 0.0;
+            string str = "".PadRight(5);
+            string str2 = "".PadRight(10);
+            num3 = num2 = 0;
+            S_TASK s_task = sPrmTaskArr[num2];
+            S_TASK s_task2 = sPrmTaskArr[num3];
+            if (this.cIsSort == 'Y')
+            {
+                this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+            }
+            num3 = num2 = 0;
+            s_task = sPrmTaskArr[num2];
+            s_task2 = sPrmTaskArr[num3];
+            // The first task is handled before the rule is compared, and index 0 is read up front.
+            // The array must not be empty.
+            do
+            {
+                // Lookups run again only when the stay (5 chars) or the rule (10 chars) changes.
+                // Tasks of one stay must therefore be contiguous, which the sort gives only when
+                // cIsSort is 'Y'.
+                if ((TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0) || (TrFuncs.StrNCmp(s_task.cRuleNo, str2, 10) != 0))
+                {
+                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref str2, s_task.cRuleNo, 10);
+                    ch = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
+                    ch2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
+                    ch3 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0003", "I", "X");
+                    ch4 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "O", "X");
+                    num6 = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0004", "X", "T");
+                    num4 = this.tr_Expert_ge_inoutday(s_task.sItem.cSpecSeqNo);
+                }
+                // A zero prior count keeps num6 at zero, so the day test below cannot fire for
+                // that stay unless the day count is negative. Otherwise num6 grows task by task
+                // within the stay. For example, prior 2 on a 7-day stay with frequencies 3 then 4
+                // gives 5, then 9>7, so only the second task gets the "02" adjustment.
+                if (num6 > 0.0)
+                {
+                    num6 += s_task.sItem.lMdcnExecFreq;
+                }
+                if (num6 > num4)
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "B", "X");
+                }
+                else if (((ch != 'Y') && (ch2 != 'Y')) && (ch3 != 'Y'))
+                {
+                    if (this.tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, num2, "12|13|", "X", "A") > 0)
+                    {
+                        this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "B", "X");
+                    }
+                    else if (ch4 == 'Y')
+                    {
+                        this.tr_expert_jrnae_msg(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "N", '1');
+                    }
+                    else
+                    {
+                        this.tr_expert_jrnae_msg(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "N", '1');
+                    }
+                }
+                num2++;
+                if (num2 >= sPrmTaskArr.Length)
+                {
+                    break;
+                }
+                s_task = sPrmTaskArr[num2];
+            }
+            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            return 0;
+        }
+
+        private int tr_expert_check_0710010001(S_TASK[] sPrmTaskArr)
+        {
+            int num2 = 0;
+            int num3 = 0;
+            char ch = ' ';
+            double num6 = 0.0;
+            S_TASK s_task;
+            int num4;
+            S_TASK s_task2;
+            int num5;
+            int num7;
+            string str = "".PadRight(5);
+            string str2 = "";
+            num7 = num5 = 0;
+            s_task2 = sPrmTaskArr[num5];
+            S_TASK s_task3 = sPrmTaskArr[num7];
+            string str3 = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "01";
+            string str4 = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "0001";
+            if (this.cIsSort == 'Y')
+            {
+                this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+            }
+            num7 = num5 = 0;
+            s_task2 = sPrmTaskArr[num5];
+            s_task3 = sPrmTaskArr[num7];
+            num4 = num5;
+            s_task = s_task2;
+            while (true)
+            {
+                if (((TrFuncs.StrNCmp(s_task2.cRuleNo, this.strRuleNum, 10) != 0) || (TrFuncs.StrNCmp(s_task2.sItem.cSpecSeqNo, str, 5) != 0)) || (TrFuncs.StrNCmp(s_task2.sItem.cDivCd, str2, 5) != 0))
+                {
+                    // When a group closes (a new rule, stay or division, or the empty end marker),
+                    // every task of the closed group is flagged. The walk starts at that group's
+                    // first index num4 and runs while the saved rule, stay and division still
+                    // match. It fires only for clause class '2' with a positive prior count. For
+                    // example, num6=3 prior, num2=5 in this group and num3=7 days gives 8>7, so
+                    // every task in the group gets the str3 adjustment.
+                    if (((ch == '2') && (num6 > 0.0)) && ((num2 + num6) > num3))
+                    {
+                        do
+                        {
+                            this.tr_expert_jrnae_jojung_insert(s_task, str3, "B", "X");
+                            num4++;
+                            if (num4 >= sPrmTaskArr.Length)
+                            {
+                                break;
+                            }
+                            s_task = sPrmTaskArr[num4];
+                        }
+                        while (((TrFuncs.StrNCmp(this.strRuleNum, s_task.cRuleNo, 10) == 0) && (TrFuncs.StrNCmp(str, s_task.sItem.cSpecSeqNo, 5) == 0)) && (TrFuncs.StrNCmp(str2, s_task.sItem.cDivCd, 5) == 0));
+                    }
+                    if (TrFuncs.StrNCmp(s_task2.cRuleNo, this.strRuleNum, 10) != 0)
+                    {
+                        break;
+                    }
+                    if (TrFuncs.StrNCmp(s_task2.sItem.cSpecSeqNo, str, 5) != 0)
+                    {
+                        TrFuncs.StrNCpy(ref str, s_task2.sItem.cSpecSeqNo, 5);
+                        num3 = this.tr_Expert_ge_inoutday(str);
+                        num6 = this.tr_expert_sunhaeng_exists(s_task2, str4, "X", "U");
+                        ch = this.tr_Expert_ge_clause_cls(str);
+                    }
+                    TrFuncs.StrNCpy(ref str2, s_task2.sItem.cDivCd, 5);
+                    num2 = 0;
+                    s_task = s_task2;
+                    num4 = num5;
+                }
+                if ((s_task2.sItem.fDdMqtyExecFreq * s_task2.sItem.lMdcnExecFreq) > 0.0)
+                {
+                    num2 += (int)s_task.sItem.lMdcnExecFreq;
+                }
+                num5++;
+                if (num5 >= sPrmTaskArr.Length)
+                {
+                    // Past the end an empty S_TASK stands in, so its rule compares unequal at the
+                    // top of the loop. The last group still gets its closing check before the
+                    // break at 137. This break is the only way out of the while(true).
+                    s_task2 = new S_TASK();
+                }
+                else
+                {
+                    s_task2 = sPrmTaskArr[num5];
+                }
+            }
+            return 0;
+        }
+
+        private int tr_expert_check_0711010001(S_TASK[] sPrmTaskArr)
+        {
+            int num2 = 0;
+            int num3 = 0;
+            int num4 = 0;
+            int num5 = 0;
+            int num6 = 0;
+            int num7 = 0;
+            S_TASK s_task;
+            int num8;
+            string str = "".PadRight(5);
+            string[] sPrmTaskList = new string[0x1f];
+            int[] numArray = new int[0x1f];
+            string str3;
+            char ch = ' ';
+            char ch2 = ' ';
+            double num11 = 0.0;
+            num8 = 0;
+            s_task = sPrmTaskArr[num8];
+            for (int i = 0; i < 0x1f; i++)
+            {
+                sPrmTaskList[i] = "";
+                numArray[i] = 0;
+            }
+            string str4 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01";
+            string str5 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02";
+            string str6 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03";
+            string str7 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "04";
+            string str8 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "05";
+            string str9 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
+            string str10 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
+            num2 = this.nTaskCnt;
+            // Sort mode 2 returns a '|'-separated list of stays. Empty pieces are skipped. The
+            // list has 31 slots, so a 32nd stay would throw IndexOutOfRangeException.
+            string str11 = this.tr_expert_process_sort(sPrmTaskArr, ref num2, 2);
+            num8 = 0;
+            s_task = sPrmTaskArr[num8];
+            string[] strArray = str11.Split(new char[] { '|' });
+            for (int j = 0; j < strArray.Length; j++)
+            {
+                if (strArray[j].Length != 0)
+                {
+                    str3 = strArray[j];
+                    sPrmTaskList[num3++] = str3;
+                }
+            }
+            // Slot 0 carries the stay count and slot 1 the value 2, in the layout
+            // tr_expert_week_chk receives. Its result num6 is computed once for the whole rule.
+            numArray[0] = num3;
+            numArray[1] = 2;
+            ArrayList synonyms = new ArrayList();
+            synonyms.Add("650000490");
+            synonyms.Add("650000450");
+            num6 = this.tr_expert_week_chk(sPrmTaskList, numArray);
+            do
+            {
+                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
+                {
+                    num7 = 0;
+                    ch = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
+                    num5 = this.tr_Expert_ge_inoutday(s_task.sItem.cSpecSeqNo);
+                    num11 = this.tr_expert_sunhaeng_exists(s_task, str9, "X", "T");
+                    ch2 = this.tr_expert_sang_exists_check(s_task, str10, "I", "X");
+                }
+                // num4 is never reset, so the class '2' week limit test uses the total across all
+                // stays of the rule.
+                num4 += (int)s_task.sItem.lMdcnExecFreq;
+                // Only the first matching branch acts. Each acting branch also runs
+                // CheckConnection with the "03" code and the two listed codes.
+                if (ch2 == 'N')
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, str5, "B", "N");
+                    CheckConnection(s_task, str6, "B", synonyms);
+                }
+                else if (s_task.sItem.fDdMqtyExecFreq > 1.0)
+                {
+                    // The daily quantity is capped to 1 before the adjustment is recorded, so the
+                    // insert sees the capped value.
+                    s_task.sItem.fDdMqtyExecFreq = 1.0;
+                    this.tr_expert_jrnae_jojung_insert(s_task, str4, "B", "X");
+                    CheckConnection(s_task, str6, "B", synonyms);
+                }
+                else if ((ch == '2') && (num4 > num6))
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, str8, "B", "N");
+                    CheckConnection(s_task, str6, "B", synonyms);
+                }
+                else if ((num11 > 0.0) && ((num7 + num11) > num5))
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, str7, "B", "X");
+                    CheckConnection(s_task, str6, "B", synonyms);
+                }
+                num8++;
+                if (num8 >= sPrmTaskArr.Length)
+                {
+                    break;
+                }
+                s_task = sPrmTaskArr[num8];
+            }
+            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            return 0;
+        }
+
+        private int tr_expert_check_0712010001(S_TASK[] sPrmTaskArr)
+        {
+            char ch = 'N';
+            char ch2 = 'N';
+            char ch3 = 'N';
+            int num4;
+            int num5;
+            int num2 = 0;
+            string str = "".PadRight(5);
+            string str2;
+            string str3;
+            string str4;
+            string str5;
+            string str6;
+            S_TASK s_task;
+            double num7 = 0.0;
+            double num8 = 0.0;
+            double num9 = 0.0;
+            double num10 = 0.0;
+            double num11 = 0.0;
+            double num12 = 0.0;
+            double num13 = 0.0;
+            double num14 = 0.0;
+            num5 = num4 = 0;
+            s_task = sPrmTaskArr[num4];
+            S_TASK s_task2 = sPrmTaskArr[num5];
+            str2 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01";
+            str3 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02";
+            str4 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03";
+            str5 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "04";
+            str6 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "05";
+            string str9 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
+            if (this.cIsSort == 'Y')
+            {
+                this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+            }
+            num5 = num4 = 0;
+            s_task = sPrmTaskArr[num4];
+            s_task2 = sPrmTaskArr[num5];
+            while (true)
+            {
+                if ((TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) != 0) || (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0))
+                {
+                    // Totals are settled once per stay, when the stay or rule changes. With class
+                    // ch2 '1' and both counts positive, only the larger of num7 and num8 is kept
+                    // and num10 is dropped. For example, num7=3 and num8=5 gives num7=0. Then 5 +
+                    // num9 2 + num13 4 = 11 > num2 10 flags the whole stay from its first index
+                    // num5.
+                    if (((num7 + num8) + num9) + num10 > 0.0)
+                    {
+                        if (ch2 == '1')
+                        {
+                            if ((num7 > 0.0) && (num8 > 0.0))
+                            {
+                                if (num7 > num8)
+                                {
+                                    num8 = 0.0;
+                                }
+                                else
+                                {
+                                    num7 = 0.0;
+                                }
+                            }
+                            num10 = 0.0;
+                        }
+                        if (((((num7 + num8) + num9) + num10) + num13) > num2)
+                        {
+                            this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, num5, str, "ALL", "A", 0.0, "07120103", "B", "N");
+                        }
+                    }
+                    if (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) != 0)
+                    {
+                        break;
+                    }
+                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
+                    num5 = num4;
+                    num10 = num9 = num8 = num7 = 0.0;
+                    ch = this.tr_expert_sang_exists_check(s_task, str9, "I", "X");
+                    ch2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
+                    num2 = this.tr_Expert_ge_inoutday(str);
+                    ch3 = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
+                    num7 = this.tr_expert_sunhaeng_exists(s_task, "0712010001", "X", "T");
+                    num8 = this.tr_expert_sunhaeng_exists(s_task, "0712010002", "X", "T");
+                    num9 = this.tr_expert_sunhaeng_exists(s_task, "0712010003", "X", "T");
+                    num11 = this.tr_expert_sunhaeng_exists(s_task, "0712010005", "X", "T");
+                    num12 = this.tr_expert_sunhaeng_exists(s_task, "0712010006", "X", "T");
+                    // Outside clause class '1', num10 becomes the largest of num10, num7 and num8,
+                    // and num7 and num8 are zeroed so only one of them counts. For example,
+                    // num10=2, num7=4, num8=3 leaves num10=4, num7=0, num8=0.
+                    if (ch3 != '1')
+                    {
+                        num10 = this.tr_expert_sunhaeng_exists(s_task, "0712010004", "X", "U");
+                        if (num10 < num7)
+                        {
+                            num10 = num7;
+                        }
+                        num7 = 0.0;
+                        if (num10 < num8)
+                        {
+                            num10 = num8;
+                        }
+                        num8 = 0.0;
+                    }
+                }
+                if ((ch != 'Y') && (ch2 != 'Y'))
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, str2, "B", "N");
+                }
+                // num14 and num13 are never reset between stays, so the 15 and 7 thresholds apply
+                // to the running total over every stay of this rule. A total above 15 records an
+                // adjustment. A total above 7 only sends a message. For example, totals of 6 then
+                // 9 give no action, then a message.
+                if ((s_task.sItem.fDdMqtyExecFreq * s_task.sItem.lMdcnExecFreq) > 0.0)
+                {
+                    num14 += s_task.sItem.fDdMqtyExecFreq * s_task.sItem.lMdcnExecFreq;
+                    // num13 takes every item except those with clause code "U"; "U" items are
+                    // included only when the stay's clause class is '1'.
+                    if ((s_task.sItem.cSpecClauseCd.Trim() != "U") || ((s_task.sItem.cSpecClauseCd.Trim() == "U") && (ch3 == '1')))
+                    {
+                        num13 += s_task.sItem.fDdMqtyExecFreq * s_task.sItem.lMdcnExecFreq;
+                    }
+                    if (num14 > 15.0)
+                    {
+                        this.tr_expert_jrnae_jojung_insert(s_task, str3, "B", "N");
+                    }
+                    else if (num14 > 7.0)
+                    {
+                        this.tr_expert_jrnae_msg(s_task, str2, "N", '1');
+                    }
+                    else if ((num11 > 0.0) && ((num11 + num14) > num2))
+                    {
+                        this.tr_expert_jrnae_jojung_insert(s_task, str6, "B", "N");
+                    }
+                    else if ((num12 > 0.0) && ((num12 + num14) > num2))
+                    {
+                        this.tr_expert_jrnae_jojung_insert(s_task, str5, "B", "N");
+                    }
+                    if ((TrFuncs.StrNCmp(s_task.sItem.cDivCd, "MM131", 5) == 0) && (ch2 == 'Y'))
+                    {
+                        this.tr_expert_jrnae_msg(s_task, str2, "N", '2');
+                    }
+                }
+                num4++;
+                if (num4 >= sPrmTaskArr.Length)
+                {
+                    // An empty S_TASK past the end forces the rule comparison to differ, so the
+                    // last stay gets its closing total check before the loop breaks at 328.
+                    s_task = new S_TASK();
+                }
+                else
+                {
+                    s_task = sPrmTaskArr[num4];
+                }
+            }
+            return 0;
+        }
+
+        private int tr_expert_check_0712030001(S_TASK[] sPrmTaskArr)
+        {
+            int nTaskIdx;
+            char ch = 'N';
+            char ch2 = 'N';
+            char ch3 = 'N';
+            double num4 = 0.0;
+            int num5 = 0;
+            int num6 = 0;
+            int[] numArray = new int[0x1f];
+            int[] numArray2 = new int[0x1f];
+            string[] synonyms = new string[0x1f];
+            string str = "".PadRight(5);
+            double num10 = 0.0;
+            if (this.cIsSort == 'Y')
+            {
+                this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+            }
+            nTaskIdx = 0;
+            S_TASK s_task = sPrmTaskArr[nTaskIdx];
+            for (int i = 0; i < 0x1f; i++)
+            {
+                numArray[i] = 0;
+                numArray2[i] = 0;
+                synonyms[i] = "";
+            }
+            do
+            {
+                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
+                {
+                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
+                    ch = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
+                    ch3 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "O", "X");
+                    num10 = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "X", "Y");
+                    // Each new stay is appended to the list, and the weekly limit num5 is
+                    // recomputed over all stays seen so far. The list holds 31 stays at most.
+                    TrFuncs.StrNCpy(ref synonyms[num6++], str, 5);
+                    ch2 = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
+                    numArray2[0] = num6;
+                    numArray2[1] = 2;
+                    num5 = this.tr_expert_week_chk(synonyms, numArray2);
+                }
+                // num4 is not reset per stay, so both the weekly limit and the cap of 28 compare
+                // against the running total of the whole rule.
+                num4 += s_task.sItem.lMdcnExecFreq;
+                // The branch order sets priority: class '2' with the outer flag first, then the
+                // weekly limit, then 28, then a missing diagnosis.
+                if ((ch3 == 'Y') && (ch2 == '2'))
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "04", "B", "X");
+                }
+                else if (num4 > num5)
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "B", "X");
+                }
+                else if (num4 > 28.0)
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03", "B", "X");
+                }
+                else if (ch != 'Y')
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "B", "X");
+                }
+                else if (((ch == 'Y') && (num10 > 0.0)) && (ch2 == '2'))
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "05", "B", "X");
+                }
+                nTaskIdx++;
+                if (nTaskIdx >= sPrmTaskArr.Length)
+                {
+                    break;
+                }
+                s_task = sPrmTaskArr[nTaskIdx];
+            }
+            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            return 0;
+        }
+
+        private int tr_expert_check_0712050001(S_TASK[] sPrmTaskArr)
+        {
+            int nTaskIdx;
+            char ch = 'N';
+            double num2 = 0.0;
+            string str = "".PadRight(5);
+            if (this.cIsSort == 'Y')
+            {
+                this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+            }
+            nTaskIdx = 0;
+            S_TASK s_task = sPrmTaskArr[nTaskIdx];
+            do
+            {
+                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
+                {
+                    // This count restarts per stay, so the limit of 28 here applies to each stay
+                    // on its own. For example, 20 then 10 in one stay flags the second task.
+                    num2 = 0.0;
+                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
+                    ch = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
+                }
+                num2 += s_task.sItem.lMdcnExecFreq;
+                if (ch != 'Y')
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "B", "X");
+                }
+                else if (num2 > 28.0)
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "B", "X");
+                }
+                nTaskIdx++;
+                if (nTaskIdx >= sPrmTaskArr.Length)
+                {
+                    break;
+                }
+                s_task = sPrmTaskArr[nTaskIdx];
+            }
+            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            return 0;
+        }
+
+        private int tr_expert_check_0712070001(S_TASK[] sPrmTaskArr)
+        {
+            int nTaskIdx;
+            char ch = 'N';
+            char ch2 = 'N';
+            double num4 = 0.0;
+            string str = "".PadRight(5);
+            int num = 0;
+            int num6 = 0;
+            if (this.cIsSort == 'Y')
+            {
+                this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+            }
+            nTaskIdx = 0;
+            S_TASK s_task = sPrmTaskArr[nTaskIdx];
+            int[] numArray = new int[0x1f];
+            int[] numArray2 = new int[0x1f];
+            string[] str2 = new string[0x1f];
+            for (int i = 0; i < 0x1f; i++)
+            {
+                numArray[i] = 0;
+                numArray2[i] = 0;
+                str2[i] = "";
+            }
+            do
+            {
+                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
+                {
+                    // The count restarts per stay, but the weekly limit num6 is taken over all
+                    // stays listed so far.
+                    num4 = 0.0;
+                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref str2[num++], str, 5);
+                    numArray2[0] = num;
+                    numArray2[1] = 2;
+                    num6 = this.tr_expert_week_chk(str2, numArray2);
+                    ch = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
+                    ch2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
+                }
+                // This accumulates frequency times daily quantity, so 3 executions at 2 a day add
+                // 6.
+                num4 += s_task.sItem.lMdcnExecFreq * s_task.sItem.fDdMqtyExecFreq;
+                if ((ch != 'Y') && (ch2 != 'Y'))
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "B", "X");
+                }
+                else if ((num4 > num6) && (ch == 'Y'))
+                {
+                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "B", "X");
+                }
+                else if ((ch == 'Y') && (ch2 != 'Y'))
+                {
+                    this.tr_expert_jrnae_msg(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "N", '1');
+                }
+                nTaskIdx++;
+                if (nTaskIdx >= sPrmTaskArr.Length)
+                {
+                    break;
+                }
+                s_task = sPrmTaskArr[nTaskIdx];
+            }
+            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            return 0;
+        }
+
+        private int tr_Expert_lm_08_initilize(S_TASK sPrmTask)
+        {
+            return 0;
+        }
+
+        private int tr_expert_check_0801010001(S_TASK[] sPrmTaskArr)
+        {
+            int num2 = 0;
+            int num3 = 0;
+            int num4 = 1;
+            // For these use and check settings the whole rule is skipped.
+            if ((TrPublic.loginInfo.iUseGubun == 3) || (TrPublic.loginInfo.iUseGubun == 5) || (TrPublic.loginInfo.iUseGubun == 6) || (TrPublic.loginInfo.iAllCheck == 1) || (TrPublic.loginInfo.iAllCheck == 2))
+            {
+                return 0;
+            }
+            string str;
+            string str2;
+            string str4;
+            string str5;
+            string str6;
+            char ch;
+            string str8;
+            S_TASK s_task;
+            int num5;
+            string str10 = "".PadRight(5);
+            string str9 = "";
+            num5 = 0;
+            s_task = sPrmTaskArr[num5];
+            str = "";
+            str2 = "";
+            ch = ' ';
+            num2 = 0;
+            str4 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02";
+            str5 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03";
+            str6 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "06";
+            str8 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
+            if (this.cIsSort == 'Y')
+            {
+                this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+            }
+            num5 = 0;
+            s_task = sPrmTaskArr[num5];
+            do
+            {
+                TrFuncs.StrNCpy(ref str9, s_task.sItem.cDivCd, 5);
+                if (TrFuncs.StrNCmp(str10, s_task.sItem.cSpecSeqNo, 5) != 0)
+                {
+                    str = "";
+                    str2 = "";
+                    TrFuncs.StrNCpy(ref str10, s_task.sItem.cSpecSeqNo, 5);
+                    num3 = this.tr_expert_junmoon_cnt(s_task, TrFuncs.StrToInt(CONST_STR_JUNGSIN), ref num2);
+                    this.tr_expert_jikgoon_cnt(s_task, 200);
+                    ch = this.tr_expert_get_hosp_type1(s_task);
+                    num4 = this.tr_expert_subj_chk(s_task, "03");
+                    this.tr_expert_sang_exists_check(s_task, str8, "I", "X");
+                    this.tr_Expert_ge_inoutday(str10);
+                    this.tr_Expert_ge_get_from_end_date(s_task.sItem, ref str, ref str2);
+                }
+                // The inner loop walks one division within one stay. The outer loop moves to the
+                // next stay, and str9 takes the new division at 618.
+                do
+                {
+                    // Messages go out only when no qualifying specialist is counted, and all three
+                    // need sCheckDoctor "Y". A hospital type other than '3' takes precedence over
+                    // the subject check.
+                    if (num3 <= 0)
+                    {
+                        if ((ch != '3') && (this.sCheckDoctor == "Y"))
+                        {
+                            this.tr_expert_jrnae_msg(s_task, str4, "N", '1');
+                        }
+                        else if ((num4 != 0) && (this.sCheckDoctor == "Y"))
+                        {
+                            this.tr_expert_jrnae_msg(s_task, str6, "N", '1');
+                        }
+                        else if (this.sCheckDoctor == "Y")
+                        {
+                            this.tr_expert_jrnae_msg(s_task, str5, "N", '1');
+                        }
+                    }
+                    num5++;
+                    if (num5 >= sPrmTaskArr.Length)
+                    {
+                        break;
+                    }
+                    s_task = sPrmTaskArr[num5];
+                }
+                while ((TrFuncs.StrNCmp(this.strRuleNum, s_task.cRuleNo, 10) == 0) && ((TrFuncs.StrNCmp(str10, s_task.sItem.cSpecSeqNo, 5) == 0) && (TrFuncs.StrNCmp(str9, s_task.sItem.cDivCd, 5) == 0)));
+            }
+            while ((num5 < sPrmTaskArr.Length) && (TrFuncs.StrNCmp(this.strRuleNum, s_task.cRuleNo, 10) == 0));
+            return 0;
+        }
+
+        private int tr_expert_check_0802010001(S_TASK[] sPrmTaskArr)
+        {
+            int nTaskCnt;
+            int num;
+            int num2 = 0;
+            int num3 = 0;
+            int num4 = 0;
+            "".PadRight(5);
+            string str;
+            string str2;
+            string[] sPrmTaskList;
+            int[] numArray;
+            double[] numArray2;
+            int num6 = 0;
+            string str3;
+            string s_task;
+            S_TASK s_task2;
+            int num7;
+            int num8;
+            string str5 = "";
+            num8 = num7 = 0;
+            s_task2 = sPrmTaskArr[num7];
+            S_TASK s_task3 = sPrmTaskArr[num8];
+            str3 = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "01";
+            s_task = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "02";
+            sPrmTaskList = new string[0x1f];
+            numArray = new int[0x1f];
+            numArray2 = new double[0x1f];
+            for (int i = 0; i < 0x1f; i++)
+            {
+                sPrmTaskList[i] = "";
+                if (i < 0x1f)
+                {
+                    numArray[i] = 0;
+                    numArray2[i] = 0.0;
+                }
+            }
+            numArray[0] = 0;
+            // Only rule 0802020001 passes 2 in slot 1; every other rule passes 1.
+            if (TrFuncs.StrNCmp("0802020001", s_task2.cRuleNo, 10) == 0)
+            {
+                numArray[1] = 2;
+            }
+            else
+            {
+                numArray[1] = 1;
+            }
+            // Sort mode 2 updates this.nTaskCnt through ref. The code below uses it as the number
+            // of trailing stays in the list that are checked one by one.
+            str = this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 2);
+            num = num4 = num3 = 0;
+            num8 = num7 = 0;
+            s_task2 = sPrmTaskArr[num7];
+            s_task3 = sPrmTaskArr[num8];
+            nTaskCnt = num7;
+            string[] strArray = str.Split(new char[] { '|' });
+            // An empty stay list ends the rule before any weekly check.
+            if (((strArray[0].Length == 0) && (strArray.Length == 1)))
+            {
+                return 0;
+            }
+            for (int j = 0; j < strArray.Length; j++)
+            {
+                if (strArray[j].Length != 0)
+                {
+                    str2 = strArray[j];
+                    TrFuncs.StrNCpy(ref sPrmTaskList[num6++], str2, 5);
+                }
+            }
+            numArray[0] = num6;
+            num2 = this.tr_expert_week_chk(sPrmTaskList, numArray, 7);
+            do
+            {
+                num = 0;
+                nTaskCnt = num7;
+                // Groups here are divisions. Per-stay sums restart for each division.
+                TrFuncs.StrNCpy(ref str5, s_task2.sItem.cDivCd, 5);
+                for (int k = 0; k < num6; k++)
+                {
+                    numArray2[k] = 0.0;
+                }
+                do
+                {
+                    num3 = 0;
+                    while (num3 < num6)
+                    {
+                        if (TrFuncs.StrNCmp(sPrmTaskList[num3], s_task2.sItem.cSpecSeqNo, 5) == 0)
+                        {
+                            numArray2[num3] += s_task2.sItem.lMdcnExecFreq;
+                            break;
+                        }
+                        num3++;
+                    }
+                    if (s_task2.sItem.fDdMqtyExecFreq > 1.0)
+                    {
+                        s_task2.sItem.fDdMqtyExecFreq = 1.0;
+                        this.tr_expert_jrnae_jojung_insert(s_task2, str3, "B", "N");
+                    }
+                    num7++;
+                    if (num7 >= sPrmTaskArr.Length)
+                    {
+                        break;
+                    }
+                    s_task2 = sPrmTaskArr[num7];
+                }
+                while ((TrFuncs.StrNCmp(s_task2.cRuleNo, this.strRuleNum, 10) == 0) && (TrFuncs.StrNCmp(str5, s_task2.sItem.cDivCd, 5) == 0));
+                // The first num6 - nTaskCnt stays are summed together. For example, with num6=5
+                // and nTaskCnt=2, indices 0..2 are summed and 3..4 are checked alone at 795.
+                if ((num6 - this.nTaskCnt) - 1 >= 0)
+                {
+                    num3 = 0;
+                    num = 0;
+                    num4 = 0;
+                    while (num3 <= ((num6 - this.nTaskCnt) - 1))
+                    {
+                        // A single stay above its own slot limit sets -1. The num >= 0 guard then
+                        // stops further summing, so the -1 survives.
+                        if (numArray2[num3] > numArray[num3])
+                        {
+                            num = -1;
+                        }
+                        else if (num >= 0)
+                        {
+                            num += (int)numArray2[num3];
+                        }
+                        if (numArray2[num3] > 0.0)
+                        {
+                            // num4 counts stays with any executions. More than one passes "Y" as
+                            // the last argument at 791.
+                            num4++;
+                        }
+                        num3++;
+                    }
+                }
+                // A combined total above the weekly limit num2 is treated like a single-stay
+                // overrun.
+                if (((num >= 0) && ((num6 - this.nTaskCnt) - 1) >= 0) && (num > num2))
+                {
+                    num = -1;
+                }
+                if (num < 0)
+                {
+                    // The adjustment covers the division group starting at its first index, saved
+                    // in the local nTaskCnt.
+                    this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nTaskCnt, "2", str5, "A", 0.0, s_task, "B", (num4 > 1) ? "Y" : "X");
+                }
+                if (this.nTaskCnt > 0)
+                {
+                    for (num3 = num6 - this.nTaskCnt; num3 <= (num6 - 1); num3++)
+                    {
+                        if (numArray2[num3] > numArray[num3])
+                        {
+                            this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nTaskCnt, sPrmTaskList[num3], str5, "A", 0.0, s_task, "B", "X");
+                        }
+                    }
+                }
+            }
+            while ((num7 < sPrmTaskArr.Length) && (TrFuncs.StrNCmp(s_task2.cRuleNo, this.strRuleNum, 10) == 0));
+            return 0;
+        }
+    }
+}

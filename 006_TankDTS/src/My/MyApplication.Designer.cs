@@ -1,0 +1,11 @@
+namespace TankDTS.My
+{
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)]
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0")]
+    internal class MyApplication : global::Microsoft.VisualBasic.ApplicationServices.ApplicationBase
+    {
+        public MyApplication()
+        {
+        }
+    }
+}
