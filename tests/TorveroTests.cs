@@ -12,7 +12,7 @@ namespace SmartCheck.Tests
         {
             string sDir = Path.Combine(Path.GetTempPath(), "trlog" + Guid.NewGuid().ToString("N"));
             TrPublic.AppPath = sDir;
-            clsLog.Log("Test", "hello", false);
+            clsLog.Log("Test", "hello");
             string sFile = Path.Combine(sDir, "Log", DateTime.Now.ToString("yyyy.MM.dd") + ".Log");
             Assert.Contains("[Test] [hello]", File.ReadAllText(sFile));
         }

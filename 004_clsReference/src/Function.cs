@@ -4,6 +4,7 @@ using System.ComponentModel;
 using Torvero;
 using System.Text;
 using Infragistics.Win;
+using UltraWinGrid = Infragistics.Win.UltraWinGrid;
 
 using System.IO;
 

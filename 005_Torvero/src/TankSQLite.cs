@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Data;
-using Tank.SQLite.SQLiteClient;
+using Mono.Data.Sqlite;
 
 namespace Torvero
 {

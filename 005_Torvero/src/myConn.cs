@@ -3,7 +3,6 @@ using System.Data;
 using MySql.Data;
 using MySql.Data.MySqlClient;
 using System.Windows.Forms;
-using TrClasses;
 
 namespace Torvero
 {

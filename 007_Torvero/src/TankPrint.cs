@@ -9,7 +9,6 @@ using Microsoft.Win32;
 using Infragistics.Win.Misc;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinEditors;
-using Torvero.Function;
 
 #endregion
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinChart;
 using System.Security.Cryptography;
 
 namespace Torvero

@@ -38,7 +38,7 @@ namespace SmartCheck
                 {
                     // update
 
-                    frmLogin.bLocal = false;
+                    SmartCheck.frmLogin.bLocal = false;
 
                     frmLogin frmLogin = new frmLogin();
                     if (frmLogin.ShowDialog() == DialogResult.Cancel)

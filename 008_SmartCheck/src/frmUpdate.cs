@@ -113,7 +113,7 @@ namespace SmartCheck
         private System.Net.WebClient webCli = new System.Net.WebClient();
 
         private const string _serviceName = "SmartCheck Service";
-        private const string strUrl = @"http://download.example/SmartCheck3.0/";
+        private static readonly string strUrl = Properties.Settings.Default.UpdateUrl;
 
         private struct DownList
         {
@@ -138,7 +138,7 @@ namespace SmartCheck
 
             try
             {
-                sstrm = webCli.OpenRead("http://download.example/SmartCheck3.0//" + strFileName);
+                sstrm = webCli.OpenRead(strUrl + "/" + strFileName);
             }
             catch
             {
@@ -194,7 +194,7 @@ namespace SmartCheck
 
             foreach (System.Diagnostics.Process pc in smupPro)
             {
-                pc.Kill();
+                if (pc.Id != System.Diagnostics.Process.GetCurrentProcess().Id) pc.Kill();
             }
 
             System.Diagnostics.Process[] scaPro = System.Diagnostics.Process.GetProcessesByName("SCAlert");
@@ -508,13 +508,13 @@ namespace SmartCheck
 
 
                 //업데이트 완료 후 다운로드 폴더
-                string[] file = System.IO.Directory.GetFiles(strCurrentPath + @"\DownLoad\");
+                string[] file = System.IO.Directory.GetFiles(strCurrentPath + @"\Download\");
 
                 foreach (string strTemp in file)
                 {
                     System.IO.File.Delete(strTemp);
                 }
-                System.IO.Directory.Delete(strCurrentPath + @"\DownLoad");
+                System.IO.Directory.Delete(strCurrentPath + @"\Download");
             }
             catch (System.Exception ex)
             {

@@ -6,7 +6,7 @@ namespace Torvero
 {
     public static class clsLog
     {
-        public static void Log(string sReferenceMethod, String sMsg, bool isFail)
+        public static void Log(string sReferenceMethod, String sMsg, bool isFail = false)
         {
             // The Log folder is created on every call because LogDelete and the writers below
             // assume it sits directly under AppPath; with AppPath empty the path starts at "\Log",

@@ -42,5 +42,14 @@ namespace SmartCheck.Properties {
                 return ((string)(this["SmartCheck_SmartCheck_TRASP_Prediction"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://download.example/SmartCheck3.0/")]
+        public string UpdateUrl {
+            get {
+                return ((string)(this["UpdateUrl"]));
+            }
+        }
     }
 }

@@ -1,0 +1,140 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing.Printing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using TankCompornent;
+using Torvero;
+using Xunit;
+
+namespace SmartCheck.Tests
+{
+    public class PrintTests
+    {
+        // The helpers open modal windows (preview, "saved" message); close each one shortly after it opens
+        // and return the names of the windows closed.
+        static List<string> WithDialogsClosed(Action action)
+        {
+            List<string> lstClosed = new List<string>();
+            Timer tmr = new Timer { Interval = 1500 };
+            tmr.Tick += (s, e) =>
+            {
+                foreach (Form f in new List<Form>(EnumForms()))
+                    if (f.Modal) { lstClosed.Add(f.GetType().Name + ":" + f.Text); f.Close(); }
+            };
+            tmr.Start();
+            try { action(); } finally { tmr.Stop(); tmr.Dispose(); }
+            return lstClosed;
+        }
+
+        static IEnumerable<Form> EnumForms()
+        {
+            foreach (Form f in Application.OpenForms) yield return f;
+        }
+
+        [Fact]
+        public void TrExcel_WritesXlsThatNpoiReadsBack()
+        {
+            string sFile = Path.Combine(Path.GetTempPath(), "trexcel" + Guid.NewGuid().ToString("N") + ".xls");
+            TrExcel excel = new TrExcel("Sheet");
+            excel.Title = "항목표";
+            excel.AddSubTitle("코드|8|L|N|N|");
+            excel.AddSubTitle("금액|12|R|N|Y|#,##0");
+            excel.PrintLine(PrintType.SUBTITLE, "", true);
+            excel.PrintLine(PrintType.FORMATTED, "0101|1,234", false);
+            excel.PrintLine(PrintType.TOTAL, "합계|12,345", true);
+            excel.MakeExcel();
+            WithDialogsClosed(() => excel.WriteExcel(sFile));
+
+            using (FileStream fs = File.OpenRead(sFile))
+            {
+                ISheet sheet = new HSSFWorkbook(fs).GetSheetAt(0);
+                Assert.Equal("항목표", sheet.GetRow(0).GetCell(0).StringCellValue);
+                Assert.Equal("금액", sheet.GetRow(2).GetCell(1).StringCellValue);
+                Assert.Equal("0101", sheet.GetRow(3).GetCell(0).StringCellValue);
+                Assert.Equal(1234d, sheet.GetRow(3).GetCell(1).NumericCellValue);
+                Assert.Equal(12345d, sheet.GetRow(4).GetCell(1).NumericCellValue);
+            }
+        }
+
+        [Fact]
+        public void TrGridFuncs_SavesAndRestoresColumnLayout()
+        {
+            TankGrid grid = new TankGrid { Name = "grd" + Guid.NewGuid().ToString("N") };
+            grid.Columns.Add("code", "코드");
+            grid.Columns.Add("name", "명칭");
+            grid.DisplayLayout.Bands[0].Columns["code"].Width = 70;
+            grid.DisplayLayout.Bands[0].Columns["name"].Width = 210;
+            Assert.True(TrGridFuncs.SaveRegesteryGridData("PrintTests", grid));
+
+            grid.DisplayLayout.Bands[0].Columns["code"].Width = 20;
+            grid.DisplayLayout.Bands[0].Columns["name"].Hidden = true;
+            TrGridFuncs.GetRegesteryGridData("PrintTests", grid);
+
+            Assert.Equal(70, grid.DisplayLayout.Bands[0].Columns["code"].Width);
+            Assert.Equal(210, grid.DisplayLayout.Bands[0].Columns["name"].Width);
+            Assert.False(grid.DisplayLayout.Bands[0].Columns["name"].Hidden);
+        }
+
+        // Preview lays the pages out through the preview dialog (Mono's needs a print queue: a dummy one does).
+        static void AssertPreviewPages(object printer, string sDocField, Action preview)
+        {
+            PrintDocument doc = (PrintDocument)printer.GetType().GetField(sDocField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(printer);
+            int nPages = 0;
+            bool bMore = true;
+            doc.PrintPage += (s, e) => { nPages++; bMore = e.HasMorePages; Assert.False(e.Cancel); };
+            List<string> lstClosed = WithDialogsClosed(preview);
+            Assert.True(nPages >= 2, "pages: " + nPages + ", windows: " + string.Join(",", lstClosed));
+            Assert.False(bMore);
+            Assert.DoesNotContain(lstClosed, s => s.StartsWith("MessageBox"));
+        }
+
+        [Fact]
+        public void TrPrint_And_TankPrint_RenderPagesInPreview()
+        {
+            TrPrint trPrint = new TrPrint();
+            trPrint.Title = "항목표";
+            trPrint.AddSubTitle("코드|8|L|N|N");
+            trPrint.AddSubTitle("금액|12|R|Y|Y");
+            trPrint.PrintLine(PrintType.SUBTITLE, "", true);
+            for (int i = 0; i < 60; i++) trPrint.PrintLine(PrintType.FORMATTED, "C" + i + "|" + i * 100, false);
+            trPrint.PrintLine(PrintType.TOTAL, "합계|177000", true);
+            AssertPreviewPages(trPrint, "_prtDoc", trPrint.Preview);
+
+            TankPrint tankPrint = new TankPrint();
+            tankPrint.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 10);
+            tankPrint.PrintSetting();
+            tankPrint.Landscape = false;
+            tankPrint.AddSubTitle("코드|8|L|N|N");
+            tankPrint.AddSubTitle("금액|12|R|Y|Y");
+            tankPrint.PrintSubtitleEveryPage = true;
+            tankPrint.PrintEveryPage(TankPrintType.SUBTITLE, "", "", true);
+            tankPrint.PrintLine(TankPrintType.SUBTITLE, "", "", true);
+            for (int i = 0; i < 80; i++) tankPrint.PrintLine(TankPrintType.FORMATTED, "C" + i + "|" + i * 100, "", false);
+            tankPrint.PrintLine(TankPrintType.TOTAL, "합계|316000", "", true);
+            AssertPreviewPages(tankPrint, "prtDoc", tankPrint.Preview);
+        }
+
+        [Fact]
+        public void TrHangMok_GivesCategoryNames()
+        {
+            TrHangMok hangMok = new TrHangMok();
+            hangMok.LoadHang();
+            hangMok.LoadHangMok();
+            Assert.Equal("진찰료", hangMok.GetHangMok("01"));
+            Assert.Equal("외용약", hangMok.GetHangMok("0302"));
+            Assert.Equal("CT진단", hangMok.GetHangMok("C01"));
+        }
+
+        [Fact]
+        public void TrExtra_GivesClaimKeyOfV060Header()
+        {
+            string sFile = Path.Combine(Path.GetTempPath(), "jinkey" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(sFile, "060   1234567890A10020240105 10 121202401000012\r\n");
+            Assert.Equal("202401|1234567890|01211|000012|V060|20240105|2|1|1|1", TrExtra.GetFileJinKey(sFile));
+        }
+    }
+}
