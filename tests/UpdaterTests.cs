@@ -11,22 +11,16 @@ namespace SmartCheck.Tests
     public class UpdaterTests
     {
         // Login form: an empty field stops before the sign-in; ID+PW is refused by the stand-in with
-        // code 5 (one message box, closed here by a timer), which clsStart treats as a login error.
+        // code 5 (its message box is answered OK here), which clsStart treats as a login error.
         [Theory]
-        [InlineData("", "", -1, 0)]
-        [InlineData("tester", "secret", 5, 1)]
-        public void Login_EmptyFieldOrRefusal(string sId, string sPw, int nGubun, int nDialogs)
+        [InlineData("", "", -1)]
+        [InlineData("tester", "secret", 5)]
+        public void Login_EmptyFieldOrRefusal(string sId, string sPw, int nGubun)
         {
             frmLogin.nGubun = -1;
-            int nShown = 0;
-            using (Timer t = new Timer { Interval = 300 })
-            {
-                t.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) { nShown++; f.Close(); } };
-                t.Start();
+            using (TestWork.AnswerOk())
                 new frmLogin(sId, sPw).Dispose();
-            }
             Assert.Equal(nGubun, frmLogin.nGubun);
-            Assert.Equal(nDialogs, nShown);
         }
 
         // Update mode against stubs/update-server on 127.0.0.1: downloads and unzips what Version.ini

@@ -16,11 +16,11 @@ namespace BizMasterObject
     /// </summary>
     public enum ENUM_BNUSE_RES
     {
-        CCODE_S,
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        CPAYGUBUN,
-        IEXCEP_DAY
+        i_Code,
+        vc_dApplyFrom,
+        vc_dApplyTo,
+        vc_payGubun,
+        vc_excepDay
     }
 
     public enum ENUM_BRULM_IDX
@@ -31,15 +31,15 @@ namespace BizMasterObject
 
     public enum ENUM_BRULM_RES
     {
-        CTASKGUBUN,
-        CCHGUBUN,
-        VCCHNAME,
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        CERRTYPE,
-        BDELETE,
-        VCAPPLYBASE,
-        VCGAEYO
+        chcode_taskgubun,
+        chcode_taskgubun2,
+        chcode_Name,
+        chcode_startdt,
+        chcode_enddt,
+        chcode_ErrorType,
+        chcode_delete,
+        chcode_ApplyBase,
+        chcode_gaeyo
     }
 
     public enum ENUM_BSUBD_CODE_IDX
@@ -50,13 +50,13 @@ namespace BizMasterObject
 
     public enum ENUM_BSUBD_CODE_RES
     {
-        CGUBUN,
-        CCHEGUBUN,
-        BDELETE,
-        CISGROUP,
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        CTASKID
+        subd_gubn,
+        subd_chegubun,
+        subd_delete,
+        subd_isgroup,
+        subd_startdt,
+        subd_enddt,
+        subd_taskid
     }
 
     public enum ENUM_BSUBD_IDX
@@ -67,13 +67,13 @@ namespace BizMasterObject
 
     public enum ENUM_BSUBD_RES
     {
-        CTASKGUBUN,
-        CGUBUN,
-        CCODE,
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        BDELETE,
-        CISGROUP
+        subd_taskgubun,
+        subd_gubn,
+        subd_code,
+        subd_startdt,
+        subd_enddt,
+        subd_delete,
+        subd_isgroup
     }
 
     public enum ENUM_BSUBI_CODE_IDX
@@ -84,11 +84,11 @@ namespace BizMasterObject
 
     public enum ENUM_BSUBI_CODE_RES
     {
-        CSANGUNRECOGU,
-        CISGROUP,
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        CTASKID
+        cSangUnrecogu,
+        cIsGroup,
+        cdApplyStart,
+        cdApplyEnd,
+        cTaskId
     }
 
     public enum ENUM_BSUBI_IDX
@@ -99,13 +99,13 @@ namespace BizMasterObject
 
     public enum ENUM_BSUBI_RES
     {
-        CTASKGUBUN,
-        CSANGUNRECOGU,
-        CSANG,
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        BDELETE,
-        CISGROUP
+        cTaskGubun,
+        cSangUnrecogu,
+        cSang,
+        cdApplyStart,
+        cdApplyEnd,
+        bDelete,
+        cIsGroup
     }
 
     public enum ENUM_BSUBS_CODE_IDX
@@ -274,19 +274,19 @@ namespace BizMasterObject
 
     public enum ENUM_DISEASE_MST
     {
-        VCNAME,
-        VCENAME,
-        CSEX,
-        CIMPERFECTION,
-        CSPECBONIN
+        vcName,
+        vcEName,
+        cSex,
+        cImperfection,
+        cSpecBonin
     }
 
     public enum ENUM_DISEASE_RES
     {
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        NMINAGE,
-        NMAXAGE
+        cdApplyStart,
+        cdApplyEnd,
+        nMinAge,
+        nMaxAge
     }
 
     public enum ENUM_DUPLSANG_IDX
@@ -368,9 +368,9 @@ namespace BizMasterObject
 
     public enum ENUM_GH_JANGB
     {
-        cEquCode,
-        cdApplyStart,
-        cdApplyEnd,
+        cOtftCd,
+        cAdptFrDt,
+        cAdptToDt,
         vcName,
         dEquCnt,
         dtChange
@@ -378,20 +378,20 @@ namespace BizMasterObject
 
     public enum ENUM_GH_JDRSS
     {
-        cDetailKwamok,
-        cdApplyStart,
-        nDetailDocNum,
-        cdApplyEnd,
+        CD,
+        STR,
+        CNT,
+        END,
         cUserId,
         dtProcess
     }
 
     public enum ENUM_GH_JIKSS
     {
-        cGeDeJwCode,
-        cdApplyStart,
-        nDeJwNum,
-        cdApplyEnd,
+        CD,
+        STR,
+        CNT,
+        END,
         cUserId,
         dtProcess
     }
@@ -419,12 +419,12 @@ namespace BizMasterObject
     /// </summary>
     public enum ENUM_JAER_MST
     {
-        VCCODENAME,
-        VCKUKEK,
-        VCDANWI,
-        VCQUALITY,
-        VCCOMPANY,
-        VCSUIPCMPN
+        _vcName,
+        _vcKukek,
+        _vcDanwi,
+        _vcQuality,
+        _vcCompany,
+        _vcSuipCmpn
     }
 
     /// <summary>
@@ -433,10 +433,10 @@ namespace BizMasterObject
     /// </summary>
     public enum ENUM_JAER_RES
     {
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        CPAYGUBUN,
-        MMAXCOST
+        _vcdFrom,
+        _vcdTo,
+        _vcPaygubun,
+        _vcMaxCost
     }
 
     public enum ENUM_JANGB_RES
@@ -445,10 +445,10 @@ namespace BizMasterObject
         CJANGB
     }
 
-    public enum ENUM_MONTH_RES
+    public enum ENUM_GC_MONTH_RES
     {
-        CDDATE,
-        CTYPE
+        cdDate,
+        cType
     }
 
     /// <summary>
@@ -505,30 +505,56 @@ namespace BizMasterObject
 
     public enum ENUM_SUGA_MST
     {
-        CJH,
-        CSUSUL,
-        CBUNNAME,
-        VCNAME
+        cJH,
+        cSusul,
+        cBunName,
+        vcName
     }
 
     public enum ENUM_SUGA_RES
     {
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        CPAYGUBUN,
-        MCOST,
-        MCOST_LOCAL,
-        MCOST_DENTISTRY,
-        MCOST_HEALTH,
-        MCOST_MATERNITY,
-        MCOST_KOREAN,
-        MVALUEPOINT
+        cdApplyStart,
+        cdApplyEnd,
+        cPayGubun,
+        mCost,
+        mCost_Local,
+        mCost_Dentistry,
+        mCost_Health,
+        mCost_Maternity,
+        mCost_Korean,
+        mValuePoint
     }
 
     public enum ENUM_USERSET_RES
     {
         cMsgGbn,
         cMsgCode
+    }
+
+    /// <summary>
+    /// 예외설정 파일(EM_USERSET_RES.RES)의 한 줄을 엔진이 읽는 위치 : 청구(메시지)구분|실제코드
+    /// </summary>
+    public enum ENUM_USERSET_LEVEL
+    {
+        cChungGubun,
+        cActualCode
+    }
+
+    /// <summary>
+    /// 실제코드(8자리 메시지코드) 안에서 메시지구분 문자로 쓰는 위치 : 끝자리 (규칙+"01" 은 '1', +"02" 는 '2')
+    /// </summary>
+    public enum ENUM_USERSET_LEVEL_Level
+    {
+        Special = 7
+    }
+
+    /// <summary>
+    /// 예외 목록 파일(Environment\ExceptionList.ini) : 코드|명칭
+    /// </summary>
+    public enum ENUM_USERSET_RES_Level
+    {
+        Code,
+        Name
     }
 
     public enum ENUM_WONNAESAYU_RES
@@ -546,20 +572,20 @@ namespace BizMasterObject
 
     public enum ENUM_WONR_MST
     {
-        VCKUKEK,
-        VCCODENAME,
-        CSUIPSHOP,
-        VCDANWI,
-        CEFFECTBUNRU,
-        LSTANQTTY
+        vcKukek,
+        vcCodeName,
+        cSuipShop,
+        vcDanwi,
+        cEffectBunru,
+        lStanQtty
     }
 
     public enum ENUM_WONR_RES
     {
-        CDAPPLYSTART,
-        CDAPPLYEND,
-        CPAYGUBUN,
-        MCOST
+        cdApplyStart,
+        cdApplyEnd,
+        cPayGubun,
+        mCost
     }
 
     public enum ENUM_YAKA_IDX

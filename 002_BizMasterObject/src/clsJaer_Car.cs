@@ -37,6 +37,7 @@ namespace BizMasterObject
             }
             else
             {
+                this.IDX_Load();
                 this.get_jaer = new LoadBJaer(this.Load_FromFile);
             }
         }

@@ -191,10 +191,10 @@ namespace BizMasterObject
                     continue;
                 }
 
-                struct_suga.cJH = fieldArray[(int)ENUM_SUGA_MST._cJH];
-                struct_suga.cSusul = fieldArray[(int)ENUM_SUGA_MST._cSusul];
-                struct_suga.cBunName = fieldArray[(int)ENUM_SUGA_MST._cBunName];
-                struct_suga.vcName = fieldArray[(int)ENUM_SUGA_MST._vcName];
+                struct_suga.cJH = fieldArray[(int)ENUM_SUGA_MST.cJH];
+                struct_suga.cSusul = fieldArray[(int)ENUM_SUGA_MST.cSusul];
+                struct_suga.cBunName = fieldArray[(int)ENUM_SUGA_MST.cBunName];
+                struct_suga.vcName = fieldArray[(int)ENUM_SUGA_MST.vcName];
 
                 break;
             }
@@ -222,17 +222,16 @@ namespace BizMasterObject
                     continue;
                 }
 
-                // The _mFrom and _mTo fields hold the validity start and end dates.
-                struct_suga.cdApplyStart = fieldArray[(int)ENUM_SUGA_RES._mFrom];
-                struct_suga.cdApplyEnd = fieldArray[(int)ENUM_SUGA_RES._mTo];
-                struct_suga.cPayGubun = fieldArray[(int)ENUM_SUGA_RES._cPayGubun];
-                struct_suga.mCost = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES._mCost], true);
-                struct_suga.mCost_Local = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES._mCost_Local], true);
-                struct_suga.mCost_Dentistry = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES._mCost_Dentistry], true);
-                struct_suga.mCost_Health = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES._mCost_Health], true);
-                struct_suga.mCost_Maternity = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES._mCost_Maternity], true);
-                struct_suga.mCost_Korean = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES._mCost_Korean], true);
-                struct_suga.mValuePoint = TrFuncs.StrToDouble(fieldArray[(int)ENUM_SUGA_RES._mValuePoint], true);
+                struct_suga.cdApplyStart = fieldArray[(int)ENUM_SUGA_RES.cdApplyStart];
+                struct_suga.cdApplyEnd = fieldArray[(int)ENUM_SUGA_RES.cdApplyEnd];
+                struct_suga.cPayGubun = fieldArray[(int)ENUM_SUGA_RES.cPayGubun];
+                struct_suga.mCost = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES.mCost], true);
+                struct_suga.mCost_Local = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES.mCost_Local], true);
+                struct_suga.mCost_Dentistry = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES.mCost_Dentistry], true);
+                struct_suga.mCost_Health = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES.mCost_Health], true);
+                struct_suga.mCost_Maternity = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES.mCost_Maternity], true);
+                struct_suga.mCost_Korean = TrFuncs.StrToInt(fieldArray[(int)ENUM_SUGA_RES.mCost_Korean], true);
+                struct_suga.mValuePoint = TrFuncs.StrToDouble(fieldArray[(int)ENUM_SUGA_RES.mValuePoint], true);
 
                 // Adding copies the struct value, so later rows do not overwrite earlier entries.
                 Struct_sugaList.Add(struct_suga);

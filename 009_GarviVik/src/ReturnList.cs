@@ -25,10 +25,10 @@ namespace GarviVik
     public enum WndProc_Login
     {
         Gubun = 0,
-        Kiho = 1,
+        yKiho = 1,
         MemberKey = 2,
-        ID = 3,
-        PW = 4
+        userID = 3,
+        password = 4
     }
 
     public enum WndProc_DataCheck
@@ -131,6 +131,7 @@ namespace GarviVik
     public enum ReturnFlag
     {        
         Success = 0,
+        CERTIFICATION = 998,
         Stop = 997,
         Unpaid = 996,
         Illegality = 995,

@@ -521,7 +521,7 @@ namespace GarviVik
 
                             ReturnFlag rf = Login();
 
-                            if (rf != ReturnFlag.SUCCESS)
+                            if (rf != ReturnFlag.Success)
                                 m.Result = (IntPtr)rf;
                         }
 
@@ -530,7 +530,7 @@ namespace GarviVik
                             case "0":               //로그인 요청
                                 if (Certification)
                                 {
-                                    m.Result = (IntPtr)ReturnFlag.SUCCESS;
+                                    m.Result = (IntPtr)ReturnFlag.Success;
                                     break;
                                 }
 
@@ -692,7 +692,7 @@ namespace GarviVik
             if (!login.Login(txtID.Text, txtPW.Text, MACAddress, sdMacList))
                 return clsResult.flag;
 
-            if (clsResult.flag == ReturnFlag.SUCCESS)
+            if (clsResult.flag == ReturnFlag.Success)
             {
                 Certification = true;
                 Torvero.TrPublic.loginInfo.iMemberKey = Torvero.TrFuncs.StrToInt(login.Data[(int)LoginReturn.iMemberKey], true);
@@ -823,7 +823,7 @@ namespace GarviVik
                     ReturnFlag rf = prediction.checkData(clsLoad);
                     prediction.IsAdminChk = false;
 
-                    if (rf == ReturnFlag.SUCCESS)
+                    if (rf == ReturnFlag.Success)
                     {
                         if (!string.IsNullOrWhiteSpace(txtID.Text) && !string.IsNullOrWhiteSpace(txtPW.Text))
                             Login();
@@ -911,7 +911,7 @@ namespace GarviVik
         /// </summary>
         private void cmsReStart_Click(object sender, EventArgs e)
         {
-            Process.Start(Application.StartupPath + "\\SmartUpdate.exe", string.Format("{0} {1}", @"@@args=Update", @"@@destination=SmartCheckEngine.exe"));
+            Process.Start(Path.Combine(Application.StartupPath, "SmartUpdate.exe"), string.Format("{0} {1} {2}", @"@@args=Update", @"@@destination=SmartCheckEngine.exe", @"@@result=True"));
             Close();
         }
 

@@ -49,7 +49,7 @@ namespace GarviVik
                     }
 
                      TrTestDuration.Start();
-                    while (!TrFuncs.Ping(_smartcheckServer))
+                    while (!TrFuncs.Ping(System.Configuration.ConfigurationManager.AppSettings["SmartCheckServer"]))
                     {
                          System.Threading.Thread.Sleep(600);
                          if (TrTestDuration.GetDur() > _timeOut){                             
@@ -80,7 +80,7 @@ namespace GarviVik
                     if (args.Length == 0)
                     {
                         clsLog.Log(_appName + ".Main", "Call SmartUpdate.exe ");
-                        System.Diagnostics.Process.Start(Application.StartupPath + @"\SmartUpdate.exe", String.Format("{0} {1}","@@args=Update","@@destination=SmartCheckEngine.exe" ));
+                        System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "SmartUpdate.exe"), String.Format("{0} {1} {2}","@@args=Update","@@destination=SmartCheckEngine.exe","@@result=True" ));
                     }
                     else if (args[0] == "@@args=Login"  && args[3] == "@@Source=PCheck.dll")
                     {
@@ -89,7 +89,7 @@ namespace GarviVik
                         _stw.WriteLine(TrFuncs.MidX(args[2], 6)) ;
                         _stw.Close();
                         clsLog.Log(_appName + ".Main", "Call SmartUpdate.exe From PCheck.dll");
-                        System.Diagnostics.Process.Start(Application.StartupPath + @"\SmartUpdate.exe", String.Format("{0} {1}","@@args=Update","@@destination=SmartCheckEngine.exe" ));
+                        System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "SmartUpdate.exe"), String.Format("{0} {1} {2}","@@args=Update","@@destination=SmartCheckEngine.exe","@@result=True" ));
                     }
                     else
                         // 프로그램 실행

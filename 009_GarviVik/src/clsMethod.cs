@@ -49,6 +49,10 @@ namespace GarviVik
                     work = new workList(Get_ServiceLife);
                     break;
 
+                case CallGubun.WM_Get_MACAddress:
+                    work = new workList(Get_MACAddress);
+                    break;
+
                 default:
                     break;
             }
@@ -97,11 +101,11 @@ namespace GarviVik
 
                     if (sIsod.Length >= Enum.GetNames(typeof(LST)).Length)
                     {
-                        sw.Write(string.Format("{0}|", sIsod[(int)LST.ykiho]));
-                        sw.Write(string.Format("{0}|", sIsod[(int)LST.taskid]));
+                        sw.Write(string.Format("{0}|", sIsod[(int)LST.cChungnum]));
+                        sw.Write(string.Format("{0}|", sIsod[(int)LST.cJobId]));
                         foreach (JUBSU.cBohum item in Enum.GetValues(typeof(JUBSU.cBohum)))
                         {
-                            if (((char)item).ToString() == sIsod[(int)LST.bohum])
+                            if (((char)item).ToString() == sIsod[(int)LST.cBohum])
                             {
                                 sw.Write(string.Format("{0}", ENUMConverter.getDescription(item)));
                                 break;
@@ -109,7 +113,7 @@ namespace GarviVik
                         }
                         foreach (JUBSU.nBunya item in Enum.GetValues(typeof(JUBSU.nBunya)))
                         {
-                            if (((int)item).ToString() == sIsod[(int)LST.bunya])
+                            if (((int)item).ToString() == sIsod[(int)LST.nBunya])
                             {
                                 sw.Write(string.Format(" {0}", ENUMConverter.getDescription(item)));
                                 break;
@@ -117,14 +121,14 @@ namespace GarviVik
                         }
                         foreach (JUBSU.cIpGubun item in Enum.GetValues(typeof(JUBSU.cIpGubun)))
                         {
-                            if (((int)item).ToString() == sIsod[(int)LST.ipgubun])
+                            if (((int)item).ToString() == sIsod[(int)LST.cIpGubun])
                             {
                                 sw.Write(string.Format(" {0}|", ENUMConverter.getDescription(item)));
                                 break;
                             }
                         }
 
-                        switch (sIsod[(int)LST.Cpyear])
+                        switch (sIsod[(int)LST.cState])
                         {
                             case "0":
                             case "1":
@@ -138,8 +142,8 @@ namespace GarviVik
                                 sw.Write(string.Format("{0}|", "점검실패"));
                                 break;
                         }
-                        sw.Write(string.Format("{0}|", sIsod[(int)LST.datestart]));
-                        sw.WriteLine(string.Format("{0}", sIsod[(int)LST.dateend]));
+                        sw.Write(string.Format("{0}|", sIsod[(int)LST.dtWorkDay]));
+                        sw.WriteLine(string.Format("{0}", sIsod[(int)LST.dtWorkDay]));
                     }
                 }
             }

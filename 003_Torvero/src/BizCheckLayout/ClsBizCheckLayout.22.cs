@@ -1,9 +1,5 @@
 using System;
 using Torvero.BizSamLoad;
-using Torvero.ClsError;
-using Torvero.ClsLogger;
-using Torvero.ClsReference;
-using Torvero.ObjectLink;
 
 namespace Torvero.BizCheckLayout
 {

@@ -1,7 +1,6 @@
 using System;
 
 using Torvero;
-using Torvero.ClientStandardFunction;
 
 
 

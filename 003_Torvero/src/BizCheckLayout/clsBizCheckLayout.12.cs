@@ -1,11 +1,8 @@
 using System;
 using System.Data;
 
-using Torvero.Conn;
-using TrClasses;
 using BizLoadBase;
 using Torvero.BizSamLoad;
-using Function;
 
 namespace Torvero.BizCheckLayout
 {

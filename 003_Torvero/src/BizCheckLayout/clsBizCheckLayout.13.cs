@@ -3,7 +3,6 @@ using System.Data;
 using Torvero.BizSamLoad;
 using BizLoadBase;
 using BizMasterObject;
-using TankCommonClass;
 using TankSecurity;
 
 namespace Torvero.BizCheckLayout

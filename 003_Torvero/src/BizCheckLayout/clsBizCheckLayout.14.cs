@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using BizLoadBase;
 using Torvero.BizSamLoad;
-using Conn;
-using BizMasterLib;
 
 using BizMasterObject;
 

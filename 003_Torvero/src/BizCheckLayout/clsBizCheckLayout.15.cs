@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 
 using Torvero;
-using Torvero.SqlDb;
 
 using BizLoadBase;
 using BizMasterObject;

@@ -4,8 +4,6 @@ namespace Torvero.BizCheckLayout
     using BizLoadBase;
     using BizMasterObject;
     using System;
-    using TrClasses;
-    using TrPublic;
 
     public partial class clsBizCheckLayout
     {

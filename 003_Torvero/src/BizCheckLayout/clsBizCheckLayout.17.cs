@@ -1,21 +1,13 @@
 using System;
-using TrClasses;
 using System.Windows.Forms;
-using SysAdmin;
-using TrMessage;
 using System.Data.SqlClient;
-using TypeLibSam;
-using TrFunctions;
-using TypeBIZCheckUnit;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
-using BizSamLoad;
 
 namespace Torvero.BizCheckLayout
 {
     public partial class clsBizCheckLayout
     {
-	    private string cChungnum;
 
         /// <summary>
         /// Validates one claim header and calls WriteError once per failed rule; it never stops

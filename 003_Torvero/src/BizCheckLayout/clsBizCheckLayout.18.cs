@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Specialized;
 using System.Data;
-using TrClasses;
 using BizLoadBase;
 using BizMasterObject;
 using Torvero.BizSamLoad;
-using Torvero.Reference;
 using System.Windows.Forms;
-using Torvero.Function;
 
 namespace Torvero.BizCheckLayout {
     public partial class clsBizCheckLayout {
@@ -17,7 +14,7 @@ namespace Torvero.BizCheckLayout {
         /// claim-level totals. It returns bExistError, which is also returned early when a master
         /// lookup gives -1.
         /// </summary>
-        public bool SamFileCheckJRNAE(clsLayout cSL, clsLoadBase clsPBT, object[] obChkOpt, DataTable dt_HospInfor) {
+        public bool SamFileCheckChungGu(clsLayout cSL, clsLoadBase clsPBT, object[] obChkOpt, DataTable dt_HospInfor) {
             // obChkOpt[0] is the rule flag and obChkOpt[2] the maximum cost. obChkOpt[1] is read
             // later as the KK05x option, so the array must hold at least three entries.
             str_Rule_F = obChkOpt[0].ToString();

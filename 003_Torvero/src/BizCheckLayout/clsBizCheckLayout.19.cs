@@ -3,7 +3,6 @@ using System.Data;
 using Torvero.BizSamLoad;
 using BizLoadBase;
 using BizMasterObject;
-using Function;
 using TankDTS;
 
 namespace Torvero.BizCheckLayout

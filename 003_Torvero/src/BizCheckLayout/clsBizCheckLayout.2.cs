@@ -7,7 +7,6 @@ using BizMasterObject;
 using System.Linq;
 using System.Text;
 using System.IO;
-using TrClasses;
 
 namespace Torvero.BizCheckLayout
 {
@@ -219,20 +218,20 @@ namespace Torvero.BizCheckLayout
                 strWrite.Remove(0, strWrite.Length);
 
                 // Rows are counted whether or not a file took their line. StrToEnum is called with
-                // ignore-case true, and any cChGubun outside AD, AI, CV and RV adds to no counter.
+                // ignore-case true, and any cChGubun outside Omission, Possible, SamCaution and SamRevision adds to no counter.
                 switch (clsReference.ENUMConverter.StrToEnum<clsReference.BRULM.cChGubun>(dtResult.Rows[i]["cChGubun"].ToString(), true))
                 {
-                    case clsReference.BRULM.cChGubun.AD:
+                    case clsReference.BRULM.cChGubun.Omission:
                         cSL.iOmissionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.AI:
+                    case clsReference.BRULM.cChGubun.Possible:
                         cSL.iPossibleGunsu++;
 
                         break;
-                    case clsReference.BRULM.cChGubun.CV:
+                    case clsReference.BRULM.cChGubun.SamCaution:
                         cSL.iSamCautionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.RV:
+                    case clsReference.BRULM.cChGubun.SamRevision:
                         cSL.iSamRevisionGunsu++;
                         break;
                 }
@@ -315,17 +314,17 @@ namespace Torvero.BizCheckLayout
 
                 switch (clsReference.ENUMConverter.StrToEnum<clsReference.BRULM.cChGubun>(dtResult.Rows[i]["cChGubun"].ToString(), true))
                 {
-                    case clsReference.BRULM.cChGubun.AD:
+                    case clsReference.BRULM.cChGubun.Omission:
                         cSL.iOmissionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.AI:
+                    case clsReference.BRULM.cChGubun.Possible:
                         cSL.iPossibleGunsu++;
 
                         break;
-                    case clsReference.BRULM.cChGubun.CV:
+                    case clsReference.BRULM.cChGubun.SamCaution:
                         cSL.iSamCautionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.RV:
+                    case clsReference.BRULM.cChGubun.SamRevision:
                         cSL.iSamRevisionGunsu++;
                         break;
                 }
@@ -405,17 +404,17 @@ namespace Torvero.BizCheckLayout
 
                 switch (clsReference.ENUMConverter.StrToEnum<clsReference.BRULM.cChGubun>(dtResult.Rows[i]["cChGubun"].ToString(), true))
                 {
-                    case clsReference.BRULM.cChGubun.AD:
+                    case clsReference.BRULM.cChGubun.Omission:
                         cSL.iOmissionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.AI:
+                    case clsReference.BRULM.cChGubun.Possible:
                         cSL.iPossibleGunsu++;
 
                         break;
-                    case clsReference.BRULM.cChGubun.CV:
+                    case clsReference.BRULM.cChGubun.SamCaution:
                         cSL.iSamCautionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.RV:
+                    case clsReference.BRULM.cChGubun.SamRevision:
                         cSL.iSamRevisionGunsu++;
                         break;
                 }
@@ -491,17 +490,17 @@ namespace Torvero.BizCheckLayout
 
                 switch (clsReference.ENUMConverter.StrToEnum<clsReference.BRULM.cChGubun>(dtResult.Rows[i]["cChGubun"].ToString(), true))
                 {
-                    case clsReference.BRULM.cChGubun.AD:
+                    case clsReference.BRULM.cChGubun.Omission:
                         cSL.iOmissionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.AI:
+                    case clsReference.BRULM.cChGubun.Possible:
                         cSL.iPossibleGunsu++;
 
                         break;
-                    case clsReference.BRULM.cChGubun.CV:
+                    case clsReference.BRULM.cChGubun.SamCaution:
                         cSL.iSamCautionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.RV:
+                    case clsReference.BRULM.cChGubun.SamRevision:
                         cSL.iSamRevisionGunsu++;
                         break;
                 }
@@ -598,17 +597,17 @@ namespace Torvero.BizCheckLayout
 
                 switch (clsReference.ENUMConverter.StrToEnum<clsReference.BRULM.cChGubun>(dtResult.Rows[i]["cChGubun"].ToString(), true))
                 {
-                    case clsReference.BRULM.cChGubun.AD:
+                    case clsReference.BRULM.cChGubun.Omission:
                         cSL.iOmissionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.AI:
+                    case clsReference.BRULM.cChGubun.Possible:
                         cSL.iPossibleGunsu++;
 
                         break;
-                    case clsReference.BRULM.cChGubun.CV:
+                    case clsReference.BRULM.cChGubun.SamCaution:
                         cSL.iSamCautionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.RV:
+                    case clsReference.BRULM.cChGubun.SamRevision:
                         cSL.iSamRevisionGunsu++;
                         break;
                 }
@@ -640,16 +639,16 @@ namespace Torvero.BizCheckLayout
                 // 판독결과 설정
                 switch (clsReference.ENUMConverter.StrToEnum<clsReference.BRULM.cChGubun>(dtResult.Rows[i]["cChGubun"].ToString(), true))
                 {
-                    case clsReference.BRULM.cChGubun.AD:
+                    case clsReference.BRULM.cChGubun.Omission:
                         cSL.iOmissionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.AI:
+                    case clsReference.BRULM.cChGubun.Possible:
                         cSL.iPossibleGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.CV:
+                    case clsReference.BRULM.cChGubun.SamCaution:
                         cSL.iSamCautionGunsu++;
                         break;
-                    case clsReference.BRULM.cChGubun.RV:
+                    case clsReference.BRULM.cChGubun.SamRevision:
                         cSL.iSamRevisionGunsu++;
                         break;
                 }

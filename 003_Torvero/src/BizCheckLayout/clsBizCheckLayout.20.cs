@@ -1,13 +1,6 @@
 using System;
 using Torvero;
-using Torvero.BizMasterObject;
-using Torvero.TankSecurity;
-using Torvero.Function;
-using Torvero.Conn;
-using Torvero.BizLoadBase;
 using Torvero.BizSamLoad;
-using Torvero.BizLoadFunc;
-using Pelvatro;
 
 namespace Torvero.BizCheckLayout
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using TrClasses;
 using BizLoadBase;
 using BizMasterObject;
 using Torvero.BizSamLoad;

@@ -1,12 +1,6 @@
 using System;
 
-using Torvero.TrDB;
-using Torvero.TrClasses;
 using Torvero.BizSamLoad;
-using Torvero.BizLoadBase;
-using Torvero.BizMasterObject;
-using Torvero.BizMaster;
-using Torvero.BizKwakHangFile;
 
 namespace Torvero.BizCheckLayout
 {

@@ -1,12 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Torvero.BizMasterObject; 
-using Torvero.Function; 
-using Torvero.TrLib; 
-using Torvero.BizRoleSecurity;
-using Torvero.BizModules;
-using Torvero.Bizload;
 
 namespace Torvero.BizCheckLayout
 {
@@ -28,7 +22,7 @@ namespace Torvero.BizCheckLayout
             // A blank line text maps to line 0 so the record still gets a numeric line for
             // duplicate checks and the result row.
             if (pLine.Trim() == "") sLine = 0;
-            else sLine = Torvero.Function.TrFuncs.StrToInt(pLine);
+            else sLine = TrFuncs.StrToInt(pLine);
 
             // Empty strings are replaced by a single space before the duplicate check, so "" and "
             // " count as the same key and no result column gets an empty value.

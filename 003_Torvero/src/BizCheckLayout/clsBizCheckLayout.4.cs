@@ -3,16 +3,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 
-using ADODB;
-using TRUtil;
-using Conn;
-using TrFunc;
-using TrClasses;
 using Torvero.BizSamLoad;
 using TankSecurity;
 using BizLoadBase;
 using TankDTS;
-using BizDTO;
 
 namespace Torvero.BizCheckLayout
 {

@@ -1,10 +1,6 @@
 using System;
 
-using TrClasses;
-using Conn;
 using Torvero.BizSamLoad;
-using Torvero.BizLoadBase;
-using Function;
 using Torvero;
 
 

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using Torvero;
 using Torvero.BizSamLoad;
-using Torvero.DtsReference;
-using Torvero.BizLoadBase;
 
 namespace Torvero.BizCheckLayout
 {

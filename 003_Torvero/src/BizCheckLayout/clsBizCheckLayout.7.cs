@@ -2,14 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data; // DataTable을 사용할 수 있도록 한다.
 
-using Torvero.ATLoad;
-using Torvero.Loggin;
-using Torvero.BizHubLoad;
 using Torvero.BizSamLoad;
 
 using BizLoadBase;
-using Torvero.Function;
-using Torvero.TankUse.GodTank;
 
 using BizMasterObject;
 

@@ -1,20 +1,13 @@
 using System;
 
 using Torvero;
-using Torvero.BizLoadBase;
-using Torvero.BizPredict;
-using Torvero.BizMasterObject;
-using Torvero.F1.Business;
 
 using System.Windows.Forms;
-using Torvero.Reference;
-using TrClasses;
 
-using Torvero.Function;//2013.12.12
 
 namespace Torvero.BizCheckLayout
 {
-    public class clsBizCheckLayout
+    public partial class clsBizCheckLayout
     {
         /// <summary>
         /// Decides whether diagnosis strSangByung allows claiming the special code strCurTuSuk. The

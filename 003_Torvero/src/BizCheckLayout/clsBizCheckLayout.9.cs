@@ -1,9 +1,6 @@
 using System;
 using System.Data.SqlClient;
-using TrClasses;
-using Conn;
 using BizLoadBase;
-using Function;
 using System.Windows.Forms;
 
 namespace Torvero.BizCheckLayout

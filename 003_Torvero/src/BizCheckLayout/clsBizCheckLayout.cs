@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 
 using BizMasterObject;
-using Function;
 
 namespace Torvero.BizCheckLayout
 {
@@ -199,33 +198,21 @@ namespace Torvero.BizCheckLayout
         /// Lookups are supplied as delegates so the caller decides where fee and drug master data
         /// come from. Each takes a code and a yyyymmdd claim date.
         /// </summary>
-        public delegate bool tr_delegate_check_std_fee(string code, string jin_dt);
         tr_delegate_check_std_fee gifp_check_std_fee;
 
-        public delegate char tr_delegate_get_pay_type_std_fee(string code, string jin_dt);
         tr_delegate_get_pay_type_std_fee gifp_get_pay_type_std_fee;
 
-        public delegate long tr_delegate_get_master_un_cost_std_fee(string code, string jin_dt, long def_no);
         tr_delegate_get_master_un_cost_std_fee gifp_get_master_un_cost_std_fee;
 
-        public delegate long tr_delegate_get_jabomaster_un_cost_std_fee(string code, string jin_dt, double nvt_apl_rt);
         tr_delegate_get_jabomaster_un_cost_std_fee gifp_get_jabomaster_un_cost_std_fee;
 
 
-        /// <summary>
-        /// iMaxDayilSu is passed by ref so the lookup can return a maximum-days value as well as
-        /// the bool result.
-        /// </summary>
-        public delegate bool tr_delegate_check_medc(string sSujinCode, string sJinDt, ref string iMaxDayilSu);
         tr_delegate_check_medc gifp_check_medc;
 
-        public delegate char tr_delegate_get_pay_type_medc(string code, string jin_dt);
         tr_delegate_get_pay_type_medc gifp_get_pay_type_medc;
 
-        public delegate long tr_delegate_get_master_un_cost_medc(string code, string jin_dt, long def_no);
         tr_delegate_get_master_un_cost_medc gifp_get_master_un_cost_medc;
 
-        public delegate long tr_delegate_get_sang_sex(string code, string jin_dt);
         tr_delegate_get_sang_sex gifp_get_sang_sex;
 
          

@@ -1,6 +1,5 @@
 namespace Torvero.BizCheckSpecial
 {
-    using BizMasterObject.clsASP;
     using System.Collections.Specialized;
 
     /// <summary>

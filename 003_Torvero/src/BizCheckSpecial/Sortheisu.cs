@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using TrClasses;
 
 namespace Torvero.BizCheckSpecial 
 {

@@ -1,12 +1,5 @@
 namespace Torvero.BizCheckSpecial
 {
-  using Trcom.Opt;
-  using Trcom.AltLib;
-  using Trcom.RuleLib;
-  using Torvero.Clls;
-  using Torvero.Defs;
-  using Torvero.Csys;
-  using Torvero.Clss;
     
   public partial class clsBizCheckSpecial
   {

@@ -1,6 +1,5 @@
 namespace Torvero.BizCheckSpecial
 {
-    using BizMasterObject.clsASP;
 
     /// <summary>
     /// Takes a message collection and a count, and returns an int.

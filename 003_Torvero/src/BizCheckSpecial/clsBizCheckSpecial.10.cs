@@ -5,9 +5,7 @@ namespace Torvero.BizCheckSpecial
     using System.Collections.Generic;
     using Microsoft.Win32;
 
-    using Torvero.Common;
 
-    using Torvero.Erp.Shared.Function;
     using System.Windows.Forms;
 
     public partial class clsBizCheckSpecial
@@ -301,8 +299,8 @@ namespace Torvero.BizCheckSpecial
             iCnt2 = iCnt1 = 0;
 
             tmp_char = "";
-            Torvero.Erp.Shared.Function.TrFuncs.StrNCpy(ref tmp_char, cPrecId, 2);
-            iCnt2 = Torvero.Erp.Shared.Function.TrFuncs.StrToInt(tmp_char);
+            TrFuncs.StrNCpy(ref tmp_char, cPrecId, 2);
+            iCnt2 = TrFuncs.StrToInt(tmp_char);
 
             if (iCnt2 != 99)
             {
@@ -629,7 +627,7 @@ namespace Torvero.BizCheckSpecial
         /// cDiagBin_100 and anything else in cDiagIn. The first row holding adm_id with a status
         /// other than "3" gives 'Y'.
         /// </summary>
-        private char tr_expert_sang_exists_check(S_TASK sPrmTask, string adm_id, string gb, string gubn)
+        private char tr_expert_sang_exists_check(S_TASK sPrmTask, string adm_id, string gb, string gubn = "X")
         {
             int k;
             char cYn = 'N';

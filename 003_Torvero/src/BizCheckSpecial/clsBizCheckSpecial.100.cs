@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using TrClasses;
-using Function;
 using TankDTS;
 using BizMasterObject;
 

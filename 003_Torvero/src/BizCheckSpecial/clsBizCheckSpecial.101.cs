@@ -1,12 +1,6 @@
 namespace Torvero.BizCheckSpecial
 {
-    using Com.Tobesoft.RemoteServlet;
-    using Conn;
-    using Dext;
-    using Function;
     using System;
-    using TrClasses;
-    using TrPub;
 
     public partial class clsBizCheckSpecial
     {

@@ -1,12 +1,6 @@
 using System;
 using System.Collections.Specialized;
-using Torvero.BizReference;
-using Torvero.BizService;
-using Torvero.BizMasterObject;
 using System.Windows.Forms;
-using Torvero.DB;
-using Torvero.File;
-using Torvero.Function;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,13 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Torvero.Conn;
-using Torvero.Function;
 using TankSecurity;
-using Torvero.TrClasses;
-using Torvero.TankDTS;
 using System.Windows.Forms;
-using Torvero.BizLoadBase;
-using Torvero.clsReference;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -3,12 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 
-using Torvero.TrFunctionX;
-using Torvero.DBConn;
-using Torvero.Crypt;
-using Torvero.TrTankSecurity;
-using Torvero.BizSuja;
-using Torvero.DataAccess;
 
 namespace Torvero.BizCheckSpecial
 {

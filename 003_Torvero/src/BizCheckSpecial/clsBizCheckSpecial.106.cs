@@ -1,12 +1,8 @@
 using System.Data.Common;
 using System.Windows.Forms;
 
-using TR_LOG;
-using TR_SQLMapper;
 
-using TrComFunction;
 
-using Torvero.BizLoadBase;
 
 
 namespace Torvero.BizCheckSpecial

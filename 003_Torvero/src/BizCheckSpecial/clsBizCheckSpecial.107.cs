@@ -1,12 +1,9 @@
 using System;
-using Torvero.TrPublic;
-using Torvero.TrFunctions;
 using System.Data.OleDb;
 using System.Collections;
 using System.Windows.Forms;
 using pTimer = System.Threading.Timer;
 
-using Torvero.BizMasterObject;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,7 +1,5 @@
 using System;
 
-using Torvero.BizComn;
-using Torvero.BizMasterObject;
 
 namespace Torvero.BizCheckSpecial
 {

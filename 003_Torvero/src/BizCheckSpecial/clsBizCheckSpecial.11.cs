@@ -5,11 +5,6 @@ namespace Torvero.BizCheckSpecial
     using System;
     using System.Collections.Generic;
     using Torvero;
-    using Torvero.TankConn;
-    using Torvero.BizConstValue;
-    using Torvero.BizExpert;
-    using TrClasses;
-    using MinMaxList;
 
     #region 기존 Expert
 

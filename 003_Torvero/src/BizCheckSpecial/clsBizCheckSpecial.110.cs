@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using Torvero.MasterObject;
-using Function;
 
 namespace Torvero.BizCheckSpecial
 {

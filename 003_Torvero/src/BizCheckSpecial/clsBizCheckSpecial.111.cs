@@ -3,11 +3,7 @@ using System.Collections;
 using System.Data.OleDb;
 using System.Windows.Forms;
 
-using BizMasterObject.SpecBase;
-using Conn;
-using TrClasses;
 using BizLoadBase;
-using BizRule.BizGC;
 using BizMasterObject;
 
 

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Torvero.ConnDb;
-using Torvero.BizLoadBase;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -4,9 +4,6 @@ using System.Diagnostics;       // Trace
 
 using BizLoadBase;
 using BizMasterObject;
-using Function;
-using Conn;
-using TrClasses;
 
 using System.Threading;     // for Thread
 

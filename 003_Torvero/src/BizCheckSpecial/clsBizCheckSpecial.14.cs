@@ -1,10 +1,6 @@
-using TrClasses;
-using Conn;
 using BizMasterObject;
-using BizExpert;
 using System.Collections.Generic;
 using BizLoadBase;
-using BizPrediction;
 
 namespace Torvero.BizCheckSpecial
 {

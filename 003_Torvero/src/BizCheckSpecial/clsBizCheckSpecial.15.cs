@@ -2,8 +2,6 @@ namespace Torvero.BizCheckSpecial
 {
     using System;
 
-    using Torvero.Conn;
-    using Torvero.TrClasses;
 
     public partial class clsBizCheckSpecial
     {        

@@ -1,7 +1,4 @@
 using System;
-using TrComLib;
-using TrFunction;
-using TrDateTime;
 
 namespace Torvero.BizCheckSpecial
 {

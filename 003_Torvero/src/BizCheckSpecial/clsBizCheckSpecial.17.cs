@@ -2,28 +2,7 @@ namespace Torvero.BizCheckSpecial
 {
 	public partial class clsBizCheckSpecial
 	{
-		private const int CONST_LEN_HWAKIN = 50;
-		private const string CONST_STR_PREC_01 = "01";
 
-		private string strYkiho;
-		private System.Data.DataTable dtJdrss;
-		private System.Collections.Hashtable arHoliday;
-		private string strRuleNum;
-		private char cIsSort;
-		private int nTaskCnt;
-		private int nSujinCnt;
-		private int nSangCnt;
-		private int nTask_DasangACnt;
-		private JG_MYNAE_Collection s_Mynae;
-		private JG_MSANG_Collection s_SANG;
-		private S_TASK[] ptask;
-		private BizLoadBase.clsLoadBase clsLB;
-		private S_FUNC[] mdtable;
-		private progress_delegate d;
-		private System.DateTime dtLoadHoliday;
-		private string sExpert_BohumCode;
-		private string sRule_Name;
-		private S_TASK[] atask;
 
 		//전문심사규칙 분기
 		private int tr_expert_gem_exp_job(ref S_TASK[] sPrmTask)

@@ -6,11 +6,7 @@ using System.Linq;
 using System.Text;
 using Torvero.BizSamLoad;
 using BizLoadBase;
-using BizMasterObject.Classes;
 using clsReference;
-using Conn;
-using TrClasses;
-using BizMasterObject.Functions;
 using System.Windows.Forms;
 
 namespace Torvero.BizCheckSpecial
@@ -733,13 +729,13 @@ namespace Torvero.BizCheckSpecial
                                 // outside the three counted ones are still output but not counted.
                                 switch (ENUMConverter.StrToEnum<BRULM.cChGubun>(gsa_mesg[rowcount].cMsgStep.ToString(), true))
                                 {
-                                    case BRULM.cChGubun.CAUTION:
+                                    case BRULM.cChGubun.Caution:
                                         clsLoadFile.iCautionGunsu++;
                                         break;
-                                    case BRULM.cChGubun.OMISSION:
+                                    case BRULM.cChGubun.Omission:
                                         clsLoadFile.iOmissionGunsu++;
                                         break;
-                                    case BRULM.cChGubun.POSSIBLE:
+                                    case BRULM.cChGubun.Possible:
                                         clsLoadFile.iPossibleGunsu++;
                                         break;
                                     default:

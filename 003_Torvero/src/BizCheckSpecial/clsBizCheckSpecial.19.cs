@@ -728,7 +728,7 @@ namespace Torvero.BizCheckSpecial
         #endregion
 
         #region ▶ 조정테이블 생성
-        private void tr_expert_jrnae_jojung_insert(S_TASK sPrmTask, string cApit, string cReas, string cSame)
+        private void tr_expert_jrnae_jojung_insert(S_TASK sPrmTask, string cApit, string cReas = "B", string cSame = "X")
         {
             string ls_buf;
 

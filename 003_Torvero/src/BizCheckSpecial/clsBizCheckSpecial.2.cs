@@ -3,16 +3,11 @@ using System.Data;
 using System.Text;
 using System.Collections.Specialized;
 using System.Windows.Forms;
-using TrClasses;
-using Function;
-using Conn;
 using Microsoft.Win32;
 using BizMasterObject;
 using System.IO;
 using BizLoadBase;
 using Torvero.BizSamLoad;
-using TrCollections;
-using TrMasterObject;
 
 namespace Torvero.BizCheckSpecial
 {

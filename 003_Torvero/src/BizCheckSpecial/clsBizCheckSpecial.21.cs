@@ -1,15 +1,6 @@
 using System;
 using System.Windows.Forms;
-using Conn;
-using TrClasses;
-using BizMasterObjectN;
-using BizLoadBaseN;
 using TankSecurity;
-using BizDpm;
-using TankMessage;
-using TankCommon;
-using BizCommon;
-using BizCommonR;
 
 namespace Torvero.BizCheckSpecial
 {

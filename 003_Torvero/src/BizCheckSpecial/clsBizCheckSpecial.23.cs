@@ -1,8 +1,6 @@
 using System;
 
 using System.Windows.Forms;
-using TrCommon;
-using TrExpertValidator;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,10 +1,5 @@
 using System;
 using Torvero;
-using Torvero.BizLoadBase;
-using Torvero.BizMasterObject;
-using Torvero.BizCheck;
-using Torvero.TankSecurity;
-using Torvero.TrClasses;
 
 namespace Torvero.BizCheckSpecial
 {

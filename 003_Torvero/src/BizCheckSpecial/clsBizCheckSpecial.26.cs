@@ -1,8 +1,5 @@
 using System;
 
-using Torvero.clsFunctions;
-using Torvero.ClassDTS;
-using Torvero.Function;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -4,14 +4,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Torvero.Biz_Class;
-using Torvero.Common;
-using Torvero.Common.Const;
-using Torvero.DbService;
-using Torvero.Function;
-using Torvero.Const;
-using dezArray;
-using TrClasses.TrDB;
 
 #endregion
 

@@ -1,5 +1,3 @@
-using Torvero.Conn;
-using Torvero.Function;
 using System;
 using System.Collections;
 

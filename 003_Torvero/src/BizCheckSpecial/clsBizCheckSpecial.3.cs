@@ -6,11 +6,7 @@ using System.Linq;
 using System.Text;
 using System.IO;
 
-using TrClasses;
-using TrPre_Const;
 using TankSecurity;
-using Torvero.BizMasterJungbal;
-using Torvero.BizMasterCA;
 using Torvero.BizSamLoad;
 
 namespace Torvero.BizCheckSpecial

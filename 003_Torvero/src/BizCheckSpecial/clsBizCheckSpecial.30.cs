@@ -4,21 +4,13 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Collections;
 using BizLoadBase;
-using TrClasses;
-using BizPrediction.clsBizPredictionPreprocess;
-using BizPrediction.TaskStruct;
-using TR_FUNC;
-using BizPrediction.clsBizResultBase;
 
 
 
-using TorveroTktadataStruct;
-using BizBase;
 using System.Data.Sql;
 
 using System.Data.OleDb;
 
-using BizMasterObject.clsBizTable;
 
 
 namespace Torvero.BizCheckSpecial
@@ -27,17 +19,12 @@ namespace Torvero.BizCheckSpecial
     {
         #region 상수정의
 
-        private const string CONST_STR_PREC_01   ="01";      /*전처방*/
         
         #endregion
 
          #region Member변수
 
-        private string strRuleNum;
-        private char   cIsSort;
-        private int    nTaskCnt;
 
-        private progress_delegate d;
         #endregion
 
 

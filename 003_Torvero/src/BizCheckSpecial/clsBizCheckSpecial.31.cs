@@ -1,5 +1,4 @@
 using System;
-using TrClasses;
 using TankSecurity;
 using BizMasterObject;
 using clsReference;

@@ -1,15 +1,7 @@
 using System;
 using System.Data;
 using System.Threading.Tasks;
-using Torvero.Lib;
 using System.Windows.Forms;
-using Torvero.BraBase;
-using Torvero.BizControl;
-using Torvero.BizPrediction;
-using Torvero.BraBase.Objects;
-using Torvero.Object;
-using Torvero.BraBase.SpecialObjects;
-using Torvero.BraSpecial.Logic;
 namespace Torvero.BizCheckSpecial
 {
     public partial class clsBizCheckSpecial

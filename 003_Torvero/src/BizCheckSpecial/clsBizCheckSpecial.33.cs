@@ -1,14 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
-using Conn;
-using TrClasses;
 using Torvero;
-using Torvero.ComFunction;
-using Torvero.BizPrediction;
-using Torvero.TankDao;
-using Torvero.ComContItem;
-using Torvero.BizMasterObject;
 
 namespace Torvero.BizCheckSpecial
 {
@@ -21,11 +14,11 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0240450001(S_TASK[] sPrmTaskArr)
         {
-            char cRet_Sujin = (char)TrConst.TR_BOOL_FALSE;
+            char cRet_Sujin = (char)NO;
             int nRet_Age = 0;
             S_TASK pTask;
             int nTaskIndex, i;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             string szRuleNo;
             string prmDiagFruiDt = string.Empty;
             string prmPatJuminNo = string.Empty;
@@ -62,10 +55,10 @@ namespace Torvero.BizCheckSpecial
             // empty, and those values are used for every specification in the group.
             for (i = 0; i < this.nSujinCnt; i++)
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, this.s_Mynae[i].cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO) == 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, this.s_Mynae[i].cSpecSeqNo, CONST_LEN_ILYUN) == 0)
                 {
-                    TrFuncs.StrNCpy(ref prmDiagFruiDt, s_Mynae[i].cDiagFrDt, TrConst.LEN_DT_YMD);
-                    TrFuncs.StrNCpy(ref prmPatJuminNo, s_Mynae[i].cPatJuminNo, TrConst.LEN_DS_PAT_RGNO);
+                    TrFuncs.StrNCpy(ref prmDiagFruiDt, s_Mynae[i].cDiagFrDt, CONST_LEN_DATE);
+                    TrFuncs.StrNCpy(ref prmPatJuminNo, s_Mynae[i].cPatJuminNo, CONST_LEN_JUMIN);
 
                     break;
                 }
@@ -77,19 +70,19 @@ namespace Torvero.BizCheckSpecial
             {
                 // Per-specification values are computed only when the specification number
                 // changes. Items of the same specification reuse the previous results.
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
                     // Only 5 characters are copied into the saved specification, while the
                     // comparison above uses LEN_SPEC_SEQ_NO.
                     TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, 5);
                     cRet_Sujin =
                         this.tr_expert_sang_exists_check(pTask, szRuleNo,
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
 
                     fDdMqtyExecFreqSum = tr_expert_sunhaeng_exists(pTask, szRuleNo,
                         "X",
-                        TrConst.TR_GUBUN_T); //T-전체
+                        "T"); //T-전체
 
                     nRet_Age = tr_Expert_gc_get_age(prmDiagFruiDt, prmPatJuminNo);
 
@@ -107,22 +100,22 @@ namespace Torvero.BizCheckSpecial
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02",
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
-                else if (cRet_Sujin == (char)TrConst.TR_BOOL_FALSE)
+                else if (cRet_Sujin == (char)NO)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
                 else if (nRet_PrsInday < nRet_PrsInday + fDdMqtyExecFreqSum && fDdMqtyExecFreqSum > 0)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "03",
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
 
                 nTaskIndex = nTaskIndex + 1;
@@ -134,7 +127,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -148,11 +141,11 @@ namespace Torvero.BizCheckSpecial
             // This starts at 1 but is always overwritten on the first pass, because the saved
             // specification starts as blanks.
             double fGbSunhang = 1;
-            char cIsSuGb = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSuGb = (char)NO;
 
             S_TASK pTask;
             int nTaskIndex;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             string szRuleNo;
             string szRuleNo_Exec;
 
@@ -174,44 +167,44 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
             do
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
                     fGbSunhang =
                         tr_expert_sunhaeng_exists(pTask, szRuleNo_Exec,
-                            TrConst.TR_GUBUN_X,
-                            TrConst.TR_GUBUN_Y);
+                            "X",
+                            "Y");
 
                     // With more than one diagnosis record loaded, the diagnosis-list check is
                     // skipped and counted as not found, so message "04" is never recorded.
                     if (nSangCnt > 1)
                     {
-                        cIsSuGb = (char)TrConst.TR_BOOL_FALSE;
+                        cIsSuGb = (char)NO;
                     }
                     else
                     {
                         cIsSuGb =
                             tr_expert_sang_exists_check(pTask, szRuleNo,
-                                TrConst.TR_GUBUN_B, //B-변수의 리스트
+                                "B", //B-변수의 리스트
                                 "X");
                     }
                 }
 
-                if (cIsSuGb == (char)TrConst.TR_BOOL_TRUE)
+                if (cIsSuGb == (char)YES)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "04",
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
 
                 if (fGbSunhang > 0)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02",
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
 
                 nTaskIndex = nTaskIndex + 1;
@@ -221,7 +214,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -233,11 +226,11 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0240080001(S_TASK[] sPrmTaskArr)
         {
-            char cIsSu1 = (char)TrConst.TR_BOOL_FALSE;
-            char cIsSu2 = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu1 = (char)NO;
+            char cIsSu2 = (char)NO;
             S_TASK pTask;
             int nTaskIndex;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             string szRuleNo;
             string szRuleNo_Exec;
             string szOrgCodeClsf = string.Empty;
@@ -245,7 +238,7 @@ namespace Torvero.BizCheckSpecial
             string[] tokenizerClsf = null;
 
             int nRet_Exec = 0;
-            char cIsSu_Check = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu_Check = (char)NO;
 
             if (this.strRule_Exam_OK == "N") return 0;
 
@@ -269,29 +262,29 @@ namespace Torvero.BizCheckSpecial
                 // The rule number is part of the change key as well as the specification, because
                 // this group can hold several rule numbers. Both saved values start empty, so the
                 // first item always triggers the lookup.
-                if (TrFuncs.StrNCmp(pTask.cRuleNo, szOrgCodeClsf, TrConst.LEN_JG_RULE_NO) != 0 || TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.cRuleNo, szOrgCodeClsf, CONST_LEN_RULE) != 0 || TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
-                    TrFuncs.StrNCpy(ref szOrgCodeClsf, pTask.cRuleNo, TrConst.LEN_JG_RULE_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+                    TrFuncs.StrNCpy(ref szOrgCodeClsf, pTask.cRuleNo, CONST_LEN_RULE);
 
                     cIsSu1 =
                         this.tr_expert_sang_exists_check(pTask, szRuleNo_Exec2,
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
 
                     // If the rule's own diagnosis is missing, certain rule ranges and one single
                     // rule may still pass through diagnosis rule "0105010004". The comparisons run
                     // on the first 8 characters, ordinally.
-                    if(cIsSu1 != (char)TrConst.TR_BOOL_TRUE)
+                    if(cIsSu1 != (char)YES)
                     {
                         if ((TrFuncs.StrNCmp(pTask.cRuleNo, "02400200", 8) >= 0 && TrFuncs.StrNCmp(pTask.cRuleNo, "02402200", 8) <= 0)
                             || (TrFuncs.StrNCmp(pTask.cRuleNo, "02407300", 8) >= 0 && TrFuncs.StrNCmp(pTask.cRuleNo, "02426300", 8) <= 0)
                             || TrFuncs.StrNCmp(pTask.cRuleNo, "02405600", 8) == 0)
                         {
-                            cIsSu1 = this.tr_expert_sang_exists_check(pTask, "0105010004", TrConst.TR_GUBUN_I,
+                            cIsSu1 = this.tr_expert_sang_exists_check(pTask, "0105010004", "I",
                                         "X");
 
-                            if (cIsSu1 == (char)TrConst.TR_BOOL_TRUE)
+                            if (cIsSu1 == (char)YES)
                             {
                                 // For this one rule, a fallback match is cancelled when the first
                                 // diagnosis record for the specification is a main diagnosis ("1")
@@ -300,14 +293,14 @@ namespace Torvero.BizCheckSpecial
                                 {
                                     for (int i2 = 0; i2 < this.nSangCnt; i2++)
                                     {
-                                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_SANG[i2].cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO) == 0)
+                                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_SANG[i2].cSpecSeqNo, CONST_LEN_ILYUN) == 0)
                                         {
                                             // Only the first matching diagnosis record is looked
                                             // at. A non-main first record ends the search without
                                             // changing the result.
                                             if (s_SANG[i2].cSangGbn != "1") break;//맨앞은 주상병이어야 한다.
 
-                                            if (TrFuncs.StrNCmp(s_SANG[i2].cSickSym, "C50", 3) == 0) { cIsSu1 = (char)TrConst.TR_BOOL_FALSE; }
+                                            if (TrFuncs.StrNCmp(s_SANG[i2].cSickSym, "C50", 3) == 0) { cIsSu1 = (char)NO; }
                                         }
                                     }
                                 }
@@ -350,9 +343,9 @@ namespace Torvero.BizCheckSpecial
                         ref strOrgCodeClsf);
                     tokenizerClsf = strOrgCodeClsf.Split("/".ToCharArray());
 
-                    if (cIsSu2 == (char)TrConst.TR_BOOL_TRUE)
+                    if (cIsSu2 == (char)YES)
                     {
-                        cIsSu2 = (char)TrConst.TR_BOOL_FALSE;
+                        cIsSu2 = (char)NO;
 
                         for (int i3 = 0; i3 < tokenizerClsf.Length; i3++)
                         {
@@ -366,11 +359,11 @@ namespace Torvero.BizCheckSpecial
                     {
                         this.tr_expert_jrnae_msg(pTask,
                             szRuleNo_Exec,
-                            TrConst.TR_GUBUN_N.ToString(), //N - None
-                            TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                            NO.ToString(), //N - None
+                            CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                     }
                 }
-                else if (cIsSu1 != (char)TrConst.TR_BOOL_TRUE)
+                else if (cIsSu1 != (char)YES)
                 {
                     // For this one rule, the missing-diagnosis message is recorded only when the
                     // class is '2'. Every other rule records it unconditionally.
@@ -380,16 +373,16 @@ namespace Torvero.BizCheckSpecial
                         {
                             this.tr_expert_jrnae_msg(pTask,
                                 szRuleNo,
-                                TrConst.TR_GUBUN_N.ToString(), //N - None
-                                TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)'
+                                NO.ToString(), //N - None
+                                CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)'
                         }
                     }
                     else
                     {
                         this.tr_expert_jrnae_msg(pTask,
                                 szRuleNo,
-                                TrConst.TR_GUBUN_N.ToString(), //N - None
-                                TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)'   
+                                NO.ToString(), //N - None
+                                CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)'   
                     }
                 }
 
@@ -400,7 +393,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -411,7 +404,7 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0240390001(S_TASK[] sPrmTaskArr)
         {
-            char cIsSu1 = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu1 = (char)NO;
             bool bTemp61 = false;
             bool bTemp62 = false;
 
@@ -442,13 +435,13 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
             do
             {
-                if (TrFuncs.StrNCmp(pTask.cRuleNo, szOrgCodeClsf, TrConst.LEN_JG_RULE_NO) != 0 || TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.cRuleNo, szOrgCodeClsf, CONST_LEN_RULE) != 0 || TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
-                    TrFuncs.StrNCpy(ref szOrgCodeClsf, pTask.cRuleNo, TrConst.LEN_JG_RULE_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+                    TrFuncs.StrNCpy(ref szOrgCodeClsf, pTask.cRuleNo, CONST_LEN_RULE);
 
                     cIsSu1 = this.tr_expert_sang_exists_check(pTask, szRuleNo_Exec2
-                                , TrConst.TR_GUBUN_I, //I-입력
+                                , "I", //I-입력
                                 "X");
                 }
 
@@ -457,16 +450,16 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(pTask.sItem.cDivCd, "E6611", 5) == 0) { bTemp61 = true; }
                 else if (TrFuncs.StrNCmp(pTask.sItem.cDivCd, "E6612", 5) == 0) { bTemp62 = true; }
 
-                if (cIsSu1 != (char)TrConst.TR_BOOL_TRUE)
+                if (cIsSu1 != (char)YES)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
                 else if (bTemp61 == true && bTemp62 == true)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, szRuleNo, TrConst.TR_GUBUN_B, "X");
+                    tr_expert_jrnae_jojung_insert(pTask, szRuleNo, "B", "X");
                 }
 
                 nTaskIndex = nTaskIndex + 1;
@@ -476,7 +469,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -488,11 +481,11 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0241100001(S_TASK[] sPrmTaskArr)
         {
-            char cIsSu1 = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu1 = (char)NO;
             S_TASK pTask;
             int nTaskIndex;
             long dCountQty = 0;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             string szRuleNo;
             string szRuleNo_Exec;
 
@@ -514,32 +507,32 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
             do
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
                     // The running count restarts at each new specification, so the limit of 6
                     // applies per specification.
                     dCountQty = 0;
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
                     cIsSu1 =
                         this.tr_expert_sang_exists_check(pTask, szRuleNo_Exec,
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
                 }
 
                 // The item is added before the test, so the item that crosses the limit is the
                 // first one adjusted.
                 dCountQty += TrFuncs.RoundTrunc(pTask.sItem.fDdMqtyExecFreq);
-                if (cIsSu1 != (char)TrConst.TR_BOOL_TRUE)
+                if (cIsSu1 != (char)YES)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
                 else if (dCountQty > 6)
                 {
-                    this.tr_expert_jrnae_jojung_insert(pTask, szRuleNo, TrConst.TR_GUBUN_B, "X");
+                    this.tr_expert_jrnae_jojung_insert(pTask, szRuleNo, "B", "X");
                 }
 
 
@@ -550,7 +543,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -563,9 +556,9 @@ namespace Torvero.BizCheckSpecial
         {
             S_TASK pTask;
             int nTaskIndex;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             long dCountQty = 0;
-            char cIsSu = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu = (char)NO;
 
             if (this.strRule_Exam_OK == "N") return 0;
 
@@ -601,8 +594,8 @@ namespace Torvero.BizCheckSpecial
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM_REMARK);//2-비고, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_OMISSION);//2-비고, 2-급여제한내역)
                 }
 
                 nTaskIndex = nTaskIndex + 1;
@@ -612,7 +605,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
             return 0;
         }
 
@@ -624,15 +617,15 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0242140001(S_TASK[] sPrmTaskArr)
         {
-            char cIsSu1 = (char)TrConst.TR_BOOL_FALSE;
-            char cIsSu2 = (char)TrConst.TR_BOOL_FALSE;
-            char cIs360 = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu1 = (char)NO;
+            char cIsSu2 = (char)NO;
+            char cIs360 = (char)NO;
             int nWeek = 0;
             int[] iWeeks, i30Weeks;
             string[] sSujins;
             S_TASK pTask;
             int nIlsu, nIlsu2;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             int k = 0;
             if (this.strRule_Exam_OK == "N") return 0;
 
@@ -670,29 +663,29 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
                     cIsSu1 =
                         this.tr_expert_sang_exists_check(pTask, "0242140001",
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
                     cIsSu2 =
                         this.tr_expert_sang_exists_check(pTask, "0242140002",
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
 
                     cIs360 =
                         this.tr_expert_sang_exists_check(pTask, "0242140003",
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
 
-                    // The result of this call is not kept. It is made with TR_GUBUN_O for its
+                    // The result of this call is not kept. It is made with "O" for its
                     // effect on state held elsewhere.
-                    tr_expert_sang_exists_check(pTask, "0242140001", TrConst.TR_GUBUN_O, "X");
+                    tr_expert_sang_exists_check(pTask, "0242140001", "O", "X");
 
-                    TrFuncs.StrNCpy(ref sSujins[k++], szOrgSpec, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref sSujins[k++], szOrgSpec, CONST_LEN_ILYUN);
 
                     tr_Expert_ge_inoutday(szOrgSpec);
                     tr_Expert_ge_clause_cls(pTask.sItem.cSpecSeqNo);
@@ -704,33 +697,33 @@ namespace Torvero.BizCheckSpecial
 
                 // The diagnosis branches are ordered: none found, then 0242140003, then
                 // 0242140002, then 0242140001. Only one applies per item.
-                if (cIsSu1 != (char)TrConst.TR_BOOL_TRUE
-                    && cIsSu2 != (char)TrConst.TR_BOOL_TRUE
-                    && cIs360 != (char)TrConst.TR_BOOL_TRUE)
+                if (cIsSu1 != (char)YES
+                    && cIsSu2 != (char)YES
+                    && cIs360 != (char)YES)
                 {
                     if (TrFuncs.StrToDouble(mylistSu30Hour2[nIlsu].ToString()) > 1)
                     {
                         this.tr_expert_jrnae_msg(pTask,
                             "02421404",
-                            TrConst.TR_GUBUN_N.ToString(), //N - None
-                            TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                            NO.ToString(), //N - None
+                            CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                     }
                     else if (tr_Expert_ge_clause_cls(pTask.sItem.cSpecSeqNo) == '2')
                     {
-                        this.tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, TrConst.TR_GUBUN_B, "X");
+                        this.tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                     }
                 }
-                else if (cIs360 == (char)TrConst.TR_BOOL_TRUE)
+                else if (cIs360 == (char)YES)
                 {
                     if (TrFuncs.StrToDouble(mylistSu2[nIlsu].ToString()) > 1)
                     {
                         this.tr_expert_jrnae_msg(pTask,
                         "02421403",
-                        TrConst.TR_GUBUN_N.ToString(), //N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(), //N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                     }
                 }
-                else if (cIsSu2 == (char)TrConst.TR_BOOL_TRUE)
+                else if (cIsSu2 == (char)YES)
                 {
                     // Slot 0 carries the number of specifications collected so far, and slot 1 is
                     // set to 1, before asking tr_expert_week_chk for the allowed count.
@@ -742,18 +735,18 @@ namespace Torvero.BizCheckSpecial
                     {
                         this.tr_expert_jrnae_msg(pTask,
                             "02421401",
-                            TrConst.TR_GUBUN_N.ToString(), //N - None
-                            TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                            NO.ToString(), //N - None
+                            CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                     }
                 }
-                else if (cIsSu1 == (char)TrConst.TR_BOOL_TRUE)
+                else if (cIsSu1 == (char)YES)
                 {
                     if (TrFuncs.StrToDouble(mylistSu30Hour2[nIlsu].ToString()) > 1)
                     {
                         this.tr_expert_jrnae_msg(pTask,
                         "02421402",
-                        TrConst.TR_GUBUN_N.ToString(), //N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(), //N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                     }
                 }
 
@@ -764,7 +757,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nIlsu2];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
             return 0;
         }
 
@@ -774,10 +767,10 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0240510001(S_TASK[] sPrmTaskArr)
         {
-            char cIsSu = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu = (char)NO;
             S_TASK pTask;
             int nTaskIndex;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             string szRuleNo;
             string szRuleNo2;
             string szRuleNo_Exec;
@@ -805,13 +798,13 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
             do
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
                     cIsSu =
                         this.tr_expert_sang_exists_check(pTask, szRuleNo_Exec,
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
 
                     tr_Expert_ge_clause_cls(pTask.sItem.cSpecSeqNo);
@@ -825,15 +818,15 @@ namespace Torvero.BizCheckSpecial
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo2,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
-                else if (cIsSu != (char)TrConst.TR_BOOL_TRUE)
+                else if (cIsSu != (char)YES)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
 
                 nTaskIndex = nTaskIndex + 1;
@@ -843,7 +836,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -855,10 +848,10 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0240300001(S_TASK[] sPrmTaskArr)
         {
-            char cIsSu = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu = (char)NO;
             S_TASK pTask;
             int nTaskIndex;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             string szRuleNo;
             string szRuleNo2;
             string szRuleNo3;
@@ -893,20 +886,20 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
             do
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
                     cIsSu =
                         this.tr_expert_sang_exists_check(pTask, szRuleNo_Exec,
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
 
                     tr_Expert_ge_clause_cls(pTask.sItem.cSpecSeqNo);
 
                     fSunhaeng = tr_expert_sunhaeng_exists(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "0001",
-                        TrConst.TR_GUBUN_X,
-                        TrConst.TR_GUBUN_Y);
+                        "X",
+                        "Y");
                 }
 
                 if (TrFuncs.StrNCmp(pTask.sItem.cDivCd, "F6151", 5) == 0 || TrFuncs.StrNCmp(pTask.sItem.cDivCd, "F6153", 5) == 0)
@@ -922,29 +915,29 @@ namespace Torvero.BizCheckSpecial
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo2,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
                 else if (lExecFreq[1] > 14)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo3,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
-                else if (cIsSu != (char)TrConst.TR_BOOL_TRUE)
+                else if (cIsSu != (char)YES)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
                 else if (fSunhaeng == 0)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo4,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
 
                 nTaskIndex = nTaskIndex + 1;
@@ -954,7 +947,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -967,7 +960,7 @@ namespace Torvero.BizCheckSpecial
         {
             S_TASK pTask;
             int nTaskIndex;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
 
             if (this.strRule_Exam_OK == "N") return 0;
 
@@ -991,9 +984,9 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
             do
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
                 }
 
                 fIltuSum = tr_expert_iltu_sum(pTask, ref listIltu, ref listIltu2, '3');
@@ -1002,8 +995,8 @@ namespace Torvero.BizCheckSpecial
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
 
                 nTaskIndex = nTaskIndex + 1;
@@ -1013,7 +1006,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -1028,7 +1021,7 @@ namespace Torvero.BizCheckSpecial
             double fSunhaeng2 = 0;
             S_TASK pTask;
             int nTaskIndex;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
 
             if (this.strRule_Exam_OK == "N") return 0;
 
@@ -1045,30 +1038,30 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
             do
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
                     fSunhaeng1 = tr_expert_sunhaeng_exists(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "0001",
-                        TrConst.TR_GUBUN_X,
-                        TrConst.TR_GUBUN_Y);
+                        "X",
+                        "Y");
                     // Both lookups use identical arguments, so the "02" branch below can only
                     // differ from the first if the lookup returns different results on repeated
                     // calls.
                     fSunhaeng2 = tr_expert_sunhaeng_exists(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "0001",
-                        TrConst.TR_GUBUN_X,
-                        TrConst.TR_GUBUN_Y);
+                        "X",
+                        "Y");
 
                     tr_Expert_ge_clause_cls(pTask.sItem.cSpecSeqNo);
                 }
 
                 if (fSunhaeng1 == 0)
                 {
-                    this.tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, TrConst.TR_GUBUN_B, "X");
+                    this.tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
                 else if (fSunhaeng2 == 0)
                 {
-                    this.tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", TrConst.TR_GUBUN_B, "X");
+                    this.tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "B", "X");
                 }
 
                 nTaskIndex = nTaskIndex + 1;
@@ -1078,7 +1071,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }
@@ -1090,13 +1083,13 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0242200001(S_TASK[] sPrmTaskArr)
         {
-            char cIsSu1 = (char)TrConst.TR_BOOL_FALSE;
-            char cIsSu2 = (char)TrConst.TR_BOOL_FALSE;
-            char cIsSu3 = (char)TrConst.TR_BOOL_FALSE;
+            char cIsSu1 = (char)NO;
+            char cIsSu2 = (char)NO;
+            char cIsSu3 = (char)NO;
 
             S_TASK pTask;
             int nTaskIndex;
-            string szOrgSpec = "".PadRight(TrConst.LEN_SPEC_SEQ_NO);
+            string szOrgSpec = "".PadRight(CONST_LEN_ILYUN);
             string szRuleNo;
             string szRuleNo2;
             string szRuleNo3;
@@ -1130,17 +1123,17 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, TrConst.LEN_SPEC_SEQ_NO) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, szOrgSpec, CONST_LEN_ILYUN) != 0)
                 {
-                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, TrConst.LEN_SPEC_SEQ_NO);
+                    TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
                     cIsSu1 =
                         this.tr_expert_sang_exists_check(pTask, szRuleNo4,
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
                     cIsSu2 =
                         this.tr_expert_sang_exists_check(pTask, szRuleNo5,
-                            TrConst.TR_GUBUN_I, //I-입력
+                            "I", //I-입력
                             "X");
 
                     cIsSu3 =
@@ -1153,33 +1146,33 @@ namespace Torvero.BizCheckSpecial
 
                 // Diagnosis "0105010001" is checked per item rather than cached per specification,
                 // and only when the first two checks fail.
-                if (cIsSu1 != (char)TrConst.TR_BOOL_TRUE &&
-                    cIsSu2 != (char)TrConst.TR_BOOL_TRUE &&
+                if (cIsSu1 != (char)YES &&
+                    cIsSu2 != (char)YES &&
                     this.tr_expert_sang_exists_check(pTask, "0105010001",
-                        TrConst.TR_GUBUN_I, //I-입력
-                        "X") != (char)TrConst.TR_BOOL_TRUE
+                        "I", //I-입력
+                        "X") != (char)YES
                     && cIsSu3 == '2')
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         szRuleNo,
-                        TrConst.TR_GUBUN_N.ToString(),//N - None
-                        TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                        NO.ToString(),//N - None
+                        CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                 }
-                else if (cIsSu2 == (char)TrConst.TR_BOOL_TRUE)
+                else if (cIsSu2 == (char)YES)
                 {
                     if (TrFuncs.StrToDouble(pSujin2[nNoOfHospFirstVisitMonthYear].ToString()) > 2)
                     {
                         this.tr_expert_jrnae_msg(pTask,
                             szRuleNo2,
-                            TrConst.TR_GUBUN_N.ToString(), //N - None
-                            TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                            NO.ToString(), //N - None
+                            CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                     }
                     else if (TrFuncs.StrToDouble(pSujin3[nNoOfHospFirstVisitMonthYear].ToString()) > 3)
                     {
                         this.tr_expert_jrnae_msg(pTask,
                             szRuleNo3,
-                            TrConst.TR_GUBUN_N.ToString(), //N - None
-                            TrConst.TR_EXAM);//1-본인부담금 대상 진료내역, 2-급여제한내역)
+                            NO.ToString(), //N - None
+                            CONST_CHAR_MSGGUBUN);//1-본인부담금 대상 진료내역, 2-급여제한내역)
                     }
                 }
 
@@ -1190,7 +1183,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 pTask = sPrmTaskArr[nTaskIndex];
             }
-            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, TrConst.LEN_JG_RULE_NO) == 0);
+            while (TrFuncs.StrNCmp(pTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
             return 0;
         }

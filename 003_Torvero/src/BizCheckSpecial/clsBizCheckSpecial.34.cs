@@ -1,7 +1,6 @@
 using System.Collections;
 
 using System.Windows.Forms;
-using Torvero.Common;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -2,21 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 
-using Torvero.TrTime;
-using Torvero.pTrust;
-using Torvero.TrData;
-using Torvero.TrException;
 
-using Torvero.BaseForm;
-using Torvero.TrAdoControl;
-using Torvero.TrFunctions;
-using Torvero.TrLogin;
-using Torvero.Base;
-using Torvero.BizCheckMaster;
-using Torvero.BizReference;
-using Torvero.TrStandard;
-using Torvero.TrPrint;
-using Torvero.TrASETMsg;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Torvero.Conn;
 using System.Collections.Specialized;
-using Torvero.Function;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -2,15 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Collections.Specialized;
-using TrClasses;
-using Torvero.CodeInfo;
-using Function;
 using System.Data.SqlTypes;
 using System.Windows.Forms;
-using Torvero.DLL_LoadCommon;
-using TrSecurity;
-using TrLoadDAL;
-using TrLoadDAL.Common;
 
 namespace Torvero.BizCheckSpecial
 {

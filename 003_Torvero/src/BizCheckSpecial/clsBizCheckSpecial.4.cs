@@ -16,87 +16,69 @@ namespace Torvero.BizCheckSpecial
         /// <summary>
         /// 특정심사에 필요한 면허번호 상수 입력
         /// </summary>
-        private const string CONST_STR_GRB_01 = "0799990101";
 
         /// <summary> 심사시 Sam 파일 위치 </summary>
-        private const string sClaimSamPath = "SamData";
 
         /// <summary>
         /// DB연결
         /// </summary>
-        private sqlConn dbMain;
 
         /// <summary>
         /// 연계 Client 경로
         /// </summary>
-        public string DTSFileName { get; set; }
 
         /// <summary>
         /// TR 요양기관기호
         /// </summary>
-        private string strYkiho;
 
         /// <summary>
         /// TR 청구번호
         /// </summary>
-        private string strChungNum;
 
         /// <summary>
         /// TR 수진내역갯수
         /// </summary>
-        private int nSujinCnt;
 
         /// <summary>
         /// TR 명세서 상병 건수
         /// </summary>
-        private int nSangCnt;
 
         /// <summary>
         /// TR 명세서 기본 건수
         /// </summary>
-        private int nDescCnt;
 
         /// <summary>
         /// TR 명세서 진료일
         /// </summary>
-        private JG_MYNAE_Collection s_Mynae;
 
         /// <summary>
         /// TR 명세서 상병내역
         /// </summary>
-        private JG_MSANG_Collection s_SANG;
 
         /// <summary>
         /// TR 명세서 특정심사 분석용
         /// </summary>
-        private S_DESC_Collection exptbase;
 
         /// <summary>
         /// TR 명세서 수진내역 일련번호
         /// </summary>
-        private string expert_ilyun;
         /// <summary>
         /// TR 명세서 수진내역 일자
         /// </summary>
-        private string expert_fromdate;
         
         /// <summary>
         /// 라이브러리 클래스
         /// </summary>
-        private BizLoadBase.clsLoadBase clsLB;
 
         /// <summary>
         /// SAM 파일 조회
         /// </summary>
-        private BizSamLoad.clsLayout clsLoadFile;
         /// <summary>
         /// 입원 청구인 경우 입원전 유무 체크
         /// </summary>
-        private string sExpert_Jinyy;
         /// <summary>
         /// 입원 청구인 경우 헤더 주상병
         /// </summary>
-        private string sExpert_Jusang;
 
         /// <summary>
         /// SQL 문자열 값의 따옴표 처리
@@ -195,7 +177,7 @@ namespace Torvero.BizCheckSpecial
 
                     if (rs == null)
                     {
-                        return (int) TR_CHK_ERR.RRS_ERROR;
+                        return (int) FAIL;
                     }
                     
                     for (int i = 0; i < rs.Rows.Count; i++)
@@ -459,7 +441,7 @@ namespace Torvero.BizCheckSpecial
                 tr_Expert_sang_injungcheck_hard(exptbase[nDescCnt - 1], tmp_buf006, s_SANG[x].cSangGbn);
             }
 
-            return (int) TR_CHK_ERR.RRS_NORMAL;
+            return (int) OK;
         }
 
         private void tr_Expert_sang_injungcheck_hard(S_DESC tmp_exptbase, string diag_dea_cls, string sSangGbn)
@@ -560,7 +542,7 @@ namespace Torvero.BizCheckSpecial
 
                     if (rs == null)
                     {
-                        return (int)TR_CHK_ERR.RRS_ERROR;
+                        return (int)FAIL;
                     }
                 }
 
@@ -594,7 +576,7 @@ namespace Torvero.BizCheckSpecial
                 }
             }
 
-            return (int) TR_CHK_ERR.RRS_NORMAL;
+            return (int) OK;
         }
 
         /// <summary>

@@ -1,13 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using tr;
 using Torvero;
-using Torvero.Bizrule;
-using Torvero.BizCommon;
-using Torvero.DB; 
 
-using ComFunc;
 
 
 using Torvero.BizCheckSpecial;

@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using TrDBTransaction;
 
 using System.Windows;
 
-using TrLog;
 
 namespace Torvero.BizCheckSpecial
 {

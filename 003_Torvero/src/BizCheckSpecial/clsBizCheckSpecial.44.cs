@@ -1,10 +1,4 @@
 using System.Collections.Generic;
-using Torvero.Function;
-using Torvero.BizMasterObject;
-using Torvero.BizLoadBase;
-using Torvero.TankDataSet.DataSetHC;
-using Torvero.TrClasses;
-using Torvero.Conn;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -4,15 +4,11 @@ namespace Torvero.BizCheckSpecial
     using System;
     using System.Windows.Forms;
 
-    using TrClasses;
     using TankSecurity;
     using System.Data.OleDb;
     using BizMasterObject;
-    using Torvero.Preinspection;
-    using Torvero.BizPreBadEffect;
     using TankDTS;
     using BizLoadBase;
-    using Functions;
     #endregion
 
     /// <summary >

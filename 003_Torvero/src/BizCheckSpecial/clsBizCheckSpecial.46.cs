@@ -1,10 +1,9 @@
 using System;
 using Torvero;
-using Torvero.Data.Sybase;
 
 namespace Torvero.BizCheckSpecial
 {
-	public partial class clsBizCheckSpecial : TrClasses.clsTrExpert
+	public partial class clsBizCheckSpecial
 	{
 		private int tr_expert_check_0504020001(S_TASK[] sPrmTaskArr)
 		{

@@ -1,16 +1,4 @@
 using System;
-using Torvero.TankClass;
-using Torvero.Conn;
-using Torvero.TADN_DBNetLib;
-using Torvero.BizLoadBase.ClsDB;
-using Torvero.BizMaster;
-using Torvero.BizPrediction.Function;
-using Torvero.BizMaster.Object;
-using Torvero.BizMasterObject ;
-using Torvero.clsTankCom;
-using Torvero.BizMaster.Class ;
-using Torvero.TankComObjects;
-using Torvero.Tank365;
 
 
 namespace Torvero.BizCheckSpecial

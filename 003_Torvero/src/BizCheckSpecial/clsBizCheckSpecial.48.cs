@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using Function;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,9 +1,5 @@
 using System;
-using Torvero.Common;
-using Torvero.BizMasterObject;
-using Torvero.Logger;
-using Torvero.TRDB;
-using TrFunction = Torvero.Common.TrFuncs;
+using TrFunction = Torvero.TrFuncs;
 namespace Torvero.BizCheckSpecial
 {
 	/// <summary>

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Exproject;
 using System.Data.SqlClient;
-using TrClasses;
 using System.IO;
-using Conn;
 using System.Data;
 using System.Windows.Forms;
 using TankSecurity;
@@ -196,7 +193,7 @@ namespace Torvero.BizCheckSpecial
                         dt.Columns.Add("i_dd_exec_freq", System.Type.GetType("System.String"));
                         dt.Columns.Add("doctor_license", System.Type.GetType("System.String"));
 
-                        foreach (var zJin in clsLoadFile.cZJinList)
+                        foreach (BizSamLoad.clsZJin zJin in clsLoadFile.cZJinList)
                         {
                             if (zJin.cIlyun.Trim() != expert_ilyun.Trim())
                                 continue;
@@ -233,7 +230,7 @@ namespace Torvero.BizCheckSpecial
                         }
 
                         //본배
-                        foreach (var zChubang in clsLoadFile.cZChubangList)
+                        foreach (BizSamLoad.clsZChubang zChubang in clsLoadFile.cZChubangList)
                         {
                             if (zChubang.cIlyun.Trim() != expert_ilyun.Trim())
                                 continue;

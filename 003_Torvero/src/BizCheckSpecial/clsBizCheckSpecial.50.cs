@@ -1,13 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using Torvero.TrFuncs;
 
-using Torvero.ExecSql;
-using Torvero.BizOrder;
-using Torvero.BizLeoDDD;
-using Torvero.BizPatientInfo;
-using Torvero.BizPrediction;
 
 namespace Torvero.BizCheckSpecial
 {

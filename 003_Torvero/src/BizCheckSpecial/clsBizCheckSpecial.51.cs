@@ -6,13 +6,6 @@ namespace Torvero.BizCheckSpecial
 
     public partial class clsBizCheckSpecial
     {
-        private const string CONST_STR_JUNGSIN = "031";
-        private const string CONST_STR_PREC_01 = "01";
-        private string strRuleNum;
-        private char cIsSort;
-        private int nTaskCnt;
-        private progress_delegate d;
-        private string sCheckDoctor;
 
         private int tr_expert_check_0707010001(S_TASK[] sPrmTaskArr)
         {

@@ -3,7 +3,6 @@ namespace Torvero.BizCheckSpecial
 	using System;
 	using System.Collections.Specialized;
 	using System.Windows.Forms;
-	using TrClasses;
 
 	public partial class clsBizCheckSpecial
 	{

@@ -1,6 +1,5 @@
 namespace Torvero.BizCheckSpecial
 {
-    using Torvero.TrClasses;
     using System;
     using System.Collections;
     using System.Windows.Forms;

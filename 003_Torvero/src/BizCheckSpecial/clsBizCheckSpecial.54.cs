@@ -1,9 +1,4 @@
 using System;
-using Torvero.BizCommon;
-using Torvero.BizExpertCommon;
-using Torvero.ComFunction;
-using Torvero.ComCodeService;
-using TrClasses;
 
 
 namespace Torvero.BizCheckSpecial

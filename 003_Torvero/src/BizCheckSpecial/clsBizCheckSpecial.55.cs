@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Function;
-using TrLib;
 using Torvero;
 
 namespace Torvero.BizCheckSpecial

@@ -1,14 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Torvero.ClientContext;
-using Torvero.FunctionV1;
-using Torvero.BizCommon;
-using Torvero.Win.TrResource;
-using Torvero.BizMasterObject.Task;
-using Torvero.BizMasterObject.Code;
-using Torvero.BizMasterObject.BaseInfo;
-using TrClasses;
 
 namespace Torvero.BizCheckSpecial
 {

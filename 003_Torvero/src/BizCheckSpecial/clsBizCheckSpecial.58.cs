@@ -1,5 +1,4 @@
 using System;
-using TrClasses;
 using BizLoadBase;
 using BizMasterObject;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Anies;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Torvero.Conn;
 using System.Windows.Forms;
-using Torvero.ClsReference;
-using Torvero.BizLoadBase;
-using Torvero.TankTool;
-using Torvero.Function;
-using Torvero.BizMasterObject;
+using BizMasterObject;
 
 namespace Torvero.BizCheckSpecial
 {

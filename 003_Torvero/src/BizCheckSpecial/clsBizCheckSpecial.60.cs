@@ -1,5 +1,4 @@
 using System;
-using Torvero.DbSelect;
 using Torvero;
 using BizLoadBase;
 

@@ -1,5 +1,4 @@
 using System;
-using TrClasses;
 using System.Collections.Specialized;
 
 namespace Torvero.BizCheckSpecial
@@ -36,15 +35,15 @@ namespace Torvero.BizCheckSpecial
             {
                 mTASK = sPrmTaskArr[i];
 
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cDivCd, CONST_DD, 9) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrFuncs.StrNCmp(mTASK.sItem.cDivCd, CONST_DD, 9) != 0)
                 //specseq와 divcd 기준으로 상코 실행여부 판정
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_DD, mTASK.sItem.cDivCd, 9);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_DD, mTASK.sItem.cDivCd, 9);
                     // The first lookup's rule number is built from a fixed prefix plus the last
                     // two characters of the trimmed division code, e.g. a division code ending in
                     // "07" looks up "0926130007".
-                    mSUNHAENG1_CNT = tr_expert_sunhaeng_exists(mTASK, string.Concat("09261300", TrClasses.TrFuncs.RMidX(CONST_DD.Trim(), 1, 2)), "X", "Y");
+                    mSUNHAENG1_CNT = tr_expert_sunhaeng_exists(mTASK, string.Concat("09261300", TrFuncs.RMidX(CONST_DD.Trim(), 1, 2)), "X", "Y");
                     mSUNHAENG2_CNT = tr_expert_sunhaeng_exists(mTASK, "0926130021", "X", "Y");
 
                 }
@@ -52,9 +51,9 @@ namespace Torvero.BizCheckSpecial
                 // A missing first prior treatment takes precedence; the second count is only
                 // consulted when the first is nonzero.
                 if (mSUNHAENG1_CNT == 0)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 else if (mSUNHAENG2_CNT > 0)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + "02", "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + "02", "B", "X");
 
                 // The pre-increment both advances to the next item and stops before indexing past
                 // the end.
@@ -62,7 +61,7 @@ namespace Torvero.BizCheckSpecial
                     break;
 
                 mTASK = sPrmTaskArr[i];
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
                     break;
             }
 
@@ -96,13 +95,13 @@ namespace Torvero.BizCheckSpecial
 
             for (; ;)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
                     // Condition and clause lookups run once per patient/rule group and are reused
                     // for every item in that group.
-                    mSANG_EXISTS = tr_expert_sang_exists_check(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + "0001", "I", "X");
+                    mSANG_EXISTS = tr_expert_sang_exists_check(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + "0001", "I", "X");
                     mGE_CLAUSE_RTN_0 = tr_Expert_ge_clause_cls(mTASK.sItem.cSpecSeqNo);
                 }
 
@@ -110,13 +109,13 @@ namespace Torvero.BizCheckSpecial
                 {
                     // Reads as (rule is 0926140002 and clause is '1') or (rule is not 0926140002),
                     // because && binds tighter than ||.
-                    if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, "0926140002", 10) == 0 && mGE_CLAUSE_RTN_0 == '1'
-                        || TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, "0926140002", 10) != 0)
-                        tr_expert_jrnae_msg(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '2');
+                    if (TrFuncs.StrNCmp(mTASK.cRuleNo, "0926140002", 10) == 0 && mGE_CLAUSE_RTN_0 == '1'
+                        || TrFuncs.StrNCmp(mTASK.cRuleNo, "0926140002", 10) != 0)
+                        tr_expert_jrnae_msg(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '2');
                 }
 
                 if (++i >= sPrmTaskArr.Length) break;
-                mTASK = sPrmTaskArr[i]; if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
+                mTASK = sPrmTaskArr[i]; if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
             }
 
             return 0;
@@ -151,10 +150,10 @@ namespace Torvero.BizCheckSpecial
             // that first patient.
             for (int n1 = 0; n1 < this.nSujinCnt; n1++)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, this.s_Mynae[n1].cSpecSeqNo, 5) == 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, this.s_Mynae[n1].cSpecSeqNo, 5) == 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref mfromDt, this.s_Mynae[n1].cDiagFrDt, 8);
-                    TrClasses.TrFuncs.StrNCpy(ref mpat_jumin_no, this.s_Mynae[n1].cPatJuminNo, 13);
+                    TrFuncs.StrNCpy(ref mfromDt, this.s_Mynae[n1].cDiagFrDt, 8);
+                    TrFuncs.StrNCpy(ref mpat_jumin_no, this.s_Mynae[n1].cPatJuminNo, 13);
                     break;
                 }
             }
@@ -163,11 +162,11 @@ namespace Torvero.BizCheckSpecial
             {
                 // The group key here is spec seq number alone, so a change of rule number within
                 // the same patient does not refresh mCODE or the counts.
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_SPEC_SEQ_NO, 5) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_SPEC_SEQ_NO, 5) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_SPEC_SEQ_NO, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_RULE_NO, mTASK.sItem.cDivCd, 9);
-                    mCODE = TrClasses.TrFuncs.RMidX(mTASK.cRuleNo.Trim(), 1, 2);
+                    TrFuncs.StrNCpy(ref CONST_SPEC_SEQ_NO, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_RULE_NO, mTASK.sItem.cDivCd, 9);
+                    mCODE = TrFuncs.RMidX(mTASK.cRuleNo.Trim(), 1, 2);
                     // Age under 8 selects the child table below, 8 and over the adult table.
                     mAge = tr_Expert_gc_get_age(mfromDt, mpat_jumin_no);
 
@@ -370,7 +369,7 @@ namespace Torvero.BizCheckSpecial
 
                 if (++i >= sPrmTaskArr.Length) break;
                 mTASK = sPrmTaskArr[i];
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
             }
 
             return 0;
@@ -391,10 +390,10 @@ namespace Torvero.BizCheckSpecial
             
             for (int n1 = 0; n1 < this.nSujinCnt; n1++)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, this.s_Mynae[n1].cSpecSeqNo, 5) == 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, this.s_Mynae[n1].cSpecSeqNo, 5) == 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref mFrDt, this.s_Mynae[n1].cDiagFrDt, 8);
-                    TrClasses.TrFuncs.StrNCpy(ref mpat_jumin_no, this.s_Mynae[n1].cPatJuminNo, 13);
+                    TrFuncs.StrNCpy(ref mFrDt, this.s_Mynae[n1].cDiagFrDt, 8);
+                    TrFuncs.StrNCpy(ref mpat_jumin_no, this.s_Mynae[n1].cPatJuminNo, 13);
                     break;
                 }
             }
@@ -403,7 +402,7 @@ namespace Torvero.BizCheckSpecial
             {
                 // Passing index i (always 0 here) makes the callee start from the first item when
                 // applying the reduction to all of the patient's items.
-                tr_expert_jrnae_apit_rtn(sPrmTaskArr, i, mTASK.sItem.cSpecSeqNo, "ALL", "A", 0, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("01"), "B", "X");
+                tr_expert_jrnae_apit_rtn(sPrmTaskArr, i, mTASK.sItem.cSpecSeqNo, "ALL", "A", 0, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("01"), "B", "X");
             }
 
             return 0;
@@ -434,10 +433,10 @@ namespace Torvero.BizCheckSpecial
 
             for (; ;)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
                     // The running total resets with each new group, so quantities never carry
                     // across patients.
                     mqty = 0;
@@ -453,11 +452,11 @@ namespace Torvero.BizCheckSpecial
                 // limit onward is reduced, e.g. limit 1 with quantities 0.5, 0.5, 0.5 reduces only
                 // the third.
                 if (mqty > targrs)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("01"), "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("01"), "B", "X");
 
                 if (++i >= sPrmTaskArr.Length) break;
                 mTASK = sPrmTaskArr[i];
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
             }
 
             return 0;
@@ -486,10 +485,10 @@ namespace Torvero.BizCheckSpecial
 
             for (; ; )
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
                     mSUNHAENG_CNT = tr_expert_sunhaeng_exists(mTASK, this.strRuleNum, "X", "T");
                 }
 
@@ -497,16 +496,16 @@ namespace Torvero.BizCheckSpecial
                 {
                     // The range test is a string comparison on two characters, so "01" through
                     // "04" pass and values such as "10" fail.
-                    if (TrClasses.TrFuncs.StrNCmp(TrClasses.TrFuncs.RMidX(mTASK.cRuleNo.Trim(), 1, 2), CONST_STR_PREC_01, 2) >= 0 && TrClasses.TrFuncs.StrNCmp(TrClasses.TrFuncs.RMidX(mTASK.cRuleNo.Trim(), 1, 2), "04", 2) <= 0)
-                        tr_expert_jrnae_msg(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "X", '2');
+                    if (TrFuncs.StrNCmp(TrFuncs.RMidX(mTASK.cRuleNo.Trim(), 1, 2), CONST_STR_PREC_01, 2) >= 0 && TrFuncs.StrNCmp(TrFuncs.RMidX(mTASK.cRuleNo.Trim(), 1, 2), "04", 2) <= 0)
+                        tr_expert_jrnae_msg(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "X", '2');
                     else
-                        tr_expert_jrnae_msg(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("02"), "X", '2');
+                        tr_expert_jrnae_msg(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("02"), "X", '2');
                 }
 
                 if (++i >= sPrmTaskArr.Length) break;
                 mTASK = sPrmTaskArr[i];
 
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
             }
 
             return 0;
@@ -540,10 +539,10 @@ namespace Torvero.BizCheckSpecial
             
             for (; ;)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
                     mSUNHAENG_CNT = tr_expert_sunhaeng_exists(mTASK, this.strRuleNum, "X", "T");
                 }
 
@@ -552,15 +551,15 @@ namespace Torvero.BizCheckSpecial
 
                 // Quantity over 1 takes precedence over the missing-prior-treatment check.
                 if (mDD_MQTY > 1)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "B", "X");
                 else if (mSUNHAENG_CNT == 0)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("02"), "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("02"), "B", "X");
 
                 if (++i >= sPrmTaskArr.Length)
                     break;
 
                 mTASK = sPrmTaskArr[i];
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
                     break;
             }
 
@@ -595,26 +594,26 @@ namespace Torvero.BizCheckSpecial
 
             for (; ;)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
                     mSANG_EXISTS = tr_expert_sang_exists_check(mTASK, this.strRuleNum, "I", "X");
                     mSUNHAENG_CNT = tr_expert_sunhaeng_exists(mTASK, this.strRuleNum, "X", "T");
                 }
 
                 if (mSUNHAENG_CNT == 0)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "B", "X");
                 else if (mSANG_EXISTS != 'Y')
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("02"), "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("02"), "B", "X");
                 else
-                    tr_expert_jrnae_msg(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "X", '1');
+                    tr_expert_jrnae_msg(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "X", '1');
 
                 if (++i >= sPrmTaskArr.Length)
                     break;
 
                 mTASK = sPrmTaskArr[i];
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
                     break;
             }
 
@@ -659,7 +658,7 @@ namespace Torvero.BizCheckSpecial
             // breaks.
             while (true)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0 || TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
                 {
                     // i > 0 skips the flush on the very first item, when no group has been
                     // collected yet.
@@ -668,12 +667,12 @@ namespace Torvero.BizCheckSpecial
                         // e.g. 10 inpatient days give 2 weeks and a cap of 8; a sum of 9 at age 3
                         // or more without the age condition reduces every item of the patient.
                         if (mWEEK * mPRM_ARR[1] < mSUNHAENGSUM && mAGEOK != 'Y' && mAGE >= 3)
-                            tr_expert_jrnae_apit_rtn(sPrmTaskArr, 0, CONST_CC, "ALL", "A", 0, TrClasses.TrFuncs.MidX(this.strRuleNum, 1, 6) + ("0003"), "B", "X");
+                            tr_expert_jrnae_apit_rtn(sPrmTaskArr, 0, CONST_CC, "ALL", "A", 0, TrFuncs.MidX(this.strRuleNum, 1, 6) + ("0003"), "B", "X");
                         else if (mSANGEXIST != 'Y')
-                            tr_expert_jrnae_msg_all(sPrmTaskArr, 0, CONST_CC, "ALL", TrClasses.TrFuncs.MidX(this.strRuleNum, 1, 6) + (CONST_STR_PREC_01), "X", '1');
+                            tr_expert_jrnae_msg_all(sPrmTaskArr, 0, CONST_CC, "ALL", TrFuncs.MidX(this.strRuleNum, 1, 6) + (CONST_STR_PREC_01), "X", '1');
                     }
 
-                    if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
+                    if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
                         break;
 
                     // A patient clause of '1' ends the whole check, leaving all remaining patients
@@ -682,8 +681,8 @@ namespace Torvero.BizCheckSpecial
                         return 0;
 
                     mSUNHAENGSUM = mWDAY_MAX = mWDAY = 0;
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref mPRM_ARR1[mWDAY_MAX++], CONST_CC, 5);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref mPRM_ARR1[mWDAY_MAX++], CONST_CC, 5);
                     mPRM_ARR[0] = mWDAY_MAX;
                     mPRM_ARR[1] = 4; //최대 4일간 허용
 
@@ -704,7 +703,7 @@ namespace Torvero.BizCheckSpecial
                 if (mAGEOK == 'Y' || mAGE < 3)
                 {
                     if (mTASK.sItem.fDdMqtyExecFreq * mTASK.sItem.lMdcnExecFreq > 1)
-                        tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("04"), "B", "X");
+                        tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("04"), "B", "X");
                 }
 
                 // Running past the end substitutes an empty task instead of breaking so the
@@ -746,10 +745,10 @@ namespace Torvero.BizCheckSpecial
 
             for (; ;)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0 || TrFuncs.StrNCmp(mTASK.cRuleNo, CONST_DD, 10) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
                     
                     mAntiCnt = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + "0001", "X", "Y");
                     mAntiGiCnt = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + "0002", "X", "Y");
@@ -763,11 +762,11 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 if (mAntiCnt == 0 && mAntiGiCnt > 0)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "B", "X");
 
                 if (++i >= sPrmTaskArr.Length) break;
                 mTASK = sPrmTaskArr[i];
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0) break;
             }
 
             return 0;
@@ -797,28 +796,28 @@ namespace Torvero.BizCheckSpecial
 
             for (; ; )
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0 || TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
                 {
                     if (i > 0)
                     {
                         if (mGetDayMax == 0)
-                            tr_expert_jrnae_apit_rtn(sPrmTaskArr, 0, CONST_CC, "ALL", "A", 0, TrClasses.TrFuncs.MidX(this.strRuleNum, 1, 6) + (CONST_STR_PREC_01), "B", "X");
+                            tr_expert_jrnae_apit_rtn(sPrmTaskArr, 0, CONST_CC, "ALL", "A", 0, TrFuncs.MidX(this.strRuleNum, 1, 6) + (CONST_STR_PREC_01), "B", "X");
                         else if (mGetDayMax < mAntiCnt)
-                            tr_expert_jrnae_apit_rtn(sPrmTaskArr, 0, CONST_CC, "ALL", "A", 0, TrClasses.TrFuncs.MidX(this.strRuleNum, 1, 6) + ("02"), "B", "X");
+                            tr_expert_jrnae_apit_rtn(sPrmTaskArr, 0, CONST_CC, "ALL", "A", 0, TrFuncs.MidX(this.strRuleNum, 1, 6) + ("02"), "B", "X");
                         else if (mGetDayMax > mAntiCnt)
-                            tr_expert_jrnae_apit_rtn(sPrmTaskArr, 0, CONST_CC, "ALL", "A", 0, TrClasses.TrFuncs.MidX(this.strRuleNum, 1, 6) + ("03"), "B", "X");
+                            tr_expert_jrnae_apit_rtn(sPrmTaskArr, 0, CONST_CC, "ALL", "A", 0, TrFuncs.MidX(this.strRuleNum, 1, 6) + ("03"), "B", "X");
                     }
 
-                    if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
+                    if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
                         break;
 
                     mAntiCnt = 0;
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
 
-                    mGetDayMax = tr_expert_sunhaeng_exists(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "A");
+                    mGetDayMax = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "A");
                     // Rounding up before comparison means a maximum of 2.3 allows a sum of up to 3
                     // without a 02 reduction.
-                    mGetDayMax = TrClasses.TrFuncs.RoundUp(mGetDayMax);
+                    mGetDayMax = TrFuncs.RoundUp(mGetDayMax);
                 }
 
                 if (mTASK.sItem.fDdMqtyExecFreq * mTASK.sItem.lMdcnExecFreq > 0)
@@ -864,18 +863,18 @@ namespace Torvero.BizCheckSpecial
 
             for (; ;)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    mCheckCnt = tr_expert_sunhaeng_exists(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "Y");
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    mCheckCnt = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "Y");
                 }
 
                 mMDCN_EXEC_SUM = mMDCN_EXEC_SUM + mTASK.sItem.lMdcnExecFreq;
 
                 if (mCheckCnt == 0)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + (CONST_STR_PREC_01), "B", "X");
                 else if (mMDCN_EXEC_SUM > 1)
-                    tr_expert_jrnae_jojung_insert(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("02"), "B", "X");
+                    tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("02"), "B", "X");
 
                 if (++i >= sPrmTaskArr.Length)
                 {
@@ -919,11 +918,11 @@ namespace Torvero.BizCheckSpecial
 
             for (; ;)
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
+                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
                 {
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    mselectchk = tr_expert_sang_exists_check(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "I", "X");
-                    mSUNHAENG = tr_expert_sunhaeng_exists(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "Y");
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    mselectchk = tr_expert_sang_exists_check(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "I", "X");
+                    mSUNHAENG = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "Y");
                     mis_jb = tr_expert_special_fetch(mTASK, 'I', "MT004", "Y", false);
                     mcri_clr_cd23 = tr_expert_special_fetch(mTASK, 'I', "MT015", "23", false);
                 }
@@ -969,15 +968,15 @@ namespace Torvero.BizCheckSpecial
 
             for (; ; )
             {
-                if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0 || TrClasses.TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
+                if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0 || TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, CONST_CC, 5) != 0)
                 {
-                    if (TrClasses.TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
+                    if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
                         break;
 
                     mStartIdx = i;
-                    TrClasses.TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
-                    mSUNHAENG1 = tr_expert_sunhaeng_exists(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "T");
-                    mSUNHAENG2 = tr_expert_sunhaeng_exists(mTASK, TrClasses.TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0002"), "X", "T");
+                    TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
+                    mSUNHAENG1 = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "T");
+                    mSUNHAENG2 = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0002"), "X", "T");
                 }
 
                 mAntiGeSum = mAntiGeSum + mTASK.sItem.lMdcnExecFreq;

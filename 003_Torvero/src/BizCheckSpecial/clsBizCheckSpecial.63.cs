@@ -1,5 +1,3 @@
-using TrClasses;
-using Function;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,12 +1,6 @@
 using System;
-using Torvero.Conn;
-using Torvero.BizMasterObject;
-using Torvero.BizLoadBase;
 using Torvero;
-using Torvero.TrClasses;
-using Torvero.TankDTS;
 using TankSecurity;
-using Torvero.Function;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,13 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using TrComLib;
-using TrComFunc;
-using TrComFN;
-using TrLogInOut;
-using TrSecChkFN;
-using TrClasses;
-using Torvero.ClsSpecialChk.clsRuleChk.clsSpecialRuleChk;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,13 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Torvero.DataHelper;
-using Torvero.LoadXml;
-using TankSecurity.Client;
-using Torvero.Database;
-using Torvero.Log;
-using Torvero.BizPrediction;
-using Torvero.BizPrediction.BizMasterObject;
-using Torvero.TRCBizClass;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,12 +1,8 @@
 using System;
 using System.Collections;
 
-using TysTR.Common;
 
-using Torvero.BizCommon;
-using COMM_ASSIGN_TASK = TySecu.S_COMM_ASSIGN_TASK_S;
-using COMM_TASK_INFO = TySecu.S_COMM_TASK_INFO;
-using TASK = TySecu.S_TASK;
+using TASK = Torvero.BizCheckSpecial.S_TASK;
 
 namespace Torvero.BizCheckSpecial
 {

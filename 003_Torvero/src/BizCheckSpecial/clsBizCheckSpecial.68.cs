@@ -1,4 +1,3 @@
-using BizChkSpecialAQLStructure;
 using BizMasterObject;
 using System;
 using System.Collections;

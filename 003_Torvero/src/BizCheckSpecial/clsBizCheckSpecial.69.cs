@@ -1,13 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Amt.MediRecord;
 using Torvero;
-using Torvero.Biz;
-using Torvero.Conn;
-using Torvero.ObjectManager;
-using Torvero.SysInfo;
-using Torvero.Common;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms ;
-using TrClasses;
-using Conn;
-using TrClasses.Clauses;
 
 using BizMasterObject;
 

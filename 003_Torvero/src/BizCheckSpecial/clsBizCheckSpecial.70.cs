@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Specialized;
-using Torvero.BizMasterObject;
-using Torvero.Secutiry;
-using Function;
 
 namespace Torvero.BizCheckSpecial
 {

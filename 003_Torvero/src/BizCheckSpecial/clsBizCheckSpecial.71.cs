@@ -3,7 +3,6 @@ using System;
 
 using BizLoadBase;
 using BizMasterObject;
-using Conn;
 
 namespace Torvero.BizCheckSpecial
 {
@@ -15,7 +14,7 @@ namespace Torvero.BizCheckSpecial
             // Allowed count for the current claim group, refreshed when the spec sequence changes;
             // 0 means every dosed item is flagged, EXIT_ERR means no counting.
             int nOver4DaysCnt = 0;         //4일간 연속청구건수
-            char sModernExist = tr_Def_no;
+            char sModernExist = NO;
             S_TASK sTask;
             int i, DaysIdx;
             string cPrevSpecSeqNo = "".PadRight(5);
@@ -25,7 +24,7 @@ namespace Torvero.BizCheckSpecial
 
             // Sorting must come before the first record is read, because later steps rely on
             // records of one group being adjacent.
-            if (cIsSort == tr_Def_yes)
+            if (cIsSort == YES)
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);//jojung_code순
             }
@@ -39,7 +38,7 @@ namespace Torvero.BizCheckSpecial
             while (true)
             {
                 //break등 exit의 역할을 위한 조건문(최종레코드 처리 조건)
-                if ((TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, JND41.LEN_CHK_RULECODE) != 0) ||
+                if ((TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) != 0) ||
                     (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0) ||
                     (TrFuncs.StrNCmp(sTask.sItem.cDivCd, cPrevUniqCd, 5) != 0))
                 {
@@ -48,12 +47,12 @@ namespace Torvero.BizCheckSpecial
                     // record after that group.
                     if (nOverDayCnt > nOver4DaysCnt)
                     {
-                        tr_expert_jrnae_msg(sTask, "14002502", "X", tr_Def_cho1);
+                        tr_expert_jrnae_msg(sTask, "14002502", "X", CONST_CHAR_MSGGUBUN);
                     }
 
                     // Leaves only after the last group has been checked, so the final group is
                     // never skipped.
-                    if (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, JND41.LEN_CHK_RULECODE) != 0)
+                    if (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) != 0)
                     {
                         break;
                     }
@@ -80,7 +79,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     if (nOver4DaysCnt == 0)
                     {
-                        tr_expert_jrnae_msg(sTask, "14002502", "X", tr_Def_cho1);
+                        tr_expert_jrnae_msg(sTask, "14002502", "X", CONST_CHAR_MSGGUBUN);
                     }
                     else if (nOver4DaysCnt != EXIT_ERR)
                     {
@@ -90,9 +89,9 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
 
-                if (sModernExist != tr_Def_yes)
+                if (sModernExist != YES)
                 {
-                    tr_expert_jrnae_msg(sTask, "14002501", "X", tr_Def_cho1);
+                    tr_expert_jrnae_msg(sTask, "14002501", "X", CONST_CHAR_MSGGUBUN);
                 }
 
                 ++i;
@@ -108,7 +107,7 @@ namespace Torvero.BizCheckSpecial
                     sTask = sPrmTaskArr[i];
                 }
             }
-            return (tr_Def_ok);
+            return (OK);
         }
 
         //신생아황달
@@ -116,7 +115,7 @@ namespace Torvero.BizCheckSpecial
         {
             // Diagnosis check result, renewed per spec sequence and used for every item until the
             // next change.
-            char fromParamExist = tr_Def_no;
+            char fromParamExist = NO;
             long totDosageCnt = 0;
 
             S_TASK sTask;
@@ -127,7 +126,7 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            if (cIsSort == tr_Def_yes)
+            if (cIsSort == YES)
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
@@ -153,7 +152,7 @@ namespace Torvero.BizCheckSpecial
 
                 // A missing diagnosis takes priority, so the quantity limit is only checked when
                 // the diagnosis exists.
-                if (fromParamExist != tr_Def_yes)
+                if (fromParamExist != YES)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, "14002701", "B", "X");
                 }
@@ -169,9 +168,9 @@ namespace Torvero.BizCheckSpecial
                 }
                 sTask = sPrmTaskArr[i];
 
-            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, JND41.LEN_CHK_RULECODE) == 0);
+            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) == 0);
 
-            return (tr_Def_ok);
+            return (OK);
         }
 
         //경피적관상동맥형성술(PTCA）-재형성술
@@ -179,8 +178,8 @@ namespace Torvero.BizCheckSpecial
         {
 
             // Two alternative diagnoses. The claim passes if either one exists.
-            char cFromParamExist = tr_Def_no;
-            char cModernExist = tr_Def_no;
+            char cFromParamExist = NO;
+            char cModernExist = NO;
 
             long nTotDosageCnt = 0;
 
@@ -197,7 +196,7 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            if (cIsSort == tr_Def_yes)
+            if (cIsSort == YES)
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
@@ -223,7 +222,7 @@ namespace Torvero.BizCheckSpecial
 
                     // Reset before the search, so a spec sequence with no match in s_Mynae
                     // compares as blanks.
-                    cPrevDt2 = "".PadRight(JND23.LEN_DATE);
+                    cPrevDt2 = "".PadRight(CONST_LEN_DATE);
 
                     // No break here: when several entries match, the last one's treatment start
                     // date is used.
@@ -231,7 +230,7 @@ namespace Torvero.BizCheckSpecial
                     {
                         if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
                         {
-                            TrFuncs.StrNCpy(ref cPrevDt2, s_Mynae[j].cDiagFrDt, JND23.LEN_DATE);//진료시작일
+                            TrFuncs.StrNCpy(ref cPrevDt2, s_Mynae[j].cDiagFrDt, CONST_LEN_DATE);//진료시작일
                         }
                     }
 
@@ -242,7 +241,7 @@ namespace Torvero.BizCheckSpecial
                     if (nSunhaeng_exam_0001 == 0)
                     {
                         nSunhaeng_exam_0001 = tr_expert_precb_fetch(sPrmTaskArr, i, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001",
-                            "X", "Y", TrFuncs.MidX(sTask.sItem.cMprscGrantNo, 1, JND23.LEN_DATE));
+                            "X", "Y", TrFuncs.MidX(sTask.sItem.cMprscGrantNo, 1, CONST_LEN_DATE));
                     }
                 }
 
@@ -262,16 +261,16 @@ namespace Torvero.BizCheckSpecial
                     nTotDosageCnt = 0;
 
                     nSunhaeng_exam_0002 = tr_expert_precb_fetch(sPrmTaskArr, i, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002",
-                        "X", "Y", TrFuncs.MidX(sTask.sItem.cMprscGrantNo, 1, JND23.LEN_DATE));
+                        "X", "Y", TrFuncs.MidX(sTask.sItem.cMprscGrantNo, 1, CONST_LEN_DATE));
                     nSunhaeng_exam_0003 = tr_expert_precb_fetch(sPrmTaskArr, i, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0003",
-                        "T", "Y", TrFuncs.MidX(sTask.sItem.cMprscGrantNo, 1, JND23.LEN_DATE));
+                        "T", "Y", TrFuncs.MidX(sTask.sItem.cMprscGrantNo, 1, CONST_LEN_DATE));
                 }
 
                 nTotDosageCnt += sTask.sItem.lMdcnExecFreq;
 
                 //조항 체크
                 //요건 체크
-                if ((cFromParamExist != tr_Def_yes) && (cModernExist != tr_Def_yes))
+                if ((cFromParamExist != YES) && (cModernExist != YES))
                 {
                     tr_expert_jrnae_jojung_insert(sTask, "14002801", "B", "X");
                 }
@@ -291,13 +290,13 @@ namespace Torvero.BizCheckSpecial
                 {
                     tr_expert_jrnae_jojung_insert(sTask, "14002805", "B", "X");
                 }
-                else if (cModernExist == tr_Def_yes)
+                else if (cModernExist == YES)
                 {
-                    tr_expert_jrnae_msg(sTask, "14002802", "N", tr_Def_cho1);
+                    tr_expert_jrnae_msg(sTask, "14002802", "N", CONST_CHAR_MSGGUBUN);
                 }
                 else
                 {
-                    tr_expert_jrnae_msg(sTask, "14002801", "N", tr_Def_cho1);
+                    tr_expert_jrnae_msg(sTask, "14002801", "N", CONST_CHAR_MSGGUBUN);
                 }
 
                 ++i;
@@ -308,16 +307,16 @@ namespace Torvero.BizCheckSpecial
 
                 sTask = sPrmTaskArr[i];
 
-            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, JND41.LEN_CHK_RULECODE) == 0);
+            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) == 0);
 
-            return (tr_Def_ok);
+            return (OK);
         }
 
         //급성신부전(일상생활기능회복등)관리료
         private int tr_expert_check_1400300001(S_TASK[] sPrmTaskArr)
         {
-            char cFromParamExist = tr_Def_no;
-            char cModernExist = tr_Def_no;
+            char cFromParamExist = NO;
+            char cModernExist = NO;
 
             long nTotDosageCnt = 0;
             int paticnAge = 0;
@@ -336,7 +335,7 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            if (cIsSort == tr_Def_yes)
+            if (cIsSort == YES)
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
@@ -364,7 +363,7 @@ namespace Torvero.BizCheckSpecial
                     if (nSunhaeng_exam_0001 == 0)
                     {
                         nSunhaeng_exam_0001 = tr_expert_precb_fetch(sPrmTaskArr, i, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001",
-                            "X", "U", TrFuncs.MidX(sTask.sItem.cMprscGrantNo, 1, JND23.LEN_DATE));
+                            "X", "U", TrFuncs.MidX(sTask.sItem.cMprscGrantNo, 1, CONST_LEN_DATE));
                     }
 
                     paticnAge = tr_Expert_gc_get_age(sTask);
@@ -393,7 +392,7 @@ namespace Torvero.BizCheckSpecial
 
                 //조항 체크
                 //요건 체크
-                if ((cFromParamExist != tr_Def_yes) && (cModernExist != tr_Def_yes))
+                if ((cFromParamExist != YES) && (cModernExist != YES))
                 {
                     tr_expert_jrnae_jojung_insert(sTask, "14003001", "B", "X");
                 }
@@ -415,11 +414,11 @@ namespace Torvero.BizCheckSpecial
                 }
                 else if (TrFuncs.StrNCmp(cStrgDt, "20130601", 8) >= 0 && nSunhaeng_exam_0004 > 0)
                 {
-                    tr_expert_jrnae_msg(sTask, "14003003", "N", tr_Def_cho1);
+                    tr_expert_jrnae_msg(sTask, "14003003", "N", CONST_CHAR_MSGGUBUN);
                 }
 
                 // Added for every item, whatever the branches above decided.
-                tr_expert_jrnae_msg(sTask, "14003001", "N", tr_Def_cho1);
+                tr_expert_jrnae_msg(sTask, "14003001", "N", CONST_CHAR_MSGGUBUN);
 
                 ++i;
                 if (i >= sPrmTaskArr.Length)
@@ -428,15 +427,15 @@ namespace Torvero.BizCheckSpecial
                 }
                 sTask = sPrmTaskArr[i];
 
-            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, JND41.LEN_CHK_RULECODE) == 0);
+            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) == 0);
 
-            return (tr_Def_ok);
+            return (OK);
         }
 
         //장기지속성 에스트로겐 주사 표층수술후기능 회복관리료
         private int tr_expert_check_1400310001(S_TASK[] sPrmTaskArr)
         {
-            char cFromParamExist = tr_Def_no;
+            char cFromParamExist = NO;
             double nSunhaeng_exam_0001 = 0;
             int patinAge = 0;
 
@@ -453,7 +452,7 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            if (cIsSort == tr_Def_yes)
+            if (cIsSort == YES)
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
@@ -467,8 +466,8 @@ namespace Torvero.BizCheckSpecial
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
                 {
-                    TrFuncs.StrNCpy(ref cSDt, s_Mynae[j].cDiagFrDt, JND23.LEN_DATE);//진료시작일
-                    TrFuncs.StrNCpy(ref cPtntNo, s_Mynae[j].cPatJuminNo, JND23.LEN_JUMIN);          //환자번호
+                    TrFuncs.StrNCpy(ref cSDt, s_Mynae[j].cDiagFrDt, CONST_LEN_DATE);//진료시작일
+                    TrFuncs.StrNCpy(ref cPtntNo, s_Mynae[j].cPatJuminNo, CONST_LEN_JUMIN);          //환자번호
                     break;
                 }
             }
@@ -493,7 +492,7 @@ namespace Torvero.BizCheckSpecial
 
                 nTotDosageCnt += sTask.sItem.lMdcnExecFreq;
 
-                if (cFromParamExist != tr_Def_yes)
+                if (cFromParamExist != YES)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, "14003101", "B", "X");
                 }
@@ -505,7 +504,7 @@ namespace Torvero.BizCheckSpecial
                     if ((patinAge < 65 && TrFuncs.StrNCmp(cSDt, "20130701", 8) < 0)
                         || patinAge < 60 && TrFuncs.StrNCmp(cSDt, "20130701", 8) >= 0)
                     {
-                        tr_expert_jrnae_msg(sTask, "14003101", "N", tr_Def_cho1);
+                        tr_expert_jrnae_msg(sTask, "14003101", "N", CONST_CHAR_MSGGUBUN);
                     }
                 }
 
@@ -516,15 +515,15 @@ namespace Torvero.BizCheckSpecial
                 }
                 sTask = sPrmTaskArr[i];
 
-            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, JND41.LEN_CHK_RULECODE) == 0);
+            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) == 0);
 
-            return (tr_Def_ok);
+            return (OK);
         }
         
         //보철완성체진료료 접착체료(판상 악골지지상 고정장치)
         private int tr_expert_check_1403110001(S_TASK[] sPrmTaskArr)
         {
-            char cFromParamExist = tr_Def_no;
+            char cFromParamExist = NO;
             double nSunhaeng_exam_0001 = 0;
             
 			S_TASK sTask;
@@ -540,7 +539,7 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            if (cIsSort == tr_Def_yes)
+            if (cIsSort == YES)
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
@@ -569,7 +568,7 @@ namespace Torvero.BizCheckSpecial
                         "X", "C");
                 }
 
-                if (cFromParamExist != tr_Def_yes)
+                if (cFromParamExist != YES)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, "14031102", "B", "X");
                 }
@@ -593,9 +592,9 @@ namespace Torvero.BizCheckSpecial
                         // No special record and no earlier treatment produces a message only. If
                         // there is an earlier treatment but no record, the else path still runs on
                         // an empty value and splits it into too few fields.
-                        if (tr_expert_special_fetch(sTask, "JT007", 'L', ref exValue) != tr_Def_yes && nSunhaeng_exam_0001 == 0)
+                        if (tr_expert_special_fetch(sTask, "JT007", 'L', ref exValue) != YES && nSunhaeng_exam_0001 == 0)
                         {
-                            tr_expert_jrnae_msg(sTask, "14031101", "N", tr_Def_cho1);
+                            tr_expert_jrnae_msg(sTask, "14031101", "N", CONST_CHAR_MSGGUBUN);
                         }
                         else
                         {
@@ -645,9 +644,9 @@ namespace Torvero.BizCheckSpecial
                 }
                 sTask = sPrmTaskArr[i];
 
-            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, JND41.LEN_CHK_RULECODE) == 0);
+            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) == 0);
 
-            return (tr_Def_ok);
+            return (OK);
         }
 
         //틀니관리료
@@ -673,7 +672,7 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            if (cIsSort == tr_Def_yes)
+            if (cIsSort == YES)
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
@@ -726,9 +725,9 @@ namespace Torvero.BizCheckSpecial
                           || (TrFuncs.MidX(strYkiho, 4, 1) != "8" && TrFuncs.StrNCmp(System.DateTime.Now.ToString("yyyyMMdd"), "20111001", 8) >= 0))
                     {
                         ztksS = string.Empty;
-                        if (tr_expert_special_fetch(sTask, "JT007", 'L', ref ztksS) != tr_Def_yes && nSunhaeng_exam_0001 == 0)
+                        if (tr_expert_special_fetch(sTask, "JT007", 'L', ref ztksS) != YES && nSunhaeng_exam_0001 == 0)
                         {
-                            tr_expert_jrnae_msg(sTask, "14003202", "N", tr_Def_cho1);
+                            tr_expert_jrnae_msg(sTask, "14003202", "N", CONST_CHAR_MSGGUBUN);
                         }
                         else
                         {
@@ -840,9 +839,9 @@ namespace Torvero.BizCheckSpecial
                 }
                 sTask = sPrmTaskArr[i];
 
-            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, JND41.LEN_CHK_RULECODE) == 0);
+            } while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) == 0);
 
-            return (tr_Def_ok);
+            return (OK);
         }
     }
 }

@@ -1,11 +1,8 @@
 using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Conn;
-using TrClasses;
 using BizLoadBase;
 
-using Function;
 using clsReference;
 using TankDTS;
 
@@ -15,25 +12,19 @@ namespace Torvero.BizCheckSpecial
 	/// 요양기관번호에 해당하는 진료형태를 가지고 온다.
 	/// 파라미터를 전역으로 잡는다.
 	/// </summary>
-	public class clsBizCheckSpecial  
+	public partial class clsBizCheckSpecial  
 	{
 		/// <summary>
 		/// This suffix combines with the first 6 rule-number characters to make an 8-character
 		/// result code. For example, rule "1400330001" gives "14003301".
 		/// </summary>
-		private const string CONST_STR_PREC_01	= "01"		;
 
 #region 규칙별로 나누어 질 부분들, 그 외의 부분이 없어진다.
 
-		string		strYkiho			;
-		string		strRuleNum		;
-		char		cIsSort				;
 		/// <summary>
 		/// Passed by ref to the sort, so the sort can change the task count that other rules see.
 		/// </summary>
-		int			nTaskCnt			= 0;
 		
-		private	progress_delegate	d				=	null;
 
 		private int tr_expert_check_1400330001(S_TASK[] sPrmTaskArr)
 		{

@@ -2,16 +2,9 @@ using System;
 
 namespace Torvero.BizCheckSpecial
 {
-    public class clsBizCheckSpecial
+    public partial class clsBizCheckSpecial
     {
-        private const int CONST_LEN_KWA_DENT = 20;
-        private const String CONST_STR_PREC_01 = "01";
 
-        private String strRuleNum;
-        private Char cIsSort;
-        private Int32 nTaskCnt, nSujinCnt;
-        private JG_MYNAE_Collection s_Mynae;
-        private progress_delegate d;
 
         /// <summary>
         /// Checks one rule group: each line is adjusted when its daily execution frequency is above

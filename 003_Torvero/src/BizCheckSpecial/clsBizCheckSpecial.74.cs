@@ -1,11 +1,6 @@
 using System;
 using System.Windows.Forms;
-using TrLib;
-using Condb;
-using TR;
 using Torvero;
-using SpecialCommonExpert;
-using MskService;
 
 namespace Torvero.BizCheckSpecial
 {

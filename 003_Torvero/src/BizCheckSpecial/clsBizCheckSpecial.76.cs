@@ -3,10 +3,6 @@ namespace Torvero.BizCheckSpecial
     #region
 
     using System;
-    using Torvero.BizLoadBase;
-    using Torvero.TankDTS;
-    using Torvero.TankSecurity;
-    using Torvero.TrClasses;
 
     #endregion
 

@@ -3,9 +3,6 @@ namespace Torvero.BizCheckSpecial
     #region Using Directives
     using System;
     using System.Windows.Forms;
-    using TrFuncKor;
-    using Torvero.ExpertTaskStructure;
-    using Torvero.BizProcessStructure;
     #endregion
 
     public partial class clsBizCheckSpecial

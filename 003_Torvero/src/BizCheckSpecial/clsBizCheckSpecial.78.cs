@@ -1,12 +1,6 @@
 using System;
 
-using C_ConsoleErr;
-using TR;
-using TJ.BizControl.BizCommon;
-using TJ.BizControl.BizResult;
-using TR.DataControl;
 
-using TJ.RetCheckLib.RetCheck;
 
 namespace Torvero.BizCheckSpecial
 {
@@ -23,7 +17,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402030001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402030001(S_TASK[] sPrmTaskArr)
         {
             char cIsTarget      = 'N';
             int nIdx            =  0;
@@ -41,7 +35,7 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             pTaskSp = sPrmTaskArr[nIdx];
 
-            cCheckRule = TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "0001";
 
             // The sort runs before the loop because the cSpecSeqNo change test only finds each
             // patient once when that patient's items are next to each other.
@@ -59,12 +53,12 @@ namespace Torvero.BizCheckSpecial
             do
             {
 
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
                     //--------------------------------------------------
                     //특수일련번호가 최초 발생되었을경우의 조건
                     //--------------------------------------------------
-                    TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     // These lookups run once per cSpecSeqNo, on its first item; later items of the
                     // same patient reuse cIsTarget, dIsTarget and lTotalProc. The calls whose
                     // results are dropped are kept in this order before lTotalProc is read.
@@ -88,11 +82,11 @@ namespace Torvero.BizCheckSpecial
                 //--------------------------------------------------
                 if (pTask.sItem.fDdMqtyExecFreq > 10 && dIsTarget > 0)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "B", "X");
                 }
                 else if (lTotalHydrn > 14 && dIsTarget > 0)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "03", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "03", "B", "X");
                 }
                
                 else if (cIsTarget != 'Y' && lTotalProc == 0)
@@ -100,14 +94,14 @@ namespace Torvero.BizCheckSpecial
                     //--------------------------------------------------
                     //상담정보가 없을경우
                     //--------------------------------------------------
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
                 else if (cIsTarget != 'Y' && dIsTarget > 0 )
                 {
                     //--------------------------------------------------
                     //조건만족하나 상담정보가 없을경우
                     //--------------------------------------------------
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
 
                 // This bound check comes before the read so the last item never indexes past the
@@ -115,7 +109,7 @@ namespace Torvero.BizCheckSpecial
                 nIdx         = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask        = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
 
 
             // Always returns 0; every result is recorded through the insert and message calls.
@@ -135,7 +129,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402040001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402040001(S_TASK[] sPrmTaskArr)
         {
             int nIdx = 0;
             long lTotalHydrn = 0;
@@ -154,9 +148,9 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                      TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                      TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                 }
 
                 // lTotalHydrn is never reset for a new cSpecSeqNo, so the limit of 21 is applied
@@ -166,13 +160,13 @@ namespace Torvero.BizCheckSpecial
    
                 if (lTotalHydrn > 21)
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
 
                 nIdx        = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask     = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
 
  
             return 0;
@@ -193,7 +187,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402060001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402060001(S_TASK[] sPrmTaskArr)
         {
             char cIsHeight = 'N';
             int nIdx = 0;
@@ -206,7 +200,7 @@ namespace Torvero.BizCheckSpecial
 
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            cCheckRule = TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
             
             if (cIsSort == 'Y')
             {
@@ -221,20 +215,20 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             for (int i = 0; i < nSujinCnt; i++)
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                     TR.Function.TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
+                     TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
+                     TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
                     break;
                 }
             }
 
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
-                    cIsHeight = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                    cIsHeight = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
 
                     // Ages outside 1 to 12 get the "02" adjustment. An age of 0 also fails here,
                     // which covers a missing s_Mynae match with empty birth strings if
@@ -246,18 +240,18 @@ namespace Torvero.BizCheckSpecial
                 // gets only the CONST_STR_PREC_01 adjustment and the age is not tested.
                 if (cIsHeight != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
                 else if (nAge < 1 || nAge > 12)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "B", "X");
                 
                 }
   
                 nIdx        = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask     = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
 
  
             return 0;
@@ -276,7 +270,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402070001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402070001(S_TASK[] sPrmTaskArr)
         {
             char cMngCompn_HBA = 'N';
             char cMngCompn_MAHPHY = 'N';
@@ -291,7 +285,7 @@ namespace Torvero.BizCheckSpecial
             
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            cCheckRule = TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -301,16 +295,16 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     // Rules "0001" to "0005" are checked once per patient. The flag names tie each
                     // rule to one of two cMainCompnCd codes in the test below.
-                    cMngCompn_HBA = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
-                    cMngCompn_MAHPHY = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0002", "I", "X");
-                    cMngCompn_HI3SFANGAY = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0003", "I", "X");
-                    cMngCompn_HI3SFANGAZ = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0004", "I", "X");
-                    cMngCompn_HI3SFANG = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0005", "I", "X");
+                    cMngCompn_HBA = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
+                    cMngCompn_MAHPHY = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0002", "I", "X");
+                    cMngCompn_HI3SFANGAY = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0003", "I", "X");
+                    cMngCompn_HI3SFANGAZ = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0004", "I", "X");
+                    cMngCompn_HI3SFANG = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0005", "I", "X");
                 }
 
                 // An item gets an adjustment only when it is one of the two listed codes and none
@@ -320,27 +314,27 @@ namespace Torvero.BizCheckSpecial
                     || ((pTask.sItem.cMainCompnCd == "167202BIJ") && cMngCompn_MAHPHY != 'Y' && cMngCompn_HI3SFANGAY != 'Y'
                         && cMngCompn_HI3SFANGAZ != 'Y' && cMngCompn_HI3SFANG != 'Y'))
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
 
                 }
                 else if (cMngCompn_MAHPHY == 'Y')
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
                 else if (cMngCompn_HI3SFANGAY == 'Y')
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "N", '1');
                 }
                 else if (cMngCompn_HI3SFANGAZ == 'Y')
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "03", "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "03", "N", '1');
   
                 }
                   
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
 
  
             return 0;
@@ -360,7 +354,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402080001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402080001(S_TASK[] sPrmTaskArr)
         {
 
             char cMngCompn = 'N';
@@ -373,7 +367,7 @@ namespace Torvero.BizCheckSpecial
             
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            cCheckRule = TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
 
             if (cIsSort == 'Y')
             {
@@ -384,12 +378,12 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
 
                     cMngCompn = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
-                    cMngCompn_MAHPHY = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0002", "I", "X");
+                    cMngCompn_MAHPHY = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0002", "I", "X");
 
                     dIsTarget = tr_expert_sunhaeng_exists(pTask, cCheckRule, "X", "Y");
 
@@ -400,17 +394,17 @@ namespace Torvero.BizCheckSpecial
                 // returned 0.
                 if (cMngCompn != 'Y' && cMngCompn_MAHPHY != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
                 else if (dIsTarget == 0 && cMngCompn != 'Y' && cMngCompn_MAHPHY == 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "B", "X");       
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02", "B", "X");       
                 }
 
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
 
 
             return 0;
@@ -430,7 +424,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402090001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402090001(S_TASK[] sPrmTaskArr)
         {
             char cIsCheck = 'N';
 
@@ -451,10 +445,10 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
-                    cIsCheck = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                    cIsCheck = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
 
                     // The sum is reset for each patient, so the limit of 12 applies within one
                     // cSpecSeqNo. For example, a quantity of 4 × frequency 2 plus 5 × 1 gives 13,
@@ -468,17 +462,17 @@ namespace Torvero.BizCheckSpecial
                 // the "0001" record exists.
                 if (cIsCheck != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
                 else if (dISsum > 12)
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
 
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
 
 
             return 0;
@@ -500,7 +494,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402100001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402100001(S_TASK[] sPrmTaskArr)
         {
             char cMngCompn = 'N';
 
@@ -521,26 +515,26 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
-                    cMngCompn = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                    cMngCompn = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
                 }
 
                 if (cMngCompn != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
 
-                else if (pTask.sItem.cSpecClauseCd.Trim() == "U" && TR.Function.TrFuncs.RMidX(pTask.sItem.cMainCompnCd, 1, 3) == "COO")
+                else if (pTask.sItem.cSpecClauseCd.Trim() == "U" && TrFuncs.RMidX(pTask.sItem.cMainCompnCd, 1, 3) == "COO")
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
                   
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
  
             return 0;
 
@@ -560,7 +554,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402140001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402140001(S_TASK[] sPrmTaskArr)
         {
             char cIsTarget = 'N';
             int nIdx = 0;
@@ -572,7 +566,7 @@ namespace Torvero.BizCheckSpecial
             
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            cCheckRule = TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -582,9 +576,9 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     cIsTarget = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
                 }
 
@@ -606,17 +600,17 @@ namespace Torvero.BizCheckSpecial
                 // adjustment.
                 if (pTask.sItem.fDdMqtyExecFreq * dTokExecFreqCntAmt > 320)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
                 }
                 else if (cIsTarget != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
 
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
  
             return 0;
 
@@ -636,7 +630,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402160001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402160001(S_TASK[] sPrmTaskArr)
         {
             char cIsTarget = 'N';
             int nIdx = 0;
@@ -649,7 +643,7 @@ namespace Torvero.BizCheckSpecial
 
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            cCheckRule = TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
 
             if (cIsSort == 'Y')
             {
@@ -661,19 +655,19 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             for (int i = 0; i < nSujinCnt; i++)
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                     TR.Function.TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
+                     TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
+                     TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
                     break;
                 }
             }
 
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     cIsTarget = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
                     nAge = tr_Expert_gc_get_age(cBirthYear, cBirthNo);
                 }
@@ -682,25 +676,25 @@ namespace Torvero.BizCheckSpecial
                 // 20 get "03" at any age, and patients aged 2 to 11 get "04" above 10.
                 if (nAge < 2)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
                 }
                 else if (pTask.sItem.fDdMqtyExecFreq > 20)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "03", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "03", "B", "X");
                 }
                 else if (nAge < 12 && pTask.sItem.fDdMqtyExecFreq > 10)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "04", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "04", "B", "X");
                 }
                 else if (cIsTarget != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
 
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
  
             return 0;
 
@@ -720,7 +714,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402190001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402190001(S_TASK[] sPrmTaskArr)
         {
             int nIdx = 0;
             S_TASK pTask;
@@ -730,7 +724,7 @@ namespace Torvero.BizCheckSpecial
 
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            cCheckRule = TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
 
             if (cIsSort == 'Y')
             {
@@ -741,9 +735,9 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     // The end date is read once per patient and compared as an 8-character
                     // yyyyMMdd string, so the ordering of the text matches the ordering of the
                     // dates.
@@ -753,24 +747,24 @@ namespace Torvero.BizCheckSpecial
                 // The quantity limit is 20 for end dates up to the cutoff and 10 after it; both
                 // breaches use the same "02" code. The frequency limit of 14 is checked only when
                 // the quantity is within its limit.
-                if (pTask.sItem.fDdMqtyExecFreq > 20 && TR.Function.TrFuncs.StrNCmp(cEndDate, "20150130", 8) <= 0)
+                if (pTask.sItem.fDdMqtyExecFreq > 20 && TrFuncs.StrNCmp(cEndDate, "20150130", 8) <= 0)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
                 }
-                else if (pTask.sItem.fDdMqtyExecFreq > 10 && TR.Function.TrFuncs.StrNCmp(cEndDate, "20150130", 8) > 0)
+                else if (pTask.sItem.fDdMqtyExecFreq > 10 && TrFuncs.StrNCmp(cEndDate, "20150130", 8) > 0)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
                 }
                 else if (pTask.sItem.lMdcnExecFreq > 14)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
 
                    
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
  
             return 0;
 
@@ -790,7 +784,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402230001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402230001(S_TASK[] sPrmTaskArr)
         {
             char cIsTarget = 'N';
             int nIdx = 0;
@@ -801,7 +795,7 @@ namespace Torvero.BizCheckSpecial
 
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            cCheckRule = TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -811,9 +805,9 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     cIsTarget = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
 
                     dIsTarget = tr_expert_sunhaeng_exists(pTask, cCheckRule, "X", "Y");
@@ -822,23 +816,23 @@ namespace Torvero.BizCheckSpecial
                 // The sixth character of cMainCompnCd is read as a number and multiplied by 10 and
                 // by the quantity. For example, digit 1 × 10 × 3 = 30 is over 20. A non-digit
                 // converts to whatever StrToInt returns with its second argument set to true.
-                if (TR.Function.TrFuncs.StrToInt(TR.Function.TrFuncs.MidX(pTask.sItem.cMainCompnCd, 6, 1),true) * 10 * pTask.sItem.fDdMqtyExecFreq > 20)
+                if (TrFuncs.StrToInt(TrFuncs.MidX(pTask.sItem.cMainCompnCd, 6, 1),true) * 10 * pTask.sItem.fDdMqtyExecFreq > 20)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "B", "X");
                 }
                 else if (dIsTarget == 89)
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
                 else if (cIsTarget != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
 
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
  
             return 0;
 
@@ -858,7 +852,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402250001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402250001(S_TASK[] sPrmTaskArr)
         {
             char cIsCheck = 'N';
             int nIdx = 0;
@@ -872,7 +866,7 @@ namespace Torvero.BizCheckSpecial
             
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            cCheckRule = TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
+            cCheckRule = TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001";
 
             if (cIsSort == 'Y')
             {
@@ -884,19 +878,19 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             for (int i = 0; i < nSujinCnt; i++)
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                     TR.Function.TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
+                     TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
+                     TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
                     break;
                 }
             }
 
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     cIsCheck = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
                     tr_expert_sang_exists_check(pTask, cCheckRule, "B", "X");
                     nAge = tr_Expert_gc_get_age(cBirthYear, cBirthNo);
@@ -929,22 +923,22 @@ namespace Torvero.BizCheckSpecial
                 // skips the 2400 check.
                 if (nLimitTime == 350 && pTask.sItem.fDdMqtyExecFreq * nLimitTime > 700 && nAge > 12)
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "02", "N", '1');
                 }
                 else if (pTask.sItem.fDdMqtyExecFreq * nLimitTime > 2400)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
                 else if (cIsCheck != 'Y')
                 {
-                    tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "N", '1');
+                    tr_expert_jrnae_msg(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
 
 
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
  
             return 0;
 
@@ -964,7 +958,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402270001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402270001(S_TASK[] sPrmTaskArr)
         {
             char cIsT3490010 = 'N';
             char cIsT3750010 = 'N';
@@ -986,13 +980,13 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
-                    cIsT3490010 = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
-                    cIsT3750010 = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0002", "I", "X");
-                    cIsC4271020 = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0003", "I", "X");
-                    cIsC4272020 = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0004", "I", "X");
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                    cIsT3490010 = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
+                    cIsT3750010 = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0002", "I", "X");
+                    cIsC4271020 = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0003", "I", "X");
+                    cIsC4272020 = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0004", "I", "X");
                 }
 
                 // The flags are tested in order C4271020, T3750010, T3490010, so only the first
@@ -1000,7 +994,7 @@ namespace Torvero.BizCheckSpecial
                 // the item gets an adjustment.
                 if (cIsT3490010 != 'Y' && cIsT3750010 != 'Y' && cIsC4271020 != 'Y' && cIsC4272020 != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
                 else if (cIsC4271020 == 'Y')
                 {
@@ -1009,29 +1003,29 @@ namespace Torvero.BizCheckSpecial
                     // 5 is flagged while 20 × 1 is not.
                     if (pTask.sItem.fDdMqtyExecFreq > 20 || (pTask.sItem.fDdMqtyExecFreq == 20 && pTask.sItem.lMdcnExecFreq > 1))
                     {
-                        tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "04", "B", "X");
+                        tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "04", "B", "X");
                     }
                     else if (pTask.sItem.fDdMqtyExecFreq != 20 && pTask.sItem.fDdMqtyExecFreq > 4)
                     {
-                        tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "04", "B", "X");
+                        tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "04", "B", "X");
                     }
                 }
                 else if (cIsT3750010 == 'Y')
                 {
                     if (pTask.sItem.fDdMqtyExecFreq > 4)
                     {
-                        tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "03", "B", "X");
+                        tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "03", "B", "X");
                     }
                 }
                 else if (cIsT3490010 == 'Y' && pTask.sItem.fDdMqtyExecFreq > 2)
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02" , "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX(pTask.cRuleNo, 1, 6) + "02" , "B", "X");
                 }
                     
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
  
             return 0;
 
@@ -1051,7 +1045,7 @@ namespace Torvero.BizCheckSpecial
         /// param1 : 특수조건 배열
         /// </pre>
         /// </param>
-        private int tr_expert_check_1402320001(TR.DataControl.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_1402320001(S_TASK[] sPrmTaskArr)
         {
             char cIsCheck = 'N';
             int nIdx = 0;
@@ -1069,25 +1063,25 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nIdx];
             do
             {
-                if (TR.Function.TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
+                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
-                     TR.Function.TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
-                    cIsCheck = tr_expert_sang_exists_check(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
+                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                    cIsCheck = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
                 }
 
                 if (cIsCheck != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
+                    tr_expert_jrnae_jojung_insert(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
 
                 // The message is written for every item, whether the record exists or not; a
                 // missing record adds an adjustment on top.
-                tr_expert_jrnae_msg(pTask, TR.Function.TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "N", '1');
+                tr_expert_jrnae_msg(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + CONST_STR_PREC_01, "N", '1');
                    
                 nIdx = nIdx + 1;
                 if (nIdx >= sPrmTaskArr.Length) break;
                 pTask = sPrmTaskArr[nIdx];
-            } while (TR.Function.TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
+            } while (TrFuncs.StrNCmp(pTask.cRuleNo, strRuleNum, 10) == 0);
  
             return 0;
         }

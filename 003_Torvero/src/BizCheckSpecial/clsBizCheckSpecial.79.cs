@@ -1,11 +1,4 @@
 using System;
-using Torvero.TrSupport;
-using Torvero.Function;
-using Torvero.DbConn;
-using Torvero.BizMasterData;
-using Torvero.clsReference;
-using Torvero.BizPublic;
-using Torvero.BizLoadBase;
 
 namespace Torvero.BizCheckSpecial {
     public partial class clsBizCheckSpecial {

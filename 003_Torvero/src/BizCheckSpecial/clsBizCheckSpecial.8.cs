@@ -1,6 +1,4 @@
 using System;
-using TrDb;
-using TrClasses;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,12 +1,6 @@
 using System;
-using TrTankCommon;
-using TrDbParser;
 using System.Windows.Forms;
-using Torvero.BizLogic;
-using Torvero.BizLoadBase;
-using Torvero.BizCheckPattern;
 
-using Torvero.BizUtils.Common;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -4,18 +4,12 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Data.SqlClient;
 
-using TrClasses;
-using TrComInterface;
 using BizLoadBase;
 using BizMasterObject;
 using clsReference;
-using Torvero.Function;
-using Torvero.Conn;
 
-using TANKMASTER;
 
 using TankSecurity;
-using Torvero.TrOpDrug;
 using Microsoft.SqlServer.Server;
 namespace Torvero.BizCheckSpecial
 {

@@ -3,16 +3,10 @@ using System.Collections;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 
-using Conn;
-using Function;
 
 using TankSecurity;
-using TrClasses;
 using TankDTS;
 
-using Torvero.BizLoadBase.Collection;
-using Torvero.BizMasterObject;
-using Torvero.Reference;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,7 +1,5 @@
 using System;
 using BizLoadBase;
-using Conn;
-using TrClasses;
 using TankDTS;
 using System.Collections;
 using System.Collections.Specialized;
@@ -18,8 +16,8 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_1601110001(
 			S_TASK[] sPrmTaskArr)
 		{
-			char cRtnSang = EtGlobal.CONST_CHR_N;
-			char cRtnBohun = EtGlobal.CONST_CHR_N;
+			char cRtnSang = NO;
+			char cRtnBohun = NO;
 			double dRtndosu = 0;
 			
 			S_TASK sTask;
@@ -74,33 +72,33 @@ namespace Torvero.BizCheckSpecial
 
 					cRtnSang = this.tr_expert_sang_exists_check(sTask,
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 
 					cRtnBohun = this.tr_expert_sang_exists_check(sTask, 
 						strRuleNumBohun01,
-						EtGlobal.CONST_STR_B,
-						EtGlobal.CONST_STR_X);
+						"B",
+						"X");
 
 					dRtndosu = this.tr_expert_sunhaeng_exists(sTask,
 						strRuleNumdosu01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_Y);
+						"X",
+						"Y");
 				}
 
 				// A message is written only when no diagnosis match was found. The prior-treatment
 				// result then chooses between code 02 and the base code.
-				if(cRtnSang!=EtGlobal.CONST_CHR_Y)
+				if(cRtnSang!=YES)
 				{
 					if(flag)
 					{
-						if(cRtnBohun==EtGlobal.CONST_CHR_Y)
+						if(cRtnBohun==YES)
 						{
-							this.tr_expert_jrnae_msg(sTask, strRuleNum02,EtGlobal.CONST_STR_N, '1');
+							this.tr_expert_jrnae_msg(sTask, strRuleNum02,"N", '1');
 						}
 						else
 						{
-							this.tr_expert_jrnae_msg(sTask, strRuleNum01,EtGlobal.CONST_STR_N, '1');
+							this.tr_expert_jrnae_msg(sTask, strRuleNum01,"N", '1');
 						}
 					}
 				}
@@ -113,8 +111,8 @@ namespace Torvero.BizCheckSpecial
 					{
 						this.tr_expert_jrnae_jojung_insert(sTask, 
 							strRuleNum05,
-							EtGlobal.CONST_STR_B,
-							EtGlobal.CONST_STR_X);
+							"B",
+							"X");
 					}
 				}
 				flag = true;
@@ -124,9 +122,9 @@ namespace Torvero.BizCheckSpecial
 					break;
 				
 				sTask = sPrmTaskArr[nTaskIndex];
-			} while(TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+			} while(TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		}
 
 		/// <summary>
@@ -136,7 +134,7 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_1601120001(
 			S_TASK[] sPrmTaskArr)
 		{
-			char cRtnSang = EtGlobal.CONST_CHR_N;
+			char cRtnSang = NO;
 			double dRtndosu = 0;
 			
 			S_TASK sTask;
@@ -180,23 +178,23 @@ namespace Torvero.BizCheckSpecial
 					
 					cRtnSang = this.tr_expert_sang_exists_check(sTask,
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 					
 					// This lookup uses the same rule code as the diagnosis lookup above, so both
 					// conditions come from one code.
 					dRtndosu = this.tr_expert_sunhaeng_exists(sTask,
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_Y);
+						"X",
+						"Y");
 				}
 
-				if(cRtnSang!=EtGlobal.CONST_CHR_Y)
+				if(cRtnSang!=YES)
 				{
 					if(dRtndosu==0)
 					{
 						if(flag )
-							this.tr_expert_jrnae_msg(sTask, strRuleNum03,EtGlobal.CONST_STR_N, '1');
+							this.tr_expert_jrnae_msg(sTask, strRuleNum03,"N", '1');
 					}
 				}
 
@@ -205,16 +203,16 @@ namespace Torvero.BizCheckSpecial
 					break;
 				
 				sTask = sPrmTaskArr[nTaskIndex];
-			} while(TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+			} while(TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		}
 
 		private int tr_expert_check_1601140001(
 			S_TASK[] sPrmTaskArr)
 		{
-			char cRtnSang = EtGlobal.CONST_CHR_N;
-			char cRtnBohun = EtGlobal.CONST_CHR_N;
+			char cRtnSang = NO;
+			char cRtnBohun = NO;
 			double dRtndosu = 0;
 			
 			S_TASK sTask;
@@ -259,35 +257,35 @@ namespace Torvero.BizCheckSpecial
 
 					cRtnSang = this.tr_expert_sang_exists_check(sTask,
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 
 					cRtnBohun = this.tr_expert_sang_exists_check(sTask, 
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_B,
-						EtGlobal.CONST_STR_X);
+						"B",
+						"X");
 
 					dRtndosu = this.tr_expert_sunhaeng_exists(sTask,
 						strRuleNumdosu01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_Y);
+						"X",
+						"Y");
 				}
 
 				// Code 03 takes precedence. The code 04 message is considered only when code 03
 				// was not written for this line.
-				if(cRtnSang!=EtGlobal.CONST_CHR_Y && dRtndosu==0 && flag != false )
+				if(cRtnSang!=YES && dRtndosu==0 && flag != false )
 				{
 					this.tr_expert_jrnae_msg(sTask,
                         strRuleNum03,
-                        EtGlobal.CONST_STR_N, '1');
+                        "N", '1');
 				}
-				else if(cRtnBohun==EtGlobal.CONST_CHR_Y)
+				else if(cRtnBohun==YES)
 				{
 					if(flag)
 					{
 						this.tr_expert_jrnae_msg(sTask,
 							strRuleNum04,
-							EtGlobal.CONST_STR_N, '1');
+							"N", '1');
 					}
 				}
 				flag = true;
@@ -295,16 +293,16 @@ namespace Torvero.BizCheckSpecial
 					break;
 				
 				sTask = sPrmTaskArr[nTaskIndex];
-			} while(TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+			} while(TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		}
 
 		private int tr_expert_check_1601150001(
 			S_TASK[] sPrmTaskArr)
 		{
-			char cRtnSang = EtGlobal.CONST_CHR_N;
-			char cRtnBohun = EtGlobal.CONST_CHR_N;
+			char cRtnSang = NO;
+			char cRtnBohun = NO;
 			double dRtndosu1 = 0;
 			double dRtndosu2 = 0;
 			
@@ -352,41 +350,41 @@ namespace Torvero.BizCheckSpecial
 
 					cRtnSang = this.tr_expert_sang_exists_check(sTask,
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 
 					cRtnBohun = this.tr_expert_sang_exists_check(sTask, 
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_B,
-						EtGlobal.CONST_STR_X);
+						"B",
+						"X");
 
 					dRtndosu1 = this.tr_expert_sunhaeng_exists(sTask,
 						strRuleNumdosu01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_Y);
+						"X",
+						"Y");
 
 					dRtndosu2 = this.tr_expert_sunhaeng_exists(sTask,
 						strRuleNumdosu02,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_Y);
+						"X",
+						"Y");
 				}
 
 				// The branches are exclusive and checked in priority order: code 03 (no diagnosis
 				// and no first treatment), then 02 (prior-treatment match), then 05 (second
 				// treatment count positive). A line receives at most one adjustment.
-				if(cRtnSang!=EtGlobal.CONST_CHR_Y && dRtndosu1==0 &&flag !=false)
+				if(cRtnSang!=YES && dRtndosu1==0 &&flag !=false)
 				{
 					this.tr_expert_jrnae_jojung_insert(sTask,
 						strRuleNum03,
-						EtGlobal.CONST_STR_B,
-						EtGlobal.CONST_STR_X);
+						"B",
+						"X");
 				}
-				else if(cRtnBohun==EtGlobal.CONST_CHR_Y && flag !=false)
+				else if(cRtnBohun==YES && flag !=false)
 				{
 					this.tr_expert_jrnae_jojung_insert(sTask,
 						strRuleNum02,
-						EtGlobal.CONST_STR_B,
-						EtGlobal.CONST_STR_X);
+						"B",
+						"X");
 				}
 				else if(dRtndosu2>0)
 				{
@@ -394,8 +392,8 @@ namespace Torvero.BizCheckSpecial
 					{
 						this.tr_expert_jrnae_jojung_insert(sTask, 
 							strRuleNum05,
-							EtGlobal.CONST_STR_B,
-							EtGlobal.CONST_STR_X);
+							"B",
+							"X");
 					}
 				}
 				flag = true;
@@ -403,9 +401,9 @@ namespace Torvero.BizCheckSpecial
 					break;
 				
 				sTask = sPrmTaskArr[nTaskIndex];
-			} while(TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+			} while(TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, CONST_LEN_RULE) == 0);
 
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		}
 
 		/// <summary>
@@ -460,7 +458,7 @@ namespace Torvero.BizCheckSpecial
 			int nTaskIndex			= 0;			
 			int nOldTaskIndex		= 0;
 
-			char cRtnClsCls			= EtGlobal.CONST_CHR_N;
+			char cRtnClsCls			= NO;
 			long lHighFreqChongtu	= 0;
 
 			string	strPreSpecNo = "".PadRight(5);
@@ -482,7 +480,7 @@ namespace Torvero.BizCheckSpecial
 
 			while (TrFuncs.StrNCmp(sTask.cRuleNo, 
 				strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0)
+				CONST_LEN_RULE) == 0)
 			{
 				if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo,strPreSpecNo,5) != 0)
 				{
@@ -523,8 +521,8 @@ namespace Torvero.BizCheckSpecial
 									&& sOldTask.sItem.fDdMqtyExecFreq * sOldTask.sItem.lMdcnExecFreq > 0
 									&& this.tr_expert_special_fetch(sOldTask.sItem.cSpecSeqNo,
 									sOldTask.sItem.lLnNo, 
-									EtGlobal.CONST_STR_JS002,
-									EtGlobal.CONST_STR_99, true) != EtGlobal.CONST_CHR_Y)
+									"JS002",
+									"99", true) != YES)
 								{
 									// Lines with efficacy 391 and course "B" are counted in their
 									// own set, so they are limited separately from the rest.
@@ -557,7 +555,7 @@ namespace Torvero.BizCheckSpecial
 										{
 											this.tr_expert_jrnae_jojung_insert(sTask,
 												TrFuncs.MidX(sTask.cRuleNo ,1,6) + CONST_STR_PREC_01,
-												EtGlobal.CONST_STR_B, EtGlobal.CONST_STR_X);
+												"B", "X");
 											// Grant numbers are padded to 13 characters here and
 											// in the lookup below, so both sides use the same key.
 											if(!sdAdditionalWarnGrant.ContainsKey(sOldTask.sItem.cMprscGrantNo.PadRight(13)))
@@ -582,7 +580,7 @@ namespace Torvero.BizCheckSpecial
 						{
 							this.tr_expert_jrnae_msg(sTask, 
 								TrFuncs.MidX(sTask.cRuleNo ,1,6) + "02",
-								EtGlobal.CONST_STR_X, '1');
+								"X", '1');
 						}
 					}
 				}
@@ -592,7 +590,7 @@ namespace Torvero.BizCheckSpecial
 				sTask = sPrmTaskArr[nTaskIndex];
 			}
 			
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 
 		private int tr_expert_check_1801040001(
@@ -604,7 +602,7 @@ namespace Torvero.BizCheckSpecial
 			int nOldTaskIndex		= 0;
 
 			int no_cnt				= 0;
-			char cRtnClsCls			= EtGlobal.CONST_CHR_N;
+			char cRtnClsCls			= NO;
 
 			string	strPreSpecNo = "".PadRight(5);
 			string	sMedRuleCd	= "".PadRight(3);
@@ -626,7 +624,7 @@ namespace Torvero.BizCheckSpecial
 
 			while (TrFuncs.StrNCmp(sTask.cRuleNo, 
 				strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0)
+				CONST_LEN_RULE) == 0)
 			{
 				//20121230 BUG수정 -처제내역에서 처방허가묶음번호로 동일 처방은 한번만 체크하도록 수정
 				if(strPriscNum.IndexOf(sTask.sItem.cMprscGrantNo)<0)
@@ -685,7 +683,7 @@ namespace Torvero.BizCheckSpecial
 								{
 									this.tr_expert_jrnae_msg(sOldTask,
 										TrFuncs.MidX(sOldTask.cRuleNo ,1,6) + CONST_STR_PREC_01,
-										EtGlobal.CONST_STR_X, '1');
+										"X", '1');
 								}
 							}
 						}
@@ -704,7 +702,7 @@ namespace Torvero.BizCheckSpecial
 						foreach(int j in alNoCnt)
 						{
 							this.tr_expert_jrnae_msg(sPrmTaskArr[j],
-								"18010401",EtGlobal.CONST_STR_X, '1');
+								"18010401","X", '1');
 						}
 					}
 				}
@@ -713,18 +711,18 @@ namespace Torvero.BizCheckSpecial
 					break;
 				sTask = sPrmTaskArr[nTaskIndex];
 			}
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 
 		//31110100	점안제 경고5	EyeDrop EtcTh.c [31110000: 점안액 및 외용체 Ex]
 		private int tr_expert_check_3111000001(
 			S_TASK[] sPrmTaskArr)
 		{
-			char cRtnSang = EtGlobal.CONST_CHR_N;
-			char cRtnBohunI = EtGlobal.CONST_CHR_N;
-			char cRtnBohunD = EtGlobal.CONST_CHR_N;
-			char cRtnBohunQ = EtGlobal.CONST_CHR_N;
-			char cRtnHunDH = EtGlobal.CONST_CHR_N;
+			char cRtnSang = NO;
+			char cRtnBohunI = NO;
+			char cRtnBohunD = NO;
+			char cRtnBohunQ = NO;
+			char cRtnHunDH = NO;
 			
 			S_TASK sCaseTask;
 			int j;
@@ -770,59 +768,59 @@ namespace Torvero.BizCheckSpecial
 
 					//2012년 12월 31일 이전소견에 경우는 2013년 4월부터 처방에러로 잡히지 않는다.
 					if (TrFuncs.StrNCmp(strStartDate, "20121231", 8) > 0) 	
-						return EtGlobal.CONST_INT_RTN_NORMAL;
+						return OK;
 
 					cRtnSang = this.tr_expert_sang_exists_check(sCaseTask,
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 					
 					cRtnBohunI = this.tr_expert_sang_exists_check(sCaseTask,
 						strRuleNumSang02,
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 					
 					cRtnBohunD = this.tr_expert_sang_exists_check(sCaseTask, 
 						strRuleNumSang03,
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 					
 					cRtnBohunQ = this.tr_expert_sang_exists_check(sCaseTask, 
 						strRuleNumSang04,
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 					
 					dRtndosu = this.tr_expert_sunhaeng_exists(sCaseTask,
 						strRuleNumdosu01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_D);
+						"X",
+						"D");
 					
 					dRtndosu2 = this.tr_expert_sunhaeng_exists(sCaseTask,
 						strRuleNumdosu02,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_D);
+						"X",
+						"D");
 					
 					dRtndosu3 = this.tr_expert_sunhaeng_exists(sCaseTask,
 						strRuleNumdosu03,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_Y);
+						"X",
+						"Y");
 
 					// A matching special code breaks out of the loop, so no later statement is
 					// checked.
-					if(tr_expert_special_fetch(sCaseTask, EtGlobal.CONST_STR_MT002, 
-						EtGlobal.CONST_STR_F005, false)==EtGlobal.CONST_CHR_Y) 
+					if(tr_expert_special_fetch(sCaseTask, "MT002", 
+						"F005", false)==YES) 
 						break;
 					
 					cRtnHunDH = this.tr_expert_special_fetch(sCaseTask,
-						EtGlobal.CONST_STR_MT002,
-						EtGlobal.CONST_STR_V081 + "|" + 
-						EtGlobal.CONST_STR_V082 + "|" + 
-						EtGlobal.CONST_STR_V083 + "|" +
-						EtGlobal.CONST_STR_V084 + "|" + 
-						EtGlobal.CONST_STR_V085 + "|" + 
-						EtGlobal.CONST_STR_V086 + "|" +
-						EtGlobal.CONST_STR_V087 + "|" + 
-						EtGlobal.CONST_STR_V088, false);
+						"MT002",
+						"V081" + "|" + 
+						"V082" + "|" + 
+						"V083" + "|" +
+						"V084" + "|" + 
+						"V085" + "|" + 
+						"V086" + "|" +
+						"V087" + "|" + 
+						"V088", false);
 					
 					// Weighted total of the two treatment counts. For example, counts 2 and 2 give
 					// 2 + 2*4 = 10, which exceeds 8.
@@ -832,18 +830,18 @@ namespace Torvero.BizCheckSpecial
 				// An adjustment is written when no diagnosis, code or special match exists and
 				// either no treatment history is present at all, or history is present but the
 				// weighted total is over 8.
-				if(cRtnSang!=EtGlobal.CONST_CHR_Y && cRtnBohunI!=EtGlobal.CONST_CHR_Y 
-					&& cRtnBohunD!=EtGlobal.CONST_CHR_Y && cRtnBohunQ!=EtGlobal.CONST_CHR_Y 
-					&& dRtndosu==0 && dRtndosu2==0 && dRtndosu3==0 && cRtnHunDH==EtGlobal.CONST_CHR_N
-					|| cRtnSang!=EtGlobal.CONST_CHR_Y && cRtnBohunI!=EtGlobal.CONST_CHR_Y 
-					&& cRtnBohunD!=EtGlobal.CONST_CHR_Y && cRtnBohunQ!=EtGlobal.CONST_CHR_Y 
-					&& dRtndosu3==0 && cRtnHunDH==EtGlobal.CONST_CHR_N 
+				if(cRtnSang!=YES && cRtnBohunI!=YES 
+					&& cRtnBohunD!=YES && cRtnBohunQ!=YES 
+					&& dRtndosu==0 && dRtndosu2==0 && dRtndosu3==0 && cRtnHunDH==NO
+					|| cRtnSang!=YES && cRtnBohunI!=YES 
+					&& cRtnBohunD!=YES && cRtnBohunQ!=YES 
+					&& dRtndosu3==0 && cRtnHunDH==NO 
 					&& (dRtndosu >0 || dRtndosu2>0) && dSumHunDH>8)
 				{
 					this.tr_expert_jrnae_jojung_insert(sCaseTask,
 						strRuleNum01,
-						EtGlobal.CONST_STR_B,
-						EtGlobal.CONST_STR_X);
+						"B",
+						"X");
 				}
 				
 				if (++j >= sPrmTaskArr.Length) 
@@ -852,9 +850,9 @@ namespace Torvero.BizCheckSpecial
 				sCaseTask = sPrmTaskArr[j];
 			} while (TrFuncs.StrNCmp(sCaseTask.cRuleNo, 
 				strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+				CONST_LEN_RULE) == 0);
 			
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 
 		//31110101	점안제 진경고10_1	EyeDrop EtcTh.c [31110101: Ex Caution]
@@ -892,13 +890,13 @@ namespace Torvero.BizCheckSpecial
 					
 					lTherapeuticMax = this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A) * 24.5;
+						"X",
+						"A") * 24.5;
 					
 					lTherapeuticMax += this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang02,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A) * 5;
+						"X",
+						"A") * 5;
 				}
 				
 				// Quantity is daily amount times frequency, summed across lines. For example,
@@ -910,7 +908,7 @@ namespace Torvero.BizCheckSpecial
 				{
 					this.tr_expert_jrnae_msg(sCaseTask,
 						"31110101",
-						EtGlobal.CONST_STR_N, '1');
+						"N", '1');
 				}
 				
 				if (++j >= sPrmTaskArr.Length) 
@@ -919,9 +917,9 @@ namespace Torvero.BizCheckSpecial
 				sCaseTask = sPrmTaskArr[j];
 			} while (TrFuncs.StrNCmp(sCaseTask.cRuleNo, 
 				this.strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+				CONST_LEN_RULE) == 0);
 			
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 
 		//31110102	점안제 진경고10_2	EyeDrop EtcTh.c [31110102: Ex Caution]
@@ -956,13 +954,13 @@ namespace Torvero.BizCheckSpecial
 					
 					lTherapeuticMax = this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A)*4;
+						"X",
+						"A")*4;
 					
 					lTherapeuticMax += this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang02,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A);
+						"X",
+						"A");
 				}
 				
 				lAdditionalMax += (sCaseTask.sItem.fDdMqtyExecFreq * sCaseTask.sItem.lMdcnExecFreq);
@@ -971,7 +969,7 @@ namespace Torvero.BizCheckSpecial
 				{
 					this.tr_expert_jrnae_msg(sCaseTask,
 						"31110201",
-						EtGlobal.CONST_STR_N, '1');
+						"N", '1');
 				}
 				if (++j >= sPrmTaskArr.Length) 
 					break;
@@ -979,9 +977,9 @@ namespace Torvero.BizCheckSpecial
 				sCaseTask = sPrmTaskArr[j];
 			} while (TrFuncs.StrNCmp(sCaseTask.cRuleNo, 
 				this.strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+				CONST_LEN_RULE) == 0);
 			
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 
 		//31110103	줄눈용고체	경고10_3	EyeDrop EtcTh.c [31110103: Ex Caution]
@@ -1016,13 +1014,13 @@ namespace Torvero.BizCheckSpecial
 					
 					lTherapeuticMax = this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A)*30;
+						"X",
+						"A")*30;
 					
 					lTherapeuticMax += this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang02,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A)*735;
+						"X",
+						"A")*735;
 				}
 				
 				lAdditionalMax += (sCaseTask.sItem.fDdMqtyExecFreq * sCaseTask.sItem.lMdcnExecFreq);
@@ -1033,13 +1031,13 @@ namespace Torvero.BizCheckSpecial
 				{
 					this.tr_expert_jrnae_jojung_insert(sCaseTask,
 						TrFuncs.MidX(sCaseTask.cRuleNo ,1,6) + CONST_STR_PREC_01,
-						EtGlobal.CONST_STR_B, EtGlobal.CONST_STR_X);
+						"B", "X");
 				}
 				else if (lAdditionalMax > lTherapeuticMax)
 				{
 					this.tr_expert_jrnae_jojung_insert(sCaseTask,
 						TrFuncs.MidX(sCaseTask.cRuleNo ,1,6) + "02",
-						EtGlobal.CONST_STR_B, EtGlobal.CONST_STR_X);
+						"B", "X");
 				}
 				
 				if (++j >= sPrmTaskArr.Length) 
@@ -1048,9 +1046,9 @@ namespace Torvero.BizCheckSpecial
 				sCaseTask = sPrmTaskArr[j];
 			} while (TrFuncs.StrNCmp(sCaseTask.cRuleNo, 
 				this.strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+				CONST_LEN_RULE) == 0);
 			
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 
 		//31110104	질좌제   경고10_4	EyeDrop EtcTh.c [31110104: Ex Caution]
@@ -1085,13 +1083,13 @@ namespace Torvero.BizCheckSpecial
 					
 					lTherapeuticMax = this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A)*51.5;
+						"X",
+						"A")*51.5;
 					
 					lTherapeuticMax += this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang02,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A)*5.5;
+						"X",
+						"A")*5.5;
 				}
 				
 				lAdditionalMax += (sCaseTask.sItem.fDdMqtyExecFreq * sCaseTask.sItem.lMdcnExecFreq);
@@ -1100,7 +1098,7 @@ namespace Torvero.BizCheckSpecial
 				{
 					this.tr_expert_jrnae_jojung_insert(sCaseTask,
 						TrFuncs.MidX(sCaseTask.cRuleNo ,1,6) + CONST_STR_PREC_01,
-						EtGlobal.CONST_STR_B, EtGlobal.CONST_STR_X);
+						"B", "X");
 				}
 				
 				if (++j >= sPrmTaskArr.Length) 
@@ -1109,9 +1107,9 @@ namespace Torvero.BizCheckSpecial
 				sCaseTask = sPrmTaskArr[j];
 			} while (TrFuncs.StrNCmp(sCaseTask.cRuleNo, 
 				this.strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+				CONST_LEN_RULE) == 0);
 			
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 
 		//31110105	구강정	경고10_5	EyeDrop EtcTh.c [31110105: Ex Caution]
@@ -1147,16 +1145,16 @@ namespace Torvero.BizCheckSpecial
 					
 					lTherapeuticMax = this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang01,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A);
+						"X",
+						"A");
 					// Totals are kept in decimal so the comparison at the end uses decimal values,
 					// not accumulated double sums.
 					decTherapeuticMax = (decimal)(lTherapeuticMax*47.1);
 					
 					lTherapeuticMax = this.tr_expert_sunhaeng_exists(sPrmTaskArr[j],
 						strRuleNumSang02,
-						EtGlobal.CONST_STR_X,
-						EtGlobal.CONST_STR_A);
+						"X",
+						"A");
 					decTherapeuticMax += (decimal)(lTherapeuticMax*10.7);
 				}
 				
@@ -1166,7 +1164,7 @@ namespace Torvero.BizCheckSpecial
 				{
 					this.tr_expert_jrnae_jojung_insert(sCaseTask,
 						TrFuncs.MidX(sCaseTask.cRuleNo ,1,6) + CONST_STR_PREC_01,
-						EtGlobal.CONST_STR_B, EtGlobal.CONST_STR_X);
+						"B", "X");
 				}
 				
 				if (++j >= sPrmTaskArr.Length) 
@@ -1175,17 +1173,17 @@ namespace Torvero.BizCheckSpecial
 				sCaseTask = sPrmTaskArr[j];
 			} while (TrFuncs.StrNCmp(sCaseTask.cRuleNo, 
 				this.strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+				CONST_LEN_RULE) == 0);
 			
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 
 		//31410	boils	EyeDrop EtcTh.c [31410: 636 Bolis]
 		private int tr_expert_check_3141000001(
 			S_TASK[] sPrmTaskArr)
 		{
-			char cRtnSang = EtGlobal.CONST_CHR_N;
-			char cRtnBohun = EtGlobal.CONST_CHR_N;
+			char cRtnSang = NO;
+			char cRtnBohun = NO;
 			S_TASK sCaseTask;
 			S_TASK sOldTask;
 			int j = 0;
@@ -1224,7 +1222,7 @@ namespace Torvero.BizCheckSpecial
 						// For this rule number only, an existing procedure record ends the check
 						// for all remaining lines.
 						if(tr_expert_susul_exists(strPreSpecNo,"")>0) 
-							return EtGlobal.CONST_INT_RTN_NORMAL;
+							return OK;
 					}
 				
 					// rule : I-진료의뢰외출(진료정보).   
@@ -1232,20 +1230,20 @@ namespace Torvero.BizCheckSpecial
 					
 					cRtnSang = this.tr_expert_sang_exists_check(sCaseTask, 
 						TrFuncs.MidX(sCaseTask.cRuleNo ,1,6) + "0001",
-						EtGlobal.CONST_STR_I,
-						EtGlobal.CONST_STR_X);
+						"I",
+						"X");
 					
 					cRtnBohun = this.tr_expert_sang_exists_check(sCaseTask, 
 						TrFuncs.MidX(sCaseTask.cRuleNo ,1,6) + "0001",
-						EtGlobal.CONST_STR_B,
-						EtGlobal.CONST_STR_X);
+						"B",
+						"X");
 				}
 
-				if(cRtnSang!=EtGlobal.CONST_CHR_Y && cRtnBohun==EtGlobal.CONST_CHR_Y)
+				if(cRtnSang!=YES && cRtnBohun==YES)
 				{
 					this.tr_expert_jrnae_jojung_insert(sCaseTask,
 						TrFuncs.MidX(sCaseTask.cRuleNo ,1,6) + CONST_STR_PREC_01,
-						EtGlobal.CONST_STR_B, EtGlobal.CONST_STR_X);
+						"B", "X");
 				}
 					
 				// The index z drives the loop. j stays 0 throughout.
@@ -1255,9 +1253,9 @@ namespace Torvero.BizCheckSpecial
 				sCaseTask = sPrmTaskArr[z];
 			} while (TrFuncs.StrNCmp(sCaseTask.cRuleNo, 
 				this.strRuleNum, 
-				EtGlobal.CONST_INT_TASK_RULE_LEN) == 0);
+				CONST_LEN_RULE) == 0);
 			
-			return EtGlobal.CONST_INT_RTN_NORMAL;
+			return OK;
 		} 
 	}
 }

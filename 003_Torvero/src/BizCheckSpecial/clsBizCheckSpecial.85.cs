@@ -4,23 +4,14 @@ using Torvero;
 
 	using System;
 
-	using CrBizLoadBase;
 
-	using CrBizMasterObject;
 
-	using CrClasses;
 
-	using CrFunction;
 
-	using Conn;
 
-	using CrSecurity;
 
-	using TrClasses;
 
-	using TrCodeAnalyzer;
 
-	using TrDTS;
 
 
 

@@ -2,21 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 
-using Torvero.BizCheckSpecial.FindRegulationBiz;
-using Torvero.FindReg;
-using Bralaza.Code;
-using Bralaza.Common;
-using Bralaza.Common.Adapters;
-using Bralaza.Common.Extensions;
-using Bralaza.Common.Libraries;
-using Bralaza.Common.Models;
-using Bralaza.Common.Services;
-using Bralaza.Common.Services.Helpers;
-using Bralaza.Common.Views;
-using Bralaza.Common.ApplicationService.Finder;
-using Bralaza.Common.ApplicationService.Reference;
-using Bralaza.Common.ApplicationService.System;
-using Bralaza.DTS;
 
 
 

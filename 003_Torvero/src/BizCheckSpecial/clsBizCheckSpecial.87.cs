@@ -1,8 +1,6 @@
 #region  namespace and Uings
 using System;
 using System.Windows.Forms;    
-using Torvero.Common;
-using Torvero.TankClient;
 
 #endregion
 

@@ -1,14 +1,8 @@
 using System;
 using System.Windows.Forms;
 using Infragistics.Win;
-using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
-using Infragistics.Win.UltraWinTabs;
-using TrCommonForm;
-using TrCommonVariable;
-using TrCommonFunction;
 using System.Collections.Specialized;
 
 namespace Torvero.BizCheckSpecial
@@ -26,7 +20,7 @@ namespace Torvero.BizCheckSpecial
 			char        cTarget2    = 'N';
 			char        cTarget3    = 'N';
 			char        cTarget4    = 'N';
-			string      szSpecSeqNo = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
+			string      szSpecSeqNo = "".PadRight(CONST_LEN_ILYUN);
 
 			S_TASK      sTask;
 			int         i;
@@ -69,9 +63,9 @@ namespace Torvero.BizCheckSpecial
 					// Diagnosis lookups run once per statement: they repeat only when the
 					// statement sequence number changes. Rows for one statement therefore have to
 					// be adjacent, which the sort guarantees.
-					if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0)
+					if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szSpecSeqNo, CONST_LEN_ILYUN) != 0)
 					{
-						TrFuncs.StrNCpy(ref szSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
+						TrFuncs.StrNCpy(ref szSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
 						cTarget1 = tr_expert_sang_exists_check(sTask,szWhere1,"I","X");
 
@@ -160,7 +154,7 @@ namespace Torvero.BizCheckSpecial
 			string      szRuleException2;
 			string      szWhere1;
 			string      szWhere2;
-			string      szSpecSeqNo = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
+			string      szSpecSeqNo = "".PadRight(CONST_LEN_ILYUN);
 			double      dblSungCnt2 = 0;
 			long        lSungCnt = 0;
 
@@ -184,9 +178,9 @@ namespace Torvero.BizCheckSpecial
 			sTask = sPrmTaskArr[i];
 			do
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szSpecSeqNo, CONST_LEN_ILYUN) != 0)
 				{
-					TrFuncs.StrNCpy(ref szSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
+					TrFuncs.StrNCpy(ref szSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
 					cTarget1 = tr_expert_sang_exists_check(sTask,szWhere1,"I","X");
 					cTarget2 = tr_expert_sang_exists_check(sTask,szWhere2,"I","X");
@@ -252,7 +246,7 @@ namespace Torvero.BizCheckSpecial
 			double      nTargetCnt1     = 0;
 			double      nTargetCnt2     = 0;
 
-			string      szPreSpecSeqNo = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
+			string      szPreSpecSeqNo = "".PadRight(CONST_LEN_ILYUN);
 			
 			// key=Div, val=RuleNo
 			StringDictionary dic = new StringDictionary();
@@ -269,9 +263,9 @@ namespace Torvero.BizCheckSpecial
 			{
 				// A change of rule number or statement starts a new group. A rule change leaves
 				// the loop instead of resetting.
-				if(TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, GlobalVariable.RULE_NO_LEN) != 0 || TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) != 0 || TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0)
 				{
-					if(TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, GlobalVariable.RULE_NO_LEN) != 0)
+					if(TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, CONST_LEN_RULE) != 0)
 					{
 						break;
 					}
@@ -281,10 +275,10 @@ namespace Torvero.BizCheckSpecial
 					dic.Clear();
 
 					nInCnt = i;
-					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
+					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 					// strRuleNum is overwritten with this task's rule number. From here on it is
 					// the value the loop-exit test compares against.
-					TrFuncs.StrNCpy(ref strRuleNum, sTask.cRuleNo, GlobalVariable.RULE_NO_LEN);
+					TrFuncs.StrNCpy(ref strRuleNum, sTask.cRuleNo, CONST_LEN_RULE);
 
 					nTargetCnt1 = 0;
 					nTargetCnt2 = 0;
@@ -355,9 +349,9 @@ namespace Torvero.BizCheckSpecial
 			string      szFromDate = string.Empty;
 			string      szToDate = string.Empty;
 
-			string      szPreSpecSeqNo = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
-			string      szPreRuleNum   = "".PadRight(GlobalVariable.RULE_NO_LEN);
-			string      szPreMprscGrantNo = "".PadRight(GlobalVariable.MPRSC_GRANT_NO_LEN);
+			string      szPreSpecSeqNo = "".PadRight(CONST_LEN_ILYUN);
+			string      szPreRuleNum   = "".PadRight(CONST_LEN_RULE);
+			string      szPreMprscGrantNo = "".PadRight(CONST_LEN_CBNUM);
 
 			string      specialTxtVal = string.Empty;
 
@@ -375,12 +369,12 @@ namespace Torvero.BizCheckSpecial
 			sTask = sPrmTaskArr[i];
 			do
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, GlobalVariable.RULE_NO_LEN) != 0
-					|| TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo, szPreMprscGrantNo, GlobalVariable.MPRSC_GRANT_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, CONST_LEN_RULE) != 0
+					|| TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo, szPreMprscGrantNo, CONST_LEN_CBNUM) != 0)
 				{
-					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
-					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, GlobalVariable.RULE_NO_LEN);
-					TrFuncs.StrNCpy(ref szPreMprscGrantNo, sTask.sItem.cMprscGrantNo, GlobalVariable.MPRSC_GRANT_NO_LEN);
+					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, CONST_LEN_RULE);
+					TrFuncs.StrNCpy(ref szPreMprscGrantNo, sTask.sItem.cMprscGrantNo, CONST_LEN_CBNUM);
 
 					tr_Expert_ge_get_from_end_date(sTask.sItem, ref szFromDate, ref szToDate);
 
@@ -493,8 +487,8 @@ namespace Torvero.BizCheckSpecial
 
 			int         age = 0;
 
-			string      szPreSpecSeqNo = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
-			string      szPreRuleNum = "".PadRight(GlobalVariable.RULE_NO_LEN);
+			string      szPreSpecSeqNo = "".PadRight(CONST_LEN_ILYUN);
+			string      szPreRuleNum = "".PadRight(CONST_LEN_RULE);
 			string      szBirthday = string.Empty;
 			string      szPreMprscGrantNo = string.Empty;
 
@@ -510,20 +504,20 @@ namespace Torvero.BizCheckSpecial
 
 			for(int j = 0; j < nSujinCnt; j++)
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) == 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, CONST_LEN_ILYUN) == 0)
 				{
-					TrFuncs.StrNCpy(ref szBirthday, s_Mynae[j].cDiagFrDt, GlobalVariable.BIRTHDAY_LEN);
-					TrFuncs.StrNCpy(ref szPreMprscGrantNo, s_Mynae[j].cPatJuminNo, GlobalVariable.MPRSC_GRANT_NO_LEN);
+					TrFuncs.StrNCpy(ref szBirthday, s_Mynae[j].cDiagFrDt, CONST_LEN_DATE);
+					TrFuncs.StrNCpy(ref szPreMprscGrantNo, s_Mynae[j].cPatJuminNo, CONST_LEN_CBNUM);
 					break;
 				}
 			}
 
 			do
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, GlobalVariable.RULE_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, CONST_LEN_RULE) != 0)
 				{
-					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
-					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, GlobalVariable.RULE_NO_LEN);
+					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, CONST_LEN_RULE);
 
 					cTarget1 = tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6) + "0001","I","X");
 					cTarget2 = tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6) + "0002","I","X");
@@ -584,8 +578,8 @@ namespace Torvero.BizCheckSpecial
 			S_TASK      sTask;
 			int         i;
 
-			string      szPreRuleNum = "".PadRight(GlobalVariable.RULE_NO_LEN);
-			string      szPreSpecSeqNo = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
+			string      szPreRuleNum = "".PadRight(CONST_LEN_RULE);
+			string      szPreSpecSeqNo = "".PadRight(CONST_LEN_ILYUN);
 
 			// 2. 로직체크
 			if(cIsSort == 'Y')
@@ -598,10 +592,10 @@ namespace Torvero.BizCheckSpecial
 
 			do
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, GlobalVariable.RULE_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, CONST_LEN_RULE) != 0)
 				{
-					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
-					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, GlobalVariable.RULE_NO_LEN);
+					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, CONST_LEN_RULE);
 
 					cTarget1 = tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6) + "0001","I","X");
 
@@ -644,7 +638,7 @@ namespace Torvero.BizCheckSpecial
 			S_TASK      sTask;
 			int         i;
 
-			string      szPreSpecSeqNo = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
+			string      szPreSpecSeqNo = "".PadRight(CONST_LEN_ILYUN);
 
 			int         iSang = 0;
 
@@ -663,9 +657,9 @@ namespace Torvero.BizCheckSpecial
 
 			do
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0)
 				{
-					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
+					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
 					nSang = tr_Expert_gc_get_age(sTask);
 
@@ -729,8 +723,8 @@ namespace Torvero.BizCheckSpecial
 		{
 			char        cTarget1    = 'N';
 
-			string      szPreRuleNum    = "".PadRight(GlobalVariable.RULE_NO_LEN);
-			string      szPreSpecSeqNo  = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
+			string      szPreRuleNum    = "".PadRight(CONST_LEN_RULE);
+			string      szPreSpecSeqNo  = "".PadRight(CONST_LEN_ILYUN);
 
 			S_TASK      sTask;
 			int         i;
@@ -749,10 +743,10 @@ namespace Torvero.BizCheckSpecial
 
 			do
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, GlobalVariable.RULE_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, CONST_LEN_RULE) != 0)
 				{
-					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
-					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, GlobalVariable.RULE_NO_LEN);
+					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, CONST_LEN_RULE);
 
 					sungCnt = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);
 					cTarget1 = tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6) + "0001","I","X");
@@ -798,8 +792,8 @@ namespace Torvero.BizCheckSpecial
 
 			string      szWhereVal = string.Empty;
 			string[]    arraySpecialVal;
-			string      szPreSpecSeqNo = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
-			string      szPreRuleNo = "".PadRight(GlobalVariable.RULE_NO_LEN);
+			string      szPreSpecSeqNo = "".PadRight(CONST_LEN_ILYUN);
+			string      szPreRuleNo = "".PadRight(CONST_LEN_RULE);
 
 			string      szDiagCd = string.Empty;
 			string      szId = string.Empty;
@@ -824,9 +818,9 @@ namespace Torvero.BizCheckSpecial
 
 			do
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0)
 				{
-					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
+					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
 
 					dNoNum1 = tr_expert_sunhaeng_exists(sTask, "3119210001", "X", "Y");
 					dbDate = tr_Expert_ge_get_from_end_date(sTask.sItem);
@@ -915,9 +909,9 @@ namespace Torvero.BizCheckSpecial
 			string      specialTxtVal = string.Empty;
 			string[]    arraySpecialVal;
 
-			string      szPreSpecSeqNo  = "".PadRight(GlobalVariable.SPEC_SEQ_NO_LEN);
-			string      szPreRuleNum    = "".PadRight(GlobalVariable.RULE_NO_LEN);
-			string      szPreMprscGrantNo = "".PadRight(GlobalVariable.MPRSC_GRANT_NO_LEN);
+			string      szPreSpecSeqNo  = "".PadRight(CONST_LEN_ILYUN);
+			string      szPreRuleNum    = "".PadRight(CONST_LEN_RULE);
+			string      szPreMprscGrantNo = "".PadRight(CONST_LEN_CBNUM);
 			string      szFromDate = string.Empty;
 			string      szToDate = string.Empty;
 
@@ -937,12 +931,12 @@ namespace Torvero.BizCheckSpecial
 			
 			do
 			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, GlobalVariable.RULE_NO_LEN) != 0
-					|| TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo, szPreMprscGrantNo, GlobalVariable.MPRSC_GRANT_NO_LEN) != 0)
+				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, CONST_LEN_RULE) != 0
+					|| TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo, szPreMprscGrantNo, CONST_LEN_CBNUM) != 0)
 				{
-					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, GlobalVariable.SPEC_SEQ_NO_LEN);
-					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, GlobalVariable.RULE_NO_LEN);
-					TrFuncs.StrNCpy(ref szPreMprscGrantNo, sTask.sItem.cMprscGrantNo, GlobalVariable.MPRSC_GRANT_NO_LEN);
+					TrFuncs.StrNCpy(ref szPreSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+					TrFuncs.StrNCpy(ref szPreRuleNum, sTask.cRuleNo, CONST_LEN_RULE);
+					TrFuncs.StrNCpy(ref szPreMprscGrantNo, sTask.sItem.cMprscGrantNo, CONST_LEN_CBNUM);
 
 					tr_Expert_ge_get_from_end_date(sTask.sItem, ref szFromDate, ref szToDate);
 

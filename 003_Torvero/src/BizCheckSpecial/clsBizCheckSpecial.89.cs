@@ -1,9 +1,4 @@
 using System;
-using TorveroTrClasses.ExpertModule;
-using EMR_TrClasses.BizLoadBase;
-using TrClasses;
-using TrClasses.Global;
-using BizMasterObject.Function;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,23 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Specialized;
-using Function;
-using TrClasses;
 using BizLoadBase;
 
 namespace Torvero.BizCheckSpecial
 {
-    public class clsBizCheckSpecial
+    public partial class clsBizCheckSpecial
     {
-        private const string CONST_LEN_JUSA1 = "0502010001";
-        private const string CONST_LEN_JUSA2 = "5402010001";
-        private int nTask_SunhaengACnt;
-        private int nTask_SunhaengRCnt;
-        private S_PREC[] prec;
-        private progress_delegate d;
-        private int[] cntSunhaeng;
-        private Hashtable h_Specials;
-        private S_PREC[] aprec;
         /// <summary>
         /// Adds up one value over the earlier rows (aprec) and the current rows (prec) whose rule
         /// number matches cPrecId in its first 10 characters, and returns the total. cComp[0] picks

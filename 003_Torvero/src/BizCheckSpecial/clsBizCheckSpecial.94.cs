@@ -2,10 +2,9 @@
 using System;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using TF = TrFuncs;
-using TP = TrPublic;
+using TF = Torvero.TrFuncs;
+using TP = Torvero.TrPublic;
 
-using Torvero.BizPrediction;
 #endregion
 
 namespace Torvero.BizCheckSpecial

@@ -1,9 +1,6 @@
 using System;
-using TrClasses;
 using System.Data.OleDb;
-using Conn;
 using clsReference;
-using Function;
 using TankSecurity;
 
 namespace Torvero.BizCheckSpecial

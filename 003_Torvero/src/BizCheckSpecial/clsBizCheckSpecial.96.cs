@@ -1,10 +1,4 @@
 using System;
-using Torvero.DbConn;
-using Torvero.DbUpdate;
-using Torvero.Function;
-using Torvero.LoadBase;
-using Torvero.ReferenceTableInfo;
-using Torvero.MasterObject;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using Torvero.BizMasterObject;
-using Torvero.BizLoadBase;
 
 // Torvero.BizCheckSpecial
 // 특정 점검(준비중)업무를 수행할 수 있도록 BizCheckSpecial 클래스를 제공합니다.

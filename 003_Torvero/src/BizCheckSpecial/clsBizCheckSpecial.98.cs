@@ -1,11 +1,5 @@
 using System;
 
-using BizMasterObject.Prac.Expert;
-using TrClasses.Common;
-using Conn;
-using Torvero.BizLoadBase;
-using BizMasterObject.Con;
-using BizMasterObject.Exm.Res;
 
 namespace Torvero.BizCheckSpecial
 {

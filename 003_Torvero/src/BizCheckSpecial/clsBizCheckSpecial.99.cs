@@ -2,14 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 
-using Torvero.Globals;
-using Torvero.TrFunc;
-using Torvero.UserFunc;
-using Torvero.ClsTask;
-using Torvero.LogMan;
-using Torvero.BizCommMisSc;
-using Torvero.BizCommErrorMsg;
-using Torvero.BizCommBase;
 
 namespace Torvero.BizCheckSpecial
 {

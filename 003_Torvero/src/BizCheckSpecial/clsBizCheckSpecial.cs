@@ -4,12 +4,7 @@ using System.Data;
 using System.Collections;
 using System.Data.OleDb;
 
-using Torvero.BizMasterBase;
-using Torvero.BizMasterBase.BizLogin;
 using Torvero.BizSamLoad;
-using Torvero.BizLoadBase;
-using Melralia.TRI.Common;
-using Melralia.Common.Forms;
 
 namespace Torvero.BizCheckSpecial
 {

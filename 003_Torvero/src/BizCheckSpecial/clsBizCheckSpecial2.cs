@@ -1,5 +1,4 @@
 using System;
-using TrClasses;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -11,11 +11,11 @@ namespace Torvero.BizCheckSpecial
         대원사항 3232230001에 대한 전문가 룰
         sPrmTaskArr : 지난,처방 Collection
         */
-        private int tr_expert_check_3232230001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3232230001(S_TASK[] sPrmTaskArr)
         {
             int nAge = 0;
             char cSangFlag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex;
             double nSunhaeng = 0;
             string tmpSpecSeqNo = "".PadRight(5);
@@ -97,10 +97,10 @@ namespace Torvero.BizCheckSpecial
         /*
         Anzet에 대한 전문가 룰
         */
-        private int tr_expert_check_3232270001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3232270001(S_TASK[] sPrmTaskArr)
         {
             char cSangFlag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nAge = 0;
             int nIndex = 0;
             int nSionche = 0;
@@ -172,10 +172,10 @@ namespace Torvero.BizCheckSpecial
         /*
         심장내科 무통자동분사장치 고시코드의 전문가 룰
         */
-        private int tr_expert_check_3232290001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3232290001(S_TASK[] sPrmTaskArr)
         {
             char cSangFlag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex;
             double ndSunhaeng = 0;
             // Unlike the other rules these start empty rather than padded, so the first comparison
@@ -240,9 +240,9 @@ namespace Torvero.BizCheckSpecial
         /*
         고지혈증치료제(3234000001)의 전문가 룰
         */
-        private int tr_expert_check_3234000001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3234000001(S_TASK[] sPrmTaskArr)
         {
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex = 0;
             string tmpErrCd;
 
@@ -277,10 +277,10 @@ namespace Torvero.BizCheckSpecial
 
         점검룰 3234010001
         */
-        private int tr_expert_check_3234010001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3234010001(S_TASK[] sPrmTaskArr)
         {
             char cSangFlag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex, nIndex1;
             double nSunhaeng = 0;
             string tmpSpecSeqNo = "".PadRight(5);
@@ -341,11 +341,11 @@ namespace Torvero.BizCheckSpecial
         /*
         과다투약 점검률 : 3219100001
         */
-        private int tr_expert_check_3219100001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3219100001(S_TASK[] sPrmTaskArr)
         {
             char cSangFlag = 'N';   // 상황조건 확인한다.
             char cSangFlag1 = 'N';  // 제외되는 약품코드를 확인한다.
-            TrClasses.Forms.S_TASK task = null;
+            S_TASK task = null;
             int nIndex, nIndex1;
             string tmpSpecSeqNo = "".PadRight(5);
             string tmpErrCd1 = null, tmpErrCd2 = null, tmpErrCd3 = null, tmpErrCd4 = null;
@@ -420,7 +420,7 @@ namespace Torvero.BizCheckSpecial
             return 0;
         }
 
-        private int tr_expert_check_3629060001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3629060001(S_TASK[] sPrmTaskArr)
         {
 			char cSang1Flag = 'N';
             char cSang2Flag = 'N';
@@ -430,7 +430,7 @@ namespace Torvero.BizCheckSpecial
             char cSang6Flag = 'N';
             char cSang7Flag = 'N';
             char cSang8Flag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex, nIndex1;
             string tmpSpecSeqNo = "".PadRight(5);
             string tmpRuleNo = "".PadRight(10);
@@ -524,10 +524,10 @@ namespace Torvero.BizCheckSpecial
 
         점검룰코드[3114070001]에 대한 전문가 룰
         */
-        private int tr_expert_check_3114070001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3114070001(S_TASK[] sPrmTaskArr)
         {
             char cSangFlag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex;
             string tmpSpecSeqNo = "".PadRight(5);
             string tmpErrCd1, tmpErrCd2;
@@ -653,9 +653,9 @@ namespace Torvero.BizCheckSpecial
         /*
         점검룰[3114080001]에 과량투약(3자5033)일자에 해당하는 전문가 룰
         */
-        private int tr_expert_check_3114080001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3114080001(S_TASK[] sPrmTaskArr)
         {
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex;
             string tmpSpecSeqNo = "".PadRight(5);
             string tmpErrCd1, tmpErrCd2, tmpErrCd3;
@@ -726,12 +726,12 @@ namespace Torvero.BizCheckSpecial
         /*
         과량투약(3자5033)일자에 해당되는 점검룰 [3114120001]을 수행하는 전문가 룰
         */
-        private int tr_expert_check_3114120001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3114120001(S_TASK[] sPrmTaskArr)
         {
             int nAge = 0;
             char cSangFlag = 'N';
             char cSang2Flag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex;
             int nMaxDdMqty = 0;
             long nByeonwonCnt = 0;
@@ -834,10 +834,10 @@ namespace Torvero.BizCheckSpecial
         /*
         과량투약 점검룰 [3114130001]을 수행하는 전문가 룰
         */
-        private int tr_expert_check_3114130001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3114130001(S_TASK[] sPrmTaskArr)
         {
             char cSangFlag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex, nIndex1;
             string tmpSpecSeqNo = "".PadRight(5);
             string tmpRuleNo = "".PadRight(10);
@@ -894,13 +894,13 @@ namespace Torvero.BizCheckSpecial
         /*
         3자5069명 과량투약 [3117020001] 전문가룰
         */
-        private int tr_expert_check_3117020001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3117020001(S_TASK[] sPrmTaskArr)
         {
             char cSangFlag = 'N';
             char cSang2Flag = 'N';
             char cSang3Flag = 'N';
             int nMaxDdMqty = 0;
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex;
             string tmpSpecSeqNo = "".PadRight(5);
             double nMaxAmt = 0;
@@ -981,11 +981,11 @@ namespace Torvero.BizCheckSpecial
         Amp_Ampistad [3117030001]의 전문가 룰
         과량투여(3자)5069일자에 대한 전문가 룰
         */
-        private int tr_expert_check_3117030001(TrClasses.Forms.S_TASK[] sPrmTaskArr)
+        private int tr_expert_check_3117030001(S_TASK[] sPrmTaskArr)
         {
             char cSangFlag = 'N';
             char cSang2Flag = 'N';
-            TrClasses.Forms.S_TASK task;
+            S_TASK task;
             int nIndex, nIndex1;
             double nTotMaxDdMqty = 0d;
             string tmpSpecSeqNo = "".PadRight(5);

@@ -1,12 +1,9 @@
 using System;
 using System.Collections;
-using Conn;
-using TrClasses;
 using clsReference;
 using System.Collections.Generic;
 using TankSecurity;
 using BizMasterObject;
-using tr_biz_function;
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,7 +1,5 @@
 using System;
 
-using Torvero.ClsBizCommon; 
-using Torvero.ClsBizCheck; 
 
 namespace Torvero.BizCheckSpecial
 {

@@ -1,5 +1,3 @@
-using Torvero.ClsBizCommon; 
-using Torvero.ClsBizCheck;
 
 
 namespace Torvero.BizCheckSpecial

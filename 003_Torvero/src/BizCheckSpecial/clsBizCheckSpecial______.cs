@@ -1,11 +1,6 @@
 using System;
-using Torvero.ClsConn.DB;
-using LoadBase;
-using Torvero.BizLoad.BizFuncClass;
 using Torvero.BizCheckSpecial;
 using System.Windows.Forms;
-using TrClasses;
-using TrSecurity;
 using System.Collections;
 
 namespace Torvero.BizCheckSpecial

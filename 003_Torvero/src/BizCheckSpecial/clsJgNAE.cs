@@ -12,6 +12,8 @@ namespace Torvero.BizCheckSpecial
 		public Int64    lSubtaskSeqNo;
 	    /// <summary>내역정보</summary>
 		public CLS_JG_JRNAE sItem;
+	    /// <summary>처리결과</summary>
+		public int       nRetCode;
 	    /// <summary>내역정보 구조체의 생성자</summary>
 		public S_TASK()
 		{

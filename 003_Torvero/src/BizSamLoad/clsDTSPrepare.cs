@@ -1285,13 +1285,13 @@ namespace Torvero.BizSamLoad
                             // before the header load, sets the total step count.
                             this.ProgressChange(++num, string.Empty, cConName, 0, true, false, true, false);
                         }
-                        // As with the header file, every table file in the loop range must exist,
-                        // or Length throws. Only a zero-length file skips the load.
+                        // A check-result file that was not written (modes 3, 4 and 6 keep the
+                        // results in memory) is skipped like an empty one.
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
                         // When the file is empty, no load is done. The file is deleted anyway and
                         // the loop moves on.
-                        if (info.Length != 0L)
+                        if (info.Exists && info.Length != 0L)
                         {
                             if (TrPublic.loginInfo.blLocal)
                             {
@@ -1377,7 +1377,7 @@ namespace Torvero.BizSamLoad
                         }
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
-                        if (info.Length != 0L)
+                        if (info.Exists && info.Length != 0L)
                         {
                             if (TrPublic.loginInfo.blLocal)
                             {
@@ -1463,7 +1463,7 @@ namespace Torvero.BizSamLoad
                         }
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
-                        if (info.Length != 0L)
+                        if (info.Exists && info.Length != 0L)
                         {
                             if (TrPublic.loginInfo.blLocal)
                             {
@@ -1562,7 +1562,7 @@ namespace Torvero.BizSamLoad
                         }
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
-                        if (info.Length != 0L)
+                        if (info.Exists && info.Length != 0L)
                         {
                             if (TrPublic.loginInfo.blLocal)
                             {
@@ -1658,7 +1658,7 @@ namespace Torvero.BizSamLoad
                             info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         }
                         cPath = info.FullName;
-                        if (info.Length != 0L)
+                        if (info.Exists && info.Length != 0L)
                         {
                             if (TrPublic.loginInfo.blLocal)
                             {
@@ -1746,7 +1746,7 @@ namespace Torvero.BizSamLoad
                         }
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
-                        if (info.Length != 0L)
+                        if (info.Exists && info.Length != 0L)
                         {
                             if (TrPublic.loginInfo.blLocal)
                             {

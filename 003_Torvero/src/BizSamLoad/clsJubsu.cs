@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 
-using Torvero.Conn;
-using Torvero.TrClasses;
-using Torvero.BizLoadBase;
 
 
 namespace Torvero.BizSamLoad

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Torvero.BizLoadBase;
 using clsReference;
 
 namespace Torvero.BizSamLoad

@@ -7,7 +7,6 @@ using Microsoft.Win32;
 
 using TankSecurity;
 
-using Torvero.Function;
 using Torvero.BizCheckLayout;
 
 namespace Torvero.BizSamLoad

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using BizLoadBase;
-using TrClasses;
 using clsReference;
 using System.IO;
 
@@ -1009,7 +1008,7 @@ namespace Torvero.BizSamLoad
 
                 MoveSpecial(cSL);
 
-                PBC.SamFileCheckChungGuDRG(cSL, clsPBT, dt_hos2);
+                PBC.SamFileCheckChungGuDRG_Read(cSL, clsPBT, dt_hos2);
                 //' Insert Database
                 InsertSAMFiletoDBDRG(cSL);
 

@@ -5,10 +5,8 @@ using System.IO;
 using System.Windows.Forms;
 
 using TankSecurity;
-using TrClasses;
+using BizLoadBase;
 using Torvero.BizCheckLayout;
-using Torvero.BizLoadBase;
-using Torvero.BizMasterObject;
 
 namespace Torvero.BizSamLoad
 {

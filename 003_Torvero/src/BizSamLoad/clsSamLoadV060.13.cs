@@ -7,22 +7,12 @@ using System.Collections.Specialized;
 
 using Microsoft.Win32;
 
-using TankConn;
-using TankInfo;
 
-using TankLib.MedConn;
-using TankLib.Class;
-using TankLib.INI;
-using TankLib.DataBase;
 
-using TankLib.Security;
 
-using TankLib.MedData;
-using TankLib.MedData.DBQuery;
 
 using BizLoadBase;
 using Torvero;
-using TankInfo.Models;
 
 namespace Torvero.BizSamLoad
 {
@@ -62,7 +52,7 @@ namespace Torvero.BizSamLoad
             cDts.DTSFileName = this.DTSFileName;
 
             if (f != null)
-                m = TrLib.TrFuncs.GetFileMaxLine(sFileName);
+                m = TrFuncs.GetFileMaxLine(sFileName);
 
             StreamReader sr = new StreamReader(sFileName, System.Text.Encoding.Default);
             sr.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -372,7 +362,7 @@ namespace Torvero.BizSamLoad
             if (TrPublic.loginInfo.iUseGubun != 2)
                 DTS_File_Close(cSL.cZChung.nGubun);
 
-            dataJubsu(cSL);
+            cSamLoadV060_dataJubsu(this, cSL);
 
             if (TrPublic.loginInfo.iUseGubun == 2)
             {
@@ -451,7 +441,7 @@ namespace Torvero.BizSamLoad
             cDts.DTSFileName = this.DTSFileName;
 
             if (f != null)
-                m = TrLib.TrFuncs.GetFileMaxLine(sFileName, ref m2);
+                m = TrFuncs.GetFileMaxLine(sFileName, ref m2);
 
             StreamReader sr = new StreamReader(sFileName, System.Text.Encoding.Default);
             sr.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -779,7 +769,7 @@ namespace Torvero.BizSamLoad
 
             // dataJubsu is called after Dispose, so it depends on whatever cSL state is left after
             // disposal.
-            dataJubsu(cSL);
+            cSamLoadV060_dataJubsu(this, cSL);
 
             if (TrPublic.loginInfo.iUseGubun != 2)
                 InsertDB(6, true, true);

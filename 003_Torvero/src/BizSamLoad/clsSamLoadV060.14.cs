@@ -2,15 +2,12 @@ namespace Torvero.BizSamLoad
 {
     using Torvero.BizCheckLayout;
     using BizLoadBase;
-    using Conn;
-    using Function;
     using Microsoft.Win32;
     using System;
     using System.Data;
     using System.IO;
     using System.Text;
     using TankSecurity;
-    using TrClasses;
 
     public partial class clsSamLoadV060
     {

@@ -1,6 +1,5 @@
 using System;
 using TankSecurity;
-using TrClasses;
 
 
 namespace Torvero.BizSamLoad

@@ -1,8 +1,5 @@
 using System;
 using System.Data;
-using DTSUtil;
-using TrPcEmr;
-using TrDataLib;
 using BizLoadBase;
 using System.Collections;
 using System.Windows.Forms;
@@ -12,29 +9,15 @@ using TankSecurity;
 
 namespace Torvero.BizSamLoad
 {
-    public class clsSamLoadV060
+    public partial class clsSamLoadV060
     {
         DATAJUBSU e;
         progress_delegate f;
+        HospInfo g;
 
         private MDCrypto secCryp = null;
 
-        private clsLoginInfo loginInfo;
-        private clsJMyung cJMyung;
-        private clsJSang cJSang;
-        private clsJChubang cJChubang;
-        private clsJJin cJJin;
-        private clsJSpecial cJSpecial;
-        private clsJDJin cJDJin;
-
         private sqlConn dbMain = null;
-        private int nJinCnt;
-        private int nChuCnt;
-        private int nDJinCnt;
-        public string cYkiho;
-        private clsDTSPrepare cDts;
-        private ArrayList cMyungList;
-        public string DTSFileName { get; set; }
 
         private bool movedataFromZToJJin(clsJJin cJJin, clsLayout cSL)
         {

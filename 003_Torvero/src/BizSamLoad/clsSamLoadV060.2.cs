@@ -2,13 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using Torvero.SamLoadBase;
-using TDS;
-using TimeConvert;
-using TrClasses;
-using TrFunction;
-using TrPublic;
-using ZDBClass;
 
 namespace Torvero.BizSamLoad
 {

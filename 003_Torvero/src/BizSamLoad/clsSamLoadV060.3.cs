@@ -1,18 +1,11 @@
 using System;
-using Torvero.ClsLogin;
-using TrComm;
-using TrClasses;
 using BizLoadBase;
-using Conn;
 using System.Windows.Forms;
 
 namespace Torvero.BizSamLoad
 {
-    public class clsSamLoadV060
+    public partial class clsSamLoadV060
     {
-        clsLoginInfo loginInfo;
-        clsZMyung    cZMyung;
-
         bool setMyungStd060JungsinIlban(string sLineList, clsLayout cSL)
         {
             bool rVal = false;

@@ -1,10 +1,6 @@
 namespace Torvero.BizSamLoad
 {
-    using Torvero.BizClass;
-    using Torvero.BizClass.Zuk;
-    using Torvero.BizClass.Zuk.Entities;
     using System;
-    using System.CustomIO;
 
     public partial class clsSamLoadV060
     {

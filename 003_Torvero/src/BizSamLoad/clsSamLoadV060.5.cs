@@ -1,6 +1,4 @@
 using System;
-using Torvero.DBControlClass;
-using Torvero.ComFunction;
 using System.Windows.Forms;
 
 namespace Torvero.BizSamLoad

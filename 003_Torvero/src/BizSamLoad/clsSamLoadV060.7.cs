@@ -3,7 +3,6 @@ using System.Text;
 using Torvero;
 using System.Windows.Forms;
 using System.Data;
-using Torvero.TrPublic;       // Tr...
 
 namespace Torvero.BizSamLoad
 {

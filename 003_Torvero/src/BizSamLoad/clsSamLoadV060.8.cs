@@ -3,11 +3,8 @@ using System.Data.OleDb;
 using System.Windows.Forms;
 using System.Data;
 
-using TrClasses;
 using Torvero;
 using System.Text.RegularExpressions;
-using Quadezo.Torvero.clsSamLoad;
-using Corpoll;
 
 namespace Torvero.BizSamLoad
 {

@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using BizLoadBase;
 using BizMasterObject;
-using Function;
 using Microsoft.Win32;
 using Torvero.BizCheckLayout;
 using TankSecurity;
@@ -206,7 +205,7 @@ namespace Torvero.BizSamLoad {
                     // user type "1", only the claim one past nNowJgCnt is checked and written,
                     // because rows were collected only for serial nNowJgCnt. nNowJgCnt of 0 means
                     // no resume point, and every claim is processed.
-                    if (TrPublic.loginInfo.cUserGubun == "1" && nNowJgCnt > 0 && Function.TrFuncs.StrToInt(pIlyun, true) == nNowJgCnt + 1 ||
+                    if (TrPublic.loginInfo.cUserGubun == "1" && nNowJgCnt > 0 && TrFuncs.StrToInt(pIlyun, true) == nNowJgCnt + 1 ||
                         TrPublic.loginInfo.cUserGubun != "1" || nNowJgCnt == 0) {
                         MoveSpecial(cSL);
 
@@ -255,7 +254,7 @@ namespace Torvero.BizSamLoad {
                     // Rows are collected only for the resume serial itself, or for all rows when
                     // no resume point applies. Its partner check above compares against nNowJgCnt
                     // + 1 because by then SerialArea already holds the next serial.
-                    if (TrPublic.loginInfo.cUserGubun == "1" && nNowJgCnt > 0 && Function.TrFuncs.StrToInt(pIlyun, true) == nNowJgCnt ||
+                    if (TrPublic.loginInfo.cUserGubun == "1" && nNowJgCnt > 0 && TrFuncs.StrToInt(pIlyun, true) == nNowJgCnt ||
                         TrPublic.loginInfo.cUserGubun != "1" || nNowJgCnt == 0) {
                         // A row that fails to parse stops the load with 3. The shared files or the
                         // index are closed first, so what was already written stays on disk.
@@ -327,7 +326,7 @@ namespace Torvero.BizSamLoad {
             }
 
             if (TrPublic.loginInfo.cUserGubun == "1" && nNowJgCnt > 0 &&
-                Function.TrFuncs.StrToInt(pIlyun, true) == nNowJgCnt ||
+                TrFuncs.StrToInt(pIlyun, true) == nNowJgCnt ||
                 TrPublic.loginInfo.cUserGubun != "1" || nNowJgCnt == 0) {
                 MoveSpecial(cSL);
 

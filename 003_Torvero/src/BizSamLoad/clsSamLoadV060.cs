@@ -3,9 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 
-using TrainMisAriaComm;
 using BizLoadBase;
-using CISSBizDac;
 
 namespace Torvero.BizSamLoad
 {
@@ -17,9 +15,9 @@ namespace Torvero.BizSamLoad
         public string cYkiho = string.Empty;
         public string sIndexFilePath = string.Empty;
         
-        public event DATAJUBSU dataJubsu;
-        public event progress_delegate ProgressChange;
-        public event HospInfo hpInfo;
+        public event DATAJUBSU dataJubsu { add { e += value; } remove { e -= value; } }
+        public event progress_delegate ProgressChange { add { f += value; } remove { f -= value; } }
+        public event HospInfo hpInfo { add { g += value; } remove { g -= value; } }
 
         clsDTSPrepare cDts = new clsDTSPrepare();
 
@@ -35,7 +33,6 @@ namespace Torvero.BizSamLoad
         clsChungGanho cJGanho;
         clsJDJin cJDJin;
 
-        sqlConn dbMain;
         oleCon oConn;
 
         string sSamVersion = string.Empty;
@@ -45,8 +42,6 @@ namespace Torvero.BizSamLoad
         #region TankSecurity
         [NonSerialized]
         private TankSecurity.TankARIA secAria;
-        [NonSerialized]
-        private TankSecurity.MDCrypto secCryp;
         #endregion
 
         int nMyungCnt = 0;

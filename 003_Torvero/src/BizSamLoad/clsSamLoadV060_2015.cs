@@ -1,9 +1,7 @@
 using System;
 using System.IO;
 using System.Data;
-using TrClasses;
 using BizLoadBase;
-using TankLib;
 using BizMasterObject;
 using TankSecurity;
 

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using BizLoadBase;
+using clsReference;
+using Mono.Data.Sqlite;
+using Torvero;
+using Torvero.BizSamLoad;
+using Xunit;
+
+namespace SmartCheck.Tests
+{
+    // data/SAMPLE.SAM: version 089 claim of institution 12312345, header + one statement (serial 00001).
+    // 1-based byte positions (setChung/tChungInfo, setMyungStd060):
+    //  header(346) 1 version, 7 claim no, 17 form H010, 21 institution, 30 insurance, 33-35 kind/field/type,
+    //              36 yyyymm, 42 count, 48.. amounts(12), 246 claim day, 254 name, 274 writer,
+    //              294 writer's resident no. (left blank: CG0011), 307 exam approval no.
+    //  A(348) 1 claim no, 11 serial, 16 kind, 17 form, 21 institution, 106 patient, 126 resident no., 179.. amounts(10)
+    //  B(46) 17 main/sub, 18 diagnosis, 24 dept, 28 start day;  C(202) 17 item, 21 line, 25 class, 26 code,
+    //  35 cost, 45 per day, 52 days, 64 amount, 94 date;  D(62) 17 prescription no, 30 days, 35 line, 39 class, 40 code
+    // data/SAMPLE.TRS: T05 companion (chasu 2, chart CH0001, hospital codes HOSP001/HOSP002).
+    [Collection("TrPublic")]
+    public class ClaimLoadTests
+    {
+        static string Dir = TestWork.Dir;
+
+        static int Load(string sWork, clsLayout cSL, ref STRUCT_LST stLST)
+        {
+            clsLoadBase clsPBT = TestWork.EngineMode(sWork);
+
+            STRUCT_LST st = new STRUCT_LST();
+            clsSamLoadV060 cSam = new clsSamLoadV060 { DTSFileName = Path.Combine(sWork, "SAMPLE"), cYkiho = "12312345" };
+            cSam.dataJubsu += s => st = s;
+            int nRet;
+            using (TestWork.AnswerOk()) nRet = cSam.loadStdSamFile(Path.Combine(sWork, "SAMPLE.SAM"), cSL, clsPBT);
+            stLST = st;
+            return nRet;
+        }
+
+        static string NewWork(bool bTrs)
+        {
+            string sWork = TestWork.New("claim");
+            foreach (string sExt in bTrs ? new[] { ".SAM", ".TRS" } : new[] { ".SAM" })
+                File.Copy(Path.Combine(Dir, "data", "SAMPLE" + sExt), Path.Combine(sWork, "SAMPLE" + sExt));
+            return sWork;
+        }
+
+        [Fact]
+        public void ClaimFile_LoadsWithLayoutChecks()
+        {
+            clsLayout cSL = new clsLayout();
+            STRUCT_LST stLST = new STRUCT_LST();
+            Assert.Equal(10, Load(NewWork(false), cSL, ref stLST));
+
+            Assert.Equal("HONG GILDONG", cSL.cZMyungList[0].cSujin.Trim());
+            Assert.Equal("J00", cSL.cZSangList[0].cSang.Trim());
+            Assert.Equal(18410, cSL.cZJinList[0].mCost);
+            Assert.Equal("642102570", cSL.cZChubangList[0].cCode.Trim());
+            Assert.Contains(cSL.outputs, o => o.cTaskid == "CG0011" && o.cTaskGbn == "6");
+            Assert.Equal(1, stLST.nGunsu);
+            Assert.Equal("202502", stLST.cChungyymm);
+        }
+
+        [Fact]
+        public void DetailOfOtherInstitution_RejectsTheLine()
+        {
+            string sWork = NewWork(false), sSam = Path.Combine(sWork, "SAMPLE.SAM");
+            string[] sLines = File.ReadAllLines(sSam);
+            sLines[1] = sLines[1].Substring(0, 20) + "99999999" + sLines[1].Substring(28);
+            File.WriteAllLines(sSam, sLines);
+
+            STRUCT_LST stLST = new STRUCT_LST();
+            Assert.Equal(3, Load(sWork, new clsLayout(), ref stLST));
+        }
+
+        [Fact]
+        public void TrsFile_IsMergedIntoTheRecords()
+        {
+            clsLayout cSL = new clsLayout();
+            STRUCT_LST stLST = new STRUCT_LST();
+            Assert.Equal(10, Load(NewWork(true), cSL, ref stLST));
+
+            Assert.Equal("2", stLST.cChasu);
+            Assert.Equal("CH0001", cSL.cZMyungList[0].cChart);
+            Assert.Equal(15, cSL.cZMyungList[0].nGasanyul);
+            Assert.Equal("HOSP001", cSL.cZJinList[0].cHosCode);
+            Assert.Equal("HOSP002", cSL.cZChubangList[0].cHosCode);
+        }
+
+        [Fact]
+        public void EngineMode_WritesTheClaimToSQLite()
+        {
+            string sWork = NewWork(false);
+            STRUCT_LST stLST = new STRUCT_LST();
+            Assert.Equal(10, Load(sWork, new clsLayout(), ref stLST));
+
+            using (SqliteConnection db = new SqliteConnection("URI=file:" + Path.Combine(sWork, "DB", "Data.db3")))
+            {
+                db.Open();
+                Assert.Equal("2501000001", new SqliteCommand("SELECT cChungnum FROM MD_CGNAE WHERE cChungnum = '2501000001'", db).ExecuteScalar());
+                Assert.Equal("AA154", new SqliteCommand("SELECT cCode FROM MD_JRNAE WHERE cChungnum = '2501000001'", db).ExecuteScalar().ToString().Trim());
+            }
+            Assert.Empty(Directory.GetFiles(sWork, "*.EDT"));
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using BizLoadBase;
+using Torvero;
+using Torvero.BizCheckSpecial;
+using Torvero.BizSamLoad;
+using Xunit;
+
+namespace SmartCheck.Tests
+{
+    [Collection("TrPublic")]
+    public class SpecialRuleTests
+    {
+        static string Dir = TestWork.Dir;
+
+        // data/SPECIAL.SAM: one statement, one lab line B1010 (master: rule 1105010001, message 11050101).
+        // sDose replaces the line's dose field (bytes 55-63, 5+4 digits), then the claim is loaded and checked as the engine does.
+        static string[] Check(clsBizCheckSpecial cSpecial, string sDose)
+        {
+            string sWork = TestWork.New("special");
+            string[] sLines = File.ReadAllLines(Path.Combine(Dir, "data", "SPECIAL.SAM"));
+            sLines[3] = sLines[3].Substring(0, 54) + sDose + sLines[3].Substring(63);
+            File.WriteAllLines(Path.Combine(sWork, "SPECIAL.SAM"), sLines);
+
+            clsLoadBase clsPBT = TestWork.EngineMode(sWork);
+
+            clsLayout cSL = new clsLayout();
+            clsSamLoadV060 cSam = new clsSamLoadV060();
+            cSam.DTSFileName = Path.Combine(sWork, "SPECIAL");
+            cSam.cYkiho = TrPublic.loginInfo.cYkiho;
+            cSam.dataJubsu += s => { };
+            using (TestWork.AnswerOk()) Assert.Equal(10, cSam.loadStdSamFile(Path.Combine(sWork, "SPECIAL.SAM"), cSL, clsPBT));
+
+            cSpecial.DTSFileName = cSam.DTSFileName;
+            Assert.Equal(0, cSpecial.tr_Expert_main(cSL.cZChung.cChungnum, cSL.cZChung.cYkiho, clsPBT, cSL));
+            Directory.Delete(sWork, true);
+            return cSL.outputs.Select(o => o.cIlyun + "|" + o.nLine + "|" + o.cCode.Trim() + "|" + o.cTaskid + "|" + o.cTaskGbn).ToArray();
+        }
+
+        [Fact]
+        public void FractionalLabDose_IsFlagged_SameAfterDisposeWithEngine()
+        {
+            clsBizCheckSpecial cSpecial = new clsBizCheckSpecial();
+            string[] sFirst = Check(cSpecial, "000005000");
+            Assert.Contains("00001|1|B1010|11050101|1", sFirst);
+
+            cSpecial.DisposeWithEngine();
+            Assert.Equal(sFirst, Check(cSpecial, "000005000"));
+        }
+
+        [Fact]
+        public void WholeLabDose_IsNotFlagged()
+        {
+            Assert.DoesNotContain(Check(new clsBizCheckSpecial(), "000010000"), s => s.Contains("|11050101|"));
+        }
+
+        [Fact]
+        public void RuleTable_FindsEveryHandler()
+        {
+            string[] sRules = typeof(clsBizCheckSpecial).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Where(m => m.Name.StartsWith("tr_expert_check_") && m.Name.Length == 26 && m.Name.Substring(16).All(char.IsDigit))
+                .Select(m => m.Name.Substring(16)).ToArray();
+            Array table = (Array)typeof(clsBizCheckSpecial).GetField("mdtable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(new clsBizCheckSpecial());
+            FieldInfo fFunc = table.GetType().GetElementType().GetField("func");
+
+            Assert.Equal(sRules.Length, table.Length);
+            foreach (string sRule in sRules)
+            {
+                int nPos = Array.BinarySearch(table, sRule, new FindFunc());
+                Assert.True(nPos >= 0, sRule);
+                Assert.Equal("tr_expert_check_" + sRule, ((Delegate)fFunc.GetValue(table.GetValue(nPos))).Method.Name);
+            }
+        }
+    }
+}
