@@ -22,9 +22,7 @@ namespace SmartCheck.Tests
     [Collection("TrPublic")]
     public class ClaimLoadTests
     {
-        static string Dir = TestWork.Dir;
-
-        static int Load(string sWork, clsLayout cSL, ref STRUCT_LST stLST)
+        static int Load(string sWork, clsLayout cSL, out STRUCT_LST stLST)
         {
             clsLoadBase clsPBT = TestWork.EngineMode(sWork);
 
@@ -41,7 +39,7 @@ namespace SmartCheck.Tests
         {
             string sWork = TestWork.New("claim");
             foreach (string sExt in bTrs ? new[] { ".SAM", ".TRS" } : new[] { ".SAM" })
-                File.Copy(Path.Combine(Dir, "data", "SAMPLE" + sExt), Path.Combine(sWork, "SAMPLE" + sExt));
+                File.Copy(Path.Combine(TestWork.Dir, "data", "SAMPLE" + sExt), Path.Combine(sWork, "SAMPLE" + sExt));
             return sWork;
         }
 
@@ -49,8 +47,7 @@ namespace SmartCheck.Tests
         public void ClaimFile_LoadsWithLayoutChecks()
         {
             clsLayout cSL = new clsLayout();
-            STRUCT_LST stLST = new STRUCT_LST();
-            Assert.Equal(10, Load(NewWork(false), cSL, ref stLST));
+            Assert.Equal(10, Load(NewWork(false), cSL, out STRUCT_LST stLST));
 
             Assert.Equal("HONG GILDONG", cSL.cZMyungList[0].cSujin.Trim());
             Assert.Equal("J00", cSL.cZSangList[0].cSang.Trim());
@@ -69,16 +66,14 @@ namespace SmartCheck.Tests
             sLines[1] = sLines[1].Substring(0, 20) + "99999999" + sLines[1].Substring(28);
             File.WriteAllLines(sSam, sLines);
 
-            STRUCT_LST stLST = new STRUCT_LST();
-            Assert.Equal(3, Load(sWork, new clsLayout(), ref stLST));
+            Assert.Equal(3, Load(sWork, new clsLayout(), out _));
         }
 
         [Fact]
         public void TrsFile_IsMergedIntoTheRecords()
         {
             clsLayout cSL = new clsLayout();
-            STRUCT_LST stLST = new STRUCT_LST();
-            Assert.Equal(10, Load(NewWork(true), cSL, ref stLST));
+            Assert.Equal(10, Load(NewWork(true), cSL, out STRUCT_LST stLST));
 
             Assert.Equal("2", stLST.cChasu);
             Assert.Equal("CH0001", cSL.cZMyungList[0].cChart);
@@ -91,8 +86,7 @@ namespace SmartCheck.Tests
         public void EngineMode_WritesTheClaimToSQLite()
         {
             string sWork = NewWork(false);
-            STRUCT_LST stLST = new STRUCT_LST();
-            Assert.Equal(10, Load(sWork, new clsLayout(), ref stLST));
+            Assert.Equal(10, Load(sWork, new clsLayout(), out _));
 
             using (SqliteConnection db = new SqliteConnection("URI=file:" + Path.Combine(sWork, "DB", "Data.db3")))
             {

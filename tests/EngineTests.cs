@@ -19,8 +19,9 @@ namespace SmartCheck.Tests
     public class EngineFixture : IDisposable
     {
         public Form Engine;
-        public readonly string Dir = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
+        public readonly string Dir = TestWork.Dir;
         readonly Thread ui;
+        readonly IDisposable ok = TestWork.AnswerOk();
 
         public EngineFixture()
         {
@@ -29,9 +30,6 @@ namespace SmartCheck.Tests
             var ready = new ManualResetEvent(false);
             ui = new Thread(() =>
             {
-                var tmOk = new System.Windows.Forms.Timer { Interval = 200 };
-                tmOk.Tick += delegate { foreach (Form f in Application.OpenForms) if (f.GetType().Name == "MessageBoxForm") { f.Close(); break; } };
-                tmOk.Start();
                 Engine = (Form)Activator.CreateInstance(typeof(clsPrediction).Assembly.GetType("GarviVik.SmartCheckEngine"), true);
                 Engine.Show();
                 ready.Set();
@@ -66,6 +64,7 @@ namespace SmartCheck.Tests
 
         public void Dispose()
         {
+            ok.Dispose();
             Engine.BeginInvoke((Action)(() => { Engine.Close(); Application.ExitThread(); }));
             // port and EngineExcute go beside the host program (Application.StartupPath)
             File.Delete(Path.Combine(Application.StartupPath, "port"));

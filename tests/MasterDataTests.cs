@@ -10,19 +10,7 @@ namespace SmartCheck.Tests
     [Collection("TrPublic")]
     public class MasterDataTests
     {
-        private static clsLoadBase LoadAsEngine()
-        {
-            TrPublic.AppPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
-            TrPublic.loginInfo.blLocal = false;
-            TrPublic.loginInfo.iUseGubun = 6;
-            clsLoadBase clsLoad = new clsLoadBase();
-            clsLoad.CreateDetailTables();
-            clsLoad.CreateSpecialTables();
-            Assert.True(clsLoad.LoadData(TrPublic.loginInfo.cYkiho, false));
-            Assert.True(clsLoad.LoadXSpecial());
-            Assert.True(clsLoad.SmartcheckLoadData());
-            return clsLoad;
-        }
+        private static clsLoadBase LoadAsEngine() => TestWork.EngineMode(TestWork.New("master"));
 
         [Fact]
         public void MasterData_LoadedOnce_AnswersEveryInstance()

@@ -13,14 +13,12 @@ namespace SmartCheck.Tests
     [Collection("TrPublic")]
     public class SpecialRuleTests
     {
-        static string Dir = TestWork.Dir;
-
         // data/SPECIAL.SAM: one statement, one lab line B1010 (master: rule 1105010001, message 11050101).
         // sDose replaces the line's dose field (bytes 55-63, 5+4 digits), then the claim is loaded and checked as the engine does.
         static string[] Check(clsBizCheckSpecial cSpecial, string sDose)
         {
             string sWork = TestWork.New("special");
-            string[] sLines = File.ReadAllLines(Path.Combine(Dir, "data", "SPECIAL.SAM"));
+            string[] sLines = File.ReadAllLines(Path.Combine(TestWork.Dir, "data", "SPECIAL.SAM"));
             sLines[3] = sLines[3].Substring(0, 54) + sDose + sLines[3].Substring(63);
             File.WriteAllLines(Path.Combine(sWork, "SPECIAL.SAM"), sLines);
 

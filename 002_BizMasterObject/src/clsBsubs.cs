@@ -34,7 +34,6 @@ namespace BizMasterObject
         public clsBsubs()
         {
  
-            IsLoad = false;
             this.BSUBS_HASH = new Hashtable();
             this.IDX_BSUBS_HASH = new Hashtable();
 
@@ -54,7 +53,6 @@ namespace BizMasterObject
         public Hashtable BSUBS_HASH         { get; set; }    // FileData
         public Hashtable IDX_BSUBS_CODE_HASH { get; set; }     //idx 파일
         public Hashtable BSUBS_CODE_HASH    { get; set; }    // FileData
-        public bool      IsLoad             { get; set; }    // 로딩정보
 
         private FileStream  fileResource;
         private FileStream fileCodeResource;
@@ -62,7 +60,7 @@ namespace BizMasterObject
 
         /// <summary>
         /// Builds the offset tables from both index files and opens both resource files, which stay
-        /// open until Dispose. Throws FileNotFoundException if any of the four files is missing.
+        /// open. Throws FileNotFoundException if any of the four files is missing.
         /// </summary>
         public bool IDX_Load()
         {
@@ -132,8 +130,6 @@ namespace BizMasterObject
             }
 
             readerIdx_Code.Close();
-
-            this.IsLoad = true;
 
             return true;
         }
@@ -282,26 +278,5 @@ namespace BizMasterObject
 
             return lstbsubs;
         }
-
-        /// <summary>
-        /// Clears all tables and closes the resource streams. After this, a lookup that misses the
-        /// cache would read from a closed stream.
-        /// </summary>
-        public void Dispose()
-        {
-            this.IsLoad = false;
-            this.BSUBS_HASH.Clear();
-            this.IDX_BSUBS_HASH.Clear();
-            this.BSUBS_CODE_HASH.Clear();
-            this.IDX_BSUBS_CODE_HASH.Clear();
-
-            if (this.fileResource != null)
-                this.fileResource.Close();
-            if (this.fileCodeResource != null)
-                this.fileCodeResource.Close();
-        }
-        
-
-
     }
 }

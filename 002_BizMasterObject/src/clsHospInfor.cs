@@ -17,13 +17,11 @@ namespace BizMasterObject
         private const string FieldSeparate = "|";
         private const string filename_SET  = @"\Environment\GH_INFOR.SET";
 
-        public bool IsLoad { get; set; }
         public DataTable INFOR_TABLE { get; set; }
         public sqlConn Database { get; set; }
 
         public clsHospInfor()
         {
-            IsLoad = false;
             INFOR_TABLE = new DataTable();
             foreach (string sName in Enum.GetNames(typeof(ENUM_GH_INFOR)))
                 INFOR_TABLE.Columns.Add(sName, typeof(string));
@@ -38,7 +36,6 @@ namespace BizMasterObject
         public bool IDX_Load()
         {
             string[] sfield;
-            INFOR_TABLE.Rows.Clear();
 
             if (File.Exists(TrPublic.AppPath + filename_SET))
             {
@@ -55,7 +52,6 @@ namespace BizMasterObject
                 sr.Close();
             }
 
-            IsLoad = true;
             return true;
         }
 
@@ -82,12 +78,6 @@ namespace BizMasterObject
                     dtRet.ImportRow(dr);
             }
             return dtRet;
-        }
-
-        public void Dispose()
-        {
-            IsLoad = false;
-            INFOR_TABLE.Rows.Clear();
         }
     }
 }

@@ -33,7 +33,6 @@ namespace BizMasterObject
 
         public clsPharm()
         {
-            IsLoad = false;
             YAKA_HASH     = new Hashtable();
             IDX_YAKA_HASH = new Hashtable();
 
@@ -55,8 +54,6 @@ namespace BizMasterObject
         public Hashtable IDX_YAKA_HASH { get; set; }
 
         public Hashtable YAKA_HASH { get; set; }
-
-        public bool IsLoad { get; set; }
 
         public sqlConn Database { get; set; }
 
@@ -104,7 +101,6 @@ namespace BizMasterObject
             }
             reader.Close();
 
-            IsLoad = true;
             return true;
         }
 
@@ -299,7 +295,6 @@ namespace BizMasterObject
 
         public void Dispose()
         {
-            IsLoad = false;
             YAKA_HASH.Clear();
             IDX_YAKA_HASH.Clear();
 

@@ -18,13 +18,11 @@ namespace BizMasterObject
         private const string subDirectory  = @"\Resource Data\";
         private const string filename_RES  = "EM_USERSET_RES.RES";
 
-        public bool IsLoad { get; set; }
         public Hashtable USERSET_HASH { get; set; }
         public sqlConn Database { get; set; }
 
         public clsUserSet()
         {
-            IsLoad = false;
             USERSET_HASH = new Hashtable();
 
             if (!TrPublic.loginInfo.blLocal)
@@ -42,7 +40,6 @@ namespace BizMasterObject
             string[] sfield;
             StreamReader sr = new StreamReader(string.Format("{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_RES), Encoding.Default);
 
-            USERSET_HASH = new Hashtable();
             while (sr.Peek() > -1)
             {
                 sfield = sr.ReadLine().Split(FieldSeparate.ToCharArray());
@@ -51,7 +48,6 @@ namespace BizMasterObject
             }
             sr.Close();
 
-            IsLoad = true;
             return true;
         }
 
@@ -61,11 +57,9 @@ namespace BizMasterObject
             if (dtTemp == null)
                 return false;
 
-            USERSET_HASH = new Hashtable();
             foreach (DataRow dr in dtTemp.Rows)
                 add_userset(dr["cMsgGbn"].ToString().Trim(), dr["cMsgCode"].ToString().Trim());
 
-            IsLoad = true;
             return true;
         }
 
@@ -115,12 +109,6 @@ namespace BizMasterObject
             sw.Close();
 
             return true;
-        }
-
-        public void Dispose()
-        {
-            IsLoad = false;
-            USERSET_HASH.Clear();
         }
     }
 }

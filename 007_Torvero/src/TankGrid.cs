@@ -9,8 +9,5 @@ namespace TankCompornent
     /// </summary>
     public class TankGrid : UltraGrid
     {
-        public TankGrid()
-        {
-        }
     }
 }

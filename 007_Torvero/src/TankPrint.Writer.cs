@@ -79,12 +79,9 @@ namespace Torvero
 					{
 						// 제목 아래 두 줄 라인
 						myPen = new System.Drawing.Pen(System.Drawing.Color.Black, 0.5F);
-						myPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 						fLocation = fHeight * (nRow + 1) + fStartTop;
-						grfx.DrawLine(myPen, PaperLeftMargin * 72 / 100, fLocation - 3, (PaperLeftMargin + nContextWidth) * 72 / 100, fLocation - 3);
-						Print_Add(font, myPen, "", PaperLeftMargin * 72 / 100, (PaperLeftMargin + nContextWidth) * 72 / 100, fLocation - 3, fLocation - 3, TankPrintType.SINGLELINE);
-						grfx.DrawLine(myPen, PaperLeftMargin * 72 / 100, fLocation - 2, (PaperLeftMargin + nContextWidth) * 72 / 100, fLocation - 2);
-						Print_Add(font, myPen, "", PaperLeftMargin * 72 / 100, (PaperLeftMargin + nContextWidth) * 72 / 100, fLocation - 2, fLocation - 2, TankPrintType.SINGLELINE);
+						print_Rule(grfx, font, myPen, fLocation - 3, TankPrintType.SINGLELINE);
+						print_Rule(grfx, font, myPen, fLocation - 2, TankPrintType.SINGLELINE);
 					}
 					break;
 
@@ -120,18 +117,14 @@ namespace Torvero
 				case TankPrintType.DASHEDLINE:	// 점선 라인
 					myPen = new System.Drawing.Pen(System.Drawing.Color.Black, 0.5F);
 					myPen.DashStyle = (tankLine.TankPrintType == TankPrintType.DASHEDLINE) ? System.Drawing.Drawing2D.DashStyle.Dash : System.Drawing.Drawing2D.DashStyle.Solid;
-					grfx.DrawLine(myPen, PaperLeftMargin * 72 / 100, fStartHeight - 2.5F, (PaperLeftMargin + nContextWidth) * 72 / 100, fStartHeight - 2.5F);
-					Print_Add(bFont, myPen, "", PaperLeftMargin * 72 / 100, (PaperLeftMargin + nContextWidth) * 72 / 100, fStartHeight - 2.5F, fStartHeight - 2.5F, tankLine.TankPrintType);
+					print_Rule(grfx, bFont, myPen, fStartHeight - 2.5F, tankLine.TankPrintType);
 					nRow -= 1;
 					break;
 
 				case TankPrintType.DOUBLELINE:	// 두줄 라인 (1포인트 간격, SINGLELINE 두 개로 보관)
 					myPen = new System.Drawing.Pen(System.Drawing.Color.Black, 0.5F);
-					myPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
-					grfx.DrawLine(myPen, PaperLeftMargin * 72 / 100, fStartHeight - 3, (PaperLeftMargin + nContextWidth) * 72 / 100, fStartHeight - 3);
-					grfx.DrawLine(myPen, PaperLeftMargin * 72 / 100, fStartHeight - 2, (PaperLeftMargin + nContextWidth) * 72 / 100, fStartHeight - 2);
-					Print_Add(bFont, myPen, "", PaperLeftMargin * 72 / 100, (PaperLeftMargin + nContextWidth) * 72 / 100, fStartHeight - 3, fStartHeight - 3, TankPrintType.SINGLELINE);
-					Print_Add(bFont, myPen, "", PaperLeftMargin * 72 / 100, (PaperLeftMargin + nContextWidth) * 72 / 100, fStartHeight - 2, fStartHeight - 2, TankPrintType.SINGLELINE);
+					print_Rule(grfx, bFont, myPen, fStartHeight - 3, TankPrintType.SINGLELINE);
+					print_Rule(grfx, bFont, myPen, fStartHeight - 2, TankPrintType.SINGLELINE);
 					nRow -= 1;
 					break;
 
@@ -154,6 +147,15 @@ namespace Torvero
 			fWorkLocation = fHeight * nRow + fStartTop;
 
 			return true;
+		}
+
+		/// <summary>
+		/// 좌우 여백 사이에 fY 높이로 가로 라인을 그리고 tankPrintList에 보관
+		/// </summary>
+		private void print_Rule(Graphics grfx, System.Drawing.Font lineFont, System.Drawing.Pen myPen, float fY, TankPrintType printType)
+		{
+			grfx.DrawLine(myPen, PaperLeftMargin * 72 / 100, fY, (PaperLeftMargin + nContextWidth) * 72 / 100, fY);
+			Print_Add(lineFont, myPen, "", PaperLeftMargin * 72 / 100, (PaperLeftMargin + nContextWidth) * 72 / 100, fY, fY, printType);
 		}
 	}
 }

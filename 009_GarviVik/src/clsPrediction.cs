@@ -42,13 +42,11 @@ namespace GarviVik
         public string PredictionData { get; set; }
         public DataCheck DataCheckGbn { get; set; }
 
-        clsLoadBase clsLoad;
         clsBizCheckSpecial bizSpecial;
         STRUCT_LST stLST;
 
         public void objectInstance(clsLoadBase clsPBT)
         {
-            clsLoad = clsPBT;
             bizSpecial = new clsBizCheckSpecial();
         }
 

@@ -40,7 +40,6 @@ namespace DTS
             {
                 if (oStep.DisableStep)
                     continue;
-                oStep.ExecutionStatus = DTSStepExecStatus.DTSStepExecStat_InProgress;
                 try
                 {
                     Task oTask = Tasks.Find(t => t.Name == oStep.TaskName);
@@ -52,10 +51,6 @@ namespace DTS
                 {
                     if (FailOnError)
                         throw new Exception("Package failed because Step '" + oStep.Name + "' failed: " + ex.Message, ex);
-                }
-                finally
-                {
-                    oStep.ExecutionStatus = DTSStepExecStatus.DTSStepExecStat_Completed;
                 }
             }
         }

@@ -11,11 +11,11 @@ using NPOI.SS.Util;
 
 namespace Infragistics.Excel
 {
-	public enum WorkbookFormat { Excel97To2003, Excel2007 }
-	public enum ExcelDefaultableBoolean { Default, True, False }
-	public enum HorizontalCellAlignment { Default, General, Left, Center, Right, Fill, Justify, CenterAcrossSelection, Distributed }
-	public enum VerticalCellAlignment { Default, Top, Center, Bottom, Justify, Distributed }
-	public enum CellBorderLineStyle { Default, None, Thin, Medium, Dashed, Dotted, Thick, Double, Hair, MediumDashed, DashDot, MediumDashDot, DashDotDot, MediumDashDotDot, SlantedDashDot }
+	public enum WorkbookFormat { Excel97To2003 }
+	public enum ExcelDefaultableBoolean { Default, True }
+	public enum HorizontalCellAlignment { Default, Left, Center, Right }
+	public enum VerticalCellAlignment { Default, Top }
+	public enum CellBorderLineStyle { Default, Thin, Dashed, Double }
 
 	public class Workbook
 	{
@@ -346,24 +346,13 @@ namespace Infragistics.Excel
 				case HorizontalCellAlignment.Left: return HorizontalAlignment.Left;
 				case HorizontalCellAlignment.Center: return HorizontalAlignment.Center;
 				case HorizontalCellAlignment.Right: return HorizontalAlignment.Right;
-				case HorizontalCellAlignment.Fill: return HorizontalAlignment.Fill;
-				case HorizontalCellAlignment.Justify: return HorizontalAlignment.Justify;
-				case HorizontalCellAlignment.CenterAcrossSelection: return HorizontalAlignment.CenterSelection;
-				case HorizontalCellAlignment.Distributed: return HorizontalAlignment.Distributed;
 				default: return HorizontalAlignment.General;
 			}
 		}
 
 		private static VerticalAlignment ToNpoi(VerticalCellAlignment a)
 		{
-			switch (a)
-			{
-				case VerticalCellAlignment.Top: return VerticalAlignment.Top;
-				case VerticalCellAlignment.Center: return VerticalAlignment.Center;
-				case VerticalCellAlignment.Justify: return VerticalAlignment.Justify;
-				case VerticalCellAlignment.Distributed: return VerticalAlignment.Distributed;
-				default: return VerticalAlignment.Bottom;
-			}
+			return a == VerticalCellAlignment.Top ? VerticalAlignment.Top : VerticalAlignment.Bottom;
 		}
 
 		private static BorderStyle ToNpoi(CellBorderLineStyle s)
@@ -371,18 +360,8 @@ namespace Infragistics.Excel
 			switch (s)
 			{
 				case CellBorderLineStyle.Thin: return BorderStyle.Thin;
-				case CellBorderLineStyle.Medium: return BorderStyle.Medium;
 				case CellBorderLineStyle.Dashed: return BorderStyle.Dashed;
-				case CellBorderLineStyle.Dotted: return BorderStyle.Dotted;
-				case CellBorderLineStyle.Thick: return BorderStyle.Thick;
 				case CellBorderLineStyle.Double: return BorderStyle.Double;
-				case CellBorderLineStyle.Hair: return BorderStyle.Hair;
-				case CellBorderLineStyle.MediumDashed: return BorderStyle.MediumDashed;
-				case CellBorderLineStyle.DashDot: return BorderStyle.DashDot;
-				case CellBorderLineStyle.MediumDashDot: return BorderStyle.MediumDashDot;
-				case CellBorderLineStyle.DashDotDot: return BorderStyle.DashDotDot;
-				case CellBorderLineStyle.MediumDashDotDot: return BorderStyle.MediumDashDotDot;
-				case CellBorderLineStyle.SlantedDashDot: return BorderStyle.SlantedDashDot;
 				default: return BorderStyle.None;
 			}
 		}

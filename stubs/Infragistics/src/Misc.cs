@@ -32,12 +32,8 @@ namespace Infragistics.Win.Misc
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
-			if (eBorderOuter == UIElementBorderStyle.RaisedSoft || eBorderOuter == UIElementBorderStyle.Raised)
-				ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, eBorderOuter == UIElementBorderStyle.Raised ? Border3DStyle.Raised : Border3DStyle.RaisedInner);
-			else if (eBorderOuter == UIElementBorderStyle.Inset || eBorderOuter == UIElementBorderStyle.InsetSoft)
-				ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, eBorderOuter == UIElementBorderStyle.Inset ? Border3DStyle.Sunken : Border3DStyle.SunkenOuter);
-			else if (eBorderOuter == UIElementBorderStyle.Solid)
-				ControlPaint.DrawBorder(e.Graphics, ClientRectangle, ForeColor, ButtonBorderStyle.Solid);
+			if (eBorderOuter == UIElementBorderStyle.RaisedSoft)
+				ControlPaint.DrawBorder3D(e.Graphics, ClientRectangle, Border3DStyle.RaisedInner);
 		}
 	}
 
@@ -74,7 +70,7 @@ namespace Infragistics.Win.Misc
 			set { BackColor = value; }
 		}
 
-		/// <summary>Office2003Button and Flat give a flat button with a thin border; Default the system one.</summary>
+		/// <summary>Office2003Button gives a flat button with a thin border; Default the system one.</summary>
 		public UIElementButtonStyle ButtonStyle
 		{
 			get { return eButtonStyle; }

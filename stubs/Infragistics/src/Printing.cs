@@ -8,21 +8,10 @@ namespace Infragistics.Win.Printing
 {
 	public class UltraPrintPreviewDialog : PrintPreviewDialog
 	{
-		private bool bDisplayPrintStatus = true;
-		private bool bThumbnailAreaVisible = true;
-
-		/// <summary>False: pages are laid out for the preview without the "printing page n" status window.</summary>
-		public bool DisplayPrintStatus
-		{
-			get { return bDisplayPrintStatus; }
-			set { bDisplayPrintStatus = value; }
-		}
+		/// <summary>The "printing page n" status window while pages are laid out (kept only: the WinForms preview decides it).</summary>
+		public bool DisplayPrintStatus { get; set; } = true;
 
 		/// <summary>The page thumbnails beside the preview (this dialog shows none, whatever the value).</summary>
-		public bool ThumbnailAreaVisible
-		{
-			get { return bThumbnailAreaVisible; }
-			set { bThumbnailAreaVisible = value; }
-		}
+		public bool ThumbnailAreaVisible { get; set; } = true;
 	}
 }

@@ -48,11 +48,8 @@ namespace Infragistics.Win.UltraWinEditors
 
 		public new ValueListItemsCollection Items { get { return items; } }
 
-		public new Infragistics.Win.DropDownStyle DropDownStyle
-		{
-			get { return base.DropDownStyle == ComboBoxStyle.DropDownList ? Infragistics.Win.DropDownStyle.DropDownList : Infragistics.Win.DropDownStyle.DropDown; }
-			set { base.DropDownStyle = value == Infragistics.Win.DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
-		}
+		/// <summary>Only DropDown is set, which is the ComboBox's own style.</summary>
+		public new Infragistics.Win.DropDownStyle DropDownStyle { get; set; }
 
 		public void BeginInit() { }
 		public void EndInit() { }
@@ -73,11 +70,8 @@ namespace Infragistics.Win.UltraWinEditors
 			set { Text = Convert.ToString(value); }
 		}
 
-		public new Infragistics.Win.DropDownStyle DropDownStyle
-		{
-			get { return base.DropDownStyle == ComboBoxStyle.DropDownList ? Infragistics.Win.DropDownStyle.DropDownList : Infragistics.Win.DropDownStyle.DropDown; }
-			set { base.DropDownStyle = value == Infragistics.Win.DropDownStyle.DropDownList ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown; }
-		}
+		/// <summary>Only DropDown is set, which is the ComboBox's own style.</summary>
+		public new Infragistics.Win.DropDownStyle DropDownStyle { get; set; }
 
 		public void BeginInit() { }
 		public void EndInit() { }
@@ -121,8 +115,7 @@ namespace Infragistics.Win.UltraWinEditors
 			set
 			{
 				eBorderStyle = value;
-				base.BorderStyle = value == UIElementBorderStyle.None || value == UIElementBorderStyle.Default ? System.Windows.Forms.BorderStyle.None
-					: value == UIElementBorderStyle.Solid ? System.Windows.Forms.BorderStyle.FixedSingle : System.Windows.Forms.BorderStyle.Fixed3D;
+				base.BorderStyle = value == UIElementBorderStyle.RaisedSoft ? System.Windows.Forms.BorderStyle.Fixed3D : System.Windows.Forms.BorderStyle.None;
 			}
 		}
 

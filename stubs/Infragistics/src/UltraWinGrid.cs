@@ -36,7 +36,7 @@ namespace Infragistics.Win.UltraWinGrid
 			layout.UIElement.LastElementEntered = null;
 		}
 
-		/// <summary>The innermost element at a client point: a cell (inside its row), a row header (the row), a column header, or the grid area.</summary>
+		/// <summary>The innermost element at a client point: a cell (inside its row), a row header (the row), or the grid area (headers and the rest).</summary>
 		internal UIElement ElementFromPoint(int x, int y)
 		{
 			HitTestInfo hit = HitTest(x, y);
@@ -47,8 +47,6 @@ namespace Infragistics.Win.UltraWinGrid
 				if (hit.Type == DataGridViewHitTestType.Cell) return new UIElement(this, rowElement, null);
 				return rowElement;
 			}
-			if (hit.Type == DataGridViewHitTestType.ColumnHeader || hit.Type == DataGridViewHitTestType.TopLeftHeader)
-				return new UIElement(this, gridElement, null);
 			return new UIElement(this, gridElement, null);
 		}
 

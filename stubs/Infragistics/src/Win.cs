@@ -10,12 +10,12 @@ using System.Windows.Forms;
 namespace Infragistics.Win
 {
 	public enum DefaultableBoolean { Default, True, False }
-	public enum UIElementBorderStyle { Default, None, Solid, Inset, Raised, InsetSoft, RaisedSoft }
-	public enum UIElementButtonStyle { Default, Flat, Office2003Button }
-	public enum DropDownStyle { Default, DropDown, DropDownList }
-	public enum HAlign { Default, Left, Center, Right }
-	public enum VAlign { Default, Top, Middle, Bottom }
-	public enum GradientStyle { Default, None, Vertical, Horizontal }
+	public enum UIElementBorderStyle { Default, None, RaisedSoft }
+	public enum UIElementButtonStyle { Default, Office2003Button }
+	public enum DropDownStyle { Default, DropDown }
+	public enum HAlign { Default, Center, Right }
+	public enum VAlign { Default, Middle }
+	public enum GradientStyle { Default, Vertical }
 
 	/// <summary>Colours, image and text alignment that are carried onto every control the appearance is given to.</summary>
 	public class Appearance
@@ -76,21 +76,19 @@ namespace Infragistics.Win
 		private ContentAlignment ToContentAlignment()
 		{
 			int h = eHAlign == HAlign.Center ? 1 : eHAlign == HAlign.Right ? 2 : 0;
-			int v = eVAlign == VAlign.Middle || eVAlign == VAlign.Default ? 1 : eVAlign == VAlign.Bottom ? 2 : 0;
-			return (ContentAlignment)((1 << h) << (v * 4));
+			return (ContentAlignment)((1 << h) << 4);	// text is always vertically centred (Middle)
 		}
 
 		/// <summary>The BackColor..BackColor2 gradient as an image stretched over the control, or null when none is set.</summary>
 		private Image GradientImage()
 		{
-			if (eGradient != GradientStyle.Vertical && eGradient != GradientStyle.Horizontal) return null;
+			if (eGradient != GradientStyle.Vertical) return null;
 			if (cBackColor2.IsEmpty) return null;
 			Color c1 = cBackColor.IsEmpty ? Color.Transparent : cBackColor;
 			Bitmap bmp = new Bitmap(32, 32);
 			Rectangle rc = new Rectangle(0, 0, 32, 32);
 			using (Graphics g = Graphics.FromImage(bmp))
-			using (LinearGradientBrush br = new LinearGradientBrush(rc, c1, cBackColor2,
-				eGradient == GradientStyle.Vertical ? LinearGradientMode.Vertical : LinearGradientMode.Horizontal))
+			using (LinearGradientBrush br = new LinearGradientBrush(rc, c1, cBackColor2, LinearGradientMode.Vertical))
 			{
 				g.FillRectangle(br, rc);
 			}
