@@ -95,15 +95,37 @@ namespace SmartCheck.Tests
             Assert.Equal(ReturnFlag.CERTIFICATION, e.Send("2|100|11301100|||R\\k2.txt|Sample\\ADMINCHK.SAM"));
         }
 
+        // The engine's 점검 on a claim file (checkData, file mode), the result written to R/sResult.
+        ReturnFlag CheckData(string sClaim, string sResult)
+        {
+            var p = new clsPrediction { PredictionData = e.Dir + sClaim, ResultPath = e.Dir + "/R/" + sResult, DataCheckGbn = clsPrediction.DataCheck.File };
+            p.objectInstance((BizLoadBase.clsLoadBase)e.Field("clsLoad"));
+            return e.Do(() => p.checkData((BizLoadBase.clsLoadBase)e.Field("clsLoad")));
+        }
+
         [Fact]
         public void CheckData_WritesFindingsListAndMem()
         {
-            var p = new clsPrediction { PredictionData = e.Dir + "/Sample/ADMINCHK.SAM", ResultPath = e.Dir + "/R/check.txt", DataCheckGbn = clsPrediction.DataCheck.File };
-            p.objectInstance((BizLoadBase.clsLoadBase)e.Field("clsLoad"));
-            Assert.Equal(ReturnFlag.Success, e.Do(() => p.checkData((BizLoadBase.clsLoadBase)e.Field("clsLoad"))));
+            Assert.Equal(ReturnFlag.Success, CheckData("/Sample/ADMINCHK.SAM", "check.txt"));
             Assert.Contains("|CG0011|", e.Result("check.txt"));
             Assert.Contains("2501000001|N|", File.ReadAllText(e.Dir + "/ClaimData/CCYYMM/202501.LST"));
             Assert.Equal(e.Result("check.txt"), File.ReadAllText(e.Dir + "/ClaimData/CCYYMM/ADMINCHK/2501000001.MEM"));
+        }
+
+        // data/SANJAEM010.1 (+ M010.2, M020.1..5): 산재 claim M110 of one outpatient statement, care period, diagnosis J00,
+        // AA154 and the drug 645700210 (its master row from 20250101 is pay type 2), a prescription and a special note.
+        [Fact]
+        public void CheckData_SanjaeClaimLoadsIntoIATables()
+        {
+            Assert.Equal(ReturnFlag.Success, CheckData("/data/SANJAEM010.1", "sanjae.txt"));
+            Assert.Contains("00001|||3|2|645700210|||JR0025|", e.Result("sanjae.txt"));
+            using (var db = new Mono.Data.Sqlite.SqliteConnection("URI=file:" + Torvero.TrPublic.TransPath + "/DB/Data.db3"))
+            {
+                db.Open();
+                foreach (string sTable in new[] { "IA_CGNAE", "IA_CGNAE_G", "IA_MYNAE", "IA_MSANG", "IA_JRNAE", "IA_CBNAE", "IA_SPECIAL" })
+                    Assert.NotEqual(0L, new Mono.Data.Sqlite.SqliteCommand("SELECT COUNT(*) FROM " + sTable + " WHERE cChungnum = '2025010009'", db).ExecuteScalar());
+                Assert.Equal("N02BE01", new Mono.Data.Sqlite.SqliteCommand("SELECT cATCCode FROM IA_JRNAE WHERE cCode = '645700210'", db).ExecuteScalar());
+            }
         }
 
         [Fact]

@@ -179,6 +179,98 @@ CREATE TABLE PC_SPECIAL (
 	cCode TEXT, vcSpecial TEXT
 );
 
+-- ChungLink kinds 4/5 (IA and IKM share the header table)
+CREATE TABLE IA_CGNAE (
+	cChungnum TEXT, cSamkiho TEXT, cVersion TEXT, cMversion TEXT, cSusik TEXT, cReceive TEXT,
+	cGubun TEXT, cChungGubun TEXT, cJinyymm TEXT, cdChungday TEXT, cJinGu TEXT, cIpGubun TEXT,
+	cIpJinGu TEXT, nIpGunsu INTEGER, nIpChung INTEGER, cWeJinGu TEXT, nWeGunsu INTEGER,
+	nWeChung INTEGER, cIpCJinGu TEXT, nIpCGunsu INTEGER, nIpCChung INTEGER, cWeCJinGu TEXT,
+	nWeCGunsu INTEGER, nWeCChung INTEGER, cIpHJinGu TEXT, nIpHGunsu INTEGER, nIpHChung INTEGER,
+	cWeHJinGu TEXT, nWeHGunsu INTEGER, nWeHChung INTEGER, nGunsu INTEGER, mChung INTEGER,
+	cChungName TEXT, cJobName TEXT, vcMemo TEXT, cChasu TEXT, cSend TEXT
+);
+
+-- ChungGanhoLinkS
+CREATE TABLE IA_CGNAE_G (
+	cChungnum TEXT, nLine INTEGER, cChungGigan TEXT, cGanhoLevel TEXT, cBdCaRate TEXT,
+	nBedCnt INTEGER, nCareCnt INTEGER
+);
+
+-- MyungLinkS (its blank and 0 filler columns are named cSpaceN and nZeroN)
+CREATE TABLE IA_MYNAE (
+	cChungnum TEXT, cIlyun TEXT, cSusik TEXT, cGubun TEXT, cChungGubun TEXT, cPreJubsunum TEXT,
+	cPreIlyun TEXT, cPreJibul TEXT, cName TEXT, cJumin TEXT, nAge INTEGER, cdApplyDay TEXT,
+	vcEstName TEXT, cKwamok TEXT, cdGesiil TEXT, cJinGigan TEXT, nJinIlsu INTEGER,
+	nTuIlsu INTEGER, vcNewon TEXT, cIcuIpwon TEXT, nIcuIpwonIlsu INTEGER, cJinGubun TEXT,
+	cResult TEXT, cCaScope TEXT, mJeryo INTEGER, mHangwi INTEGER, mChung INTEGER,
+	nGasanyul INTEGER, cSpace1 TEXT, cSpace2 TEXT, nZero1 INTEGER, nZero2 INTEGER,
+	nCheIlsu INTEGER, nZero3 INTEGER, cSpace3 TEXT, cJusang TEXT, cSusul TEXT, cChart TEXT,
+	nCheGunsu INTEGER
+);
+
+-- SangLinkS
+CREATE TABLE IA_MSANG (
+	cChungnum TEXT, cIlyun TEXT, nLine INTEGER, cSangGbn TEXT, cSang TEXT, cSpace TEXT
+);
+
+-- JinLinkS
+CREATE TABLE IA_JRNAE (
+	cChungnum TEXT, cIlyun TEXT, nLine INTEGER, cHang TEXT, cMok TEXT, cGubun TEXT, cCode TEXT,
+	vcCodeName TEXT, cCheGigan TEXT, cJH TEXT, mCost REAL, nCheQty REAL, nCheIlsu INTEGER,
+	mAmount INTEGER, cDentureRU TEXT, cDentureLU TEXT, cDentureRL TEXT, cDentureLL TEXT,
+	cSpace TEXT, mGasanAmt REAL, cSusul TEXT, cTuyeRoute TEXT, cATCCode TEXT, cEffectCode TEXT,
+	cEffectBunru TEXT, vcDanwi TEXT, vcKukek TEXT
+);
+
+-- ChubangLinkS
+CREATE TABLE IA_CBNAE (
+	cChungnum TEXT, cIlyun TEXT, cChebangNum TEXT, nLine INTEGER, nIlsu INTEGER, cGubun TEXT,
+	cCode TEXT, vcCodeName TEXT, nHwetu REAL, nIltu INTEGER, nChongtu INTEGER, mCost REAL,
+	mAmount REAL, cTuyeRoute TEXT, cATCCode TEXT, cEffectCode TEXT, cEffectBunru TEXT,
+	vcDanwi TEXT, vcKukek TEXT
+);
+
+-- SpecialLinkS
+CREATE TABLE IA_SPECIAL (
+	cChungnum TEXT, cIlyun TEXT, nIndexNum INTEGER, cDanwi TEXT, cChebangnum TEXT, nLine INTEGER,
+	cCode TEXT, vcSpecial TEXT
+);
+
+-- ChungGanhoLinkS (kind 5 loads the IA_CGNAE_G file into it)
+CREATE TABLE IKM_CGNAE_G (
+	cChungnum TEXT, nLine INTEGER, cChungGigan TEXT, cGanhoLevel TEXT, cBdCaRate TEXT,
+	nBedCnt INTEGER, nCareCnt INTEGER
+);
+
+-- MyungLinkS_H
+CREATE TABLE IKM_MYNAE (
+	cChungnum TEXT, cIlyun TEXT, cSusik TEXT, cGubun TEXT, cChungGubun TEXT, cPreJubsunum TEXT,
+	cPreIlyun TEXT, cPreJibul TEXT, cName TEXT, cJumin TEXT, nAge INTEGER, cdApplyDay TEXT,
+	vcEstName TEXT, cKwamok TEXT, cdGesiil TEXT, cJinGigan TEXT, nJinIlsu INTEGER,
+	nTuIlsu INTEGER, vcNewon TEXT, cIcuIpwon TEXT, nIcuIpwonIlsu INTEGER, cJinGubun TEXT,
+	cResult TEXT, cCaScope TEXT, mJeryo INTEGER, mHangwi INTEGER, mChung INTEGER,
+	nGasanyul INTEGER, cJusang TEXT, cSusul TEXT, cChart TEXT
+);
+
+-- SangLinkS
+CREATE TABLE IKM_MSANG (
+	cChungnum TEXT, cIlyun TEXT, nLine INTEGER, cSangGbn TEXT, cSang TEXT, cSpace TEXT
+);
+
+-- JinLinkS_H
+CREATE TABLE IKM_JRNAE (
+	cChungnum TEXT, cIlyun TEXT, nLine INTEGER, cHang TEXT, cMok TEXT, cGubun TEXT, cCode TEXT,
+	vcCodeName TEXT, cCheGigan TEXT, cJH TEXT, mCost REAL, nCheQty REAL, nCheIlsu INTEGER,
+	mAmount INTEGER, mGasanAmt REAL, cSusul TEXT, cTuyeRoute TEXT, cATCCode TEXT,
+	cEffectCode TEXT, cEffectBunru TEXT, vcDanwi TEXT, vcKukek TEXT
+);
+
+-- SpecialLinkS_H
+CREATE TABLE IKM_SPECIAL (
+	cChungnum TEXT, cIlyun TEXT, nIndexNum INTEGER, cDanwi TEXT, nLine INTEGER, cCode TEXT,
+	vcSpecial TEXT
+);
+
 -- ChungLink kinds 6/7 (CAR and CKM)
 CREATE TABLE CAR_CGNAE (
 	cChungnum TEXT, cSamkiho TEXT, cJabo_code TEXT, cVersion TEXT, cMversion TEXT, cSusik TEXT,

@@ -86,12 +86,17 @@ namespace GarviVik
 
                 #region 서식점검
                 string sHead = sFile.Substring(0, sFile.Length - 4);
+                string sSanjae = sFile.Substring(0, sFile.Length - 6);     // 산재 : xxxM010.1 -> xxxM020.n (한방 M021.n)
                 if (File.Exists(sHead + "H040.1") || File.Exists(sHead + "HS40.1"))
                     nRet = cSam.loadStdSamFileJungsin(sFile, cSL, clsPBT);
                 else if (File.Exists(sHead + "K020.1") || File.Exists(sHead + "KS20.1"))
                     nRet = cSam.loadStdSamFileHanbang(sFile, cSL, clsPBT);
                 else if (File.Exists(sHead + "D020.1") || File.Exists(sHead + "DS20.1"))
                     nRet = cSam.loadStdSamFileDrg(sFile, cSL, clsPBT);
+                else if (File.Exists(sSanjae + "M020.1") || File.Exists(sSanjae + "MS20.1"))
+                    nRet = cSam.loadStdSamFileSanjae(sFile, cSL, clsPBT, "");
+                else if (File.Exists(sSanjae + "M021.1") || File.Exists(sSanjae + "MS21.1"))
+                    nRet = cSam.loadStdSamFileSanjae(sFile, cSL, clsPBT, "6");
                 else
                     nRet = cSam.loadStdSamFile(sFile, cSL, clsPBT);
 

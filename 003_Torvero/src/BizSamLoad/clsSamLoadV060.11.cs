@@ -389,8 +389,6 @@ namespace Torvero.BizSamLoad
             PBC.CheckKeumAek_Sanjae(cSL.cZChung);
             PBC.Write_Error_DTSFile(cSL, clsPBT);
 
-            cSL.Dispose();
-
             DTS_File_Close(cSL.cZChung.nGubun); //파일 Close
             //성형외과적확인 체크 함수
             cSamLoadV060_dataJubsu(this, cSL);
