@@ -69,6 +69,24 @@ idx_res('EM_BSUBS_CODE',[('642102570',[['3','0','N','N','20070101',E,'0907030001
 for p in ('EM_BSUBY','EM_BYUBS'):
     idx_res(p,[('09070300',[['01','0','101301ATB','114','20070101',E,'N']])])
     idx_res(p+'_CODE',[('101301ATB',[['114','0','N','20070101',E,'0907030001']])])
+# 엔진 모드의 DataTable 마스터 (clsLoadBase.File_Table): 테이블 컬럼 순서대로 '|', 레코드는 '^'
+def tbl(name,recs): w(name+'_RES.RES',blk(recs))
+# 한방 상병: cSang|vcName|cSex|cLawEpidGbn|cdApplyStart|cdApplyEnd
+tbl('GM_HSANG',[['M545','요통','','','20070101',E],['S335','요추의 염좌 및 긴장','','','20070101',E]])
+# 한방 수가: cCode|NGUBUN|CDAPPLYSTART|CDAPPLYEND|MCOST|MCOST_DENTISTRY|MCOST_HEALTH|MCOST_KOREAN|MVALUEPOINT
+tbl('GM_HSUGA',[['40011','1','20250101',E,'3620','0','3620','3620','97.8'],['40011','1','20240101','20241231','3510','0','3510','3510','95.9'],
+                ['40070','1','20250101',E,'4180','0','4180','4180','97.8']])
+# 한방 약가: cCode|cPayGubun|cdApplyStart|cdApplyEnd|mCost
+tbl('GM_HYAKA',[['651901180','0','20250101',E,'1460']])
+# 경혈: ACUPT_POINT_CD
+tbl('GM_HHYUL',[['LI4'],['ST36'],['GB20']])
+# DRG 번호: cCode
+tbl('GM_BDRG',[['G08100'],['G08200']])
+# 신포괄/DRG 금액 (요양기관별): cYkiho|cDrgNo|cdApplyStart|cdApplyEnd|mStdAmount|mIldAmount|mBStdAmount|mBIldAmount
+#   |mInStdAmount|mInIldAmount|mInBStdAmount|mInBIldAmount|mAvgDay|mLowDay|mMaxDay|mIncenRate
+tbl('GM_NDRG',[['11301100','G08100','20250101',E,'2345670','412350','2110100','371110','2580240','453590','2321110','408220','4.2','2','9','']])
+# 수입(구입)가 (요양기관별): cYkiho|cCode|cdBuy|cdInTerm|mAnalCost_1
+tbl('GM_BSUIP',[['11301100','D05200011','20250101','20261231','1250']])
 # 장비 (clsJangb): code|jangB
 w('GM_JANGB_RES.RES','HA010|CT001^')
 # 휴일 (clsHoliday): yyyymmdd|type

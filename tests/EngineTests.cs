@@ -106,6 +106,19 @@ namespace SmartCheck.Tests
             Assert.Equal(e.Result("check.txt"), File.ReadAllText(e.Dir + "/ClaimData/CCYYMM/ADMINCHK/2501000001.MEM"));
         }
 
+        // A Korean-medicine claim (header + K020.1-4) checked against the shipped Korean-medicine masters:
+        // fee 40011, drug 651901180 and diagnoses M545/S335 are found there; fee 40099 is not (JR0071).
+        [Fact]
+        public void CheckData_KoreanMedicineClaimUsesHanbangMaster()
+        {
+            var p = new clsPrediction { PredictionData = e.Dir + "/data/HANBANGH010", ResultPath = e.Dir + "/R/hanbang.txt", DataCheckGbn = clsPrediction.DataCheck.File };
+            p.objectInstance((BizLoadBase.clsLoadBase)e.Field("clsLoad"));
+            Assert.Equal(ReturnFlag.Success, e.Do(() => p.checkData((BizLoadBase.clsLoadBase)e.Field("clsLoad"))));
+            string[] lines = File.ReadAllLines(Path.Combine(e.Dir, "R", "hanbang.txt"));
+            Assert.Contains(lines, l => l.Contains("|40099|") && l.Contains("|JR0071|"));
+            Assert.DoesNotContain(lines, l => l.Contains("|40011|") || l.Contains("|651901180|") || l.Contains("|M545|") || l.Contains("|S335|"));
+        }
+
         [Fact]
         public void Kind3_MessageViewEachGbn()
         {

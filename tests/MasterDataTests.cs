@@ -33,6 +33,15 @@ namespace SmartCheck.Tests
         }
 
         [Fact]
+        public void Bsubs_IsReadFromItsFileInLocalModeToo()
+        {
+            TrPublic.AppPath = TestWork.Dir;
+            TrPublic.loginInfo.blLocal = true;
+            try { Assert.NotEmpty(new clsBsubs().get_master_bsubs("642102570")); }
+            finally { TrPublic.loginInfo.blLocal = false; }
+        }
+
+        [Fact]
         public void UserSet_IsWrittenAndReadBack()
         {
             clsLoadBase clsLoad = LoadAsEngine();

@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Runtime.InteropServices;
+using System.Text;
 using BizMasterObject;
 using Torvero;
 
@@ -109,6 +111,7 @@ namespace BizLoadBase
 
 		/// <summary>
 		/// 수가, 약가, 재료, 상병 마스터. bYLoad 면 요양기관 상세 테이블(YJOJE/YOJAE/YYAKA)도 DB 에서 읽는다.
+		/// 엔진 모드(blLocal 아님)에서는 BSUIP/DRG/한방 마스터 테이블을 Resource Data 파일에서 채운다.
 		/// </summary>
 		public bool LoadData(string sKiho, bool bYLoad)
 		{
@@ -131,6 +134,11 @@ namespace BizLoadBase
 				Progress(7, 9, "상병 마스터");
 				cDuplSang = new clsDuplSang(); cDuplSang.Database = dbConn;
 				cDisease = new clsDisease(); cDisease.Database = dbConn;
+				if (!TrPublic.loginInfo.blLocal)
+				{
+					File_Table(dtBSUIP, "GM_BSUIP"); File_Table(dtBDRG, "GM_BDRG"); File_Table(dtNDRG, "GM_NDRG");
+					File_Table(dtHSANG, "GM_HSANG"); File_Table(dtHHYUL, "GM_HHYUL"); File_Table(dtHSUGA, "GM_HSUGA"); File_Table(dtHYAKA, "GM_HYAKA");
+				}
 				Progress(9, 9, "마스터 로딩 완료");
 
 				if (bYLoad)
@@ -506,6 +514,16 @@ namespace BizLoadBase
 				dtMem.Rows.Add(drNew);
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Resource Data\(sTable)_RES.RES 로 채운다 : 레코드는 '^', 필드는 '|' 로 나누고 필드는 테이블 컬럼 순서
+		/// </summary>
+		private static void File_Table(DataTable dtMem, string sTable)
+		{
+			dtMem.Clear();
+			foreach (string sRecord in File.ReadAllText(TrPublic.AppPath + "\\Resource Data\\" + sTable + "_RES.RES", Encoding.Default).Split(new char[] { '^' }, StringSplitOptions.RemoveEmptyEntries))
+				dtMem.Rows.Add(sRecord.Split('|'));
 		}
 
 		public bool LoadYJOJE(string sKiho)

@@ -40,11 +40,8 @@ namespace BizMasterObject
             this.BSUBS_CODE_HASH = new Hashtable();
             this.IDX_BSUBS_CODE_HASH = new Hashtable();
 
-            // 로컬 모드에서는 인덱스를 읽지 않는다 (BSUBS 는 파일로만 제공)
-            if (!TrPublic.loginInfo.blLocal)
-            { 
-                this.IDX_Load();
-            }
+            // BSUBS 는 파일로만 제공되므로 로컬 모드에서도 인덱스를 읽는다
+            this.IDX_Load();
 
         }
 

@@ -23,13 +23,17 @@ namespace Torvero.BizCheckLayout
             string date = "";
             string input = "";
             int age = 0;
-            this.gifp_check_std_fee = new tr_delegate_check_std_fee(this.tr_auto_check_tbjbd10);
-            this.gifp_get_pay_type_std_fee = new tr_delegate_get_pay_type_std_fee(this.tr_auto_get_pay_type_tbjbd10);
-            this.gifp_get_master_un_cost_std_fee = new tr_delegate_get_master_un_cost_std_fee(this.tr_auto_get_master_un_cost_tbjbd10);
-            this.gifp_check_medc = new tr_delegate_check_medc(this.tr_auto_check_tbjbd40);
-            this.gifp_get_pay_type_medc = new tr_delegate_get_pay_type_medc(this.tr_auto_get_pay_type_tbjbd40);
-            this.gifp_get_master_un_cost_medc = new tr_delegate_get_master_un_cost_medc(this.tr_auto_get_master_un_cost_tbjbd40);
-            this.gifp_get_sang_sex = new tr_delegate_get_sang_sex(this.tr_auto_get_sang_sex);
+            // 한방은 SamFileCheckChungGuHanbang 이 한방 마스터 조회를 연결해 둔다
+            if (!this.IsHanbang)
+            {
+                this.gifp_check_std_fee = new tr_delegate_check_std_fee(this.tr_auto_check_tbjbd10);
+                this.gifp_get_pay_type_std_fee = new tr_delegate_get_pay_type_std_fee(this.tr_auto_get_pay_type_tbjbd10);
+                this.gifp_get_master_un_cost_std_fee = new tr_delegate_get_master_un_cost_std_fee(this.tr_auto_get_master_un_cost_tbjbd10);
+                this.gifp_check_medc = new tr_delegate_check_medc(this.tr_auto_check_tbjbd40);
+                this.gifp_get_pay_type_medc = new tr_delegate_get_pay_type_medc(this.tr_auto_get_pay_type_tbjbd40);
+                this.gifp_get_master_un_cost_medc = new tr_delegate_get_master_un_cost_medc(this.tr_auto_get_master_un_cost_tbjbd40);
+                this.gifp_get_sang_sex = new tr_delegate_get_sang_sex(this.tr_auto_get_sang_sex);
+            }
             // Version "063" is checked as "062". CheckKeumAek later gates some comparisons on
             // cVersion, so this rewrite changes which checks apply to the claim.
             zChung.cVersion = zChung.cVersion.Equals("063") ? "062" : zChung.cVersion;

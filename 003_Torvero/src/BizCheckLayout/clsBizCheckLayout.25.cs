@@ -34,12 +34,32 @@ namespace Torvero.BizCheckLayout
         }
 
         /// <summary>
-        /// 한방 명세서 점검. 정액구분, 기본금액, 일당금액은 cSL.cZChung에 있는 값 그대로다.
+        /// 한방 명세서 점검: 수가는 한방 수가(GM_HSUGA), 약제는 한방 약가(GM_HYAKA), 상병은 한방 상병(GM_HSANG)으로 조회한다.
+        /// 정액구분, 기본금액, 일당금액은 cSL.cZChung에 있는 값 그대로다.
         /// </summary>
         public bool SamFileCheckChungGuHanbang(clsLayout cSL, clsLoadBase clsPBT, string sJungaekGubun, string sBasicKumaek, string sHospIldang)
         {
             IsHanbang = true;
-            return SamFileCheckChungGu_Read(cSL, clsPBT);
+            strSutakKiho = cSL.cZChung.cSamkiho;    // 한방 수가 단가는 기관 종류별 (tr_auto_get_master_un_cost_tbjbd30)
+            gifp_check_std_fee = new tr_delegate_check_std_fee(tr_auto_check_tbjbd30);
+            gifp_get_pay_type_std_fee = new tr_delegate_get_pay_type_std_fee(tr_auto_get_pay_type_tbjbd30);
+            gifp_get_master_un_cost_std_fee = new tr_delegate_get_master_un_cost_std_fee(tr_auto_get_master_un_cost_tbjbd30);
+            gifp_check_medc = new tr_delegate_check_medc(tr_auto_check_tbjbd50);
+            gifp_get_pay_type_medc = new tr_delegate_get_pay_type_medc(tr_auto_get_pay_type_tbjbd50);
+            gifp_get_master_un_cost_medc = new tr_delegate_get_master_un_cost_medc(tr_auto_get_master_un_cost_tbjbd50);
+            gifp_get_sang_sex = new tr_delegate_get_sang_sex(tr_auto_get_hanbang_sang_sex);
+            SamFileCheckChungGu_Read(cSL, clsPBT);
+
+            // 상병 코드 미존재 (요양개시일은 위 점검에서 정해진다)
+            char cExistYn = 'N', cExistN = 'N', cExist = 'N';
+            string sName = string.Empty;
+            int nMinAge = 0, nMaxAge = 0;
+            foreach (clsZSang objZSang in cSL.cZSangList)
+            {
+                if (objZSang.cSang.Trim() != "" && gifp_get_sang_sex(clsPBT, objZSang.cSang, cSL.cZMyungList[0].cdGesiil, "", ref cExistYn, ref cExistN, ref cExist, ref sName, ref nMinAge, ref nMaxAge) == 1 && cExist != 'Y')
+                    WriteError('6', cSL.cZChung.cChungnum, "DI0009", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, "상병 코드 미존재");
+            }
+            return bExistError;
         }
 
         /// <summary>

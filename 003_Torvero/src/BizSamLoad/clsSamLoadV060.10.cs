@@ -1123,7 +1123,6 @@ namespace Torvero.BizSamLoad
 
             cCL.Write_Error_DTSFile(cSL, clsPBT);
 
-            cSL.Dispose();
             DTS_File_Close(2);
             cSamLoadV060_dataJubsu(this, cSL);
             if(TrPublic.loginInfo.iUseGubun != 2)
