@@ -128,6 +128,17 @@ namespace SmartCheck.Tests
             }
         }
 
+        // A Korean-medicine claim (header + K020.1-4) checked against the shipped Korean-medicine masters:
+        // fee 40011, drug 651901180 and diagnoses M545/S335 are found there; fee 40099 is not (JR0071).
+        [Fact]
+        public void CheckData_KoreanMedicineClaimUsesHanbangMaster()
+        {
+            Assert.Equal(ReturnFlag.Success, CheckData("/data/HANBANGH010", "hanbang.txt"));
+            string[] lines = File.ReadAllLines(Path.Combine(e.Dir, "R", "hanbang.txt"));
+            Assert.Contains(lines, l => l.Contains("|40099|") && l.Contains("|JR0071|"));
+            Assert.DoesNotContain(lines, l => l.Contains("|40011|") || l.Contains("|651901180|") || l.Contains("|M545|") || l.Contains("|S335|"));
+        }
+
         [Fact]
         public void Kind3_MessageViewEachGbn()
         {
