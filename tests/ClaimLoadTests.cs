@@ -46,8 +46,9 @@ namespace SmartCheck.Tests
         [Fact]
         public void ClaimFile_LoadsWithLayoutChecks()
         {
+            string sWork = NewWork(false);
             clsLayout cSL = new clsLayout();
-            Assert.Equal(10, Load(NewWork(false), cSL, out STRUCT_LST stLST));
+            Assert.Equal(10, Load(sWork, cSL, out STRUCT_LST stLST));
 
             Assert.Equal("HONG GILDONG", cSL.cZMyungList[0].cSujin.Trim());
             Assert.Equal("J00", cSL.cZSangList[0].cSang.Trim());
@@ -56,6 +57,15 @@ namespace SmartCheck.Tests
             Assert.Contains(cSL.outputs, o => o.cTaskid == "CG0011" && o.cTaskGbn == "6");
             Assert.Equal(1, stLST.nGunsu);
             Assert.Equal("202502", stLST.cChungyymm);
+
+            // The engine's mode writes the claim to SQLite, not to EDT files.
+            using (SqliteConnection db = new SqliteConnection("URI=file:" + Path.Combine(sWork, "DB", "Data.db3")))
+            {
+                db.Open();
+                Assert.Equal("2501000001", new SqliteCommand("SELECT cChungnum FROM MD_CGNAE WHERE cChungnum = '2501000001'", db).ExecuteScalar());
+                Assert.Equal("AA154", new SqliteCommand("SELECT cCode FROM MD_JRNAE WHERE cChungnum = '2501000001'", db).ExecuteScalar().ToString().Trim());
+            }
+            Assert.Empty(Directory.GetFiles(sWork, "*.EDT"));
         }
 
         [Fact]
@@ -80,21 +90,6 @@ namespace SmartCheck.Tests
             Assert.Equal(15, cSL.cZMyungList[0].nGasanyul);
             Assert.Equal("HOSP001", cSL.cZJinList[0].cHosCode);
             Assert.Equal("HOSP002", cSL.cZChubangList[0].cHosCode);
-        }
-
-        [Fact]
-        public void EngineMode_WritesTheClaimToSQLite()
-        {
-            string sWork = NewWork(false);
-            Assert.Equal(10, Load(sWork, new clsLayout(), out _));
-
-            using (SqliteConnection db = new SqliteConnection("URI=file:" + Path.Combine(sWork, "DB", "Data.db3")))
-            {
-                db.Open();
-                Assert.Equal("2501000001", new SqliteCommand("SELECT cChungnum FROM MD_CGNAE WHERE cChungnum = '2501000001'", db).ExecuteScalar());
-                Assert.Equal("AA154", new SqliteCommand("SELECT cCode FROM MD_JRNAE WHERE cChungnum = '2501000001'", db).ExecuteScalar().ToString().Trim());
-            }
-            Assert.Empty(Directory.GetFiles(sWork, "*.EDT"));
         }
     }
 }

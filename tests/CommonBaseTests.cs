@@ -41,7 +41,7 @@ namespace SmartCheck.Tests
             Assert.Equal("A1234567", seed.Decrypt(seed.Encrypt("A1234567")).TrimEnd('\0'));
 
             TankDES des = new TankDES("deskey12");
-            Assert.Equal("chart 0042", des.Decrypt(des.Encrypt("chart 0042")));
+            Assert.Equal("홍길동 chart 0042", des.Decrypt(des.Encrypt("홍길동 chart 0042")));
 
             Assert.Equal("ungWv48Bz+pBQUDeXa4iI7ADYaOWF3qctBD/YfIAFa0=", new TankSHA256().Encrypt("abc", 44));
         }

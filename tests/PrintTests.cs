@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NPOI.HSSF.UserModel;
@@ -35,29 +36,41 @@ namespace SmartCheck.Tests
             foreach (Form f in Application.OpenForms) yield return f;
         }
 
+        static ISheet WriteAndReadBack(TrExcel excel)
+        {
+            string sFile = Path.Combine(Path.GetTempPath(), "trexcel" + Guid.NewGuid().ToString("N") + ".xls");
+            excel.MakeExcel();
+            WithDialogsClosed(() => excel.WriteExcel(sFile));
+            using (FileStream fs = File.OpenRead(sFile)) return new HSSFWorkbook(fs).GetSheetAt(0);
+        }
+
         [Fact]
         public void TrExcel_WritesXlsThatNpoiReadsBack()
         {
-            string sFile = Path.Combine(Path.GetTempPath(), "trexcel" + Guid.NewGuid().ToString("N") + ".xls");
             TrExcel excel = new TrExcel("Sheet");
             excel.Title = "항목표";
             excel.AddSubTitle("코드|8|L|N|N|");
-            excel.AddSubTitle("금액|12|R|N|Y|#,##0");
+            excel.AddSubTitle("금액|12|R|Y|Y|#,##0");
             excel.PrintLine(PrintType.SUBTITLE, "", true);
             excel.PrintLine(PrintType.FORMATTED, "0101|1,234", false);
+            excel.PrintLine(PrintType.SUBTOTAL, "소계|63,550", true);
             excel.PrintLine(PrintType.TOTAL, "합계|12,345", true);
-            excel.MakeExcel();
-            WithDialogsClosed(() => excel.WriteExcel(sFile));
+            ISheet sheet = WriteAndReadBack(excel);
+            Assert.Equal("항목표", sheet.GetRow(0).GetCell(0).StringCellValue);
+            Assert.Equal("금액", sheet.GetRow(2).GetCell(1).StringCellValue);
+            Assert.Equal("0101", sheet.GetRow(3).GetCell(0).StringCellValue);
+            Assert.Equal(1234d, sheet.GetRow(3).GetCell(1).NumericCellValue);
+            Assert.Equal(63550d, sheet.GetRow(4).GetCell(1).NumericCellValue);
+            Assert.Equal(12345d, sheet.GetRow(5).GetCell(1).NumericCellValue);
 
-            using (FileStream fs = File.OpenRead(sFile))
-            {
-                ISheet sheet = new HSSFWorkbook(fs).GetSheetAt(0);
-                Assert.Equal("항목표", sheet.GetRow(0).GetCell(0).StringCellValue);
-                Assert.Equal("금액", sheet.GetRow(2).GetCell(1).StringCellValue);
-                Assert.Equal("0101", sheet.GetRow(3).GetCell(0).StringCellValue);
-                Assert.Equal(1234d, sheet.GetRow(3).GetCell(1).NumericCellValue);
-                Assert.Equal(12345d, sheet.GetRow(4).GetCell(1).NumericCellValue);
-            }
+            // A one-column sheet: its title region is that one cell.
+            excel = new TrExcel("Sheet");
+            excel.Title = "코드표";
+            excel.AddSubTitle("코드|8|L|N|N|");
+            excel.PrintLine(PrintType.FORMATTED, "0101", false);
+            sheet = WriteAndReadBack(excel);
+            Assert.Equal("코드표", sheet.GetRow(0).GetCell(0).StringCellValue);
+            Assert.Equal("0101", sheet.GetRow(2).GetCell(0).StringCellValue);
         }
 
         [Fact]
@@ -66,34 +79,40 @@ namespace SmartCheck.Tests
             TankGrid grid = new TankGrid { Name = "grd" + Guid.NewGuid().ToString("N") };
             grid.Columns.Add("code", "코드");
             grid.Columns.Add("name", "명칭");
+            grid.Columns.Add("amt", "금액");
             grid.DisplayLayout.Bands[0].Columns["code"].Width = 70;
             grid.DisplayLayout.Bands[0].Columns["name"].Width = 210;
+            grid.DisplayLayout.Bands[0].Columns["amt"].Header.VisiblePosition = 0;
             Assert.True(TrGridFuncs.SaveRegesteryGridData("PrintTests", grid));
 
             grid.DisplayLayout.Bands[0].Columns["code"].Width = 20;
             grid.DisplayLayout.Bands[0].Columns["name"].Hidden = true;
+            grid.DisplayLayout.Bands[0].Columns["amt"].Header.VisiblePosition = 2;
             TrGridFuncs.GetRegesteryGridData("PrintTests", grid);
 
             Assert.Equal(70, grid.DisplayLayout.Bands[0].Columns["code"].Width);
             Assert.Equal(210, grid.DisplayLayout.Bands[0].Columns["name"].Width);
             Assert.False(grid.DisplayLayout.Bands[0].Columns["name"].Hidden);
+            Assert.Equal(new[] { 1, 2, 0 }, new[] { "code", "name", "amt" }.Select(s => grid.Columns[s].DisplayIndex));
         }
 
-        // Preview lays the pages out through the preview dialog (Mono's needs a print queue: a dummy one does).
-        static void AssertPreviewPages(object printer, string sDocField, Action preview)
+        static T Field<T>(object obj, string sField) => (T)obj.GetType().GetField(sField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+
+        // Preview lays the pages out through the preview dialog (Mono's needs a print queue: a dummy one does),
+        // print sends them to the printer (the dummy queue): count the pages laid out for the one asked.
+        static void AssertPages(PrintDocument doc, bool bPreview, Action run)
         {
-            PrintDocument doc = (PrintDocument)printer.GetType().GetField(sDocField, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(printer);
             int nPages = 0;
             bool bMore = true;
-            doc.PrintPage += (s, e) => { nPages++; bMore = e.HasMorePages; Assert.False(e.Cancel); };
-            List<string> lstClosed = WithDialogsClosed(preview);
+            doc.PrintPage += (s, e) => { if (doc.PrintController.IsPreview == bPreview) { nPages++; bMore = e.HasMorePages; Assert.False(e.Cancel); } };
+            List<string> lstClosed = WithDialogsClosed(run);
             Assert.True(nPages >= 2, "pages: " + nPages + ", windows: " + string.Join(",", lstClosed));
             Assert.False(bMore);
             Assert.DoesNotContain(lstClosed, s => s.StartsWith("MessageBox"));
         }
 
         [Fact]
-        public void TrPrint_And_TankPrint_RenderPagesInPreview()
+        public void TrPrint_And_TankPrint_RenderPagesInPreview_TankPrintRefreshesAndPrints()
         {
             TrPrint trPrint = new TrPrint();
             trPrint.Title = "항목표";
@@ -102,12 +121,13 @@ namespace SmartCheck.Tests
             trPrint.PrintLine(PrintType.SUBTITLE, "", true);
             for (int i = 0; i < 60; i++) trPrint.PrintLine(PrintType.FORMATTED, "C" + i + "|" + i * 100, false);
             trPrint.PrintLine(PrintType.TOTAL, "합계|177000", true);
-            AssertPreviewPages(trPrint, "_prtDoc", trPrint.Preview);
+            AssertPages(Field<PrintDocument>(trPrint, "_prtDoc"), true, trPrint.Preview);
 
             TankPrint tankPrint = new TankPrint();
             tankPrint.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 10);
             tankPrint.PrintSetting();
             tankPrint.Landscape = false;
+            tankPrint.PaperLeftMargin = tankPrint.PaperRightMargin = tankPrint.PaperTopMargin = tankPrint.PaperBottomMargin = 50;
             tankPrint.AddSubTitle("코드|8|L|N|N");
             tankPrint.AddSubTitle("금액|12|R|Y|Y");
             tankPrint.PrintSubtitleEveryPage = true;
@@ -115,7 +135,17 @@ namespace SmartCheck.Tests
             tankPrint.PrintLine(TankPrintType.SUBTITLE, "", "", true);
             for (int i = 0; i < 80; i++) tankPrint.PrintLine(TankPrintType.FORMATTED, "C" + i + "|" + i * 100, "", false);
             tankPrint.PrintLine(TankPrintType.TOTAL, "합계|316000", "", true);
-            AssertPreviewPages(tankPrint, "prtDoc", tankPrint.Preview);
+
+            // 새로고침 in the open preview lays the pages out again on a new document, which a print then
+            // sends to the printer.
+            Button btnRefresh = Field<Button>(tankPrint, "btnRefresh");
+            int nRefreshed = 0;
+            btnRefresh.Click += (s, e) => Field<PrintDocument>(tankPrint, "prtDoc").PrintPage += (s2, e2) => nRefreshed++;
+            Timer tmrRefresh = new Timer { Interval = 500 };
+            tmrRefresh.Tick += (s, e) => { tmrRefresh.Stop(); btnRefresh.PerformClick(); };
+            AssertPages(Field<PrintDocument>(tankPrint, "prtDoc"), true, () => { tmrRefresh.Start(); tankPrint.Preview(); });
+            Assert.True(nRefreshed >= 2, "pages after 새로고침: " + nRefreshed);
+            AssertPages(Field<PrintDocument>(tankPrint, "prtDoc"), false, tankPrint.Print);
         }
 
         [Fact]

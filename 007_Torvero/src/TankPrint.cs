@@ -904,7 +904,9 @@ namespace Torvero
 			nCurrentRow = 0;
 
 			// Outside preview the replay branch needs tankPrintList from an earlier preview.
-			// Print() creates no list of its own.
+			// Print() creates no list of its own. The preview leaves its own controller on the
+			// document (Mono), so the printer's is set again.
+			prtDoc.PrintController = new System.Drawing.Printing.StandardPrintController();
 			prtDoc.Print();
 		}
 
@@ -1595,6 +1597,7 @@ namespace Torvero
 				else
 				{
 					((System.Windows.Forms.PrintPreviewDialog)prevDlg).Document = prtDoc;
+					((System.Windows.Forms.PrintPreviewDialog)prevDlg).PrintPreviewControl.InvalidatePreview(); // Mono 는 Document 를 바꿔도 다시 그리지 않는다
 					((System.Windows.Forms.PrintPreviewDialog)prevDlg).Activate();
 				}
 			}

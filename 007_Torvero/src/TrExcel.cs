@@ -394,7 +394,7 @@ namespace Torvero
 								{
 									if(TrFuncs.IsNumeric(Field[i].Replace(",","")) ==0 || TrFuncs.IsNumeric(Field[i].Replace(",","")) ==1)
 									{
-										 _ws.Rows[nRow].Cells[nSubTitle].Value = TrFuncs.StrToDouble(Field[i].Replace(",",""));
+										 _ws.Rows[nRow].Cells[nSubTitle].Value = TrFuncs.StrToDouble(Field[i]);
 									}
 									else
 										 _ws.Rows[nRow].Cells[nSubTitle].Value = Field[i];
@@ -538,7 +538,7 @@ namespace Torvero
 								{
 									if(TrFuncs.IsNumeric(Field[i].Replace(",","")) ==0 || TrFuncs.IsNumeric(Field[i].Replace(",","")) ==1)
 									{
-										_wst.Rows[nRow].Cells[nSubTitle].Value = TrFuncs.StrToDouble(Field[i].Replace(",",""));
+										_wst.Rows[nRow].Cells[nSubTitle].Value = TrFuncs.StrToDouble(Field[i]);
 									}
 									else
 										_wst.Rows[nRow].Cells[nSubTitle].Value = Field[i];

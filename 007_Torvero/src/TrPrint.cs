@@ -334,6 +334,7 @@ namespace Torvero
 			_IsPreView = false;
 			_nPageNum = 0; 
 			_nCurrentRow = 0;  
+			_prtDoc.PrintController = new StandardPrintController();	// 미리보기가 남긴 controller 대신 (Mono)
 			_prtDoc.Print();
 		}
 

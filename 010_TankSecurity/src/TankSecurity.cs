@@ -386,7 +386,7 @@ namespace TankSecurity
         public string Encrypt(string data)
         {
             //바이트로 변환
-            byte[] inputByteArray = System.Text.Encoding.Default.GetBytes(data);
+            byte[] inputByteArray = Encoding.GetEncoding("ks_c_5601-1987").GetBytes(data);
 
             MemoryStream ms = new MemoryStream();
             CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(), CryptoStreamMode.Write);

@@ -278,13 +278,13 @@ namespace Torvero
 		}
 
 		/// <summary>
-		/// 앞뒤 공백을 빼고 실수로 읽는다 (atof). 숫자가 아니면 0.
+		/// 앞뒤 공백을 빼고 실수로 읽는다 (atof, "63,550" 처럼 콤마가 있어도). 숫자가 아니면 0.
 		/// </summary>
 		public static double StrToDouble(string sData)
 		{
 			string s = (sData ?? "").Trim();
 			double d;
-			if (double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out d)) return d;
+			if (double.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d)) return d;
 			// 앞쪽의 숫자 부분만
 			int i = 0;
 			if (i < s.Length && (s[i] == '-' || s[i] == '+')) i++;

@@ -262,8 +262,9 @@ namespace Infragistics.Excel
 						sheet.SetDefaultColumnStyle(kv.Key, GetStyle(wb, dicStyles, dicFonts, CellFormat.Resolve(new CellFormat[] { kv.Value.format })));
 				}
 
+				// NPOI refuses a one-cell region: that cell is written unmerged, with the region's format.
 				foreach (WorksheetMergedCellsRegion r in ws.regions.lst)
-					sheet.AddMergedRegion(new CellRangeAddress(r.nFirstRow, r.nLastRow, r.nFirstColumn, r.nLastColumn));
+					if (r.nFirstRow != r.nLastRow || r.nFirstColumn != r.nLastColumn) sheet.AddMergedRegion(new CellRangeAddress(r.nFirstRow, r.nLastRow, r.nFirstColumn, r.nLastColumn));
 
 				foreach (KeyValuePair<int, WorksheetRow> kvRow in ws.rows.dic)
 				{

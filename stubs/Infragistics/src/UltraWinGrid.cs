@@ -207,8 +207,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return column.DisplayIndex; }
 			set
 			{
-				int n = column.DataGridView == null ? value : Math.Max(0, Math.Min(value, column.DataGridView.Columns.Count - 1));
-				column.DisplayIndex = n;
+				if (column.DataGridView == null) { column.DisplayIndex = value; return; }
+				// Mono sorts columns of equal DisplayIndex in no set order, so a column given a taken
+				// place may land beside it: lay out the order asked by moving each column past the last.
+				List<DataGridViewColumn> lst = new List<DataGridViewColumn>();
+				foreach (DataGridViewColumn col in column.DataGridView.Columns) if (col != column) lst.Add(col);
+				lst.Sort((a, b) => a.DisplayIndex.CompareTo(b.DisplayIndex));
+				lst.Insert(Math.Max(0, Math.Min(value, lst.Count)), column);
+				foreach (DataGridViewColumn col in lst) col.DisplayIndex = lst.Count;
 			}
 		}
 	}
