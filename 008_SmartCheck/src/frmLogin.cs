@@ -118,7 +118,6 @@ namespace SmartCheck
             this.btnConfirm.BackColorInternal = System.Drawing.Color.Transparent;
             this.btnConfirm.ButtonStyle = Infragistics.Win.UIElementButtonStyle.Office2003Button;
             this.btnConfirm.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.btnConfirm.DialogResult = System.Windows.Forms.DialogResult.OK;
             appearance2.ImageBackground = ((System.Drawing.Image)(resources.GetObject("appearance2.ImageBackground")));
             this.btnConfirm.HotTrackAppearance = appearance2;
             this.btnConfirm.Location = new System.Drawing.Point(205, 211);
@@ -195,6 +194,7 @@ namespace SmartCheck
 			{
 				return;
 			}
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
 
 			System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 

@@ -260,6 +260,7 @@ namespace SmartCheck
                     {
                         System.Windows.Forms.MessageBox.Show("다운로드 중 이상발생...Version.ini", "확인");
                         this.Close();
+                        return false;
                     }
                 if (!System.IO.File.Exists(strCurrentPath + "\\Version.ini"))
                 {
