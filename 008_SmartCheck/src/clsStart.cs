@@ -77,7 +77,7 @@ namespace SmartCheck
                                 else
                                 {
                                     // ======================= 2016-09-02 ======================= //
-                                    System.Diagnostics.Process.Start(string.Format(@"{0}\{1}", Application.StartupPath, @"\SmartCheckEngine.exe"), "@@args=Update @@result=True");
+                                    System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "SmartCheckEngine.exe"), "@@args=Update @@result=True");
                                     frm.Wait_Engine();
 
                                     while (!File.Exists(Application.StartupPath + "\\EngineExcute"))
@@ -172,7 +172,7 @@ namespace SmartCheck
                         frm.Close();
 
                         args[2] = ((getValue(args[2]) == "False") || (!bCheck)) ? "@@result=False" : "@@result=True";
-                        Process.Start(string.Format(@"{0}\{1}", Application.StartupPath, getValue(args[1])), string.Format("{0} {1}", args[0], args[2]));
+                        Process.Start(Path.Combine(Application.StartupPath, getValue(args[1])), string.Format("{0} {1}", args[0], args[2]));
                     }
                 }
             }
