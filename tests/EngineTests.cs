@@ -114,11 +114,20 @@ namespace SmartCheck.Tests
 
         // data/SANJAEM010.1 (+ M010.2, M020.1..5): 산재 claim M110 of one outpatient statement, care period, diagnosis J00,
         // AA154 and the drug 645700210 (its master row from 20250101 is pay type 2), a prescription and a special note.
+        // Its header agrees with the statement: no ERS finding. A copy whose header counts 2 statements gets ERS001 alone.
         [Fact]
         public void CheckData_SanjaeClaimLoadsIntoIATables()
         {
             Assert.Equal(ReturnFlag.Success, CheckData("/data/SANJAEM010.1", "sanjae.txt"));
             Assert.Contains("00001|||3|2|645700210|||JR0025|", e.Result("sanjae.txt"));
+            Assert.DoesNotContain("|ERS", e.Result("sanjae.txt"));
+            Directory.CreateDirectory(e.Dir + "/sanjae2");
+            foreach (string sFile in Directory.GetFiles(e.Dir + "/data", "SANJAEM0*")) File.Copy(sFile, e.Dir + "/sanjae2/" + Path.GetFileName(sFile), true);
+            string sHead = File.ReadAllText(e.Dir + "/sanjae2/SANJAEM010.1");
+            File.WriteAllText(e.Dir + "/sanjae2/SANJAEM010.1", sHead.Substring(0, 158) + "000002" + sHead.Substring(164));
+            Assert.Equal(ReturnFlag.Success, CheckData("/sanjae2/SANJAEM010.1", "sanjae2.txt"));
+            Assert.Contains("|ERS001|청구서와 명세서의 건수가 불일치합니다.(청구서 건수 : 2  명세세 건수 : 1)", e.Result("sanjae2.txt"));
+            Assert.DoesNotContain("|ERS002|", e.Result("sanjae2.txt"));
             using (var db = new Mono.Data.Sqlite.SqliteConnection("URI=file:" + Torvero.TrPublic.TransPath + "/DB/Data.db3"))
             {
                 db.Open();

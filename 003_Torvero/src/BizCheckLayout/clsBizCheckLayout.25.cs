@@ -68,6 +68,14 @@ namespace Torvero.BizCheckLayout
         public bool SamFileCheckChungGuSanjae_New(clsLayout cSL, clsLoadBase clsPBT)
         {
             IsSanjae = true;
+            // 명세서 합계 (CheckKeumAek_Sanjae가 청구서와 비교): 전체, 그리고 진료구분(의과/치과/한방)·입원구분별 건수, 청구액
+            long nChung = cSL.cZMyungList[0].mChung;
+            bool bIp = cSL.cZChung.cIpGubun == "1";
+            tmpSerial++; app_amt += nChung;
+            if (cSL.cZChung.cJinGu == "9") { if (bIp) { app_100bonin++; app_bohoonbonin += nChung; } else { app_100underchong++; app_100underbonin += nChung; } }
+            else if (cSL.cZChung.cJinGu == "2") { if (bIp) { app_support++; nYakSangHanChaAek_Total_Add += nChung; } else { app_caped_amt++; app_himself_amt_max += nChung; } }
+            else if (bIp) { app_bohoon++; app_jinryo += nChung; }
+            else { app_total_amt++; app_himself_amt += nChung; }
             return SamFileCheckChungGu_Read(cSL, clsPBT);
         }
     }
