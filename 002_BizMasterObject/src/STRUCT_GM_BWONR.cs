@@ -529,7 +529,7 @@ namespace BizMasterObject
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi, Pack = 1)]
     public struct STRUCT_SAM_STRUCTURE
     {
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 3)]
+        [MarshalAs(UnmanagedType.I4)]
         public int nBunya;             // key 分野
         /// <summary>
         /// cVer holds up to 3 characters. Together with nBunya and cGubun it forms the key that
@@ -544,7 +544,7 @@ namespace BizMasterObject
         /// </summary>
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 26)]
         public string cColumn;          // 項目名
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 4)]
+        [MarshalAs(UnmanagedType.I4)]
         public int nSEQ;               // 番号
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
         public string cType;           // 型
@@ -552,11 +552,11 @@ namespace BizMasterObject
         public string cISPK;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 2)]
         public string cISNULL;
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
+        [MarshalAs(UnmanagedType.I4)]
         public int nPosition;          // 位置
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
+        [MarshalAs(UnmanagedType.I4)]
         public int nLength;            // 長さ
-        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
+        [MarshalAs(UnmanagedType.I4)]
         public int nInteger;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 6)]
         public string nDecimal;
