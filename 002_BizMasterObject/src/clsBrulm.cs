@@ -282,8 +282,7 @@ namespace BizMasterObject
                      if (iPagingFrom < iCurrent && iCurrent < idxitem.iStart_Res)  
                      {
                             // The hit lies before this block's start, so it belongs to the
-                            // previous key. The last block is never tested against its end, so
-                            // hits inside it are not reported.
+                            // previous key. Hits inside the last block are handled after this loop.
                             sKey =idxsort.GetKey(iLstCount-1).ToString() ;
                             if (lst.ContainsKey(sKey))
                             {
@@ -296,6 +295,13 @@ namespace BizMasterObject
                             break; 
                       }
                         iPagingFrom = idxitem.iStart_Res;
+                    }
+                    if (iLstCount == idxlst.Count && idxlst.Count > 0 && iPagingFrom < iCurrent
+                        && iCurrent <= idxlst[idxlst.Count - 1].iStart_Res + idxlst[idxlst.Count - 1].iLength_Res)
+                    {
+                        sKey = idxsort.GetKey(idxlst.Count - 1).ToString();
+                        if (!lst.ContainsKey(sKey))
+                            lst.Add(sKey, "");
                     }
                 }
             }
