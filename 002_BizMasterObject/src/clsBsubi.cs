@@ -166,7 +166,7 @@ namespace BizMasterObject
                     // Rows with the same cSangUnrecogu, cSang, apply dates and cIsGroup become one
                     // entry. Their cTaskId+cTaskGubun values are joined: "T1"+"A" then "T2"+"B"
                     // gives "T1AT2B".
-                    if (strCode != row["cSangUnrecogu"].ToString() + row["cSang"].ToString() + row["cdApplyStart"].ToString() + row["cdApplyEnd"].ToString() + row["cIsGroup"].ToString())
+                    if (strCode != row["cSangUnrecogu"].ToString().Trim() + row["cSang"].ToString() + row["cdApplyStart"].ToString() + row["cdApplyEnd"].ToString() + row["cIsGroup"].ToString())
                     {
                         // StBsubi is a struct, so Add stores a copy. Clearing cTaskId afterward
                         // does not change the stored entry.
