@@ -326,18 +326,25 @@ namespace BizMasterObject
                     {
                         STRUCT_IDX_WONR tmp = idx[iIdx];
 
-                        if (iStart < iPosition && iPosition < tmp.iStart_Mst)
+                        if (iStart <= iPosition && iPosition < tmp.iStart_Mst)
                         {
                             // A hit lies before the current block's start, so it belongs to the
                             // previous code at iIdx - 1.
                             object key = sortIdx.GetKey(iIdx - 1);
 
                             retVal.AddRange(get_wonr(key.ToString()));
+                            iPosition = tmp.iStart_Mst - 1;
                             break;
                         }
 
                         iStart = tmp.iStart_Mst;
                         iIdx++;
+                    }
+
+                    if (iIdx == idx.Count && iIdx > 0 && iStart <= iPosition)
+                    {
+                        retVal.AddRange(get_wonr(sortIdx.GetKey(iIdx - 1).ToString()));
+                        break;
                     }
                 }
             }
