@@ -428,16 +428,16 @@ namespace BizMasterObject
                         {
                             // j and par_end are never reset, so the walk over index entries only
                             // moves forward; a match must not lie before the current entry.
-                            for (; j < lst.Count; j++)
+                            for (; j <= lst.Count && lst.Count > 0; j++)
                             {
-                                STRUCT_IDX_BYAKAGE byak = lst[j];
+                                int nextStart = j < lst.Count ? lst[j].iStart_Res : int.MaxValue;
                                 // A hit before entry j's start belongs to entry j-1, e.g. starts
                                 // 0, 40, 65 with a hit at 50 stop at j=2 and give the code at
                                 // index 1.
-                                if (par_end <= StartIdx && StartIdx < byak.iStart_Res)
+                                if (par_end <= StartIdx && StartIdx < nextStart)
                                 {
-                                    // A hit inside the last code's block finds no later start, so
-                                    // it adds nothing.
+                                    // A hit inside the last code's block has no later start and
+                                    // is matched against an open end.
                                     key                                 = newsl.GetKey(j - 1);
                                     _struct_byakage.cEffectBunru        = "";
                                     _struct_byakage.cCheGubun           = "";
@@ -454,7 +454,7 @@ namespace BizMasterObject
                                     }
                                     break;
                                 }
-                                par_end                         = byak.iStart_Res;
+                                par_end                         = nextStart;
                             }
                         }
                     }
