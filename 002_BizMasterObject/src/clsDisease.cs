@@ -270,16 +270,23 @@ namespace BizMasterObject
                     {
                         STRUCT_IDX_DISEASE tmp = idx[iIdx];
 
-                        if (iStart < iPosition && iPosition < tmp.iStart_Mst)
+                        if (iStart <= iPosition && iPosition < tmp.iStart_Mst)
                         {
                             object key = sortIdx.GetKey(iIdx - 1);
 
                             retVal.AddRange(get_disease(key.ToString()));
+                            iPosition = tmp.iStart_Mst - 1;
                             break;
                         }
 
                         iStart = tmp.iStart_Mst;
                         iIdx++;
+                    }
+
+                    if (iIdx == idx.Count && iIdx > 0 && iStart <= iPosition)
+                    {
+                        retVal.AddRange(get_disease(sortIdx.GetKey(iIdx - 1).ToString()));
+                        break;
                     }
                 }
             }
