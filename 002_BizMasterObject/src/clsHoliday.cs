@@ -103,6 +103,7 @@ namespace BizMasterObject
             sb.Append("   FROM GC_MONTH ");
             // Only dates from three years back onward are loaded.
             sb.Append("  WHERE cdDate >= '" + DateTime.Now.ConvStrYMD().AddXYear(-3) + "'    ");
+            sb.Append("  ORDER BY cdDate ");
 
             DataTable result = Database.CmdTable(sb.ToString());
 
