@@ -328,17 +328,27 @@ namespace BizMasterObject
                     while (iC < list.Count)
                     {
                         STRUCT_IDX_JAER st = list[iC];
-                        // If iB falls in the last block, no later start exists, so no code is
-                        // added for that match.
-                        if (iA < iB && iB < st.iStart_Mst)
+                        // If iB falls in the last block, no later start exists, so that block is
+                        // handled after this loop.
+                        if (iA <= iB && iB < st.iStart_Mst)
                         {
                             key = sortIDX.GetKey(iC - 1);
                             Struct_jaerList.AddRange(get_bajer(key.ToString()));
+                            iB = st.iStart_Mst - 1;
                             break;
                         }
 
                         iA = st.iStart_Mst;
                         iC++;
+                    }
+                    if (iC >= list.Count)
+                    {
+                        if (list.Count > 0)
+                        {
+                            key = sortIDX.GetKey(list.Count - 1);
+                            Struct_jaerList.AddRange(get_bajer(key.ToString()));
+                        }
+                        break;
                     }
                 }
             }
