@@ -83,9 +83,8 @@ namespace BizMasterObject
                 special.nvCodeType = strSplit[3];
                 special.vCodeInfor = strSplit[4];
 
-                // The untrimmed code becomes the key while the comparison above uses the trimmed
-                // one, so codes with padding start a new group on every line.
-                sPrev_Code = strSplit[1];
+                // The trimmed code becomes the key, matching the comparison above.
+                sPrev_Code = strSplit[1].Trim();
 
                 list.Add(special);
             }
@@ -192,6 +191,7 @@ namespace BizMasterObject
                     dt.Rows.Add(dr);
                 }
             }
+            sr.Close();
 
             return dt;
         }
