@@ -329,9 +329,9 @@ namespace BizMasterObject
                     valuelist.Add((STRUCT_IDX_SUGA)item.Value);
                 }
 
-                // Each match offset is mapped to the code of the last record that starts before
-                // it. That is the entry before the first one whose start offset is greater than
-                // the match.
+                // Each match offset is mapped to the code of the last record that starts at or
+                // before it. That is the entry before the first one whose start offset is greater
+                // than the match.
                 while ((currIdx = TrFuncs.IndexOf(idx_name, idx, currIdx + 1)) > -1)
                 {
                     // ii and beforeIdx are not reset between matches, so the scan only moves
@@ -339,16 +339,23 @@ namespace BizMasterObject
                     while (ii < valuelist.Count)
                     {
                         STRUCT_IDX_SUGA idx_item = valuelist[ii];
-                        if (beforeIdx < currIdx && currIdx < idx_item.iStart_Mst)
+                        if (beforeIdx <= currIdx && currIdx < idx_item.iStart_Mst)
                         {
                             vCode = sList.GetKey(ii - 1);
                             // get_suga is called directly here, so results from a search are
                             // neither read from nor added to SUGA_HASH.
                             list.AddRange(this.get_suga(vCode.ToString()));
+                            currIdx = idx_item.iStart_Mst - 1;
                             break;
                         }
                         beforeIdx = idx_item.iStart_Mst;
                         ii++;
+                    }
+                    if (ii > 0 && ii == valuelist.Count && beforeIdx <= currIdx)
+                    {
+                        vCode = sList.GetKey(ii - 1);
+                        list.AddRange(this.get_suga(vCode.ToString()));
+                        break;
                     }
                 }
             }
