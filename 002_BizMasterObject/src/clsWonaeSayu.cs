@@ -49,7 +49,8 @@ namespace BizMasterObject
 
             STRUCT_GM_WONNAESAYU wonnaesayu = new STRUCT_GM_WONNAESAYU();
 
-            System.IO.StreamReader sr = new System.IO.StreamReader(String.Format("{0}{1}{2}", Torvero.TrPublic.AppPath, subDirectory, filename_RES), Encoding.Default);
+            using (System.IO.StreamReader sr = new System.IO.StreamReader(String.Format("{0}{1}{2}", Torvero.TrPublic.AppPath, subDirectory, filename_RES), Encoding.Default))
+            {
 
 
             int iCnt = Enum.GetValues(typeof(ENUM_WONNAESAYU_RES)).Length;
@@ -74,6 +75,7 @@ namespace BizMasterObject
                     dr["vcName"] = strSplit[1];
                     dt.Rows.Add(dr);
                 }
+            }
             }
 
             return dt;
