@@ -779,7 +779,7 @@ namespace Torvero.BizCheckLayout
                         // after Trim so a padded value still matches.
                         if (sFrontCode2 == "HB")
                         {
-                            if ((sHang.Trim() != "S") && (sMok != "01" || sMok != "02"))
+                            if ((sHang.Trim() != "S") || (sMok != "01" && sMok != "02"))
                             {
                                 bResult = false;
                                 sModifyHangMok = "10/01,S/01,S/02";
@@ -1212,7 +1212,7 @@ namespace Torvero.BizCheckLayout
 
                 else if ((TrFuncs.StrNCmp(sCode, "70011", 5) >= 0
                         && TrFuncs.StrNCmp(sCode, "70211", 5) <= 0)
-                    || (TrFuncs.StrNCmp(sCode, "91401", 5) >= 0
+                    || (sCode == "91401"
                         && TrFuncs.StrNCmp(sJinStart, "20091201", 8) >= 0)
                      || (sCode == "14020" && TrFuncs.StrNCmp(sJinStart, "20101121", 8) >= 0)
                      || sCode == "73011" && TrFuncs.StrNCmp(sJinStart, "20130101", 8) >= 0)
