@@ -138,11 +138,11 @@ namespace Torvero.BizCheckLayout
                     ((TrFuncs.StrNCmp(strSang4, "D371", 4) >= 0) && (TrFuncs.StrNCmp(strSang4, "D379", 4) <= 0) &&
                      (strSang4 != "D376")) ||
                     ((TrFuncs.StrNCmp(strSang3, "A03", 3) >= 0) && (TrFuncs.StrNCmp(strSang4, "A064", 4) <= 0)) ||
-                    ((TrFuncs.StrNCmp(strSang3, "C26", 3) >= 0) && (strSang4 != "C261")) ||
-                    ((TrFuncs.StrNCmp(strSang3, "D01", 3) >= 0) && (strSang4 != "D015")) ||
-                    ((TrFuncs.StrNCmp(strSang3, "R19", 3) >= 0) && (strSang4 != "R196")) ||
-                    ((TrFuncs.StrNCmp(strSang2, "K5", 3) >= 0) && (strSang4 != "K511")) ||
-                    ((TrFuncs.StrNCmp(strSang2, "K9", 3) >= 0) && (strSang4 != "K915")) ||
+                    ((strSang3 == "C26") && (strSang4 != "C261")) ||
+                    ((strSang3 == "D01") && (strSang4 != "D015")) ||
+                    ((strSang3 == "R19") && (strSang4 != "R196")) ||
+                    ((strSang2 == "K5") && (strSang4 != "K511")) ||
+                    ((strSang2 == "K9") && (strSang4 != "K915")) ||
                     ((TrFuncs.StrNCmp(strSang3, "A07", 3) >= 0) && (TrFuncs.StrNCmp(strSang3, "A09", 3) <= 0)) ||
                     ((TrFuncs.StrNCmp(strSang3, "B70", 3) >= 0) && (TrFuncs.StrNCmp(strSang3, "B71", 3) <= 0)) ||
                     ((TrFuncs.StrNCmp(strSang3, "B76", 3) >= 0) && (TrFuncs.StrNCmp(strSang3, "B82", 3) <= 0)) ||
@@ -781,8 +781,8 @@ namespace Torvero.BizCheckLayout
                                 return -1;
                             }
 
-                            // This scans every cached st_BYaka entry, not only the one for this
-                            // code. Any entry with route "B" ends the check for the line.
+                            // This scans the cached st_BYaka entries for this code. Any such
+                            // entry with route "B" ends the check for the line.
                             for (int i = 0; i < st_BYaka.Count; i++)
                             {
                                 if (st_BYaka[i].cTuyeRoute.CompareTo("B") == 0)
