@@ -510,6 +510,7 @@ namespace Torvero.BizCheckLayout
                 case '4':
                     // The master lookups take the claimed cost as a starting value, so for codes
                     // outside D to M the claimed cost is kept as is.
+                    mCost = cZJin.mCost;
                     if (cZJin.cCode[0] >= 'D' && cZJin.cCode[0] <= 'G')
                     {
                         mCost = cZJin.mCost;
@@ -626,8 +627,8 @@ namespace Torvero.BizCheckLayout
                             && (TrFuncs.StrNCmp(cZJin.cCode, "10", 2) == 0 || TrFuncs.StrNCmp(cZJin.cCode, "12", 2) == 0
                             || TrFuncs.StrNCmp(cZJin.cCode, "20", 2) == 0 || cZJin.cCode.Trim() == "VM010" || cZJin.cCode.Trim() == "VM020"
                             || cZJin.cCode.Trim() == "VM030" || cZJin.cCode.Trim() == "VM040"))))
-                            && !(str_Rule_F == "Y" && cp_body_gubun == '1' && sayak_gubun == "2" && au_max_cost.IndexOf(cZJin.mCost.ToString()) > -1)
-                            && !(str_Rule_F == "Y" && cp_body_gubun == '8' && sayak_gubun == "8" && au_max_cost.IndexOf(cZJin.mCost.ToString()) > -1)
+                            && !(str_Rule_F == "Y" && cp_body_gubun == '1' && sayak_gubun == "2" && IsInCostList(au_max_cost, cZJin.mCost))
+                            && !(str_Rule_F == "Y" && cp_body_gubun == '8' && sayak_gubun == "8" && IsInCostList(au_max_cost, cZJin.mCost))
                             && !(bDRG && cZJin.cHang == "09" && cZJin.cMok == "02" && cZJin.nIltu != 1.0))
                         {
                             if (bJabo)
@@ -726,6 +727,15 @@ namespace Torvero.BizCheckLayout
                 }
             }
             return 1;
+        }
+
+        private static bool IsInCostList(string costList, double cost)
+        {
+            foreach (string s in costList.Split(','))
+            {
+                if (s.Trim() != "" && TrFuncs.StrToDouble(s, false) == cost) return true;
+            }
+            return false;
         }
 
         int tr_auto_push_insert_tbjfe31_stack(
