@@ -344,7 +344,11 @@ namespace Torvero.BizCheckLayout
 				}
 			}
             // If no row covers the date, the last loaded row is used instead. If nothing was
-            // loaded, the count is 0 and the index becomes -1, so the lookup below throws.
+            // loaded, there is no row to compare, so the result stays N.
+            if (st_BYaka.Count == 0)
+			{
+				return 1;
+			}
             if (nSelectRow >= st_BYaka.Count)
 			{
                 nSelectRow = st_BYaka.Count - 1;
