@@ -204,11 +204,14 @@ namespace Torvero.BizCheckLayout
                     break;
                 }
             }
-            // With no institution code, the list cost is returned directly. This assumes a
-            // covering list row exists, because index points past the end otherwise.
+            // With no institution code, the list cost is returned directly. If no covering list
+            // row exists, the price is left as the caller passed it.
             if (TrFuncs.LenX(cYkiho) == 0)
             {
-                dp_master_un_cost = this.st_BWonrs[index].mCost;
+                if (flag2)
+                {
+                    dp_master_un_cost = this.st_BWonrs[index].mCost;
+                }
                 return 1;
             }
             if (this.tr_auto_select_tbjbe10(clsPBT, cYkiho, cp_code) == -1)
@@ -224,7 +227,7 @@ namespace Torvero.BizCheckLayout
                 if (((this.dt_BSuip_stack.Rows[num3]["cdBuy"].ToString().CompareTo(cp_adpt_dt) <= 0) && (this.dt_BSuip_stack.Rows[num3]["cdInTerm"].ToString().CompareTo(cp_adpt_dt) >= 0)) && (TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[num3]["mAnalCost_1"].ToString(), false) == dp_master_un_cost))
                 {
                     ch = 'Y';
-                    break;
+                    return 1;
                 }
                 num3++;
             }
@@ -306,8 +309,8 @@ namespace Torvero.BizCheckLayout
                 index++;
             }
             // Only with rule F "Y"; here the comparison is untrimmed, unlike the drug path. If no
-            // row covered the date, num2 equals st_BJaer.Count and indexing throws.
-            if (this.str_Rule_F == "Y")
+            // row covered the date, the price is left as it is.
+            if ((this.str_Rule_F == "Y") && (index < this.st_BJaer.Count))
             {
                 int num2 = index;
                 if (this.st_BJaer[num2].cPayGubun == "2")
