@@ -218,7 +218,7 @@ namespace Torvero.BizCheckLayout
 					    WriteError('6',"CG0030","",1,"",cZChung.dChaIlsu.ToString(),strMsg);
 				    }
 
-				    if (cZChung.dChaDoctor != 0 && cZChung.dChaDoctor < 0) {
+				    if (cZChung.dChaDoctor <= 0) {
 					    strMsg="차등수가 적용구분의 의사수 오류(특수문자 존재, 미기재)";
 					    WriteError('6',"CG0045","",1,"","0",strMsg);
 				    }
