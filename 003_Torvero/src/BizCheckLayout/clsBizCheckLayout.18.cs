@@ -204,7 +204,7 @@ namespace Torvero.BizCheckLayout {
                             TrFuncs.StrNCmp(objZSang.cSang, "G590", 4) == 0 ||
                             TrFuncs.StrNCmp(objZSang.cSang, "G632", 4) == 0 ||
                             TrFuncs.StrNCmp(objZSang.cSang, "M05", 3) == 0 ||
-                            TrFuncs.StrNCmp(objZSang.cSang, "M06", 4) == 0 ||
+                            TrFuncs.StrNCmp(objZSang.cSang, "M06", 3) == 0 ||
                             TrFuncs.StrNCmp(objZSang.cSang, "M080", 4) == 0 ||
                             TrFuncs.StrNCmp(objZSang.cSang, "M120", 4) == 0) {
                             bChkSang = true;
