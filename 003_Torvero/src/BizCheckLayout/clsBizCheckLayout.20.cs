@@ -165,7 +165,7 @@ namespace Torvero.BizCheckLayout
             }
 
             //2010.04.14 - 입원명세서의 경우 청구단위구분 기재 오류
-            if (cZChung.cJinType == "3" || cZChung.cJinType == "5" || cZChung.cJinType == "5")
+            if (cZChung.cJinType == "3")
             {
                 // For these care types the billing unit must stay blank.
                 if (cZChung.cChungDan.Trim() != "")
