@@ -586,9 +586,9 @@ namespace Torvero.BizCheckLayout
                     nIsreCnt++;
                 }
 
-                // A prescription number that differs from the claim number is skipped without the
+                // A row whose claim number differs from the claim sheet's is skipped without the
                 // format or duplicate checks. Note that it still counted toward nIsreCnt above.
-                if (cZC.cChungnum != cZChb.cChebangNum)
+                if (cZC.cChungnum != cZChb.cChungnum)
                 {
                     strMsg = "청구서의 청구번호와 청구번호 불일치";
                     WriteError('6', "WWJ001", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
