@@ -261,17 +261,17 @@ namespace Torvero.BizCheckLayout
                         WriteError('6', "CGS057", "", 8, cZGanhoList[z].nLine, "", strErrMsg);
                     }
 
-                    // The nursing level must start with a character from "1" to "7". When the
-                    // period is blank, any nonblank level above "0" is also rejected.
-                    if ((TrFuncs.StrNCmp(cZGanhoList[z].cGanhoLevel, "1", 1) < 0 || TrFuncs.StrNCmp(cZGanhoList[z].cGanhoLevel, "7", 1) > 0) || ((cZGanhoList[z].cChungGigan.Trim() == "") && cZGanhoList[z].cGanhoLevel.Trim() != "" && TrFuncs.StrNCmp(cZGanhoList[z].cGanhoLevel, "0", 1) > 0))
+                    // With a period given, the nursing level must start with a character from "1" to "7". When the
+                    // period is blank, any nonblank level above "0" is rejected.
+                    if ((cZGanhoList[z].cChungGigan.Trim() != "" && (TrFuncs.StrNCmp(cZGanhoList[z].cGanhoLevel, "1", 1) < 0 || TrFuncs.StrNCmp(cZGanhoList[z].cGanhoLevel, "7", 1) > 0)) || ((cZGanhoList[z].cChungGigan.Trim() == "") && cZGanhoList[z].cGanhoLevel.Trim() != "" && TrFuncs.StrNCmp(cZGanhoList[z].cGanhoLevel, "0", 1) > 0))
                     {
                         strErrMsg = "간병료 청구서내역의 간호인력확보수준(간호등급) 구분값 기재오류";
                         WriteError('6', "CGS050", "", 8, cZGanhoList[z].nLine, "", strErrMsg);
                     }
 
-                    // The bed-to-caregiver ratio code must start with "1" to "4". The blank-period
+                    // With a period given, the bed-to-caregiver ratio code must start with "1" to "4". The blank-period
                     // rule is the same as for the nursing level.
-                    if ((TrFuncs.StrNCmp(cZGanhoList[z].cBdCaRate, "1", 1) < 0 || TrFuncs.StrNCmp(cZGanhoList[z].cBdCaRate, "4", 1) > 0) || ((cZGanhoList[z].cChungGigan.Trim() == "") && cZGanhoList[z].cBdCaRate.Trim() != "" && TrFuncs.StrNCmp(cZGanhoList[z].cBdCaRate, "0", 1) > 0))
+                    if ((cZGanhoList[z].cChungGigan.Trim() != "" && (TrFuncs.StrNCmp(cZGanhoList[z].cBdCaRate, "1", 1) < 0 || TrFuncs.StrNCmp(cZGanhoList[z].cBdCaRate, "4", 1) > 0)) || ((cZGanhoList[z].cChungGigan.Trim() == "") && cZGanhoList[z].cBdCaRate.Trim() != "" && TrFuncs.StrNCmp(cZGanhoList[z].cBdCaRate, "0", 1) > 0))
                     {
                         strErrMsg = "간병료 청구서내역의 병상수 대 간병인수 비율 구분값 기재오류";
                         WriteError('6', "CGS051", "", 8, cZGanhoList[z].nLine, "", strErrMsg);
