@@ -1466,9 +1466,9 @@ namespace Torvero.BizCheckLayout
 
             if (System.IO.File.Exists(FLNAME))
             {
-                // FileMode.Open with no FileAccess argument asks for read/write access. Opening
-                // therefore fails if the file is read-only or locked by another process.
-                System.IO.FileStream fs = new System.IO.FileStream(FLNAME, System.IO.FileMode.Open);
+                // The file is opened for reading only, so a read-only file can still be loaded.
+                // Opening fails if another process holds the file open for writing.
+                System.IO.FileStream fs = new System.IO.FileStream(FLNAME, System.IO.FileMode.Open, System.IO.FileAccess.Read);
 
                 System.IO.StreamReader m_streamReader = new System.IO.StreamReader(fs, System.Text.Encoding.Default);
 
@@ -1479,7 +1479,7 @@ namespace Torvero.BizCheckLayout
                     // Peek가 0보다 작으면(더 이상 읽을 것이 없으면) while문을 빠져나감
                     readLine = m_streamReader.ReadLine();
                     // 한 줄씩 읽어 들임
-                    COPCode.Add(readLine, readLine);
+                    COPCode[readLine] = readLine;
                 }
                 // 원하는 위치의 IO를 한 스트림을 닫음
                 fs.Close();
