@@ -455,7 +455,7 @@ namespace Torvero.BizCheckLayout
                 bFind = true;
             }
             else if (sTemp1 == "HX"
-                  || sTemp1 == "XY")
+                  || sTemp1 == "HY")
             {
                 bFind = true;
             }
