@@ -30,7 +30,7 @@ namespace Torvero.BizCheckLayout
             if ((TrFuncs.StrNCmp(strSyCodeCou, "C00", 3) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "C97", 3) <= 0) ||
                 (TrFuncs.StrNCmp(strSyCodeCou, "D00", 3) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "D09", 3) <= 0) ||
                 (TrFuncs.StrNCmp(strSyCodeCou, "D32", 3) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "D33", 3) <= 0) ||
-                (TrFuncs.StrNCmp(strSyCodeCou, "D07", 3) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "D48", 3) <= 0) ||
+                (TrFuncs.StrNCmp(strSyCodeCou, "D37", 3) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "D48", 3) <= 0) ||
                  TrFuncs.StrNCmp(strSyCodeCou, "D760", 4) == 0 || TrFuncs.StrNCmp(strSyCodeCou, "L412", 4) == 0)
             {
                 // A diagnosis in the ranges above only qualifies when the requested code is
@@ -41,12 +41,12 @@ namespace Torvero.BizCheckLayout
                 }
             }
 
-            // Both the outer and inner diagnosis conditions must hold before V247 is considered.
+            // Either a listed diagnosis or one in T312..T319 allows V247.
             if (TrFuncs.StrNCmp(strSyCodeCou, "T202", 4) == 0 || TrFuncs.StrNCmp(strSyCodeCou, "T212", 4) == 0 ||
                 TrFuncs.StrNCmp(strSyCodeCou, "T222", 4) == 0 || TrFuncs.StrNCmp(strSyCodeCou, "T232", 4) == 0 ||
                 TrFuncs.StrNCmp(strSyCodeCou, "T242", 4) == 0 || TrFuncs.StrNCmp(strSyCodeCou, "T252", 4) == 0 ||
-                TrFuncs.StrNCmp(strSyCodeCou, "T302", 4) == 0)
-                if (TrFuncs.StrNCmp(strSyCodeCou, "T312", 4) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "T319", 4) <= 0)
+                TrFuncs.StrNCmp(strSyCodeCou, "T302", 4) == 0 ||
+                (TrFuncs.StrNCmp(strSyCodeCou, "T312", 4) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "T319", 4) <= 0))
                     if (strCurTuSuk == "V247")
                     {
                         FindJungJeungdoOK = true;
@@ -55,8 +55,8 @@ namespace Torvero.BizCheckLayout
             if (TrFuncs.StrNCmp(strSyCodeCou, "T203", 4) == 0 || TrFuncs.StrNCmp(strSyCodeCou, "T213", 4) == 0 ||
                 TrFuncs.StrNCmp(strSyCodeCou, "T223", 4) == 0 || TrFuncs.StrNCmp(strSyCodeCou, "T233", 4) == 0 ||
                 TrFuncs.StrNCmp(strSyCodeCou, "T243", 4) == 0 || TrFuncs.StrNCmp(strSyCodeCou, "T253", 4) == 0 ||
-                TrFuncs.StrNCmp(strSyCodeCou, "T303", 4) == 0)
-                if (TrFuncs.StrNCmp(strSyCodeCou, "T311", 4) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "T319", 4) <= 0)
+                TrFuncs.StrNCmp(strSyCodeCou, "T303", 4) == 0 ||
+                (TrFuncs.StrNCmp(strSyCodeCou, "T311", 4) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "T319", 4) <= 0))
                     if (strCurTuSuk == "V248")
                     {
                         FindJungJeungdoOK = true;
@@ -298,7 +298,7 @@ namespace Torvero.BizCheckLayout
                 }	
             }
 
-            else if ((TrFuncs.StrNCmp(strSyCodeCou, "I420", 4) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "I424", 4) <= 0)
+            else if ((TrFuncs.StrNCmp(strSyCodeCou, "I420", 4) >= 0 && TrFuncs.StrNCmp(strSyCodeCou, "I423", 4) <= 0)
                           || (strSyCodeCou == "I424" && TrFuncs.StrNCmp(strJinStart, "20090520", 8) >= 0)) {
                 if (strCurTuSuk == "V127") {
                     FindJungJeungdoOK = true;
@@ -658,7 +658,7 @@ namespace Torvero.BizCheckLayout
             else if ((TrFuncs.StrNCmp(strJinStart, "20110101", 8) < 0 && strSyCodeCou.Trim() == "H355") ||
                      (TrFuncs.StrNCmp(strJinStart, "20110101", 8) >= 0 && 
                                (strSyCodeCou.Trim() == "H3551" || strSyCodeCou.Trim() == "H3558")) ||
-                      (TrFuncs.StrNCmp(strJinStart, "20140201", 8) >= 0 && TrFuncs.MidX(strSyCodeCou, 1, 4) == "H3559")) {
+                      (TrFuncs.StrNCmp(strJinStart, "20140201", 8) >= 0 && TrFuncs.MidX(strSyCodeCou, 1, 5) == "H3559")) {
                 if (strCurTuSuk == "V209") {
                     FindJungJeungdoOK = true;
                 }	
