@@ -402,7 +402,7 @@ namespace Torvero.BizCheckLayout
                 JungJeung_Susul_Find = true;
                 V191_Susul_Code_Find = true;
             }
-            else if (sCode == "M6641" || sCode == "M6594" || sCode == "M6597")
+            else if (sCode == "M6641" || sCode == "M6642")
             {
                 JungJeung_Susul_Find = true;
                 V191_Susul_Code_Find = true;
