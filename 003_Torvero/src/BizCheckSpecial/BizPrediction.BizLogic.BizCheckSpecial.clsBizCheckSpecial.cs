@@ -44,9 +44,10 @@ namespace Torvero.BizCheckSpecial
                     // The return value is ignored here, so only the lookup's own effects take
                     // place.
                     this.tr_expert_sunhaeng_exists(s_task, strSunhaengRuleNum, "X", "Y");
+                    lExecFreqSum = 0L;
                 }
-                // The total is never reset, so it grows across every statement in this rule's
-                // range. The checks against 3 and 5 see totals from earlier statements too.
+                // The total restarts for each statement, so the checks against 3 and 5 see only
+                // the items of the current statement.
                 lExecFreqSum += s_task.sItem.lMdcnExecFreq;
                 // Exactly one of four outcomes applies. With no qualifying diagnosis the item is
                 // flagged. With only one diagnosis group present, the limit that group allows is
@@ -283,6 +284,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPrevSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPrevGrantNo, s_task.sItem.cMprscGrantNo, 13);
                     lExecFreqSum = 0L;
+                    strPrevAdmType = "".PadRight(1);
                     nInOutDays = this.tr_Expert_ge_inoutday(s_task.sItem.cSpecSeqNo);
                     bSangMoiA_Y = this.tr_expert_sang_exists_check(s_task, "3264060001", "I", "X");
                 }
