@@ -699,18 +699,21 @@ namespace Torvero.BizCheckSpecial
             {
               if (fInsp1Nakwan != 0 || fInsp2Nakwan != 0)
               {
+                double fRowInsp1 = fInsp1Nakwan;
+                double fRowInsp2 = fInsp2Nakwan;
+
                 if (cIsInsp == 'Y')
                 {
                   // The third and fourth lookups are subtracted from the first and second ones
                   // before the larger of the two is chosen.
-                  fInsp1Nakwan -= fInsp3Nakwan;
-                  fInsp2Nakwan -= fInsp4Nakwan;
+                  fRowInsp1 -= fInsp3Nakwan;
+                  fRowInsp2 -= fInsp4Nakwan;
                 }
 
                 // A tie uses the first lookup and code 04010207.
-                if (fInsp2Nakwan <= fInsp1Nakwan)
+                if (fRowInsp2 <= fRowInsp1)
                 {
-                  if (fPreJiKmMdcn1Num + fInsp1Nakwan > cInOutDa)
+                  if (fPreJiKmMdcn1Num + fRowInsp1 > cInOutDa)
                   {
                     tr_expert_jrnae_jojung_insert(rowTask,
                       cIsInsp == 'Y' ? "04010212" : "04010207", 
@@ -719,7 +722,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 else
                 {
-                  if (fPreJiKmMdcn1Num + fInsp2Nakwan > cInOutDa)
+                  if (fPreJiKmMdcn1Num + fRowInsp2 > cInOutDa)
                   {
                     tr_expert_jrnae_jojung_insert(rowTask,
                       cIsInsp == 'Y' ? "04010212" : "04010208", 
@@ -868,7 +871,7 @@ namespace Torvero.BizCheckSpecial
             fInsp20       = 'X';
 
             cInOutDa     = tr_Expert_ge_inoutday(cLe8DayChk);
-            tr_Expert_ge_trt_day(cLe8DayChk);
+            nInPitDay    = (int)tr_Expert_ge_trt_day(cLe8DayChk);
 
             if (tr_expert_sunhaeng_exists(rowTask, "0401010003",
                 "X", "Y") != 0)
@@ -917,9 +920,6 @@ namespace Torvero.BizCheckSpecial
 
             cIsDtrEtcIs   = tr_expert_jikgoon_cnt(rowTask, 
                                                   CONST_LEN_KWA_PHAR);
-
-            // Fixed at 1 for each group, so the checks that depend on it see a positive value.
-            nInPitDay     = 1;
 
             fCnsReqNum    = tr_expert_medi_cnt(sPrmTaskArr, i, 
                                               "0401020001", "T");
