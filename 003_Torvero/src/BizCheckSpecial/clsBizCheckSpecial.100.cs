@@ -111,6 +111,8 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref strSpecCd, sTempTask.sItem.cSpecSeqNo, 5);
 					TrFuncs.StrNCpy(ref strBfRuleNo, sTempTask.cRuleNo, 10);
 
+					lExecFreqSum = 0;
+
 					//나이 계산
 					iGcAge = tr_Expert_gc_get_age(sTempTask);
                     isTrefCd = tr_expert_sang_exists_check(sTempTask, TrFuncs.MidX(sTempTask.cRuleNo, 1, 6) + "0001", "I", "X");
@@ -120,8 +122,8 @@ namespace Torvero.BizCheckSpecial
                     isTrefCd4 = tr_expert_sang_exists_check(sTempTask, TrFuncs.MidX(sTempTask.cRuleNo, 1, 6) + "0005", "I", "X");
 				}
 
-                    // lExecFreqSum is never reset in this rule, so it keeps adding up across every
-                    // group and item the loop visits. For example, items with 4, 3 and 5
+                    // lExecFreqSum is reset at the start of each group, so it adds up the items
+                    // of one group. For example, items with 4, 3 and 5
                     // executions give sums of 4, 7 and 12, so only the third passes the "> 10"
                     // check.
                     lExecFreqSum = lExecFreqSum + sTempTask.sItem.lMdcnExecFreq;
@@ -218,8 +220,9 @@ namespace Torvero.BizCheckSpecial
                 }
                 else
                 {
-                    // iGcAge keeps its initial value of 0 in this rule, so only the component code
-                    // and the daily dose above 3 decide this branch.
+                    // The component code, an age under 12 and the daily dose above 3 together
+                    // decide this branch.
+                    iGcAge = tr_Expert_gc_get_age(sTempTask);
                     if ((TrFuncs.StrNCmp(sTempTask.sItem.cMainCompnCd, "178101ATB", 9) == 0) && (iGcAge < 12) && (sTempTask.sItem.fDdMqtyExecFreq > 3))
                     {
                         tr_expert_jrnae_jojung_insert(sTempTask, TrFuncs.MidX(sTempTask.cRuleNo, 1, 6) + "02", "B", "X");
