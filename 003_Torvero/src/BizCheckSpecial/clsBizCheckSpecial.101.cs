@@ -144,6 +144,7 @@ namespace Torvero.BizCheckSpecial
         {
             char chSang1 = 'N';
             char chSang2 = 'N';
+            char chSkip = 'N';
             S_TASK s_task;
             int nIdx;
             string strSpecSeqNo = "".PadRight(5);
@@ -161,12 +162,12 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, strSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
+                    chSkip = 'N';
                     if (this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo) == '1')
                     {
-                        // When the clause class is '1' the whole scan ends here, not just this
-                        // claim. Any later claims are not checked, and the mode 1 re-sort still
-                        // runs.
-                        break;
+                        // When the clause class is '1' the rows of this claim get no check. Later
+                        // claims are still checked.
+                        chSkip = 'Y';
                     }
                     chSang1 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
                     chSang2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
@@ -196,7 +197,11 @@ namespace Torvero.BizCheckSpecial
                 }
                 // With neither diagnosis and no surgery every row gets "38210901", whatever its
                 // dose.
-                if (((chSang1 != 'Y') && (chSang2 != 'Y')) && (lSusul == 0L))
+                if (chSkip == 'Y')
+                {
+                    // Rows of a class '1' claim are not reviewed.
+                }
+                else if (((chSang1 != 'Y') && (chSang2 != 'Y')) && (lSusul == 0L))
                 {
                     this.tr_expert_jrnae_jojung_insert(s_task, "38210901", "B", "X");
                 }
@@ -227,13 +232,14 @@ namespace Torvero.BizCheckSpecial
 
         /// <summary>
         /// Checks rule 3999000001: rows are sorted by mode 6, and the diagnosis date and resident
-        /// number are taken from the first s_Mynae entry whose claim matches the first row. If none
+        /// number are taken from the first s_Mynae entry whose claim matches each claim. If none
         /// matches, both stay empty.
         /// </summary>
         private int tr_expert_check_3999000001(S_TASK[] sPrmTaskArr)
         {
             char chSang1 = 'N';
             char chSang2 = 'N';
+            char chSkip = 'N';
             int nIdx;
             S_TASK s_task;
             string strSpecSeqNo = "".PadRight(5);
@@ -250,37 +256,38 @@ namespace Torvero.BizCheckSpecial
             this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 6);
             nIdx = 0;
             s_task = sPrmTaskArr[nIdx];
-            // Only the first claim's date and number are looked up. Later claims reuse them for
-            // the age and the date cut-off.
-            for (int i = 0; i < this.nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, this.s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref strDiagFrDt, this.s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref strJuminNo, this.s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
             do
             {
                 if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, strSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
-                    // Clause class '1' or a diagnosis date before 20111001 ends the whole scan,
-                    // not just this claim.
+                    // Each claim's date and number are looked up for the age and the date cut-off.
+                    strDiagFrDt = string.Empty;
+                    strJuminNo = string.Empty;
+                    for (int i = 0; i < this.nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, this.s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref strDiagFrDt, this.s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref strJuminNo, this.s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
+                    // Clause class '1' or a diagnosis date before 20111001 skips this claim only.
+                    // Later claims are still checked.
+                    chSkip = 'N';
                     if ((this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo) == '1') || (TrFuncs.StrNCmp(strDiagFrDt, "20111001", 8) < 0))
                     {
-                        break;
+                        chSkip = 'Y';
                     }
                     chSang1 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
                     chSang2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
                     dSunhaeng2 = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "X", "T");
                     nAge = this.tr_Expert_gc_get_age(strDiagFrDt, strJuminNo);
-                    // Any of these exemption conditions also ends the whole scan, so rows of later
-                    // claims go unchecked.
+                    // Any of these exemption conditions also skips this claim only.
                     if (((chSang1 == 'Y') && (chSang2 == 'Y')) || ((dSunhaeng2 > 0.0) && (chSang2 == 'Y')) || (nAge < 12) || ((nAge > 65) && (chSang2 == 'Y')))
                     {
-                        break;
+                        chSkip = 'Y';
                     }
                     nInOutDay = this.tr_Expert_ge_inoutday(s_task.sItem.cSpecSeqNo);
                 }
@@ -296,7 +303,11 @@ namespace Torvero.BizCheckSpecial
                 // For admission type "1" a row is flagged when prior days plus the days summed so
                 // far exceed the stay length. Example: prior use 5 and a sum of 10 against a stay
                 // of 12 gives 15, which is flagged. Any other type is flagged on any prior use.
-                if (s_task.sItem.cPrscAdmType == "1")
+                if (chSkip == 'Y')
+                {
+                    // Rows of a skipped claim are not reviewed.
+                }
+                else if (s_task.sItem.cPrscAdmType == "1")
                 {
                     if ((nInOutDay < (dSunhaeng1 + dExecSum)) && (dSunhaeng1 > 0.0))
                     {
