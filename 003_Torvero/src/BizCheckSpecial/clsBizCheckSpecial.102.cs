@@ -15,7 +15,8 @@ namespace Torvero.BizCheckSpecial
         {
             // 'S' only marks that no case has been loaded yet, so the case-end evaluation below is
             // skipped on the first pass. From then on the status comes from
-            // tr_expert_sang_exists_check: 'N' enables the case-end evaluation, and 'Y' skips
+            // tr_expert_sang_exists_check, or is 'Y' for a case starting before 2013: 'N' enables
+            // the case-end evaluation, and 'Y' skips
             // accumulating the tasks of that case.
             char cStatus = 'S';
             S_TASK sTask;
@@ -66,8 +67,8 @@ namespace Torvero.BizCheckSpecial
             // results.
             sTask = sPrmTaskArr[fr];
 
-            // The loop ends only at the break when the rule number changes, or at the early return
-            // for cases before 2013. Past the end of the array a blank S_TASK is read so that the
+            // The loop ends only at the break when the rule number changes. Cases before 2013 are
+            // skipped. Past the end of the array a blank S_TASK is read so that the
             // last case still reaches the case-end evaluation.
             while (true)
             {
@@ -141,9 +142,9 @@ namespace Torvero.BizCheckSpecial
                             nDrugCnt += d3999300003_Exists.Equals(0d) ? 0 : 1;
                             nDrugCnt += d3999300004_Exists.Equals(0d) ? 0 : 1;
 
-                            // At case end, 39993002 is raised only above four classes, so at least
-                            // five. The per-prescription check at 221 already fires at four.
-                            if (nDrugCnt > 4)
+                            // At case end, 39993002 is raised at four or more classes, the same
+                            // as the per-prescription check.
+                            if (nDrugCnt >= 4)
                             {
                                 tr_expert_jrnae_apit_rtn(sPrmTaskArr, ep, sSpecSeqNo, "ALL",
                                                     "A", 0,
@@ -159,10 +160,13 @@ namespace Torvero.BizCheckSpecial
 
                     tr_Expert_ge_get_from_end_date(sTask.sItem, ref sFromDate, ref sToDate);
 
-                    // Cases whose start date is before 20130101 end the whole method here, and the
-                    // re-sort at 571 is not reached.
+                    // Cases whose start date is before 20130101 are skipped as a whole.
                     if (TrFuncs.StrNCmp(sFromDate, "20130101", 8) < 0)
-                        return 0;
+                    {
+                        TrFuncs.StrNCpy(ref sSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                        cStatus = 'Y';
+                        goto NextTask;
+                    }
 
                     // All counters and dictionaries must be reset before the new case accumulates.
                     // Otherwise days and division codes would carry over from the previous case.
@@ -253,8 +257,8 @@ namespace Torvero.BizCheckSpecial
                         }
                         else
                         {
-                            // The per-prescription class count fires at four or more classes, one
-                            // fewer than the case-end check.
+                            // The per-prescription class count fires at four or more classes, the
+                            // same as the case-end check.
                             nDrugCnt = 0;
                             nDrugCnt += l111_3_Cnt.Equals(0L) ? 0 : 1;
                             nDrugCnt += l131_5_Cnt.Equals(0L) ? 0 : 1;
@@ -624,6 +628,7 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 // Tasks outside every list are only stepped over. They count toward no class.
+            NextTask:
                 fr++;
                 if (fr >= sPrmTaskArr.Length)
                 {
