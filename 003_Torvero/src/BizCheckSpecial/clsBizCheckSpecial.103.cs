@@ -110,14 +110,14 @@ namespace Torvero.BizCheckSpecial
 
                     // Lines with one of these codes must carry a quantity whose fractional part is
                     // exactly 0.5. For example, 1.5 passes, while 1.0 or 2.25 is marked 39994001.
-                    // The test is an exact double comparison, so values such as 0.3333 match only
-                    // when they are stored bit-for-bit.
+                    // The test is an exact double comparison; the 0.3333 and 0.6666 tests below
+                    // round the remainder to four places first.
                     if (s_task.sItem.dHwetu % 1 != 0.5)
                     {
                         this.tr_expert_jrnae_jojung_insert(s_task, "39994001", "B", "X");
                     }
                 }
-                else if (!((TrFuncs.StrNCmp(s_task.sItem.cDivCd, "643702350", 9) == 0 && (s_task.sItem.dHwetu % 1 == 0.3333 || s_task.sItem.dHwetu % 1 == 0.6666)) ||
+                else if (!((TrFuncs.StrNCmp(s_task.sItem.cDivCd, "643702350", 9) == 0 && (Math.Round(s_task.sItem.dHwetu % 1, 4) == 0.3333 || Math.Round(s_task.sItem.dHwetu % 1, 4) == 0.6666)) ||
                     ((TrFuncs.StrNCmp(s_task.sItem.cDivCd, "670301800", 9) == 0 ||
                       TrFuncs.StrNCmp(s_task.sItem.cDivCd, "657800350", 9) == 0 ||
                       TrFuncs.StrNCmp(s_task.sItem.cDivCd, "678000120", 9) == 0 ||
@@ -164,11 +164,12 @@ namespace Torvero.BizCheckSpecial
             S_TASK s_task;
             int i;
 
+            char cIpwonSkip = 'N';
             string sDivCd = string.Empty;
             string sSpecSeqNo = "".PadRight(5).ToString();
 
-            // The dictionary is never cleared per claim, so duplicates are matched across every
-            // claim checked under this rule.
+            // The dictionary is cleared at each new claim, so duplicates are matched only within
+            // one claim.
             System.Collections.Specialized.StringDictionary oData = new System.Collections.Specialized.StringDictionary();
 
             string sTemp = "";
@@ -192,15 +193,17 @@ namespace Torvero.BizCheckSpecial
                     }
                     else
                     {
-                        // The loop stops at the first claim whose clause class is '1'. Later rows
-                        // of this rule are not checked.
+                        // A claim whose clause class is '1' is not checked. Later claims of this
+                        // rule still are.
+                        cIpwonSkip = 'N';
                         if ('1' == this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo))
                         {
-                            break;
+                            cIpwonSkip = 'Y';
                         }
                     }
 
                     TrFuncs.StrNCpy(ref sSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
+                    oData.Clear();
                 }
 
                 // The key joins the first 8 characters of cMprscGrantNo with the first 4 of
@@ -208,7 +211,11 @@ namespace Torvero.BizCheckSpecial
                 // duplicate stents.
                 sTemp = TrFuncs.MidX(s_task.sItem.cMprscGrantNo, 1, 8) + TrFuncs.MidX(s_task.sItem.cMainCompnCd, 1, 4);
 
-                if (oData.ContainsKey(sTemp))
+                if ('Y' == cIpwonSkip)
+                {
+                    //pass
+                }
+                else if (oData.ContainsKey(sTemp))
                 {
                     sDivCd = oData[sTemp];
 
@@ -278,14 +285,19 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
+            i = 0;
+            s_task = sPrmTaskArr[i];
+
             do
             {
-                // rule_no stays empty and sSpecSeqNo is never updated, so this branch re-evaluates
-                // on every row. As a result, d_sunhaeng is reset on each row and holds only that
-                // row's lMdcnExecFreq.
+                // rule_no and sSpecSeqNo are updated when the group changes, so this branch runs
+                // once per claim. As a result, d_sunhaeng holds the claim's total lMdcnExecFreq.
                 if (TrFuncs.StrNCmp(s_task.cRuleNo, rule_no, 10) != 0 ||
                     TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, sSpecSeqNo, 5) != 0)
                 {
+                    TrFuncs.StrNCpy(ref sSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref rule_no, s_task.cRuleNo, 10);
+
                     d_sunhaeng = 0;
 
                     cIssuedReader = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
@@ -364,10 +376,12 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref rule_no, s_task.cRuleNo, 10);
 
                     d_exists = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "X", "Y");
+
+                    lSunhaeng = 0;
                 }
 
-                // lSunhaeng is never reset when the group changes, so the count of more than 3
-                // builds up across every claim under this rule.
+                // lSunhaeng is reset when the group changes, so the count of more than 3 applies
+                // to each claim on its own.
                 lSunhaeng = lSunhaeng + s_task.sItem.lMdcnExecFreq;
 
                 // Once the running total passes 3, every later row is flagged too. The adjustment
@@ -435,11 +449,13 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref rule_no, s_task.cRuleNo, 10);
 
-                    // Reaching a claim with clause class '1' ends the whole check, not just that
-                    // claim.
+                    lSunhaeng = 0;
+
+                    // A claim with clause class '1' counts no executions, so it is not flagged.
+                    // Later claims are still checked.
                     if ('1' == tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo))
                     {
-                        break;
+                        d_exists = 0;
                     }
                     else
                     {
@@ -449,7 +465,7 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 // Executions are counted only when a prior record exists for the group. The total
-                // is not reset between groups.
+                // is reset between groups.
                 if (d_exists > 0)
                 {
                     lSunhaeng = lSunhaeng + s_task.sItem.lMdcnExecFreq;
@@ -486,6 +502,7 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_4114110001(S_TASK[] sPrmTaskArr)
         {
             char cStatus = 'N';
+            char cSkip = 'N';
             S_TASK s_task;
             int i;
             int nScore = 0;
@@ -506,18 +523,19 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
 
-                    // Both a surgery on the claim and a clause class other than '2' end the entire
-                    // check at once, so the claims that follow are not examined.
+                    // Both a surgery on the claim and a clause class other than '2' skip this
+                    // claim. The claims that follow are still examined.
                     if (this.tr_expert_susul_exists(sSpecSeqNo, "") > 0)
                     {
-                        return 0;
+                        cSkip = 'Y';
                     }
                     else if (tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo) != '2')
                     {
-                        return 0;
+                        cSkip = 'Y';
                     }
                     else
                     {
+                        cSkip = 'N';
                         cStatus = tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "O", "X");
                     }
                 }
@@ -539,7 +557,7 @@ namespace Torvero.BizCheckSpecial
                         break;
                 }
 
-                if (cStatus == 'Y')
+                if (cSkip != 'Y' && cStatus == 'Y')
                 {
                     // The base rule 4114110001 records an adjustment, while other rule numbers
                     // sharing this check record only a message.
@@ -554,7 +572,7 @@ namespace Torvero.BizCheckSpecial
 
                 }
 
-                if (s_task.sItem.fDdMqtyExecFreq * nScore > 400)
+                if (cSkip != 'Y' && s_task.sItem.fDdMqtyExecFreq * nScore > 400)
                 {
                     tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -711,6 +729,7 @@ namespace Torvero.BizCheckSpecial
             string sSpecSeqNo = "".PadRight(5).ToString();
             double d_Result1 = 0;
             double d_Result2 = 0;
+            char cIpwonSkip = 'N';
 
             i = 0;
             s_task = sPrmTaskArr[i];
@@ -727,10 +746,11 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
 
-                    // A claim with clause class '1' ends the check for every remaining row.
+                    // A claim with clause class '1' is not checked. Later claims still are.
+                    cIpwonSkip = 'N';
                     if (tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo) == '1')
                     {
-                        return 0;
+                        cIpwonSkip = 'Y';
                     }
 
                     d_Result1 = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "X", "Y");
@@ -740,7 +760,7 @@ namespace Torvero.BizCheckSpecial
 
                 // Both prior records 0001 and 0002 must exist, and the line is flagged only when
                 // the claim has no type-3, course-B item outside task 41210200.
-                if (d_Result2 > 0 && d_Result1 > 0 && !exists_Yak_41210200(s_task.sItem.cSpecSeqNo))
+                if ('Y' != cIpwonSkip && d_Result2 > 0 && d_Result1 > 0 && !exists_Yak_41210200(s_task.sItem.cSpecSeqNo))
                 {
                     this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
