@@ -138,6 +138,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref hb_spec_seq_no, idx.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref hb_rule_no, idx.cRuleNo, 10);
+                    lMdcnExecCnt = 0;
                     cBonkv = this.tr_expert_special_fetch(idx, "MT002", "V015|V023|V081|V082|V083|V084|V087", false);
                     cSangExists1 = this.tr_expert_sang_exists_check(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "0001"), "I", "X");
                     cSangExists2 = this.tr_expert_sang_exists_check(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "0002"), "I", "X");
@@ -145,7 +146,7 @@ namespace Torvero.BizCheckSpecial
                     dSunhaeng2 = this.tr_expert_sunhaeng_exists(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "0002"), "X", "Y");
                     dSunhaeng3 = this.tr_expert_sunhaeng_exists(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "0003"), "X", "Y");
                 }
-                // This total keeps running from row to row and is compared with 3 below.
+                // This total keeps running from row to row within a statement and is compared with 3 below.
                 lMdcnExecCnt += idx.sItem.lMdcnExecFreq;
                 // Flag 01 needs all six lookups to miss. Otherwise flag 02 applies only when code
                 // 0002 matches, procedure 0001 exists and the running total is over 3, e.g. 2 + 2
@@ -610,6 +611,7 @@ namespace Torvero.BizCheckSpecial
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
                 {
                     TrFuncs.StrNCpy(ref hb_spec_seq_no, idx.sItem.cSpecSeqNo, 5);
+                    bPass = false;
                     dSunhaeng = this.tr_expert_sunhaeng_exists(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "0001"), "X", "Y");
                 }
                 // Picks the rule by the last two characters of the trimmed rule number. Each case
@@ -619,8 +621,8 @@ namespace Torvero.BizCheckSpecial
                     case "01":
                         if ((idx.sItem.fDdMqtyExecFreq > 3))
                         {
-                            // Once set, bPass is never cleared, so no later row gets flag 04 or
-                            // the notice.
+                            // Once set, bPass stays set until the next statement, so no later row
+                            // of this statement gets flag 04 or the notice.
                             bPass = true;
                             //■■■ Rule 변환
                             this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "02"), "B", "X");
