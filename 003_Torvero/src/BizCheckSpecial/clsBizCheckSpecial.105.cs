@@ -108,8 +108,8 @@ namespace Torvero.BizCheckSpecial
                 // are checked separately.
                 if (TrFuncs.StrNCmp(sTask.cRuleNo, sRuleNo, 10) != 0 || TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, sSpecSeqNo, 5) != 0 || TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo, sMprscGrantNo, 13) != 0)
                 {
-                    // fSumIltu is never reset at a group change, so it keeps adding across every
-                    // group of this rule, not per visit.
+                    // fSumIltu restarts at every group change, so it holds the total of the group
+                    // that just ended.
                     if (fCurDayFreq > 0 && (fCurDayFreq + fSumIltu) > iCurDay)
                         tr_expert_jrnae_apit_rtn(sPrmTaskArr, nGrpStartIdx, sSpecSeqNo, "ALL", "A", 	// 01 그룹내 해당되는 Task에 apit 메세지 생성   
                                 0.0, "42350101", "B", "X");
@@ -118,9 +118,10 @@ namespace Torvero.BizCheckSpecial
 
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sRuleNo, sTask.cRuleNo, 10);
-                    // sRuleNo is copied twice; sMprscGrantNo is never updated, so the grant-number
-                    // comparison above keeps seeing a change for any non-blank number.
-                    TrFuncs.StrNCpy(ref sRuleNo, sTask.cRuleNo, 10);
+                    // sMprscGrantNo is saved so the grant-number comparison above sees the group's
+                    // own prescription.
+                    TrFuncs.StrNCpy(ref sMprscGrantNo, sTask.sItem.cMprscGrantNo, 13);
+                    fSumIltu = 0.0;
 
                     nGrpStartIdx = nIdx;
                     iCurDay = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);
@@ -589,9 +590,10 @@ namespace Torvero.BizCheckSpecial
                     sAdapCnt = tr_expert_susul_exists(sSpecSeqNo, ""); // 수술건 존재 여부
                     cSangBueiChk = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     cJiangChk = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "I", "X");
+                    // fTotCurDay restarts at every visit/rule change, so the over-3 check below
+                    // uses the total of the current visit.
+                    fTotCurDay = 0.0;
                 }
-                // fTotCurDay is never reset, so the over-3 check below uses a total across every
-                // visit handled by this call.
                 fTotCurDay = fTotCurDay + sTask.sItem.lMdcnExecFreq;
                 if (cSangBueiChk != 'Y' && sAdapCnt == 0)
                 {
