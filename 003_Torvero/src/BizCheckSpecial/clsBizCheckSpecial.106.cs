@@ -58,7 +58,12 @@ namespace Torvero.BizCheckSpecial
                     sFrom_Ymd = tr_Expert_ge_get_from_end_date(tmpTask.sItem);
 
                     // Prior-use totals are loaded only when the clause class is '2'. Otherwise
-                    // they keep the values from the last group that loaded them, or 0.
+                    // they start at 0 for this group.
+                    dSum0240_2012 = 0;
+                    dSum0750_2012_1 = 0;
+                    dSum0211 = 0;
+                    dSum0213 = 0;
+                    sOldMprscGrantNo = "".PadRight(13);
                     if (cIpwonNewbornGubun == '2')
                     {
                         dSum0240_2012 = tr_expert_sunhaeng_exists(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0001", "X", "T");
@@ -91,8 +96,8 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
 
-                // With class '1', dSum0211 is reloaded whenever the 13-character prescription
-                // grant number changes, not only when the group changes. The first 8 characters of
+                // With class '1', dSum0211 is reloaded at each group change and whenever the
+                // 13-character prescription grant number changes. The first 8 characters of
                 // that number are passed to the fetch.
                 if ('1' == cIpwonNewbornGubun &&
                     TrFuncs.StrNCmp(tmpTask.sItem.cMprscGrantNo.PadRight(13, ' '), sOldMprscGrantNo, 13) != 0)
@@ -100,10 +105,12 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sOldMprscGrantNo, tmpTask.sItem.cMprscGrantNo, 13);
 
                     dSum0211 = tr_expert_sunhaeng_exists(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0003", "X", "T");
-                    // This assignment overwrites the value from the line above, so only the
-                    // tr_expert_precb_fetch result is used below.
-                    dSum0211 = tr_expert_precb_fetch(sPrmTaskArr, nTaskIdx, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0003", "X", "T"
-                        , TrFuncs.MidX(tmpTask.sItem.cMprscGrantNo, 1, 8));
+                    // When the prior total is 0, the tr_expert_precb_fetch result is used instead.
+                    if (dSum0211 == 0)
+                    {
+                        dSum0211 = tr_expert_precb_fetch(sPrmTaskArr, nTaskIdx, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0003", "X", "T"
+                            , TrFuncs.MidX(tmpTask.sItem.cMprscGrantNo, 1, 8));
+                    }
                 }
 
                 // A line without the required diagnosis is marked for adjustment and skips every
@@ -431,9 +438,9 @@ namespace Torvero.BizCheckSpecial
             nTaskIdx = 0;
             tmpTask = sPrmTaskArr[nTaskIdx];
 
-            // The patient's start date and resident number are taken once, for the spec sequence
-            // number of the first task after sorting. Every group in the walk uses this one
-            // patient. With no match, both stay empty.
+            // The patient's start date and resident number are taken for the spec sequence
+            // number of the first task after sorting, and looked up again for each new group.
+            // With no match, both stay empty.
             for (int i = 0; i < nSujinCnt; i++)
             {
                 if (0 == TrFuncs.StrNCmp(tmpTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5))
@@ -454,6 +461,18 @@ namespace Torvero.BizCheckSpecial
                     cSangExists_02 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0002", "I", "X");
                     cSangExists_03 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0003", "I", "X");
                     cSangExists_04 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0004", "I", "X");
+
+                    sIpwonDay = string.Empty;
+                    sJuminNo = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (0 == TrFuncs.StrNCmp(tmpTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5))
+                        {
+                            TrFuncs.StrNCpy(ref sIpwonDay, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref sJuminNo, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     // cIpwon_Gubun holds the result of tr_Expert_gc_get_sex, and nInwonDays holds
                     // the result of tr_Expert_gc_get_age.
@@ -994,6 +1013,7 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_4612000001(S_TASK[] sPrmTaskArr)
         {
             // These start as 'Y' but are always set in the first group before they are read.
+            char cIpwonSkip = 'N';
             char cSangExists_01 = 'Y';
             char cSangExists_02 = 'Y';
             double dSunsu = 0;
@@ -1024,11 +1044,12 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sOldSpecNo, tmpTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sOldRuleNo, tmpTask.cRuleNo, 10);
 
-                    // With class '1', the method returns at once. The current task and every later
-                    // task in this walk then get no check at all.
+                    // With class '1', the lines of this group get no check at all. Later groups
+                    // are still checked.
+                    cIpwonSkip = 'N';
                     if ('1' == tr_Expert_ge_clause_cls(tmpTask.sItem.cSpecSeqNo))
                     {//입원이면 검토 제외
-                        return 0;
+                        cIpwonSkip = 'Y';
                     }
                     sSANGR_0001 = TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0001";
                     // The result of this call is not kept.
@@ -1040,7 +1061,11 @@ namespace Torvero.BizCheckSpecial
 
                 // Missing both diagnoses gives code 01. Having only 0002 gives code 02. Having
                 // 0001 with a prior record gives only a message.
-                if ('Y' != cSangExists_01 && 'Y' != cSangExists_02)
+                if ('Y' == cIpwonSkip)
+                {
+                    // Inpatient lines are not reviewed.
+                }
+                else if ('Y' != cSangExists_01 && 'Y' != cSangExists_02)
                 {
                     tr_expert_jrnae_jojung_insert(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
