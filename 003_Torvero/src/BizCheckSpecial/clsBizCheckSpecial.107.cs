@@ -395,6 +395,7 @@ namespace Torvero.BizCheckSpecial
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+                sTask = sPrmTaskArr[nloop];
             }
 
             do
@@ -404,9 +405,9 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
-                    // fGdqty is fetched once per specimen. lttmqty, however, runs across all
-                    // specimens in the group.
+                    // fGdqty is fetched and lttmqty restarts once per specimen.
                     fGdqty = this.tr_expert_sunhaeng_exists(sTask, strWhichPassb, "X", "Y");
+                    lttmqty = 0;
                 }
 
                 lttmqty += sTask.sItem.lMdcnExecFreq;
@@ -468,19 +469,7 @@ namespace Torvero.BizCheckSpecial
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
-            }
-
-            // The diagnosis date and resident number are taken from the first s_Mynae entry that
-            // matches the first order's specimen. They are not refreshed when the specimen changes
-            // in the loop, so the age and date are those of the first specimen.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo,5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref sDiagToDate, s_Mynae[i].cDiagFrDt,8);
-                    TrFuncs.StrNCpy(ref sBirthToDate, s_Mynae[i].cPatJuminNo,13);
-                    break;
-                }
+                sTask = sPrmTaskArr[nloop];
             }
 
             do
@@ -489,6 +478,19 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    // The diagnosis date and resident number are taken from the first s_Mynae
+                    // entry that matches this statement, so the age and date are this statement's.
+                    sDiagToDate = string.Empty;
+                    sBirthToDate = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo,5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref sDiagToDate, s_Mynae[i].cDiagFrDt,8);
+                            TrFuncs.StrNCpy(ref sBirthToDate, s_Mynae[i].cPatJuminNo,13);
+                            break;
+                        }
+                    }
 
                     // 해당기간 내 PT/PTT 검사결과를 조회합니다.
                     fGd1 = this.tr_expert_sunhaeng_exists(sTask, strWhichPass_a, "X", "Y");
@@ -797,6 +799,7 @@ namespace Torvero.BizCheckSpecial
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+                sTask = sPrmTaskArr[nloop];
             }
 
             do
@@ -889,6 +892,7 @@ namespace Torvero.BizCheckSpecial
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+                sTask = sPrmTaskArr[nloop];
             }
 
             do
@@ -1005,6 +1009,7 @@ namespace Torvero.BizCheckSpecial
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+                sTask = sPrmTaskArr[nloop];
             }
 
             do
@@ -1084,6 +1089,7 @@ namespace Torvero.BizCheckSpecial
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+                sTask = sPrmTaskArr[nloop];
             }
 
             do
