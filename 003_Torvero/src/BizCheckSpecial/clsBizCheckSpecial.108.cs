@@ -22,9 +22,9 @@ namespace Torvero.BizCheckSpecial
 
             if (cIsSort == 'Y')
             {
-                // Sorting happens after s_Task has already been copied from element 0. That first
-                // iteration uses the pre-sort first task.
+                // s_Task is read again after sorting, because element 0 may now hold another task.
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             // Runs until the array ends or the first 10 characters of cRuleNo stop matching
@@ -148,6 +148,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -239,6 +240,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -287,9 +289,12 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
 
-                // Runs for every line whatever the branches above decided, so each line gets the
-                // suffix-01 message.
-                this.tr_expert_jrnae_msg(s_Task, sAccuRuleNo1, "N", '1');
+                else
+                {
+                    // Runs for lines not handled by the branches above, so each such line gets the
+                    // suffix-01 message.
+                    this.tr_expert_jrnae_msg(s_Task, sAccuRuleNo1, "N", '1');
+                }
                 nCnt = nCnt + 1;
 
                 if (nCnt >= sPrmTaskArr.Length)
@@ -328,6 +333,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -397,6 +403,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             // Diagnosis date and ID come only from the claim of the first task. Later claims in
@@ -484,6 +491,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -570,6 +578,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -658,6 +667,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -726,6 +736,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -793,17 +804,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            }
-
-            //청구정보로부터 진단일과 주민번호를 등록한다.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref sDiagDt, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref sPatID, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -812,6 +813,18 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, sPresSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sPresSeqNo, s_Task.sItem.cSpecSeqNo, 5);
+                    //청구정보로부터 진단일과 주민번호를 등록한다.
+                    sDiagDt = string.Empty;
+                    sPatID = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref sDiagDt, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref sPatID, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     //독세핀교 존재여부확인
                     cYN1 = this.tr_expert_sang_exists_check(s_Task, sSangRuleNo1, "I", "X");
@@ -895,6 +908,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -970,17 +984,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            }
-
-            //청구정보로부터 진단일과 주민번호를 등록한다.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref sDiagDt, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref sPatID, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -989,6 +993,18 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, sPresSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sPresSeqNo, s_Task.sItem.cSpecSeqNo, 5);
+                    //청구정보로부터 진단일과 주민번호를 등록한다.
+                    sDiagDt = string.Empty;
+                    sPatID = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref sDiagDt, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref sPatID, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     cYN1 = this.tr_expert_sang_exists_check(s_Task, sSangRuleNo_LentusBijecta, "I", "X");
                     nAge = tr_Expert_gc_get_age(sDiagDt, sPatID);
                 }
@@ -1078,16 +1094,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            }
-
-            //청구정보로부터 진단일을 등록한다.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref sDiagDt, s_Mynae[i].cDiagFrDt, 8);
-                    break;
-                }
+                s_Task = sPrmTaskArr[nCnt];
             }
 
             do
@@ -1096,6 +1103,16 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, sPresSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sPresSeqNo, s_Task.sItem.cSpecSeqNo, 5);
+                    //청구정보로부터 진단일을 등록한다.
+                    sDiagDt = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref sDiagDt, s_Mynae[i].cDiagFrDt, 8);
+                            break;
+                        }
+                    }
 
                     //렌터스비예타 존재여부확인
                     cYN1 = this.tr_expert_sang_exists_check(s_Task, sSangRuleNo_LentusBijecta, "I", "X");
