@@ -30,10 +30,10 @@ namespace Torvero.BizCheckSpecial
 			System.Collections.ArrayList vecIpInlay  =  new System.Collections.ArrayList();
 
 			//1주 검출
-			int[] iWeekDay = new int[31] ;
-			int[] iWeekVal = new int[31] ;
-			string[] iWeekKey = new string[31] ;
-			for(int i=0; i<31; ++i)
+			int[] iWeekDay = new int[Math.Max(31, sPrmTaskArr.Length)] ;
+			int[] iWeekVal = new int[Math.Max(31, sPrmTaskArr.Length)] ;
+			string[] iWeekKey = new string[Math.Max(31, sPrmTaskArr.Length)] ;
+			for(int i=0; i<iWeekKey.Length; ++i)
 			{
 				iWeekDay[i] = 0;
 				iWeekVal[i] = 0;
@@ -57,6 +57,9 @@ namespace Torvero.BizCheckSpecial
 			// titles come from the pre-sort first task.
 			if (cIsSort == 'Y') tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
+			nI = 0;
+			swkTask = sPrmTaskArr[nI];
+
 			do
 			{
 				// Diagnosis and duration lookups run once per specimen sequence number; rows with
@@ -76,9 +79,8 @@ namespace Torvero.BizCheckSpecial
 					dDayTot = tr_expert_sunhaeng_exists(swkTask, strCodeName, "X", "Y");
 					dDayTot2 = tr_expert_sunhaeng_exists(swkTask, strRuleSun2, "X", "Y");
 
-					// nCnt grows by one per new sequence number and indexes a 31-slot array, so a
-					// group with more than 31 distinct sequence numbers throws
-					// IndexOutOfRangeException.
+					// nCnt grows by one per new sequence number; the arrays have a slot for every
+					// task, so more than 31 distinct sequence numbers still fit.
 					TrFuncs.StrNCpy(ref iWeekKey[nCnt++], strOneRow, 5);
 					// Slot 0 carries the count of keys filled so far and slot 1 is passed as 2 to
 					// the week check.
@@ -162,9 +164,8 @@ namespace Torvero.BizCheckSpecial
 			nI = 0;
 			swkTask = sPrmTaskArr[nI];
 
-			// Start date and resident number come only from the first task's sequence number and
-			// are reused for every patient in the group, so all ages computed below derive from
-			// that one patient.
+			// Start date and resident number are first taken from the first task's sequence number
+			// and are looked up again below for each new sequence number.
 			for(int nJ=0; nJ<nSujinCnt; ++nJ)
 			{
 				if (TrFuncs.StrNCmp(swkTask.sItem.cSpecSeqNo, s_Mynae[nJ].cSpecSeqNo, 5) == 0)
@@ -184,8 +185,17 @@ namespace Torvero.BizCheckSpecial
 				if (TrFuncs.StrNCmp(swkTask.sItem.cSpecSeqNo, strOneRow, 5) != 0)
 				{
 					TrFuncs.StrNCpy(ref strOneRow, swkTask.sItem.cSpecSeqNo, 5);			
-					// Age is recomputed on each new sequence number but from the same start date
-					// and resident number found above.
+					// Age is recomputed on each new sequence number from that patient's start date
+					// and resident number.
+					for(int nJ=0; nJ<nSujinCnt; ++nJ)
+					{
+						if (TrFuncs.StrNCmp(swkTask.sItem.cSpecSeqNo, s_Mynae[nJ].cSpecSeqNo, 5) == 0)
+						{
+							TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[nJ].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[nJ].cPatJuminNo, 13);
+							break;
+						}
+					}
 					nAge = tr_Expert_gc_get_age(strDiagFrDt, strJuminNo);
 					
 				}
@@ -251,6 +261,7 @@ namespace Torvero.BizCheckSpecial
 
 					// 상병-주상병
 					cIpwon = tr_expert_sang_exists_check(swkTask, TrFuncs.MidX(swkTask.cRuleNo, 1, 6) + "0001", "I", "X");
+					nJoHoCnt = 0;
 					// 약제별투여일수합 (A04)
 					dHwetu = tr_expert_sunhaeng_exists (swkTask, TrFuncs.MidX(swkTask.cRuleNo, 1, 6) + "0001", "X", "Y");
 					// 약제별투여일수합 (A10)
@@ -404,6 +415,7 @@ namespace Torvero.BizCheckSpecial
 					// Clause and age are taken once per sequence number.
 					cClause = tr_Expert_ge_clause_cls(swkTask.sItem.cSpecSeqNo);
 					nAge    = tr_Expert_gc_get_age(swkTask);
+					dDays   = 0;
 				}
 				
 				// 조회일수합 累
@@ -936,6 +948,7 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref strOneRow, swkTask.sItem.cSpecSeqNo, 5);
 					TrFuncs.StrNCpy(ref strRulePrev, swkTask.cRuleNo, 10);
 
+					nDayTot = 0;
 					// 상병-주상병
 					cIpwon   = tr_expert_sang_exists_check(swkTask, TrFuncs.MidX(swkTask.cRuleNo, 1, 6) + "0001", "I", "X");
 					// 상병-부상병
@@ -1002,6 +1015,7 @@ namespace Torvero.BizCheckSpecial
 				if (TrFuncs.StrNCmp(swkTask.sItem.cSpecSeqNo, strOneRow, 5) != 0 ||
 					 TrFuncs.StrNCmp(swkTask.cRuleNo, strRulePrev, 10) != 0)
 				{
+					nDayTot = 0;
 					TrFuncs.StrNCpy(ref strOneRow, swkTask.sItem.cSpecSeqNo, 5);
 					TrFuncs.StrNCpy(ref strRulePrev, swkTask.cRuleNo, 10);
 
