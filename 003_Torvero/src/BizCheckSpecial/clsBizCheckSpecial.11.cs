@@ -236,34 +236,34 @@ namespace Torvero.BizCheckSpecial
                                     {
                                         if (TrFuncs.StrNCmp(cPrecId, CONST_LEN_JUSA1, 8) != 0 && TrFuncs.StrNCmp(cPrecId, CONST_LEN_JUSA2, 8) != 0)
                                         {
-                                            a += (this.precb[i].sItem.fDdMqtyExecFreq * this.precb[i].sItem.lMdcnExecFreq);
+                                            a += (s.sItem.fDdMqtyExecFreq * s.sItem.lMdcnExecFreq);
                                         }
                                         else
                                         {
-                                            a += (Math.Ceiling(this.precb[i].sItem.fDdMqtyExecFreq) * this.precb[i].sItem.lMdcnExecFreq);
+                                            a += (Math.Ceiling(s.sItem.fDdMqtyExecFreq) * s.sItem.lMdcnExecFreq);
                                         }
 
                                     }
                                     break;
                                 case 'T':/* 처치료 전용 */
-                                    a += this.precb[i].sItem.lMdcnExecFreq;
+                                    a += s.sItem.lMdcnExecFreq;
                                     break;
                                 case 'D':/* 투약용량 */
-                                    a += this.precb[i].sItem.fDdMqtyExecFreq;
+                                    a += s.sItem.fDdMqtyExecFreq;
                                     break;
                                 case 'F':/* 수행 보험 구분 */
-                                    if (!dicHash.ContainsKey(this.precb[i].sItem.cDivCd.Trim()))
+                                    if (!dicHash.ContainsKey(s.sItem.cDivCd.Trim()))
                                     {
                                         a = a + 1;
-                                        dicHash.Add(this.precb[i].sItem.cDivCd.Trim(), string.Empty);
+                                        dicHash.Add(s.sItem.cDivCd.Trim(), string.Empty);
                                     }
                                     break;
 
                                 case 'S':
-                                    if (!dicHash.ContainsKey(TrFuncs.MidX(this.precb[i].sItem.cMainCompnCd, 1, 4)))
+                                    if (!dicHash.ContainsKey(TrFuncs.MidX(s.sItem.cMainCompnCd, 1, 4)))
                                     {
                                         a = a + 1;
-                                        dicHash.Add(TrFuncs.MidX(this.precb[i].sItem.cMainCompnCd, 1, 4), string.Empty);
+                                        dicHash.Add(TrFuncs.MidX(s.sItem.cMainCompnCd, 1, 4), string.Empty);
                                     }
 
                                     break;
@@ -417,47 +417,47 @@ namespace Torvero.BizCheckSpecial
                                         if (TrFuncs.StrNCmp(cPrecId, CONST_LEN_JUSA1, 8) != 0 && TrFuncs.StrNCmp(cPrecId, CONST_LEN_JUSA2, 8) != 0)
                                         {
                                             a = a
-                                                + (this.precb[i].sItem.fDdMqtyExecFreq * this.precb[i].sItem.lMdcnExecFreq);
+                                                + (s.sItem.fDdMqtyExecFreq * s.sItem.lMdcnExecFreq);
                                         }
                                         else
                                         {
                                             a = a
-                                                + (Math.Ceiling(this.precb[i].sItem.fDdMqtyExecFreq) * this.precb[i].sItem.lMdcnExecFreq);
+                                                + (Math.Ceiling(s.sItem.fDdMqtyExecFreq) * s.sItem.lMdcnExecFreq);
                                         }
 
                                     }
                                     break;
                                 case 'T':/* 처치료 전용 */
-                                    a = a + this.precb[i].sItem.lMdcnExecFreq;
+                                    a = a + s.sItem.lMdcnExecFreq;
                                     break;
                                 case 'D':/* 투약용량 */
-                                    a = a + this.precb[i].sItem.fDdMqtyExecFreq;
+                                    a = a + s.sItem.fDdMqtyExecFreq;
                                     break;
                                 case 'C':/* 수행보험구분 과거에 이미 수행한 보험구분 (예전에 S)*/
-                                    if (sPrmTaskArr[n].sItem.cDivCd != this.precb[i].sItem.cDivCd)
+                                    if (sPrmTaskArr[iPrmTaskArr].sItem.cDivCd != s.sItem.cDivCd)
                                     {
                                         a = a + 1;
                                     }
                                     break;
                                 case 'F':/*cDivCd based */
-                                    if (!dicHash.ContainsKey(this.precb[i].sItem.cDivCd.Trim()))
+                                    if (!dicHash.ContainsKey(s.sItem.cDivCd.Trim()))
                                     {
                                         a = a + 1;
-                                        dicHash.Add(this.precb[i].sItem.cDivCd.Trim(), string.Empty);
+                                        dicHash.Add(s.sItem.cDivCd.Trim(), string.Empty);
                                     }
                                     break;
                                 case 'S':/* 수행보험 구분  */
-                                    if (!dicHash.ContainsKey(TrFuncs.MidX(this.precb[i].sItem.cMainCompnCd, 1, 4)))
+                                    if (!dicHash.ContainsKey(TrFuncs.MidX(s.sItem.cMainCompnCd, 1, 4)))
                                     {
                                         a = a + 1;
-                                        dicHash.Add(TrFuncs.MidX(this.precb[i].sItem.cMainCompnCd, 1, 4), string.Empty);
+                                        dicHash.Add(TrFuncs.MidX(s.sItem.cMainCompnCd, 1, 4), string.Empty);
                                     }
                                     break;
 
                                 case 'H':/*		행위코드의 지속성처리, 약제 개수	*/
-                                    if (TrFuncs.StrNCmp(sPrmTaskArr[n].sItem.cMainCompnCd, this.precb[i].sItem.cMainCompnCd, 4) == 0)
+                                    if (TrFuncs.StrNCmp(sPrmTaskArr[iPrmTaskArr].sItem.cMainCompnCd, s.sItem.cMainCompnCd, 4) == 0)
                                     {
-                                        a = this.precb[i].sItem.lMdcnExecFreq;
+                                        a = s.sItem.lMdcnExecFreq;
                                     }
                                     break;
 
