@@ -282,22 +282,6 @@ namespace Torvero.BizCheckSpecial
 
             i = 0;
             sTask = sPrmTaskArr[i];
-            // Start date and resident number come from the first s_Mynae entry whose spec matches
-            // the first task only; later tasks with other specs reuse these values.
-            for (int j = 0; j < nSujinCnt; j++)
-            {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
-                {
-                    // 구버전에서 sDiagFr_dt 요양개시일
-                    TrFuncs.StrNCpy(ref strFromDate, s_Mynae[j].cDiagFrDt, 8);
-
-                    // 구버전에서 sPatJuminNo 환자주민번호 
-                    TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[j].cPatJuminNo, 13);
-
-                    break;
-                }
-            }
-
             do
             {
                 // 구양식에서 Seq에 해당하던 것
@@ -305,11 +289,27 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref strSpecCd, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strRuleNo, sTask.cRuleNo, 10);
+                    // Start date and resident number come from the first s_Mynae entry whose spec
+                    // matches this group's task.
+                    strFromDate = string.Empty;
+                    strJuminNo = string.Empty;
+                    for (int j = 0; j < nSujinCnt; j++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
+                        {
+                            // 구버전에서 sDiagFr_dt 요양개시일
+                            TrFuncs.StrNCpy(ref strFromDate, s_Mynae[j].cDiagFrDt, 8);
+
+                            // 구버전에서 sPatJuminNo 환자주민번호 
+                            TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[j].cPatJuminNo, 13);
+
+                            break;
+                        }
+                    }
 
                     cSangExists = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
 
-                    // The age is recomputed per group but always from the same date and resident
-                    // number read before the loop.
+                    // The age is recomputed per group from the date and resident number read above.
                     nAge = tr_Expert_gc_get_age(strFromDate, strJuminNo);           //환자나이
                 }
 
@@ -384,10 +384,11 @@ namespace Torvero.BizCheckSpecial
 
                     gv_check_011 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     gv_check_021 = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
+                    gv_Unit_Qty = 0;
                 }
 
-                // gv_Unit_Qty counts executions across every task in the call and is never reset
-                // per spec, so the limit of 28 applies to the running total.
+                // gv_Unit_Qty counts executions of the current spec, so the limit of 28 applies
+                // to each spec's running total.
                 gv_Unit_Qty += sTask.sItem.lMdcnExecFreq;                          //'보조항목 회   
 
 
@@ -489,6 +490,7 @@ namespace Torvero.BizCheckSpecial
                     // the whole group.
                     dSunCount = 0;
                     k = i;
+                    TrFuncs.StrNCpy(ref RuleSpec_cd, sTask.sItem.cSpecSeqNo, 5);
                     iInOut_Count = (int)tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);
                     cSangCount = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     dSunCount = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "T");
