@@ -272,9 +272,9 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTaskTemp = sPrmTaskArr[i];
 
-            // Only the first task's sequence number is looked up, once, before the loop. Later
-            // claim groups call tr_Expert_gc_get_age again but with the same date and resident
-            // number. If no entry matches, both strings stay empty.
+            // The first task's sequence number is looked up before the loop, and each new claim
+            // group looks up its own date and resident number again before tr_Expert_gc_get_age.
+            // If no entry matches, both strings stay empty.
             for (int cnt = 0; cnt < nSujinCnt; cnt++)
             {
                 if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, s_Mynae[cnt].cSpecSeqNo, 5) == 0)
@@ -290,6 +290,17 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, strPrevSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strPrevSeqNo, sTaskTemp.sItem.cSpecSeqNo, 5);
+                    strDiagFrDt = string.Empty;
+                    strPatJuminNo = string.Empty;
+                    for (int cnt = 0; cnt < nSujinCnt; cnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, s_Mynae[cnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[cnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[cnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     nAge = tr_Expert_gc_get_age(strDiagFrDt, strPatJuminNo);
                     fSunBi = tr_expert_sunhaeng_exists(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "X", "Y");
                 }
@@ -420,10 +431,10 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref strPrevSeqNo, sTaskTemp.sItem.cSpecSeqNo, 5);
                     cWholeBodyYn = tr_Expert_ge_clause_cls(sTaskTemp.sItem.cSpecSeqNo);
+                    lDdSum = 0;
                 }
 
-                // lDdSum is never reset in this method. It keeps growing across every claim group
-                // for the whole rule run.
+                // lDdSum is reset at the start of each claim group.
                 lDdSum += sTaskTemp.sItem.lMdcnExecFreq;
 
                 if (sTaskTemp.sItem.fDdMqtyExecFreq > 2)
@@ -478,7 +489,7 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTaskTemp = sPrmTaskArr[i];
 
-            // As in the age rule above, only the first task's claim supplies the date and resident
+            // As in the age rule above, each claim group supplies its own date and resident
             // number used for the age.
             for (int cnt = 0; cnt < nSujinCnt; cnt++)
             {
@@ -498,6 +509,17 @@ namespace Torvero.BizCheckSpecial
                     cWholeBodyYn = tr_Expert_ge_clause_cls(sTaskTemp.sItem.cSpecSeqNo);
                     cCompn1004 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "I", "X");
                     cCompn1005 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0002", "I", "X");
+                    strDiagFrDt = string.Empty;
+                    strPatJuminNo = string.Empty;
+                    for (int cnt = 0; cnt < nSujinCnt; cnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, s_Mynae[cnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[cnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[cnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     nAge = tr_Expert_gc_get_age(strDiagFrDt, strPatJuminNo);
                 }
 
@@ -795,6 +817,7 @@ namespace Torvero.BizCheckSpecial
             int i;
             char cCompn1008 = 'N';   // variable cCompn1008
             char cCompn1009 = 'N';   // variable cCompn1009
+            double fSunFreq = 0;
             string strPrevSeqNo = "".PadRight(5);
             string strPrevGcId = "".PadRight(13);
 
@@ -813,19 +836,16 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, strPrevSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strPrevSeqNo, sTaskTemp.sItem.cSpecSeqNo, 5);
-                    if (tr_expert_sunhaeng_exists(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "X", "Y") > 0)
-                    {
-                        return 0;
-                    }
+                    fSunFreq = tr_expert_sunhaeng_exists(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "X", "Y");
                     cCompn1008 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "I", "X");
                     cCompn1009 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0002", "I", "X");
                 }
 
-                if (cCompn1008 != 'Y' && cCompn1009 != 'Y')
+                if (fSunFreq == 0 && cCompn1008 != 'Y' && cCompn1009 != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
-                else if (cCompn1008 == 'Y')
+                else if (fSunFreq == 0 && cCompn1008 == 'Y')
                 {
                     tr_expert_jrnae_msg(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
@@ -1015,9 +1035,10 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPrevRuleNum, sTaskTemp.cRuleNo, 10);
                     cCompn1001 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "I", "X");
                     cCompn1002 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0002", "I", "X");
+                    lPersonalDaySum = 0;
                 }
 
-                // lPersonalDaySum is never reset, so it runs across every claim and rule group.
+                // lPersonalDaySum is reset at the start of each claim and rule group.
                 // Above 2 with the first diagnosis gives "02". Having neither diagnosis gives
                 // CONST_STR_PREC_01.
                 lPersonalDaySum += sTaskTemp.sItem.lMdcnExecFreq;
