@@ -611,6 +611,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cRuleNo, sTask.cRuleNo, 10);
                     nAge = tr_Expert_gc_get_age(sTask);
                     nCycle = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);
+                    lItemAccFreq = 0;
                     cIsSang1 = tr_expert_sang_exists_check(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     dItemHwetu = tr_expert_sunhaeng_exists(sTask,
