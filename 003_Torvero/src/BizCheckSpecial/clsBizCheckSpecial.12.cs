@@ -602,7 +602,7 @@ namespace Torvero.BizCheckSpecial
 			{
 				if(TrFuncs.StrNCmp(s_JRNAE[i].cSpecSeqNo, cSeqNo, 5) == 0)
 				{
-					if(TrFuncs.MidX(s_JRNAE[i].cSpecClauseCd, 1, 2).CompareTo("06") != 0 || 
+					if(TrFuncs.MidX(s_JRNAE[i].cSpecClauseCd, 1, 2).CompareTo("06") != 0 && 
 						TrFuncs.MidX(s_JRNAE[i].cSpecClauseCd, 1, 2).CompareTo("08") != 0)
 					{
 						//약
