@@ -29,7 +29,7 @@ namespace Torvero.BizCheckSpecial
 				if (!string.IsNullOrWhiteSpace(sTask_Ilyun_Num))
 				{
 					lTask = TrFuncs.StrToLong(sTask_Ilyun_Num, true);
-					S_TASK[] d_processTask = new S_TASK[sPrmTask.Length];
+					S_TASK[] d_processTask = new S_TASK[sPrmTask.Length + nTask_DasangACnt];
 					cIsSort = 'N';
 
 					nTaskCnt = 0;
@@ -239,7 +239,7 @@ namespace Torvero.BizCheckSpecial
 
 		/// <summary>
 		/// With cGubn '1', the result is the number of distinct holiday detail dates, compared on
-		/// their first 5 characters. With any other value, the result is the number of distinct
+		/// their full 8 characters. With any other value, the result is the number of distinct
 		/// department and date pairs that fall on a holiday. iPrmHoliSum then gets, for each
 		/// department, the holidays from that department's earliest date to the end of treatment.
 		/// The result is -1 when no statement matches.
@@ -276,14 +276,14 @@ namespace Torvero.BizCheckSpecial
 					{
 						for (z = 0; z < iHoliCnt; z++)
 						{
-							if (TrFuncs.StrNCmp(sDate[z], s_SANG[x].cDiagFrDt, 5) == 0)
+							if (TrFuncs.StrNCmp(sDate[z], s_SANG[x].cDiagFrDt, 8) == 0)
 								break;
 						}
 
 						if (z == iHoliCnt)
 						{
 							TrFuncs.StrNCpy(ref sDate[iHoliCnt],
-								s_SANG[x].cDiagFrDt, 5);
+								s_SANG[x].cDiagFrDt, 8);
 							iHoliCnt++;
 						}
 					}
@@ -403,10 +403,6 @@ namespace Torvero.BizCheckSpecial
 					{
 						icnt++;
 					}
-
-					// The loop stops at the first holiday key earlier than the start date.
-					if (TrFuncs.StrToInt(sKey) < iDiagFrDt)
-						break;
 				}
 			}
 			else
@@ -427,15 +423,8 @@ namespace Torvero.BizCheckSpecial
 
 							foreach (string sKey in arHoliday.Keys)
 							{
-								// Keys from other months (first 4 characters compared) end the
-								// scan once a count or the flag has been set.
 								if (TrFuncs.StrNCmp(ctmp, sKey, 4) != 0 && icnt == 0 && iCheckDay == 0)
 									iCheckDay = -1;
-
-								if(TrFuncs.StrNCmp(ctmp, sKey, 4) != 0 && (icnt != 0 || iCheckDay != 0))
-								{
-									break;
-								}
 
 								if (z + 1 + n == TrFuncs.StrToInt(sKey))
 								{
@@ -876,7 +865,7 @@ namespace Torvero.BizCheckSpecial
 					if (sZeroOne.IndexOf(dtJdrss.Rows[x]["cDsbjtCd"].ToString()) == -1 &&
 						TrFuncs.StrToLong(dtJdrss.Rows[x]["lSDrCnt"].ToString()) > 0)
 					{
-						TrFuncs.StrCat(ref sZeroOne, CONST_STR_PREC_01);
+						TrFuncs.StrCat(ref sZeroOne, dtJdrss.Rows[x]["cDsbjtCd"].ToString());
 						TrFuncs.StrCat(ref sZeroOne, "|");
 						iClinicalCount++;
 					}
@@ -956,6 +945,7 @@ namespace Torvero.BizCheckSpecial
 						TrFuncs.StrNCpy(ref cDiagToDt, s_Mynae[y].cDiagToDt, 8);
 					}
 
+					iRet = 0;
 					if (iDept == TrFuncs.StrToInt(dtJdrss.Rows[x]["cDsbjtCd"].ToString()))
 					{
 						iRet = TrFuncs.StrToInt(dtJdrss.Rows[x]["lSDrCnt"].ToString());
