@@ -259,7 +259,7 @@ namespace Torvero.BizCheckSpecial
                         }
                         else
                         {
-                            gsa_apit[k].l_amt = gsa_apit[k].l_admt_amt;
+                            gsa_apit[k].l_amt = k > 0 ? gsa_apit[k - 1].l_admt_amt : clJojLog[j].cAmt;
                         }
 
                         gsa_apit[k].c_i_ii_type = clJojLog[j].cIIiType;
