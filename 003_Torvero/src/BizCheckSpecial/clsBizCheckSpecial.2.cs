@@ -392,7 +392,7 @@ namespace Torvero.BizCheckSpecial
                 cntMynae++;
             }
 
-            nErr_Code = 0;
+            if (nErr_Code != 0) { return 1; }
 
             // The keys are grant number + sequence number + line number, so each claim line is
             // kept once across both logs; adjustment entries are added first, so a message on the
