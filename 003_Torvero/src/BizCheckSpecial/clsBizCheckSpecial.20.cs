@@ -128,8 +128,6 @@ namespace Torvero.BizCheckSpecial
             // what the task step counted.
             FI = 0;
 
-            sPrmItmt.cPrecId = new System.Collections.Specialized.StringDictionary();
-
             tr_expert_prec_hardcoding_sharing(sPrmItmt, ref FI);
 
             // The PREC hardcoding is also read back from cTaskId, not from a separate field.
@@ -145,7 +143,7 @@ namespace Torvero.BizCheckSpecial
                 aprec[nTask_SunhaengRCnt].cRuleNo = temp;
                 aprec[nTask_SunhaengRCnt].sItem = sPrmItmt;
 
-                sPrmItmt.cPrecId.Add(temp, "");
+                sPrmItmt.cPrecId[temp] = "";
 
                 nTask_SunhaengRCnt++;
             }
