@@ -922,10 +922,10 @@ namespace Torvero.BizCheckSpecial
                                                 // The new code keeps the first 5 characters of
                                                 // cDivCd, puts '0' at position 5, then appends 2
                                                 // characters taken from cDivCd starting at MidX
-                                                // position 6.
+                                                // position 7.
                                                 TrFuncs.StrNCpy(ref day, taskRec.sItem.cDivCd, 5);
                                                 TrFuncs.StrCat(ref day, "0");
-                                                TrFuncs.StrNCat(ref day, TrFuncs.MidX(taskRec.sItem.cDivCd, 6),2);
+                                                TrFuncs.StrNCat(ref day, TrFuncs.MidX(taskRec.sItem.cDivCd, 7),2);
                                                 tr_Expert_lm_alpha_apit_b1b2(taskRec, iRemainCnt,"01010103", day,cClsInout , cSanCd, date1);
                                             }
                                             else
