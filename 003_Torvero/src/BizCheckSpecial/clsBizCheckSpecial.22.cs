@@ -63,6 +63,7 @@ namespace Torvero.BizCheckSpecial
                 // to act.
                 k = i;
 
+                nTotFreq = 0;
                 nJung = 0;
                 nBa = 0;
                 nDo = 0;
@@ -158,8 +159,8 @@ namespace Torvero.BizCheckSpecial
                         }
                     }
 
-                    // nTotFreq is never reset, neither per group nor per kind, so it accumulates
-                    // across the entire rule run and is compared with each group's nAge.
+                    // nTotFreq is reset per group but not per kind, so it holds the group's total
+                    // and is compared with that group's nAge.
                     nTotFreq += (int)sWkTask.sItem.lMdcnExecFreq;
 
                     i++;
