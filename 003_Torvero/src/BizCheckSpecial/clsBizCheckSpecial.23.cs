@@ -201,9 +201,8 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 row_target = row_target + 1;
-                if (row_target >= sPrmTaskArr.Length) break;
-
-                s_task_target = sPrmTaskArr[row_target];
+                if (row_target >= sPrmTaskArr.Length) s_task_target = new S_TASK();
+                else s_task_target = sPrmTaskArr[row_target];
             }
            
             return 0;
@@ -317,7 +316,7 @@ namespace Torvero.BizCheckSpecial
                             RegStr = RegStr + strTemp;
                             // The group's "/"-separated register values are counted in pairs. For
                             // example, "a/b/c/d" splits into 4 parts, and 4 / 2 - 1 adds 1 to
-                            // crd_sang1_cnt. The count adds up across groups and is never reset.
+                            // crd_sang1_cnt.
                             crd_sang1_cnt = crd_sang1_cnt + (RegStr.Split("/".ToCharArray()).Length / 2 - 1);
                         }
                         // For hospital types '2' and '3' with fewer than 2 departments, the day
@@ -380,6 +379,8 @@ namespace Torvero.BizCheckSpecial
 
                     i++;
                     day_cnt = 0;
+                    crd_sang1_cnt = 0;
+                    RegStr = String.Empty;
 
                     ijang = tr_expert_get_hosp_type(s_task_target);
                     sang1 = tr_expert_get_hosp_dept(s_task_target);
@@ -540,6 +541,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_task_target.sItem.cSpecSeqNo, sPrior_Sang, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sPrior_Sang, s_task_target.sItem.cSpecSeqNo, 5);         // 병상.
+                    s_task_prior = s_task_target; row_prior = row_target;
 
                     // Rule codes are formed from the first 6 characters of the row's rule number
                     // plus a 4-digit suffix. Flag 5 uses search type "B" and the others use "I".
@@ -828,9 +830,9 @@ namespace Torvero.BizCheckSpecial
 
                         if (nOneIcheon == 0)
                         {   // 체계적 방지
-                            // This is the numeric difference of two yyyymmdd values plus one. For
-                            // example, 20240305 - 20240301 + 1 = 5.
-                            diff_Day = (int)(TrFuncs.StrToLong(sOut1Ymd) - TrFuncs.StrToLong(sOut2Ymd) + 1);
+                            // This is the calendar day count between two yyyymmdd values, both
+                            // included. For example, 20240301 to 20240305 gives 5.
+                            diff_Day = TrFuncs.GetDayCnt(sOut2Ymd, sOut1Ymd);
                             this.tr_expert_jinryokwa_deptdate(s_task_target, "01|02|03|11|23", ref sOutEtYmd, 2);
                         }
 
@@ -844,7 +846,7 @@ namespace Torvero.BizCheckSpecial
                 if (s_task_target.sItem.fDdMqtyExecFreq * s_task_target.sItem.lMdcnExecFreq > 0)
                 {
                     if (nAgeCnt == 0 && n_gyemsa_cnt == 0 && y_gyemsa_cnt == 0)
-                        this.tr_expert_jrnae_jojung_insert(s_task_prior, "01060105", "B", "X");   // 부적정한 시술
+                        this.tr_expert_jrnae_jojung_insert(s_task_target, "01060105", "B", "X");   // 부적정한 시술
                     sAmt_Trt += s_task_target.sItem.lMdcnExecFreq * s_task_target.sItem.fDdMqtyExecFreq;
                 }
 
