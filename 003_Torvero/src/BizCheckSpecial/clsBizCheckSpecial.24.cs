@@ -62,7 +62,7 @@ namespace Torvero.BizCheckSpecial
                     }
                     else if (TrFuncs.StrNCmp(s_SANG[j].cDsbjtCd, CONST_STR_PREC_01, 2) == 0 || TrFuncs.StrNCmp(s_SANG[j].cDsbjtCd, "03", 2) == 0)
                     {
-                        TrFuncs.StrNCpy(ref dsbjtcode[cnt], s_SANG[j].cDsbjtCd, 2);
+                        TrFuncs.StrNCpy(ref dsbjtcode[cnt - 1], s_SANG[j].cDsbjtCd, 2);
                     }
                 }
             }
@@ -86,7 +86,7 @@ namespace Torvero.BizCheckSpecial
                     {
                         nHwakin[k] = 1;
                         TrFuncs.StrNCpy(ref stringFromDate[k], frdt[i], 8);
-                        for (j = i + 1 ; j < cnt - 2 ; j++)
+                        for (j = i + 1 ; j < cnt - 1 ; j++)
                         {
                             if (!(TrFuncs.StrNCmp(dsbjtcode[j], CONST_STR_PREC_01, 2) == 0 || TrFuncs.StrNCmp(dsbjtcode[j], "03", 2) == 0))
                             {
@@ -101,7 +101,7 @@ namespace Torvero.BizCheckSpecial
                     {
                         nHwakin[k] = 0;
                         TrFuncs.StrNCpy(ref stringFromDate[k], frdt[i], 8);
-                        for (j = i + 1 ; j < cnt - 2 ; j++)
+                        for (j = i + 1 ; j < cnt - 1 ; j++)
                         {
                             if ((TrFuncs.StrNCmp(dsbjtcode[j], CONST_STR_PREC_01, 2) == 0 || TrFuncs.StrNCmp(dsbjtcode[j], "03", 2) == 0))
                             {
@@ -502,7 +502,7 @@ namespace Torvero.BizCheckSpecial
                                             {
                                                 strRecord = TrFuncs.MidX(items.sItem.cDivCd, 1, 5) + "800";
                                             }
-                                            if (strRecord[5] != '8')
+                                            if (nFmCmp != 15)
                                             {
                                                 // While the total still fits under 30, the own-day
                                                 // threshold stays at 15.
@@ -520,7 +520,7 @@ namespace Torvero.BizCheckSpecial
                                             {
                                                 strRecord = TrFuncs.MidX(items.sItem.cDivCd, 1, 5) + "900";
                                             }
-                                            if (strRecord[5] != '9')
+                                            if (nFmCmp != (int)(30 - fFamilyDays))
                                             {
                                                 // Once the running total passes the room under 30,
                                                 // the threshold becomes that room, such as 18 with
@@ -554,7 +554,7 @@ namespace Torvero.BizCheckSpecial
                                                 if (items.sItem.cDivCd[5] == '0')
                                                 {
                                                     TrFuncs.StrCpy(ref strThis, items.sItem.cDivCd);
-                                                    strRecord = TrFuncs.MidX(strRecord, 1, 5) + "8" + TrFuncs.MidX(strRecord, 7);
+                                                    strThis = TrFuncs.MidX(strThis, 1, 5) + "8" + TrFuncs.MidX(strThis, 7);
                                                 }
                                                 else
                                                 {
@@ -786,6 +786,7 @@ namespace Torvero.BizCheckSpecial
                 bIsMonth = tr_expert_ismonth_chunggu(items);
                 tr_Expert_ge_get_from_end_date(items.sItem, ref tmps, ref tmpe);
 
+                nDays = 0;
                 nCmp = 0;
                 do
                 {
@@ -968,7 +969,7 @@ namespace Torvero.BizCheckSpecial
                                         }
                                         else
                                         {
-                                            if (strRecord.Length <= 5 || strRecord[5] != '9')
+                                            if (nFmCmp != (int)(30 - fFamilyDays))
                                             {
                                                 nFmCmp = (int)(30 - fFamilyDays);
                                                 bIsDirectdistance = 'N';
@@ -1001,11 +1002,11 @@ namespace Torvero.BizCheckSpecial
                                                 if (items.sItem.cDivCd[5] == '0')
                                                 {
                                                     TrFuncs.StrCpy(ref strThis, items.sItem.cDivCd);
-                                                    strRecord = TrFuncs.MidX(strRecord, 1, 5) + "8" + TrFuncs.MidX(strRecord, 7);
+                                                    strThis = TrFuncs.MidX(strThis, 1, 5) + "8" + TrFuncs.MidX(strThis, 7);
                                                 }
                                                 else
                                                 {
-                                                    strRecord = TrFuncs.MidX(items.sItem.cDivCd, 1, 5) + "800";
+                                                    strThis = TrFuncs.MidX(items.sItem.cDivCd, 1, 5) + "800";
                                                 }
                                                 // This is the same split as in check 0107010001. The
                                                 // line's frequency loses fCmp - 15 before
