@@ -82,8 +82,8 @@ namespace Torvero.BizCheckSpecial
                     }
 
                     // When every counted item in the group is an "AF" code (nAfCnt == nCnt), the
-                    // day limit is read again and the check is run once more.
-                    if (i >= 1 && nAfCnt == nCnt)
+                    // day limit is read again and the check is run with it.
+                    else if (i >= 1 && nAfCnt == nCnt)
                     {
                         TrFuncs.StrCpy(ref sDrgCd, "01080101");
                         i = tr_Expert_ge_inoutday(sKey);
@@ -98,13 +98,16 @@ namespace Torvero.BizCheckSpecial
                         }
                     }
 
-                    // This check runs for every boundary using the limit already in i. Because of
-                    // that, the same group can get the message more than once.
-                    nTotalFreq_F = nTotalFreq;
-                    if (nTotalFreq_F > i)
+                    // This check runs when neither case above applied, using the limit set when
+                    // the group started.
+                    else
                     {
-                        tr_expert_jrnae_msg_all(sPrmTaskArr, nKeySeq, sKey, "ALL",
-                                                sDrgCd, "X", '1');
+                        nTotalFreq_F = nTotalFreq;
+                        if (nTotalFreq_F > i)
+                        {
+                            tr_expert_jrnae_msg_all(sPrmTaskArr, nKeySeq, sKey, "ALL",
+                                                    sDrgCd, "X", '1');
+                        }
                     }
                     if (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, 10) != 0)
                     {
@@ -199,14 +202,19 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, 10) != 0 ||
                     TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, sKey, 5) != 0)
                 {
+                    if (nTotalAmt > 3)
+                    {
+                        tr_expert_jrnae_apit_rtn(sPrmTaskArr, nKeySeq, sKey, "ALL", "A",
+                                             0.0, "01090101", "B", "X");
+                    }
+
                     if (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, 10) != 0)
                     {
                         break;
                     }
 
-                    // The total is cleared here, before the items of the group are summed. So in
-                    // the comparison below it is always 0, and apit "01090101" never fires on this
-                    // pass.
+                    // The total of the group just ended has been checked above, so it is cleared
+                    // here before the items of the new group are summed.
                     nTotalAmt = 0.0;
                     nKeySeq = nSeq;
 
@@ -227,12 +235,6 @@ namespace Torvero.BizCheckSpecial
                         // starts at the beginning of the array.
                         tr_expert_jrnae_msg_all(sPrmTaskArr, 0, sKey, "ALL",
                                                 "01090102", "X", '2');
-                    }
-
-                    if (nTotalAmt > 3)
-                    {
-                        tr_expert_jrnae_apit_rtn(sPrmTaskArr, nKeySeq, sKey, "ALL", "A",
-                                             0.0, "01090101", "B", "X");
                     }
 
                 }
