@@ -20,11 +20,11 @@ namespace Torvero.BizCheckSpecial
 			double dSumDayCnt = 0;
 
 			i = j = 0;			
-			sKeyTaskBuf = sPrmTaskArr[j];
-			sTaskBuf = sPrmTaskArr[i];
-
 			if(cIsSort == 'Y')
 				tr_expert_process_sort(sPrmTaskArr,ref nTaskCnt,1);
+
+			sKeyTaskBuf = sPrmTaskArr[j];
+			sTaskBuf = sPrmTaskArr[i];
 			
 			while(true)
 			{
@@ -103,8 +103,7 @@ namespace Torvero.BizCheckSpecial
 			do
 			{
 				// The 8-day total is checked for the previous statement when the next one starts.
-				// The last statement of the rule is never checked here, because the loop exits
-				// without this step.
+				// The last statement of the rule is checked after the loop ends.
 				if(TrFuncs.StrNCmp(sKeyTaskBuf.sItem.cSpecSeqNo, strKeySeqNo, 5) != 0)
 				{
 					if(dSumDayCnt > 8)
@@ -137,6 +136,9 @@ namespace Torvero.BizCheckSpecial
 				else
 					sKeyTaskBuf = sPrmTaskArr[i];
 			}while(TrFuncs.StrNCmp(sKeyTaskBuf.cRuleNo, strRuleNum, 10) == 0);
+
+			if(dSumDayCnt > 8)
+				tr_expert_jrnae_msg(sPrmTaskArr[i - 1], TrFuncs.MidX(sPrmTaskArr[i - 1].cRuleNo ,1 ,6) + "07", "N", '1');
 
 			return 0;
 		}
@@ -211,6 +213,7 @@ namespace Torvero.BizCheckSpecial
 					}
 
 					dPrscPubMgtCnt = 0;
+					dSumVal = 0;
 					dCheopbangCnt = tr_expert_sunhaeng_exists(sKeyTaskBuf ,"0122010001" ,"X" ,"Y");
 					cLclasSortCd = tr_Expert_ge_clause_cls(strKeySeqNo);
 					// These two flags come from fixed positions 2 and 3 of the first s_Mynae
@@ -222,8 +225,8 @@ namespace Torvero.BizCheckSpecial
 				if(sKeyTaskBuf.sItem.fDdMqtyExecFreq * sKeyTaskBuf.sItem.lMdcnExecFreq > 0)
 				{
 					dSumVal = dSumVal +  sKeyTaskBuf.sItem.fDdMqtyExecFreq * sKeyTaskBuf.sItem.lMdcnExecFreq;
-					// dSumVal and dSumDayCnt are never reset, so they accumulate across every
-					// statement of the rule.
+					// dSumDayCnt is never reset, so it accumulates across every statement of the
+					// rule.
 					dSumDayCnt = dSumDayCnt + sKeyTaskBuf.sItem.lMdcnExecFreq;					
 				}
 
@@ -939,8 +942,8 @@ namespace Torvero.BizCheckSpecial
 
 			int nCnt = 0;
 			int nFlag2 = 0;
-			// The arrays hold one slot per statement up to 31. A 32nd distinct statement or rule
-			// group would index past the end.
+			// The arrays start with one slot per statement up to 31, and strArrSeqNo grows for a
+			// 32nd distinct statement or rule group.
 			int[] nArrFlag = new int[31];
 			int[] nArrFlag2 = new int[31];
 			string[] strArrSeqNo = new string[31];
@@ -971,6 +974,7 @@ namespace Torvero.BizCheckSpecial
 
 					// Statement numbers collect across groups, so each week check sees every
 					// statement so far. nArrFlag2[0] tells it how many there are.
+					if (nCnt >= strArrSeqNo.Length) Array.Resize(ref strArrSeqNo, nCnt + 1);
 					TrFuncs.StrNCpy(ref strArrSeqNo[nCnt++], strKeySeqNo, 5);
 
 					dSumCnt = 0;
