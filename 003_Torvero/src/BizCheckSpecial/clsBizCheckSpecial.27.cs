@@ -53,6 +53,7 @@ namespace Torvero.BizCheckSpecial
             nRows = 0;
             sTask = sPrmTaskArr[nRows];					  // 인위적 처방순서 만들기
 
+            TrFuncs.StrNCpy(ref sThisSpecSeqNo, Convert.ToString(sTask.cRuleNo), 10);
             /* TASK LOOP */
             do
             {
@@ -130,6 +131,7 @@ namespace Torvero.BizCheckSpecial
             nRows = 0;
             sTask = sPrmTaskArr[nRows];
 
+            TrFuncs.StrNCpy(ref sThisSpecSeqNo, Convert.ToString(sTask.cRuleNo), 10);
             do
             {
                 // This first pass only totals daily quantity times execution count over the rows.
@@ -250,6 +252,7 @@ namespace Torvero.BizCheckSpecial
             nRows = 0;
             sTask = sPrmTaskArr[nRows];					  // 인위적 처방순서 만들기
 
+            TrFuncs.StrNCpy(ref sThisSpecSeqNo, Convert.ToString(sTask.cRuleNo), 10);
             /* TASK LOOP */
             do
             {
