@@ -390,11 +390,14 @@ namespace Torvero.BizCheckSpecial
 			tr_expert_process_sort(sPrmTaskArr, ref num4, 2);
 			int num8 = num6 = 0;
 			val = sPrmTaskArr[num6];
-			// Every array element is stored; more than 31 items would go beyond array3.
-			for (int k = 0; k < sPrmTaskArr.Length; k++)
+			// Each distinct sequence number is stored once, up to the 31 slots of array3.
+			for (int k = 0; k < sPrmTaskArr.Length && num3 < 31; k++)
 			{
 				empty = sPrmTaskArr[k].sItem.cSpecSeqNo;
-				array3[num3++] = empty;
+				if (Array.IndexOf(array3, empty, 0, num3) == -1)
+				{
+					array3[num3++] = empty;
+				}
 			}
 			array2[0] = num3;
 			array2[1] = 2;
@@ -539,8 +542,8 @@ namespace Torvero.BizCheckSpecial
 			foreach (string text4 in array4)
 			{
 				// Parsing stops at the first empty piece, so the list's closing '|' adds no empty
-				// slot.
-				if (text4.Equals(string.Empty))
+				// slot, or when the 31 slots of array3 are full.
+				if (text4.Equals(string.Empty) || num3 >= 31)
 				{
 					break;
 				}
@@ -817,7 +820,7 @@ namespace Torvero.BizCheckSpecial
 						num = tr_Expert_ge_clause_cls(text);
 						flag = false;
 						num5 = 0L;
-						num3 = (num6 = (num4 = 0L));
+						num3 = (num6 = (num4 = (num7 = 0L)));
 						num9 = 0.0;
 						num2 = tr_Expert_ge_inoutday(text);
 						c = tr_expert_special_fetch(val, "MT001", "H", false);
