@@ -228,14 +228,14 @@ namespace Torvero.BizCheckSpecial
             }
 
             // This reverses the quota to find how many days the total uses up. Above 42 with gb
-            // 49, each 4 counts as 7 days past day 21, and the part-step is taken from x % 4, not
-            // from total. Otherwise two per day, so a total of 30 gives a limit of 15.
+            // 49, each 4 counts as 7 days past day 21, and the part-step is taken from the rest of
+            // total above 42. Otherwise two per day, so a total of 30 gives a limit of 15.
             double limit = 0.0;
             if (total > 42 && gb == 49) 
             {
                 y = (int)((total - 42) / 4);
                 limit = 21 + y * 7;
-                z = x % 4;
+                z = (int)(total - 42) % 4;
                 if (z == 1) 
                     limit += 0.5;
                 else if (z == 2) 
@@ -733,6 +733,13 @@ namespace Torvero.BizCheckSpecial
                         tr_Expert_ge_inoutday(strSeqNoChk);
                     }
 
+                    // The look-ahead cursor is moved to the current item before each group scan,
+                    // and the code count starts again for the group.
+                    sNoTask = sCurTask;
+                    i3 = i2;
+                    day_max_cnt = 0;
+                    kwa_dent = "";
+
                     while (TrFuncs.StrNCmp(sNoTask.cRuleNo, strRuleNum, 10) == 0 &&
                                    (TrFuncs.StrNCmp(sNoTask.sItem.cSpecSeqNo, strSeqNoChk, 5) == 0))	// 해당처방갯수만큼	 
                     {
@@ -740,8 +747,6 @@ namespace Torvero.BizCheckSpecial
                         if (TrFuncs.StrNCmp(sNoTask.sItem.cDivCd, kwa_dent, 5) != 0)
                         {
                             TrFuncs.StrNCpy(ref kwa_dent, sNoTask.sItem.cDivCd, 5);
-                            // day_max_cnt is never reset between sequence numbers, so once it
-                            // passes 3 every later item in this rule is flagged.
                             day_max_cnt++;
                         }
                         // The fifth character must be '1' to '8' to index the eight-entry tot_cnt
@@ -760,9 +765,6 @@ namespace Torvero.BizCheckSpecial
                         sNoTask = (sPrmTaskArr[i3]);
                     }
 
-                    // The look-ahead cursor is rewound to the current item after each group scan.
-                    sNoTask = sCurTask;
-                    i3 = i2;
                 }
                 if (sCurTask.sItem.fDdMqtyExecFreq * sCurTask.sItem.lMdcnExecFreq > 0 && day_max_cnt > 3) // 약수 * 일수
                 {
