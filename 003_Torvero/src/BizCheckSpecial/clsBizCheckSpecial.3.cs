@@ -246,7 +246,7 @@ namespace Torvero.BizCheckSpecial
                     dtMynae.Rows[i]["nCheGunsu"] = "0";
 
                 // 2006-10-15 추가
-                dtMynae.Rows[i]["vcMemo"] = dtMynae.Rows[i]["vcMemo"].ToString().Trim().Equals("") ? "N" : "Y";
+                dtMynae.Rows[i]["vcMemo"] = (dtMynae.Rows[i]["vcMemo"].ToString().Trim().Equals("") || dtMynae.Rows[i]["vcMemo"].ToString().Trim().Equals("N")) ? "N" : "Y";
                 // Padding runs before the '9'-to-'1' replacement, so every row ends up with at
                 // least CONST_LEN_KWA_DENT + 11 characters.
                 dtMynae.Rows[i]["vcNewon"] = dtMynae.Rows[i]["vcNewon"].ToString().PadRight(CONST_LEN_KWA_DENT + 11);
