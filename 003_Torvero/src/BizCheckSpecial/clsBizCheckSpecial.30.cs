@@ -67,12 +67,12 @@ namespace Torvero.BizCheckSpecial
 
             while (true)
             {
-                // A group ends when the rule number changes or the current row's claim number
-                // differs from the claim or division held. The third test compares cSpecSeqNo with
+                // A group ends when the rule number changes or the current row's claim number or
+                // division code differs from the one held. The third test compares cDivCd with
                 // the held division code.
                 if (TrFuncs.StrNCmp(wSTask.cRuleNo, strRuleNum, 10) != 0
                         || TrFuncs.StrNCmp(wSTask.sItem.cSpecSeqNo, sSpecSeqNo, 5) != 0
-                        || TrFuncs.StrNCmp(wSTask.sItem.cSpecSeqNo, sSpecSeq2No, 5) != 0)
+                        || TrFuncs.StrNCmp(wSTask.sItem.cDivCd, sSpecSeq2No, 5) != 0)
                 {
                     // Group results are written only when rows were summed. A new rule, claim or
                     // division starts with a total of zero, so the very first pass adds nothing.
