@@ -236,7 +236,7 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
                 //처치 4월 2013.06.20 //B4842,B4841
-                else if (TrFuncs.StrNCmp(sTask.sItem.cDivCd, "B4840", 5) == 0)
+                else if (TrFuncs.StrNCmp(sTask.sItem.cDivCd, "B4842", 5) == 0 || TrFuncs.StrNCmp(sTask.sItem.cDivCd, "B4841", 5) == 0)
                 {
                     fEtcCount = fEtcCount + (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
                     //2013.12.20 임시 처치4 특수선별금 제외 로직 수정
