@@ -279,12 +279,15 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(task.cRuleNo, strRuleNum, 10) != 0)
                     break;
 
+                // 위의  while 문을 돌기 위해 변경 
+                if (TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, sCurrSpecKey, 5) != 0)
+                {
+                    startTask = task;
+                    nStaskIdx = nTask;
+                }
+
                 // 기관별 특례코드 정의..
                 TrFuncs.StrNCpy(ref sCurrSpecKey, task.sItem.cSpecSeqNo, 5);
-
-                // 위의  while 문을 돌기 위해 변경 
-                startTask = task;
-                nStaskIdx = nTask;
                 // This is reset only after the replay above, so the replay still uses the flag of
                 // the group that ended.
                 cIsSogeum = 'N';
