@@ -315,9 +315,8 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 // The frequency is rounded or truncated before the "> 1" test, so for example 1.4
-                // may not count as more than once. The listed rules are excluded, and the range
-                // clauses that follow have a lower bound above their upper bound, so as written
-                // none of them can hold.
+                // may not count as more than once. The listed rules are excluded, and so are the
+                // rule ranges that follow.
                 if (cIsSu_Check == '2' && TrFuncs.RoundTrunc(pTask.sItem.fDdMqtyExecFreq) > 1
                     && TrFuncs.StrNCmp(pTask.cRuleNo, "02400200", 8) != 0
                     && TrFuncs.StrNCmp(pTask.cRuleNo, "02402600", 8) != 0
@@ -331,10 +330,10 @@ namespace Torvero.BizCheckSpecial
                     && TrFuncs.StrNCmp(pTask.cRuleNo, "02408100", 8) != 0
                     && TrFuncs.StrNCmp(pTask.cRuleNo, "02418600", 8) != 0
                     && TrFuncs.StrNCmp(pTask.cRuleNo, "02419500", 8) != 0
-                    && ((TrFuncs.StrNCmp(pTask.cRuleNo, "02403200", 8) < 0 && TrFuncs.StrNCmp(pTask.cRuleNo, "02404500", 8) > 0)
-                        || (TrFuncs.StrNCmp(pTask.cRuleNo, "02423500", 8) < 0 && TrFuncs.StrNCmp(pTask.cRuleNo, "02424500", 8) > 0)
-                        || (TrFuncs.StrNCmp(pTask.cRuleNo, "02404700", 8) < 0 && TrFuncs.StrNCmp(pTask.cRuleNo, "02407100", 8) > 0)
-                        || (TrFuncs.StrNCmp(pTask.cRuleNo, "02426800", 8) < 0 && TrFuncs.StrNCmp(pTask.cRuleNo, "02429800", 8) > 0)
+                    && ((TrFuncs.StrNCmp(pTask.cRuleNo, "02403200", 8) < 0 || TrFuncs.StrNCmp(pTask.cRuleNo, "02404500", 8) > 0)
+                        && (TrFuncs.StrNCmp(pTask.cRuleNo, "02423500", 8) < 0 || TrFuncs.StrNCmp(pTask.cRuleNo, "02424500", 8) > 0)
+                        && (TrFuncs.StrNCmp(pTask.cRuleNo, "02404700", 8) < 0 || TrFuncs.StrNCmp(pTask.cRuleNo, "02407100", 8) > 0)
+                        && (TrFuncs.StrNCmp(pTask.cRuleNo, "02426800", 8) < 0 || TrFuncs.StrNCmp(pTask.cRuleNo, "02429800", 8) > 0)
                         ))
                 {
                     // Entries fetched under "JT001" come back as one "/"-separated string. Any
@@ -630,8 +629,8 @@ namespace Torvero.BizCheckSpecial
             if (this.strRule_Exam_OK == "N") return 0;
 
             #region Initialize (Column, Row String Array)
-            // These arrays hold 31 slots, so at most 31 distinct specifications can be recorded in
-            // sSujins. k is advanced once per new specification.
+            // These arrays hold 31 slots, and sSujins grows when more distinct specifications are
+            // recorded. k is advanced once per new specification.
             iWeeks = new int[31];
             i30Weeks = new int[31];
             sSujins = new string[31];
@@ -685,6 +684,7 @@ namespace Torvero.BizCheckSpecial
                     // effect on state held elsewhere.
                     tr_expert_sang_exists_check(pTask, "0242140001", "O", "X");
 
+                    if (k >= sSujins.Length) Array.Resize(ref sSujins, k + 1);
                     TrFuncs.StrNCpy(ref sSujins[k++], szOrgSpec, CONST_LEN_ILYUN);
 
                     tr_Expert_ge_inoutday(szOrgSpec);
