@@ -593,8 +593,8 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTask;
             int nIdx;
             string strPrevSpecSeq = "".PadRight(5);
-            // Holds up to 31 entries. nSpecCnt grows once for each distinct statement, so a 32nd
-            // statement in one group would index past the end of strSpecSeqArr.
+            // Starts with 31 entries. nSpecCnt grows once for each distinct statement, and
+            // strSpecSeqArr is extended when a statement arrives past its end.
             int[] nWeekArgs = new int[0x1f];
             string[] strSpecSeqArr = new string[0x1f];
             if (this.strRule_Exam_OK != "N")
@@ -633,6 +633,11 @@ namespace Torvero.BizCheckSpecial
                         cSangB = this.tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "B", "X");
                         // Records the statement sequence in order and advances nSpecCnt. The
                         // weekly check reads the first nSpecCnt entries.
+                        if (nSpecCnt >= strSpecSeqArr.Length)
+                        {
+                            Array.Resize(ref strSpecSeqArr, nSpecCnt + 1);
+                            strSpecSeqArr[nSpecCnt] = "";
+                        }
                         TrFuncs.StrNCpy(ref strSpecSeqArr[nSpecCnt++], strPrevSpecSeq, 5);
                         this.tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
                     }
@@ -689,8 +694,7 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// lExecFreqSum is never reset between statements, so the sum runs across the whole group,
-        /// unlike the per-statement reset in 0240650001.
+        /// lExecFreqSum is reset for each statement, like the per-statement reset in 0240650001.
         /// </summary>
         private int tr_expert_check_0242020001(S_TASK[] sPrmTaskArr)
         {
@@ -723,6 +727,7 @@ namespace Torvero.BizCheckSpecial
                         fSunhaeng = this.tr_expert_sunhaeng_exists(sTask, strSunhaeng0001, "X", "Y");
                         nInOutDay = this.tr_Expert_ge_inoutday(strPrevSpecSeq);
                         this.tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
+                        lExecFreqSum = 0L;
                     }
                     lExecFreqSum += sTask.sItem.lMdcnExecFreq;
                     // A missing diagnosis yields message 01. Otherwise, frequency plus prior
