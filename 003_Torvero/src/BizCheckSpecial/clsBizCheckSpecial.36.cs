@@ -71,6 +71,7 @@ namespace Torvero.BizCheckSpecial
                     YN_CheckDivCd = tr_Expert_ge_clause_cls(v_Check_Task.sItem.cSpecSeqNo);
 
                     //병상구분 "K"는 개인 진료기록이 없으므로 CHECK평가 절대 불가(Hira권고)
+                    YN_SickSymExist = 'N';
                     if (nSangCnt == 1)
                     {
                         for (int K = 0; K < nSangCnt; K++)
@@ -391,8 +392,8 @@ namespace Torvero.BizCheckSpecial
             int iDongiNumber = 0;
             int iWeekCheck = 0;
             // Slot [0] holds the count of prescription numbers gathered and [1] the weekly limit
-            // factor passed to tr_expert_week_chk. The array is fixed at 31 entries, so more than
-            // 31 distinct prescriptions overflow iTempSugaCode.
+            // factor passed to tr_expert_week_chk. The arrays start at 31 entries, and
+            // iTempSugaCode grows when more distinct prescriptions arrive.
             int[] ai051_item_init = new int[31];
             int[] ai060_day_week = new int[31];
             string[] iTempSugaCode = new string[31];
@@ -432,6 +433,11 @@ namespace Torvero.BizCheckSpecial
                     Sunhaeng_Freq = tr_expert_sunhaeng_exists(v_Check_Task, YN_HODevide, "X", "Y");
                     // Records each new prescription number in order; iSunhaiFlag counts them and
                     // is used as the list length below.
+                    if (iSunhaiFlag >= iTempSugaCode.Length)
+                    {
+                        Array.Resize(ref iTempSugaCode, iTempSugaCode.Length + 1);
+                        iTempSugaCode[iSunhaiFlag] = "";
+                    }
                     TrFuncs.StrNCpy(ref iTempSugaCode[iSunhaiFlag++], strOld_g_item_spec_no, 5);
                     tr_Expert_ge_clause_cls(v_Check_Task.sItem.cSpecSeqNo);
                 }
@@ -511,6 +517,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strOld_g_item_spec_no, v_Check_Task.sItem.cSpecSeqNo, 5);
                     // The week-check allowance is computed once per prescription here, with factor
                     // 1, from all prescription numbers seen so far.
+                    if (iSunhaiFlag >= strTempSugaCode.Length)
+                    {
+                        Array.Resize(ref strTempSugaCode, strTempSugaCode.Length + 1);
+                        strTempSugaCode[iSunhaiFlag] = "";
+                    }
                     TrFuncs.StrNCpy(ref strTempSugaCode[iSunhaiFlag++], strOld_g_item_spec_no, 5);
 
                     // The diagnosis key reuses the last two characters of this task's rule number,
@@ -745,6 +756,7 @@ namespace Torvero.BizCheckSpecial
                                                             , "I", "X");
                     lCheckPeriod = tr_expert_sunhaeng_exists(v_Check_Task, TrFuncs.MidX(v_Check_Task.cRuleNo, 1, 6) + "0001", "X", "Y");
 
+                    YN_CheckSick = 'N';
                     if ((nSangCnt == 1) && (YN_CheckDivCd == '2'))
                     {
                         for (int K = 0; K < nSangCnt; K++)
@@ -759,8 +771,8 @@ namespace Torvero.BizCheckSpecial
                         }
                     }
                 }
-                // YN_CheckSick is never reset between prescriptions, so a K21 match carries
-                // forward. It only counts together with clause '2' and a prior procedure.
+                // YN_CheckSick is reset for each prescription, so a K21 match applies only to
+                // its own prescription. It only counts together with clause '2' and a prior procedure.
                 if ((YN_CheckSick == 'Y') && (lCheckPeriod > 0) && (YN_CheckDivCd == '2'))
                 {
                     tr_expert_jrnae_jojung_insert(v_Check_Task,
