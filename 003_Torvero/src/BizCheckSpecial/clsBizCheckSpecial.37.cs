@@ -373,6 +373,7 @@ namespace Torvero.BizCheckSpecial
 			mTask = null;
 
 			tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
+			sTask = sPrmTaskArr[nPos];
 
 			// 해당 청구과목의 상병수 만큼 쌓는 과정
 			// 과목별 상병수를 배열에 쌓는다.
@@ -801,6 +802,7 @@ namespace Torvero.BizCheckSpecial
 
 					nPos = nLoc;
 					sTask = sPrmTaskArr[nLoc];
+					nLoc = sPrmTaskArr.Length - 1;
 				}
 			
 				// Clears any missing-diagnosis flag so the count branches below start from 'N'.
@@ -930,8 +932,8 @@ namespace Torvero.BizCheckSpecial
 			double fMaki1 = 0.0;
 			S_TASK sTask;
 			int nPos = 0, nLoc = 0;
-			// The total is not reset per claim, so it accumulates over every item reviewed by this
-			// rule, and fMaki1 is added on top.
+			// The total is reset per claim, so it accumulates over the items of one claim, and
+			// fMaki1 is added on top.
 			double fTotInt = 0.0;
 			string strChk6508 = string.Empty;
 
@@ -962,6 +964,7 @@ namespace Torvero.BizCheckSpecial
 				{
 					TrFuncs.StrNCpy(ref strSpecSeqNoTmp, sTask.sItem.cSpecSeqNo, 5);
 
+					fTotInt = 0.0;
 					cOutChong1 = this.tr_expert_sang_exists_check(sTask, "0242650001", "I", "X");
 					cOutChong2 = this.tr_expert_sang_exists_check(sTask, "0242650002", "I", "X");
 					cOutChong3 = this.tr_expert_sang_exists_check(sTask, "0242650003", "I", "X");
