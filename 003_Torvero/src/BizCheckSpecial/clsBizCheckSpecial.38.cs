@@ -177,9 +177,8 @@ namespace Torvero.BizCheckSpecial
                 // last group.
                 if (TrFuncs.StrNCmp(sTaskTemp.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, sTempSeqno, 5) != 0)
                 {
-                    // nRetCode holds the day count taken from the first group only, since it is
-                    // fetched just while still 0; later groups are compared against that same
-                    // value.
+                    // nRetCode holds the day count of the group just closed, fetched when that
+                    // group opened.
                     if (nFind_Cnt > nRetCode)
                     {
                         tr_expert_jrnae_msg_all(sPrmTaskArr, nTask_Cnt, sTempSeqno, "ALL", "02426701", "X", '1');
@@ -213,6 +212,7 @@ namespace Torvero.BizCheckSpecial
 
                         nFind_Cnt = 0;
                         nTask_Cnt = j;
+                        nRetCode = 0;
                         TrFuncs.StrNCpy(ref sTempSeqno, sTaskTemp.sItem.cSpecSeqNo, 5);
 
                         if (nRetCode == 0)
@@ -329,8 +329,8 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTaskTemp;
             int j;
             string sTempSeqno = "".PadRight(5);
-            // nCnt is never reset, so once one item matches, no item after it, in any
-            // prescription, is flagged.
+            // nCnt is reset for each item, so only an item whose own value matches is not
+            // flagged.
             int nCnt = 0;
             char cJaenaeYn = 'N';
 
@@ -362,6 +362,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sTempSeqno, sTaskTemp.sItem.cSpecSeqNo, 5);
                 }
 
+                nCnt = 0;
                 cJaenaeYn = tr_expert_special_fetch(sTaskTemp, "JT001", 'L', ref sSangCode);  //상병코드
                 // Special-value codes are '/'-separated; a substring match is used, so "E041" also
                 // counts.
@@ -447,19 +448,20 @@ namespace Torvero.BizCheckSpecial
 
                     // The end test sits after the flush so the last group is still evaluated
                     // before leaving.
-                    if (j >= sPrmTaskArr.Length)
+                    if (j >= sPrmTaskArr.Length || TrFuncs.StrNCmp(sTaskTemp.cRuleNo, strRuleNum, 10) != 0)
                     {
                         break;
                     }
 
                     TrFuncs.StrNCpy(ref sTempCode, sTaskTemp.sItem.cSpecSeqNo, 5);
+                    dAllTotal = 0.0;
 
                     dMaTotal = tr_expert_sunhaeng_exists(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "X", "Y");
                     dMeTotal = tr_expert_sunhaeng_exists(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0002", "X", "T");
                 }
 
-                // dAllTotal is never reset between groups, so quantities add up across every
-                // prescription of the rule.
+                // dAllTotal is reset when each group opens, so quantities add up per
+                // prescription.
                 dAllTotal += (sTaskTemp.sItem.fDdMqtyExecFreq * sTaskTemp.sItem.lMdcnExecFreq);
 
                 //본수술이 없는 경우
@@ -592,8 +594,8 @@ namespace Torvero.BizCheckSpecial
                     if (nDRM != -1)
                     {
                         nDRM = 0;
-                        // cDRM is never cleared between prescriptions, so rooms seen in earlier
-                        // groups still count.
+                        // cDRM is cleared when each prescription opens, so only this group's
+                        // rooms count.
                         for (int l = 0; l < cDRM.Length; l++)
                         {
                             if (cDRM[l] == 'Y')
@@ -627,6 +629,10 @@ namespace Torvero.BizCheckSpecial
                     nCondMax = 0;
                     k = j;
                     nDRM = 0;
+                    for (int m = 0; m < cDRM.Length; m++)
+                    {
+                        cDRM[m] = 'N';
+                    }
                     TrFuncs.StrNCpy(ref sTempSeqno, sTaskTemp.sItem.cSpecSeqNo, 5);
 
                     nCondMax = (int)tr_expert_sunhaeng_exists(sTaskTemp, strRuleNum.Trim(), "X", "T");
@@ -720,6 +726,7 @@ namespace Torvero.BizCheckSpecial
                     }
 
                     k = j;
+                    nCondCnt = 0;
                     TrFuncs.StrNCpy(ref sTempCode, sTaskTemp.sItem.cSpecSeqNo, 5);
 
                     dMaTotal = (int)tr_expert_sunhaeng_exists(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "X", "A");
@@ -738,8 +745,6 @@ namespace Torvero.BizCheckSpecial
 
                 if (((sTaskTemp.sItem.fDdMqtyExecFreq * sTaskTemp.sItem.lMdcnExecFreq)) > 0.0)
                 {
-                    // nCondCnt is never reset, so frequencies add up across all prescriptions of
-                    // the rule.
                     nCondCnt += (int)sTaskTemp.sItem.lMdcnExecFreq;
                 }
 
@@ -876,6 +881,7 @@ namespace Torvero.BizCheckSpecial
                     }
 
                     k = j;
+                    dCondCnt = 0.0;
                     TrFuncs.StrNCpy(ref sTempCode, sTaskTemp.sItem.cSpecSeqNo, 5);
                     dMaTotal = tr_expert_sunhaeng_exists(sTaskTemp, strRuleNum.Trim(), "X", "T");
                     // Both totals call the same lookup with the same arguments, so they hold the
@@ -887,7 +893,6 @@ namespace Torvero.BizCheckSpecial
                     nRetCode = tr_Expert_ge_inoutday(sTempCode);
                 }
 
-                // dCondCnt is never reset, so it adds up across prescriptions.
                 dCondCnt += sTaskTemp.sItem.lMdcnExecFreq;
 
                 // The term -nRetCode cancels nothing: with prior total P and running frequency C
