@@ -40,8 +40,9 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref s_substring, one_task.sItem.cSpecSeqNo, 5);
                     // Loaded only when the statement changes. Later tasks of the same statement
-                    // reuse it, while f_injo keeps adding across statements and is never reset.
+                    // reuse it, and f_injo restarts from zero for each statement.
                     f_sunhaeng = tr_expert_sunhaeng_exists(one_task, TrFuncs.MidX(one_task.cRuleNo, 1, 6) + "0001", "X", "A");
+                    f_injo = 0;
                 }
 
                 // Any one of the JS005 to JS008 flags, or iUseGubun 3, turns on truncation for
@@ -228,6 +229,7 @@ namespace Torvero.BizCheckSpecial
                     // The date array holds only the current statement. It is cleared and refilled
                     // with one entry each time the statement changes.
                     i_arr_cnt = 0;
+                    f_execfreq = 0;
 
                     for (int iIdx = 0; iIdx < 31; iIdx++)
                     {
@@ -246,7 +248,7 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 // Only positive products are added, so zero or negative quantities never lower the
-                // total. f_execfreq is not reset when the statement changes.
+                // total. f_execfreq is reset when the statement changes.
                 if (one_task.sItem.fDdMqtyExecFreq * (double)one_task.sItem.lMdcnExecFreq > 0)
                 {
                     f_execfreq = f_execfreq +
@@ -395,8 +397,9 @@ namespace Torvero.BizCheckSpecial
 
                     f_injo = 0;
                     TrFuncs.StrNCpy(ref s_substring, one_task.sItem.cSpecSeqNo, 5);
-                    // s_subcode collects every statement seen so far, up to 31 entries. count is
-                    // never reset.
+                    // s_subcode collects every statement seen so far, growing past 31 entries.
+                    // count is never reset.
+                    if (count >= s_subcode.Length) Array.Resize(ref s_subcode, count + 1);
                     TrFuncs.StrNCpy(ref s_subcode[count++], s_substring, 5);
                     k = tr_Expert_ge_inoutday(one_task.sItem.cSpecSeqNo);
 
@@ -560,6 +563,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref s_substring, one_task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref s_tpcd_1, one_task.cRuleNo, 10);
+                    if (count >= s_subcode.Length) Array.Resize(ref s_subcode, count + 1);
                     TrFuncs.StrNCpy(ref s_subcode[count++], s_substring, 5);
 
                     iSub54_2[0] = count; iSub54_2[1] = 1;
@@ -776,6 +780,7 @@ namespace Torvero.BizCheckSpecial
                     /// 자료의 변동 체크
                     /// </summary>                
                     TrFuncs.StrNCpy(ref s_substring, one_task.sItem.cSpecSeqNo, 5);
+                    cnt = 0;
                     // The rule number is fixed here instead of being built from cRuleNo as the
                     // other codes are.
                     c_sang = tr_expert_sang_exists_check(one_task, "0243060001", "I", "X");
@@ -848,6 +853,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(one_task.sItem.cSpecSeqNo, s_substring, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref s_substring, one_task.sItem.cSpecSeqNo, 5);
+                    if (count >= s_subcode.Length) Array.Resize(ref s_subcode, count + 1);
                     TrFuncs.StrNCpy(ref s_subcode[count++], s_substring, 5);
 
                     iSub54_2[0] = count; iSub54_2[1] = 1;
