@@ -616,7 +616,7 @@ namespace Torvero.BizCheckSpecial
                         {
                             // The pair counts as a duplicate only when main diagnosis, start date
                             // and department are all equal.
-                            if (s_Mynae[x].cSecVistDt[y] == '9' || s_Mynae[i].cSecVistDt[y] == '1')
+                            if (s_Mynae[x].cSecVistDt[y] == '1' && s_Mynae[i].cSecVistDt[y] == '1')
                             {
                                 if (s_Mynae[x].cJusang.Equals(s_Mynae[i].cJusang)
                                     && s_Mynae[x].cDiagFrDt.Equals(s_Mynae[i].cDiagFrDt)
