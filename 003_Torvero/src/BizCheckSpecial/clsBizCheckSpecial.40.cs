@@ -162,9 +162,7 @@ namespace Torvero.BizCheckSpecial
             if (cIsSort == 'Y')
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
 
-            // Same group walk as the check above, but the group total is not reset after a flush.
-            // The statement number is never copied into sSpecSeqNo here, so after the first row
-            // every row compares as a new group.
+            // Same group walk as the check above.
             nSaveSeqNo = nTaskCnt = 0;
             sTaskArr = sPrmTaskArr[nTaskCnt];
 
@@ -177,9 +175,12 @@ namespace Torvero.BizCheckSpecial
                     if (nSetDdMqtyExecFreq > 0 && nSetDdMqtyExecFreq < 3)
                         this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nSaveSeqNo, sSpecSeqNo, "ALL", "A", 0, "02431501", "B", "X");
 
+                    nSetDdMqtyExecFreq = 0;
+
                     if (TrFuncs.StrNCmp(sTaskArr.cRuleNo, strRuleNum, 10) != 0)
                         break;
 
+                    TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     nSaveSeqNo = nTaskCnt;
                 }
 
@@ -565,19 +566,8 @@ namespace Torvero.BizCheckSpecial
             nTaskCnt = 0;
             sTaskArr = sPrmTaskArr[nTaskCnt];
 
-            // The statement date and resident number are taken once, from the statement of the
-            // first row. The age computed from them is reused for every statement, even though the
-            // lookup reruns for each group.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(sTaskArr.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref sDiagFrDt, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref sJuminNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
+            // The statement date and resident number are taken from each group's statement, and
+            // the age is computed from them for that group.
             do
             {
                 if (TrFuncs.StrNCmp(sTaskArr.sItem.cSpecSeqNo, sSpecSeqNo, 5) != 0
@@ -586,6 +576,16 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sRuleNo, sTaskArr.cRuleNo, 10);
+
+                    for (int j = 0; j < nSujinCnt; j++)
+                    {
+                        if (TrFuncs.StrNCmp(sTaskArr.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref sDiagFrDt, s_Mynae[j].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref sJuminNo, s_Mynae[j].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     nAge = this.tr_Expert_gc_get_age(sDiagFrDt, sJuminNo);
                 }
@@ -655,6 +655,7 @@ namespace Torvero.BizCheckSpecial
 
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sRuleNo, sTaskArr.cRuleNo, 10);
+                    nSaveSeqNo = nTaskCnt;
                 }
 
                 if (!dicDivCd.ContainsKey(sTaskArr.sItem.cDivCd.Trim()))
@@ -837,7 +838,7 @@ namespace Torvero.BizCheckSpecial
             double iNowQty = 0;
 
             // Slot 0 holds the statement count and slot 1 holds the mode passed to
-            // tr_expert_week_chk. The array holds at most 31 statements.
+            // tr_expert_week_chk. The statement array starts with 31 slots and grows as needed.
             nWeekArg = new int[31];
             sSpecArr = new string[31];
             for (int i = 0; i < 31; i++)
@@ -859,6 +860,12 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTaskArr.sItem.cSpecSeqNo, sSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
+                    if (nSpecCnt >= sSpecArr.Length)
+                    {
+                        Array.Resize(ref sSpecArr, sSpecArr.Length * 2);
+                        for (int i = nSpecCnt; i < sSpecArr.Length; i++)
+                            sSpecArr[i] = "";
+                    }
                     TrFuncs.StrNCpy(ref sSpecArr[nSpecCnt++], sSpecSeqNo, 5);
                     nWeekArg[0] = nSpecCnt;
                     nWeekArg[1] = 1;
