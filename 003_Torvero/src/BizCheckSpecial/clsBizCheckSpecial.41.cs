@@ -563,7 +563,7 @@ namespace Torvero.BizCheckSpecial
 
                 else if (cFlag1 != 'Y' &&
                         cFlag2 != 'Y' &&
-                            cy == 0)
+                            cy > 0)
                 {
                     tr_expert_jrnae_msg(sPrmTaskArr[i],
                             TrFuncs.MidX(sPrmTaskArr[i].cRuleNo, 1, 6) + CONST_STR_PREC_01,
@@ -933,8 +933,9 @@ namespace Torvero.BizCheckSpecial
                                         sPrmTaskArr[i].sItem.cSpecSeqNo,
                                         5);
 
-                        // cFlag is set once per cSpecSeqNo and is never reset to 'X'. After one
-                        // group finds a count, later groups keep 'Y'.
+                        // cFlag is reset to 'X' and set once per cSpecSeqNo, so each group is
+                        // judged on its own count.
+                        cFlag = 'X';
                         if (tr_expert_junmoon_cnt(sPrmTaskArr[i], TrFuncs.StrToInt(CONST_STR_JINDAN),
                                            ref prefday) > 0)
                             cFlag = 'Y';
