@@ -324,7 +324,7 @@ namespace Torvero.BizCheckSpecial
                         pOutTask = pCurTask;
                         J = I;
 
-                        if (fClinics_1 != 0 && fClinics7 != 0)
+                        if (fClinics_1 != 0)
                         {
                             // Type 16 quantity is split: the part matched by type 17 counts 30
                             // each, and the rest counts 16. For example, fClinics_1 = 10 and
