@@ -73,6 +73,8 @@ namespace Torvero.BizCheckSpecial
             // sPrmTaskArr.Length. Rows past nTaskCnt keep their old order, and grouping relies on
             // equal keys being adjacent.
             System.Array.Sort(sPrmTaskArr, 0, nTaskCnt, ic);
+            sPreTaskPrmItem = sPrmTaskArr[i];
+            sTaskPrmItem = sPrmTaskArr[j];
 
             while (true)
             {
@@ -716,8 +718,8 @@ namespace Torvero.BizCheckSpecial
             i = j = 0;
             sPrmTaskItem = sPrmTaskArr[i];
             sPrmTaskItem2 = sPrmTaskArr[j];
-            // n신생아Bili2 is not reset per group, so J5500 quantities carry over from one claim
-            // group into the next.
+            // n신생아Bili2 is reset at the start of each claim group, so J5500 quantities do not
+            // carry over from one claim group into the next.
             n광선치료 = 0;
 
             while (true)
@@ -731,6 +733,7 @@ namespace Torvero.BizCheckSpecial
                     {
                         TrFuncs.StrNCpy(ref sSpecSeqNo, sPrmTaskItem.sItem.cSpecSeqNo, 5);
                         cTmp1 = cTmp2 = 로제트수혈 = c신생아Bili사용 = c동시입원 = 'X';
+                        n신생아Bili2 = 0;
                         nLineCnt = tr_Expert_ge_inoutday(sSpecSeqNo);
                         // The return values of this call and of the jikgoon_cnt call at line 635
                         // are ignored here.
@@ -771,10 +774,9 @@ namespace Torvero.BizCheckSpecial
                                     tr_expert_jrnae_jojung_insert(sPrmTaskItem2, "04020223", "B", "X");
                                 }
                                 nKwangCnt += sPrmTaskItem2.sItem.fDdMqtyExecFreq * sPrmTaskItem2.sItem.lMdcnExecFreq;
-                                // This tests the group's first row (sPrmTaskItem), not the row
-                                // being summed, so either all rows of the group count toward
-                                // n신생아Bili2 or none do.
-                                if (TrFuncs.StrNCmp(sPrmTaskItem.sItem.cDivCd, "J5500", 5) == 0)
+                                // This tests the row being summed (sPrmTaskItem2), so only J5500
+                                // rows of the group count toward n신생아Bili2.
+                                if (TrFuncs.StrNCmp(sPrmTaskItem2.sItem.cDivCd, "J5500", 5) == 0)
                                     n신생아Bili2 += sPrmTaskItem2.sItem.fDdMqtyExecFreq * sPrmTaskItem2.sItem.lMdcnExecFreq;
                             }
 
