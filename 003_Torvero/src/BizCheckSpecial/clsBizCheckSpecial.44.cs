@@ -371,6 +371,7 @@ namespace Torvero.BizCheckSpecial
                     tronJlDbSlCd = tr_Expert_ge_inoutday(xTask.sItem.cSpecSeqNo);     // 명세서사용청구일수 : #JG_CBCMM_T
                     spec_hosp_dept_cd = tr_expert_get_hosp_dept(xTask);                //특진
 
+                    j = i;
                     xp = xTask;
 
                     int org_i = 0;
