@@ -85,7 +85,7 @@ namespace Torvero.BizCheckSpecial
 					lc_makgibun = tr_expert_bunru_flag(ws_seq_no_key);
 					li_exam_inoutday = tr_Expert_ge_inoutday(ws_seq_no_key);
 
-					li_apit_opd_cnt = li_apit_exam_cnt = li_apit_exam_cnt_b = li_apit_opd_cnt_b = li_apit_opd_cnt_m = 0;
+					li_apit_opd_cnt = li_apit_exam_cnt = li_apit_exam_cnt_b = li_apit_opd_cnt_b = li_apit_opd_cnt_m = li_apit_etc_cnt = li_apit_etc_cnt_b = 0;
 					ld_apit_etc_tqty = ld_apit_opd_tqty_b = ld_apit_opd_tqty = ld_apit_exam_tqty = 0;
 					lc_divcd5_yn = 'X';
 
@@ -244,6 +244,7 @@ namespace Torvero.BizCheckSpecial
 									
 									if (TrFuncs.StrNCmp(sTask.sItem.cDivCd, lisub_etc, 5) == 0)
 									{
+										li_apit_etc_cnt_b += Convert.ToInt32(sTask.sItem.lMdcnExecFreq);
 										ld_apit_etc_tqty += (sTask.sItem.lMdcnExecFreq * sTask.sItem.fDdMqtyExecFreq);
 									}
 								}
@@ -259,8 +260,7 @@ namespace Torvero.BizCheckSpecial
 						sTask = sTask2;
 						i = nPos;
 						// From here on, counts are taken after trimming, not the raw billed
-						// counts. The etc count gets the never-incremented _b total, so it is
-						// always zero at this point.
+						// counts. The etc count gets its trimmed _b total as well.
 						li_apit_opd_cnt = li_apit_opd_cnt_b;
 						li_apit_exam_cnt = li_apit_exam_cnt_b;
 						li_apit_etc_cnt = li_apit_etc_cnt_b;
@@ -298,19 +298,19 @@ namespace Torvero.BizCheckSpecial
 							}
 
 							// Second scan of the group with sTask2; sTask stays on the group's
-							// first item. The clause and item code checks here read sTask, so they
-							// use the first item's codes for every row.
+							// first item. The clause and item code checks here read sTask2, so they
+							// use each row's own codes.
 							while ((TrFuncs.StrNCmp(sTask2.cRuleNo, strRuleNum, 10) == 0)
 								&& (TrFuncs.StrNCmp(sTask2.sItem.cSpecSeqNo, ws_seq_no_key, 5) == 0))
 							{
 								if ((sTask2.sItem.fDdMqtyExecFreq * sTask2.sItem.lMdcnExecFreq) > 0
 								&& (TrFuncs.StrNCmp(sTask2.sItem.cDivCd, lisub_ops, 5) == 0)
 								&& (TrFuncs.StrNCmp(sTask2.sItem.cDivCd, lisub_exc, 5) != 0)
-								&& (TrFuncs.StrNCmp(sTask.sItem.cSpecClauseCd, "10", 2) != 0) // 향정 
-								&& (TrFuncs.StrNCmp(sTask.sItem.cSpecClauseCd, "C ", 2) != 0)) // 마약
+								&& (TrFuncs.StrNCmp(sTask2.sItem.cSpecClauseCd, "10", 2) != 0) // 향정 
+								&& (TrFuncs.StrNCmp(sTask2.sItem.cSpecClauseCd, "C ", 2) != 0)) // 마약
 								{
-									if ((TrFuncs.StrNCmp(sTask.sItem.cSpecClauseCd, "S ", 2) != 0)
-										|| ((TrFuncs.StrNCmp(sTask.sItem.cSpecClauseCd, "S ", 2) == 0) && (TrFuncs.StrNCmp(sTask.sItem.cSpecItemCd, CONST_STR_PREC_01, 2) != 0)))// 한방 제외
+									if ((TrFuncs.StrNCmp(sTask2.sItem.cSpecClauseCd, "S ", 2) != 0)
+										|| ((TrFuncs.StrNCmp(sTask2.sItem.cSpecClauseCd, "S ", 2) == 0) && (TrFuncs.StrNCmp(sTask2.sItem.cSpecItemCd, CONST_STR_PREC_01, 2) != 0)))// 한방 제외
 									{
 										// Claims before 20000401 use the older message set, which
 										// depends on whether sampling days exist. Later claims
@@ -540,6 +540,10 @@ namespace Torvero.BizCheckSpecial
 					{
 						TrFuncs.StrNCpy(ref ws_seq_no_key, sTask.sItem.cSpecSeqNo, 5);
 						ld_apit_opd_tqty1 = ld_apit_opd_cpl2 = ld_apit_opd_amt1 = ld_apit_opd_amt2 = ld_apit_opd_amt3 = ld_apit_opd_amt4 = 0;
+						for (int i2 = 0; i2 < 7; i2++)
+						{
+							ld_apit_opd_tqty[i2] = ld_apit_opd_amt[i2] = ld_apit_opd_cpl[i2] = 0;
+						}
 						// Past claims from the earlier lookup and pre-billed rows in this batch
 						// are added together. "D", "T" and "A" select different totals for the
 						// same rule.
@@ -663,9 +667,10 @@ namespace Torvero.BizCheckSpecial
 			char lc_memo_yn = 'N';
 			int li_exam_inoutday = 0;
 			int i, nPos, li_array_no = 0;
-			double[] ld_keya_qty = new double[51];//최대 50주단위 
-			int[] li_exam_inoutday_array = new int[51];
-			string[] lc_hardback_data = new string[51];
+			double[] ld_keya_qty = new double[Math.Max(51, sPrmTaskArr.Length)];//최대 50주단위 
+			int[] li_exam_inoutday_array = new int[ld_keya_qty.Length];
+			string[] lc_hardback_data = new string[ld_keya_qty.Length];
+			int[] li_group_row = new int[ld_keya_qty.Length];
 			string lc_keya_sitem_disp;
 			string ld_memo_text = string.Empty;
 			char lc_prec1 = 'X';
@@ -716,8 +721,9 @@ namespace Torvero.BizCheckSpecial
 						nPos = i;
 						li_apit_opd_cnt = 0;
 						TrFuncs.StrNCpy(ref ws_seq_no_key, sTask.sItem.cSpecSeqNo, 5);
-						// Each new group takes the next slot of the 51-entry arrays. A 52nd group
-						// would go out of range.
+						// Each new group takes the next slot of the arrays, which have a slot per
+						// task.
+						li_group_row[li_array_no] = i;
 						TrFuncs.StrNCpy(ref lc_hardback_data[li_array_no++], sTask.sItem.cSpecSeqNo, 5);
 						if (tr_Expert_ge_clause_cls(ws_seq_no_key) != '1')
 						{
@@ -739,8 +745,8 @@ namespace Torvero.BizCheckSpecial
 						lc_memo_yn = tr_expert_special_fetch(sTask, "JT001", 'L', ref ld_memo_text);
 
 						// The memo is split on '/'. Any part containing B or M sets a flag that
-						// waives the dose-over-1 adjustment. The flags are never reset, so they
-						// carry over to later groups.
+						// waives the dose-over-1 adjustment. The flags are reset for each group.
+						ls_anti_yn = ls_ocsd_yn = 0;
 						string[] ls_ocscode = ld_memo_text.Split("/".ToCharArray());
 						if (lc_memo_yn == 'Y')
 						{
@@ -851,9 +857,8 @@ namespace Torvero.BizCheckSpecial
 				}
 				else if (ld_keya_qty[i] > li_exam_inoutday_array[i])
 				{
-					// wn_pos_row is always 0 and ws_seq_no_key holds the last group's key, so
-					// these batch adjustments start from the first row of the array.
-					tr_expert_jrnae_apit_rtn(sPrmTaskArr, wn_pos_row, ws_seq_no_key, "ALL", "A", 1, "05040104", "B", "X");
+					// These batch adjustments start from this group's first row, with its key.
+					tr_expert_jrnae_apit_rtn(sPrmTaskArr, li_group_row[i], lc_hardback_data[i], "ALL", "A", 1, "05040104", "B", "X");
 				}
 
 			}
