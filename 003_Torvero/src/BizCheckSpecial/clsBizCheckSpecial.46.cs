@@ -20,9 +20,9 @@ namespace Torvero.BizCheckSpecial
 			int		nNotSpecIlsuB	= 0;	//TCT-YJGS 예외 제약사(B) 체크
 			int		nNotSpecIlsuM	= 0;	//TCT-YJGS 예외 제약사(M) 체크
 			int	 	nJubiSuryo	= 0;	//조제별투여량
-			double[] ttSuryoList = new double[51];
-			int[] ttInoutDayList = new int[51];
-			string[] tSpecSeqnoList = new string[51];
+			double[] ttSuryoList = new double[Math.Max(51, sPrmTaskArr.Length)];
+			int[] ttInoutDayList = new int[ttSuryoList.Length];
+			string[] tSpecSeqnoList = new string[ttSuryoList.Length];
 
 			string szCheckClsList;
 			char cCheckSpecSangFlg1 = 'X';	//구강내복-주사 구분
@@ -76,8 +76,8 @@ namespace Torvero.BizCheckSpecial
 						/* 새로운 성분I CODE */
 						nJubiSuryo = 0;
 						TrFuncs.StrNCpy(ref szPreDivCd, pt_task.sItem.cSpecSeqNo, 5);
-						// One slot is used per group. The lists hold 51 entries, so at most 51
-						// groups fit.
+						// One slot is used per group. The lists have a slot per task, so every
+						// group fits.
 						TrFuncs.StrNCpy(ref tSpecSeqnoList[nNameCnt++], pt_task.sItem.cSpecSeqNo, 5);
 						if (tr_Expert_ge_clause_cls(szPreDivCd) != '1')
 						{
@@ -93,12 +93,13 @@ namespace Torvero.BizCheckSpecial
 						fSangFreq2 = tr_expert_sunhaeng_exists(pt_task, "0504020002", "X", "T");
 						fSunFreq1 = tr_expert_sunhaeng_exists(pt_task, "0504020003", "X", "T");
 						fSunFreq2 = tr_expert_sunhaeng_exists(pt_task, "0504020004", "X", "Y");
+						nNotSpecIlsuB = nNotSpecIlsuM = 0;
 						cCheckSpecIlsu = tr_expert_special_fetch(pt_task, "JT001", 'L', ref szSpecIlsu);
 						if (cCheckSpecIlsu == 'Y')
 						{
 							cCheckSpecIlsu = 'N';
 							// The JT001 value is a list separated by "/". A "B" or "M" entry marks
-							// the B or M exception. These flags are not cleared between groups.
+							// the B or M exception. These flags are cleared for each group.
 							szSpecIlsuSplit = szSpecIlsu.Split("/".ToCharArray());
 							for (int k = 0; k < szSpecIlsuSplit.Length; k++)
 							{
@@ -528,7 +529,9 @@ namespace Torvero.BizCheckSpecial
 
 					// first_amt totals the whole group. fSameFreq totals only rows whose change
 					// date equals the start date. Both are complete before any row is judged.
-					first_amt = fSameFreq = 0;
+					first_amt = fSameFreq = fFreq = fFreq2 = 0;
+					bArr1 = 0;
+					cCheckSameDate = 'X';
 
 					while (TrFuncs.StrNCmp(pt_task1.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(pt_task1.sItem.cSpecSeqNo, szPreDivCd, 5) == 0)
 					{
@@ -842,8 +845,8 @@ namespace Torvero.BizCheckSpecial
 						nTot = 0;
 
 						nChokFreq = tr_Expert_ge_inoutday(szPreDateCd);
-						nDayCount = tr_expert_injung_uninjung_age_cnt(pt_task3, 8, "I", true);
-						nDayCount1 = tr_expert_injung_uninjung_age_cnt(pt_task3, 8, "I", true);
+						nDayCount = tr_expert_injung_uninjung_age_cnt(pt_task1, 8, "I", true);
+						nDayCount1 = tr_expert_injung_uninjung_age_cnt(pt_task1, 8, "I", true);
 						tr_Expert_ge_get_from_end_date(pt_task1.sItem, ref szFrDt, ref szToDt);
 					}
 
@@ -931,6 +934,7 @@ namespace Torvero.BizCheckSpecial
 
 				if ( (pt_task.sItem.fDdMqtyExecFreq * pt_task.sItem.lMdcnExecFreq) > 0)
 				{
+					nPrice = 0;
 					if ( pt_task.sItem.cPrecId.ContainsKey(CONST_STR_COMCERN_01) )
 					{
 						nPrice = CONST_LEN_COMCERN_DANWI_01;
