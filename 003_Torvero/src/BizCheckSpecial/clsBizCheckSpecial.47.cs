@@ -554,6 +554,7 @@ namespace Torvero.BizCheckSpecial
 
             nChk = 0;
             nMaxHolicnt = 0;
+            sTask1 = sPrmTaskArr[i];
             do
             {
                 if (TrFuncs.StrNCmp(sTask1.sItem.cSpecSeqNo, sSaveSpecSeqNo, 5) != 0)
@@ -671,8 +672,7 @@ namespace Torvero.BizCheckSpecial
             int j = 0;
             char cHosType1;
             String sOldDate;
-            // cJunmoon is never set back to 'N', so once one claim has set it to 'Y', every later
-            // claim in this call keeps 'Y'.
+            // cJunmoon is set back to 'N' for each claim before the specialist check.
             char cJunmoon = 'N';
             int nJunmoonCnt, nJunmoonRet;
             double dChkCnt1 = 0;
@@ -738,6 +738,7 @@ namespace Torvero.BizCheckSpecial
 
                 cHosType1 = tr_expert_get_hosp_type1(sTask1);
                 nJunmoonRet = tr_expert_junmoon_cnt(sTask1, TrFuncs.StrToInt(CONST_STR_MACHI), ref nJunmoonCnt);
+                cJunmoon = 'N';
 
                 // Hospital types '1' and '4' always count as specialist. Other types count only
                 // when tr_expert_junmoon_cnt returned more than 0.
