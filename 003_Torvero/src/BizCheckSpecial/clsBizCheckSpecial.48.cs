@@ -176,10 +176,11 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sTmpData, sTask.sItem.cSpecSeqNo, 5);
                     nSujisung = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");
+                    nDoubleCount = 0;
                 }
 
-                // This running total is never reset between cases, so a quantity on one case adds
-                // to the total used for the next.
+                // This running total is reset at each new case, so only quantities of the same
+                // case add up.
                 nDoubleCount = nDoubleCount + sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq;
                 
                 // Without the prior condition every line is adjusted. With it, lines after the
@@ -935,7 +936,7 @@ namespace Torvero.BizCheckSpecial
                     // nSumCount equal to nDosu marks the limit without changing this line; the
                     // next line is then zeroed. For example, nDosu 3 with quantities 2 and 2: the
                     // second line sums to 4 and is cut to 2-(4-3)=1.
-                    if (nSumCount == nDosu)
+                    if (cDosuReached == 'Y' || nSumCount == nDosu)
                     {
                         cDosuReached = 'Y';
                     }
