@@ -89,8 +89,14 @@ namespace Torvero.BizCheckSpecial
 						if(TrFunction.StrNCmp(sSCT.cRuleNo,this.strRuleNum,10) != 0)
 							break;
 						// Each finished case key is appended to strWweek, and inmlimit[0] carries
-						// the running count. The array holds 31 entries, so more than 31 cases
-						// under one rule would overflow it.
+						// the running count. The array starts with 31 entries and grows when
+						// it is full.
+						if(nWeekCnt >= strWweek.Length)
+						{
+							Array.Resize(ref strWweek, strWweek.Length * 2);
+							for(int w = nWeekCnt; w < strWweek.Length; w++)
+								strWweek[w] = "";
+						}
 						TrFunction.StrNCpy(ref strWweek[nWeekCnt++], strKeepcls, 5);
 						// inmlimit[0] is the number of cases recorded so far and inmlimit[1] is a
 						// fixed 3. Both are passed to tr_expert_week_chk to derive nWeekLimit.
@@ -412,8 +418,9 @@ namespace Torvero.BizCheckSpecial
 			if(this.cIsSort == (char)'Y')
 				tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);	//정렬Key 
 
-			// No second sort-and-reload happens here, so sTemp still holds the element read before
-			// sorting.
+			// The first element is read again after sorting.
+			nCopyTask			= 0;
+			sTemp				= sPrmTaskArr[nCopyTask];
 			do
 			{
 
@@ -813,6 +820,7 @@ namespace Torvero.BizCheckSpecial
 					{
 						break;
 					}
+					continue;
 				}
 				ctskidx++;
 				if(ctskidx >= sPrmTaskArr.Length)
