@@ -411,15 +411,15 @@ namespace Torvero.BizCheckSpecial
                         && drGet["c_spec_clause_cd"].ToString().Trim() != "W")
                     {
                         #region [소아초고도비만치료 6회 초음파검사 4회 제한]
-                        // Only the last statement's lVscn (index nSujinCnt - 1) is raised,
-                        // whichever statement i is being read. It is raised only when the MT001
+                        // Only the lVscn of statement i, the one being read, is raised.
+                        // It is raised only when the MT001
                         // check returned 'Y' and the row's total count is higher than the stored
                         // value. The updated statement is then passed to
                         // tr_Expert_mynae_first_inout.
-                        if (msgFlag1 && s_Mynae[nSujinCnt - 1].lVscn < TrFuncs.StrToLong(drGet["i_mdcd_exec_freq"].ToString(), true))
+                        if (msgFlag1 && s_Mynae[i].lVscn < TrFuncs.StrToLong(drGet["i_mdcd_exec_freq"].ToString(), true))
                         {
-                            s_Mynae[nSujinCnt - 1].lVscn = TrFuncs.StrToInt(drGet["i_mdcd_exec_freq"].ToString(), true);
-                            tr_Expert_mynae_first_inout(s_Mynae[nSujinCnt - 1]);
+                            s_Mynae[i].lVscn = TrFuncs.StrToInt(drGet["i_mdcd_exec_freq"].ToString(), true);
+                            tr_Expert_mynae_first_inout(s_Mynae[i]);
                         }
                         #endregion
 
@@ -457,8 +457,8 @@ namespace Torvero.BizCheckSpecial
                                     s_JRNAE.Add(new CLS_JG_JRNAE());
                                     // nSujinCnt_2 is the index of the entry just added, so it must
                                     // equal s_JRNAE.Count - 1 here. It is advanced only when
-                                    // cDivCd is non-empty, so an entry with an empty code stays in
-                                    // the list and is overwritten by the next one.
+                                    // cDivCd is non-empty, and an entry with an empty code is
+                                    // removed from the list again.
                                     s_JRNAE[nSujinCnt_2].cSpecSeqNo = expert_ilyun;
                                     s_JRNAE[nSujinCnt_2].lLnNo = yLnNo;
                                     s_JRNAE[nSujinCnt_2].cSpecClauseCd = drGet["c_spec_clause_cd"].ToString();
@@ -614,6 +614,10 @@ namespace Torvero.BizCheckSpecial
                                         }
 
                                         nSujinCnt_2++;
+                                    }
+                                    else
+                                    {
+                                        s_JRNAE.RemoveAt(nSujinCnt_2);
                                     }
                                 }
                             }
