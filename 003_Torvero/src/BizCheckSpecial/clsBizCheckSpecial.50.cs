@@ -662,9 +662,8 @@ namespace Torvero.BizCheckSpecial
 				{
 					TrFuncs.StrNCpy(ref strOldSeqNo, sCompTask.sItem.cSpecSeqNo, 5);
 
-					// The clause test reads sTask, which is not advanced in this loop, so it
-					// always looks at the first row.
-					if (tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1')
+					// The clause test reads the current row of the specification.
+					if (tr_Expert_ge_clause_cls(sCompTask.sItem.cSpecSeqNo) == '1')
 					{
 						break;
 					}
@@ -677,8 +676,8 @@ namespace Torvero.BizCheckSpecial
 					cJorm = (tr_expert_sunhaeng_exists(sCompTask, strSunh0701, "A", "Y") > 0 ? 'Y' : 'N');
 				}
 
-				// The sum also reads sTask, so each pass adds the first row's frequency again.
-				iExecQtySum += (int)sTask.sItem.lMdcnExecFreq;
+				// The sum adds the current row's frequency.
+				iExecQtySum += (int)sCompTask.sItem.lMdcnExecFreq;
 
 				if (cJorm != 'Y')
 				{
