@@ -154,7 +154,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 if ((s_task2.sItem.fDdMqtyExecFreq * s_task2.sItem.lMdcnExecFreq) > 0.0)
                 {
-                    num2 += (int)s_task.sItem.lMdcnExecFreq;
+                    num2 += (int)s_task2.sItem.lMdcnExecFreq;
                 }
                 num5++;
                 if (num5 >= sPrmTaskArr.Length)
@@ -183,7 +183,7 @@ namespace Torvero.BizCheckSpecial
             S_TASK s_task;
             int num8;
             string str = "".PadRight(5);
-            string[] sPrmTaskList = new string[0x1f];
+            string[] sPrmTaskList = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
             int[] numArray = new int[0x1f];
             string str3;
             char ch = ' ';
@@ -205,7 +205,7 @@ namespace Torvero.BizCheckSpecial
             string str10 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
             num2 = this.nTaskCnt;
             // Sort mode 2 returns a '|'-separated list of stays. Empty pieces are skipped. The
-            // list has 31 slots, so a 32nd stay would throw IndexOutOfRangeException.
+            // list has a slot per task, so every stay fits.
             string str11 = this.tr_expert_process_sort(sPrmTaskArr, ref num2, 2);
             num8 = 0;
             s_task = sPrmTaskArr[num8];
@@ -319,13 +319,13 @@ namespace Torvero.BizCheckSpecial
                 if ((TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) != 0) || (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0))
                 {
                     // Totals are settled once per stay, when the stay or rule changes. With class
-                    // ch2 '1' and both counts positive, only the larger of num7 and num8 is kept
+                    // ch3 '1' and both counts positive, only the larger of num7 and num8 is kept
                     // and num10 is dropped. For example, num7=3 and num8=5 gives num7=0. Then 5 +
                     // num9 2 + num13 4 = 11 > num2 10 flags the whole stay from its first index
                     // num5.
                     if (((num7 + num8) + num9) + num10 > 0.0)
                     {
-                        if (ch2 == '1')
+                        if (ch3 == '1')
                         {
                             if ((num7 > 0.0) && (num8 > 0.0))
                             {
@@ -443,7 +443,7 @@ namespace Torvero.BizCheckSpecial
             int num6 = 0;
             int[] numArray = new int[0x1f];
             int[] numArray2 = new int[0x1f];
-            string[] synonyms = new string[0x1f];
+            string[] synonyms = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
             string str = "".PadRight(5);
             double num10 = 0.0;
             if (this.cIsSort == 'Y')
@@ -467,7 +467,7 @@ namespace Torvero.BizCheckSpecial
                     ch3 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "O", "X");
                     num10 = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "X", "Y");
                     // Each new stay is appended to the list, and the weekly limit num5 is
-                    // recomputed over all stays seen so far. The list holds 31 stays at most.
+                    // recomputed over all stays seen so far. The list has a slot per task.
                     TrFuncs.StrNCpy(ref synonyms[num6++], str, 5);
                     ch2 = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
                     numArray2[0] = num6;
@@ -569,7 +569,7 @@ namespace Torvero.BizCheckSpecial
             S_TASK s_task = sPrmTaskArr[nTaskIdx];
             int[] numArray = new int[0x1f];
             int[] numArray2 = new int[0x1f];
-            string[] str2 = new string[0x1f];
+            string[] str2 = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
             for (int i = 0; i < 0x1f; i++)
             {
                 numArray[i] = 0;
@@ -735,9 +735,9 @@ namespace Torvero.BizCheckSpecial
             S_TASK s_task3 = sPrmTaskArr[num8];
             str3 = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "01";
             s_task = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "02";
-            sPrmTaskList = new string[0x1f];
-            numArray = new int[0x1f];
-            numArray2 = new double[0x1f];
+            sPrmTaskList = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
+            numArray = new int[sPrmTaskList.Length];
+            numArray2 = new double[sPrmTaskList.Length];
             for (int i = 0; i < 0x1f; i++)
             {
                 sPrmTaskList[i] = "";
