@@ -22,7 +22,7 @@ namespace Torvero.BizCheckSpecial
 			}
 			dayArr = new int[31];
 			weekParam = new int[31];
-			specSeqArr = new string[31];
+			specSeqArr = new string[Math.Max(31, sPrmTaskArr.Length)];
 			for (int i = 0; i < 31; i++)
 			{
 				dayArr[i] = 0;
@@ -47,8 +47,7 @@ namespace Torvero.BizCheckSpecial
 				{
 					execSum = 0L;
 					TrFuncs.StrNCpy(ref specSeqNo, task.sItem.cSpecSeqNo, 5);
-					// specSeqArr has 31 slots. More than 31 distinct sequence numbers in one rule
-					// group would run past the end of the array.
+					// specSeqArr has a slot per task, so every distinct sequence number fits.
 					TrFuncs.StrNCpy(ref specSeqArr[specCnt++], specSeqNo, 5);
 					clauseCls = this.tr_Expert_ge_clause_cls(specSeqNo);
 					// Clause class '1' asks tr_expert_week_chk with a weekly parameter of 5; every
@@ -203,7 +202,7 @@ namespace Torvero.BizCheckSpecial
 			idx = 0;
 			do
 			{
-				totalSum += sPrmTaskArr[taskIdx + idx].sItem.fDdMqtyExecFreq * sPrmTaskArr[taskIdx + idx].sItem.lMdcnExecFreq;
+				totalSum += ((inoutDay > 1) ? Math.Min(sPrmTaskArr[taskIdx + idx].sItem.fDdMqtyExecFreq, 1.0) : sPrmTaskArr[taskIdx + idx].sItem.fDdMqtyExecFreq) * sPrmTaskArr[taskIdx + idx].sItem.lMdcnExecFreq;
 				idx++;
 			}
 			while (taskIdx + idx < sPrmTaskArr.Length && TrFuncs.StrNCmp(sPrmTaskArr[taskIdx + idx].cRuleNo, this.strRuleNum, 10) == 0);
@@ -316,9 +315,9 @@ namespace Torvero.BizCheckSpecial
 			string skipDivList;
 			string sortResult;
 			string divCd;
-			string[] specSeqArr = new string[31];
-			int[] limitArr = new int[5];
-			double[] qtyArr = new double[5];
+			string[] specSeqArr = new string[Math.Max(31, sPrmTaskArr.Length)];
+			int[] limitArr = new int[Math.Max(5, sPrmTaskArr.Length)];
+			double[] qtyArr = new double[limitArr.Length];
 			double execSum = 0.0;
 			char overYn = 'N';
 			char imomYn = 'N';
@@ -464,7 +463,7 @@ namespace Torvero.BizCheckSpecial
 				count = 0;
 				groupIdx = checkIdx;
 				TrFuncs.StrNCpy(ref divCd, checkTask.sItem.cDivCd, 5);
-				for (int i = 0; i < 5; i++)
+				for (int i = 0; i < qtyArr.Length; i++)
 				{
 					qtyArr[i] = 0.0;
 				}
@@ -593,7 +592,7 @@ namespace Torvero.BizCheckSpecial
 			int[] dayArr = new int[31];
 			int[] weekParam2 = new int[31];
 			int[] weekParam6 = new int[31];
-			string[] specSeqArr = new string[31];
+			string[] specSeqArr = new string[Math.Max(31, sPrmTaskArr.Length)];
 			for (int i = 0; i < 31; i++)
 			{
 				dayArr[i] = 0;
