@@ -114,6 +114,8 @@ namespace Torvero.BizCheckSpecial
                                 }
                                 else
                                 {
+                                    hasB = 'N';
+                                    hasM = 'N';
                                     fetched = this.tr_expert_special_fetch(task, "JT001", 'L', ref sPrmSpecialValue);
                                     if (fetched == 'Y')
                                     {
@@ -129,9 +131,8 @@ namespace Torvero.BizCheckSpecial
                                                 hasM = 'Y';
                                             }
                                         }
-                                        // hasB and hasM are never reset in this method. Once one
-                                        // task sets them, they stay set for every later task in
-                                        // the run.
+                                        // hasB and hasM are cleared before each fetch, so they
+                                        // reflect only this task's lookup.
                                         fetched = 'N';
                                     }
                                     if ((hasB != 'Y') || (hasM != 'Y'))
@@ -155,6 +156,8 @@ namespace Torvero.BizCheckSpecial
                         {
                             if (prec3 == 'Y')
                             {
+                                hasB = 'N';
+                                hasM = 'N';
                                 fetched = this.tr_expert_special_fetch(task, "JT001", 'L', ref sPrmSpecialValue);
                                 if (fetched == 'Y')
                                 {
@@ -895,10 +898,10 @@ namespace Torvero.BizCheckSpecial
                     // execution day in total is flagged for the whole group.
                     if (execCount > 1)
                     {
-                        // groupStart and "ALL" are passed, so the message goes to every line of
-                        // the group.
-                        sPrmErrCd = this.tr_expert_task_seq_count(sPrmTaskArr, groupStart, "ALL", "A").ToString();
-                        this.tr_expert_jrnae_msg_all(sPrmTaskArr, groupStart, "ALL", "ALL", "09070401", sPrmErrCd, '1');
+                        // groupStart and the group's code are passed, so the message goes to
+                        // every line of the group.
+                        sPrmErrCd = this.tr_expert_task_seq_count(sPrmTaskArr, groupStart, divCd, "A").ToString();
+                        this.tr_expert_jrnae_msg_all(sPrmTaskArr, groupStart, "ALL", divCd, "09070401", sPrmErrCd, '1');
                     }
                     if (TrFuncs.StrNCmp(task.cRuleNo, this.strRuleNum, 10) != 0)
                     {
@@ -912,6 +915,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     if (task.sItem.fDdMqtyExecFreq > 1.0)
                     {
+                        hasB = 'N';
                         fetched = this.tr_expert_special_fetch(task, "JT001", 'L', ref sPrmType);
                         if (fetched == 'Y')
                         {
@@ -924,8 +928,8 @@ namespace Torvero.BizCheckSpecial
                                 }
                             }
                         }
-                        // hasB is never reset, so after the first line listing B, every later line
-                        // passes this test.
+                        // hasB is cleared before each fetch, so only this line's lookup decides
+                        // this test.
                         if (hasB != 'Y')
                         {
                             this.tr_expert_jrnae_msg(task, "09070402", "X", '1');
