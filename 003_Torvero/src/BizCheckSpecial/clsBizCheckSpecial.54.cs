@@ -253,7 +253,7 @@ namespace Torvero.BizCheckSpecial
                         {
                             count = sTask.sItem.fDdMqtyExecFreq;
                         }
-                        else if (count != sTask.sItem.fDdMqtyExecFreq)
+                        if (count != sTask.sItem.fDdMqtyExecFreq)
                         {
                             big_flag = Convert.ToChar("Y");
                         }
@@ -400,11 +400,11 @@ namespace Torvero.BizCheckSpecial
             string spec_no;
             string string_any_divcd;
             string owon_date = "X";
-            // 31 slots hold the sequence numbers split from the sort result. More than 31
-            // non-empty entries would overflow these arrays.
-            string[] sp_date = new string[31];
-            int[] fetchcnt2 = new int[31];
-            int[] fetchcnt3 = new int[31];
+            // These slots hold the sequence numbers split from the sort result, at least 31 and
+            // one per task, so every non-empty entry fits.
+            string[] sp_date = new string[Math.Max(31, sPrmTaskArr.Length)];
+            int[] fetchcnt2 = new int[sp_date.Length];
+            int[] fetchcnt3 = new int[sp_date.Length];
             int total_ownoun_day;
             string as_date = "";
             char cTmp = Convert.ToChar("N");
@@ -692,7 +692,7 @@ namespace Torvero.BizCheckSpecial
 
                     // Per-group day counts per sequence number are cleared. They are filled in
                     // below but not read in this method.
-                    for (i = 0; i < 31; i++)
+                    for (i = 0; i < fetchcnt3.Length; i++)
                     {
                         fetchcnt3[i] = 0;
                     }
@@ -710,8 +710,9 @@ namespace Torvero.BizCheckSpecial
                     if (sTask.sItem.fDdMqtyExecFreq > 1)
                     {
                         // A special-fetch result for key JT001 that contains a "B" entry among its
-                        // "/"-separated parts allows up to 2 a day. check_flag is never reset, so
-                        // one "B" stays in effect for all later lines of the call.
+                        // "/"-separated parts allows up to 2 a day. check_flag is cleared before
+                        // each fetch, so only this line's lookup decides.
+                        check_flag = 'N';
                         cTmp = tr_expert_special_fetch(sTask, "JT001", 'L', ref sTemp);
                         if (cTmp == 'Y')
                         {
@@ -1003,9 +1004,9 @@ namespace Torvero.BizCheckSpecial
             char diay_date = Convert.ToChar("@");
 
 
-            sp_date  = new string[31];
-            sp_fetchcnt  = new int[31];
-            sp_fetchcnt2 = new int[31];
+            sp_date  = new string[Math.Max(31, sPrmTaskArr.Length)];
+            sp_fetchcnt  = new int[sp_date.Length];
+            sp_fetchcnt2 = new int[sp_date.Length];
             sGeneralPharmacy = "X";
             sp_fetch_string = "";
 
@@ -1072,6 +1073,7 @@ namespace Torvero.BizCheckSpecial
                     {
                         if (TrFuncs.StrNCmp(sTemp.sItem.cDivCd, "O1081", 5) == 0)
                         {
+                            check_flag = 'N';
                             j_code = tr_expert_special_fetch(sTemp, "JT001", 'L', ref sSpecial);
                             if (j_code == 'Y') //special에 관련데이터 존재..
                             {
@@ -1236,7 +1238,7 @@ namespace Torvero.BizCheckSpecial
                     }
 
                     /*** 조회변수 초기화 ***/
-                    for (int loop = 0; loop < 31; loop++)
+                    for (int loop = 0; loop < sp_fetchcnt2.Length; loop++)
                     {
                         sp_fetchcnt2[loop] = 0;
                     }
