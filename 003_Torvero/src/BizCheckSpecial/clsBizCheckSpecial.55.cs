@@ -42,9 +42,9 @@ namespace Torvero.BizCheckSpecial
             string strWeek = "".PadRight(5);
             string strDivCd_Pre = "";
 
-            strClauseArr    = new string[31];
-            intClauseCnt    = new int[31];
-            intSpecCnt      = new int[31];
+            strClauseArr    = new string[Math.Max(31, sPrmTaskArr.Length)];
+            intClauseCnt    = new int[strClauseArr.Length];
+            intSpecCnt      = new int[strClauseArr.Length];
 
             for (ii = 0; ii < 31; ii++)
             {
@@ -74,12 +74,12 @@ namespace Torvero.BizCheckSpecial
 
             // Copies 5 characters, starting at entry nfra, as the week key. Items whose
             // specification equals this key start a group judged as '1'.
-            TrFuncs.StrNCpy(ref strWeek, (strDay + (nfra * 6)), 5);
+            TrFuncs.StrNCpy(ref strWeek, strDay.Substring(nfra * 6), 5);
 
             nCls = 0;
 
             // Empty pieces from leading, trailing or doubled separators are skipped, so nCls
-            // counts only real clauses. There can be at most 31 of them, the size of the arrays.
+            // counts only real clauses. The arrays have a slot per task, so all of them fit.
             string []arr = strDay.Split("|".ToCharArray());
             for ( i = 0 ; i < arr.Length ; i++)
             {
@@ -171,7 +171,7 @@ namespace Torvero.BizCheckSpecial
                     // counted below.
                     nConCnt     = 0;
 
-                    for( i = 0 ; i < 31 ; i ++ ) {
+                    for( i = 0 ; i < intSpecCnt.Length ; i ++ ) {
                     	intSpecCnt[i]   = 0;
                     }
 
@@ -197,8 +197,9 @@ namespace Torvero.BizCheckSpecial
                     if (sTask.sItem.fDdMqtyExecFreq > 1)
                     {
                         // Option "B" in the JT001 restriction lets a daily quantity of 2 pass
-                        // without a message. cTimeJudge is never reset, so once it is set it stays
-                        // set for the later items.
+                        // without a message. cTimeJudge is cleared before each fetch, so only this
+                        // item's lookup decides.
+                        cTimeJudge  = 'N';
                         cCheck      = tr_expert_special_fetch(sTask, "JT001" , 'L' , ref strRestClause);
 
                         if (cCheck == 'Y')
@@ -443,7 +444,7 @@ namespace Torvero.BizCheckSpecial
                                                 tr_expert_jrnae_msg(sTask_nxt, "09071104", "X", '1');
                                             }
                                         }
-                                        else
+                                        else if (TrFuncs.StrNCmp(sTask_nxt.sItem.cDivCd, "R4371", 5) == 0)
                                         {
                                             fPostPoiVmtpy += fPostPoiPostMtpy_tmp;
 
@@ -746,13 +747,13 @@ namespace Torvero.BizCheckSpecial
                         if (fPwst2_pwsttgokpy_04 > 0) {
                             if (fPwst1_pwsttgokpy_03 < ( fOpTcnt - fPwst2_pwsttgokpy_04 ) * 2 )
                             {
-                                tr_expert_jrnae_apit_rtn(sPropTaskArr, index_nxt, strSpecNo, "ALL", "A", 0,
+                                tr_expert_jrnae_apit_rtn(sPropTaskArr, index_nxt, strSpecNo, strDivCd_Pre, "A", 0,
                                     "09071401", "B", "X");
                             }
                         }
                         else if (fPwst1_pwsttgokpy_03 >= fOpTcnt * 2)
                         {
-                            tr_expert_jrnae_apit_rtn(sPropTaskArr, index_nxt, strSpecNo, "ALL", "A", 0,
+                            tr_expert_jrnae_apit_rtn(sPropTaskArr, index_nxt, strSpecNo, strDivCd_Pre, "A", 0,
                                 "09071402", "B", "X");
                         }
                     }
@@ -760,8 +761,10 @@ namespace Torvero.BizCheckSpecial
                     if (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, 10) != 0) break;
 
                     fOpTcnt = 0;
+                    index_nxt = index;
 
                     TrFuncs.StrNCpy(ref strSpecNo, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref strDivCd_Pre, sTask.sItem.cDivCd, 5);
 
                     cP2tt = tr_expert_sang_exists_check(sTask, "0907140001", "I", "X");
                     fPwstTcntpy_02 = tr_expert_sunhaeng_exists(sTask, "0907140001", "X", "A");
