@@ -236,7 +236,7 @@ namespace Torvero.BizCheckSpecial
 			int     w_week        = 0 ;
 			int     w_cnt         = 0 ;
 			int [] nWeekArr = new int[31];
-			string [] cWeekArr = new string[31];
+			string [] cWeekArr = new string[Math.Max(31, sPrmTaskArr.Length)];
 			string strDiagFr = string.Empty; // 진료일
 			string strPatJumin = string.Empty; // 주민번호
 			string cUpDate = "".PadRight(5) ; 
@@ -276,7 +276,6 @@ namespace Torvero.BizCheckSpecial
 					cIsMale      = tr_Expert_gc_get_sex(strPatJumin);
 					// Each new specimen number is appended to cWeekArr and the count passed in
 					// slot 0, so the week limit grows with the number of distinct specimens seen.
-					// More than 31 specimens would overrun the arrays.
 					TrFuncs.StrNCpy(ref cWeekArr[w_cnt++], cUpDate, 5);
 
 					nWeekArr[0] = w_cnt ;
@@ -503,7 +502,7 @@ namespace Torvero.BizCheckSpecial
 			S_TASK  Task;
 			string  cUpDate       = "".PadRight(5) ;
 			int [] n_WeekArr = new int[31];
-			string [] c_WeekArr = new string[31];	
+			string [] c_WeekArr = new string[Math.Max(31, sPrmTaskArr.Length)];	
 
 			if(cIsSort == 'Y') {
 					//0507011 혈압상승제 정렬
@@ -673,9 +672,9 @@ namespace Torvero.BizCheckSpecial
 						wn_exist_1 = tr_expert_sunhaeng_exists(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + "0001", "X", "Y");
 						wn_exist_2 = tr_expert_sunhaeng_exists(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + "0002", "X", "Y");
 				   wBlockDay = tr_Expert_ge_inoutday(Task.sItem.cSpecSeqNo);
+				   wn_exec = 0;
 				}
-				// wn_exec is not reset when the specimen changes, so the sum runs across all
-				// specimens of the rule.
+				// wn_exec is reset when the specimen changes, so the sum covers one specimen.
 				if(Task.sItem.fDdMqtyExecFreq*Task.sItem.lMdcnExecFreq > 0) {
 					wn_exec +=  Task.sItem.fDdMqtyExecFreq * Task.sItem.lMdcnExecFreq;
 				}
@@ -722,12 +721,13 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref cUpDate, Task.sItem.cSpecSeqNo, 5);
 					TrFuncs.StrNCpy(ref cUpRule, Task.cRuleNo, 10);
 					wn_total_exec1 = 0  ;  
+					wn_total_exec2 = 0  ;  
 					wn_exec1 = tr_expert_sunhaeng_exists(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + "0001", "X", "T");
 					wn_exec2 = tr_expert_sunhaeng_exists(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + "0002", "X", "T");
 				}
 
 				// Items whose rule number ends in CONST_STR_PREC_01 count toward condition 1, all
-				// others toward condition 2; only the first total is reset per specimen.
+				// others toward condition 2; both totals are reset per specimen.
 				if(TrFuncs.RMidX(Task.cRuleNo, 1, 2) == CONST_STR_PREC_01) {
 					wn_total_exec1 += Task.sItem.lMdcnExecFreq;
 				} else {
@@ -790,12 +790,14 @@ namespace Torvero.BizCheckSpecial
 					wn_total_exec2 = tr_expert_sunhaeng_exists(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + "0002", "X", "T");
 					wn_total_exec3 = tr_expert_sunhaeng_exists(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + "0003", "X", "T");
 					wn_total_exec4 = tr_expert_sunhaeng_exists(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + "0004", "X", "T");
+					wi = xi;
+					task2 = Task;
 				}
 				
-				// Inner scan over the rest of the run from wi; wi is never reset, so only the
-				// first specimen's pass sees the items and later specimens reuse the A and B
-				// totals left from it.
-				do {
+				// Inner scan over the current specimen's items from wi; wi is set at each new
+				// specimen, so each specimen's A and B totals are summed once.
+				while((wi < sPrmTaskArr.Length) && (TrFuncs.StrNCmp(task2.cRuleNo, strRuleNum, 10) == 0)
+					&& (TrFuncs.StrNCmp(task2.sItem.cSpecSeqNo, cUpDate, 5) == 0)) {
 					// 숫자가 포함된 n자리 코드를 넘으로 Check 하여
 					// n자리 코드 일 경우 메모리에 적용을 한다.
 					if(task2.sItem.cDivCd.Trim().Length == 5) {
@@ -817,7 +819,7 @@ namespace Torvero.BizCheckSpecial
 						break;
 					}
 					task2 = sPrmTaskArr[wi];
-				} while(TrFuncs.StrNCmp(task2.cRuleNo, strRuleNum, 10) == 0);
+				}
 
 				// The most specific combination is tested first: history from both groups plus a
 				// duplicate gives "02", otherwise the narrower cases follow.
