@@ -121,7 +121,7 @@ namespace Torvero.BizCheckSpecial
 		        // matches records one adjustment and skips the rest.
 		        if ( d_cc > 0 || d_cd > 0 ) 
                 {
-			        if ( d_ce > 0 || d_cf > 0 ) 
+			        if ( ( d_ce > 0 || d_cf > 0 ) && !( d_ch > 0 || d_cg > 0 ) ) 
                     {
 				        tr_expert_jrnae_jojung_insert(sTaskPre, TrFuncs.MidX(sTaskPre.cRuleNo,1,6)+"02", "B", "X");
 				        goto ExamSaveEscape;
@@ -129,7 +129,7 @@ namespace Torvero.BizCheckSpecial
 		        }	
 		        if ( d_ch > 0 || d_cg > 0 ) 
                 {
-			        if ( d_cc > 0 ) 
+			        if ( ( d_cc > 0 || d_cd > 0 ) && !( d_ce > 0 || d_cf > 0 ) ) 
                     {
 				        tr_expert_jrnae_jojung_insert(sTaskPre, TrFuncs.MidX(sTaskPre.cRuleNo,1,6)+"03", "B", "X");
 				        goto ExamSaveEscape;
@@ -137,14 +137,14 @@ namespace Torvero.BizCheckSpecial
 		        }	
 		        if ( d_ch > 0 || d_cg > 0 ) 
                 {
-			        if ( d_ce > 0 || d_cf > 0 ) 
+			        if ( ( d_ce > 0 || d_cf > 0 ) && !( d_cc > 0 || d_cd > 0 ) ) 
                     {
 				        tr_expert_jrnae_jojung_insert(sTaskPre, TrFuncs.MidX(sTaskPre.cRuleNo,1,6)+"04", "B", "X");
 				        goto ExamSaveEscape;
 			        }
 		        }	
-		        // This three-way case can only be reached after the first pair test fails, yet
-		        // that test already matches whenever the first two groups are present.
+		        // This three-way case is reached once every pair test above has failed, since
+		        // each pair test skips rows where the third group is also present.
 		        if ( d_cc > 0 || d_cd > 0 ) 
                 {
 			        if ( d_ce > 0 || d_cf > 0 ) 
@@ -757,8 +757,8 @@ ExamSaveEscape:
 	        double    d_divsum = 0;
 	        double     d_cnt=0, d_cnt1=0;           /*수술횟수*/
 
-	        // Every statement number seen so far is appended to gstr_ft_weekly. The 31-slot arrays
-	        // allow at most 31 statements before gi_week goes out of range.
+	        // Every statement number seen so far is appended to gstr_ft_weekly, which has a slot for
+	        // every task, so it holds every statement of the rule.
 	        int         ln_week = 0;
 
 	        int[] ln_ft_weekly;
@@ -782,7 +782,7 @@ ExamSaveEscape:
 
             ln_ft_weekly = new int[31];
             ln_fa_weekly = new int[31];
-            gstr_ft_weekly = new string[31];
+            gstr_ft_weekly = new string[Math.Max(31, sPrmTaskArr.Length)];
             for (int i = 0; i < 31; i++)
             {
                 ln_ft_weekly[i] = 0;
@@ -824,7 +824,7 @@ ExamSaveEscape:
                 // date on, only a running total above 1 is adjusted.
                 if (TrFuncs.StrNCmp(sClause_Date,"20150801",8) < 0) 
 		        	{
-			            if ( inp_yn != 'Y' && d_cnt == 0 && save_yn == 'N') 
+			            if ( inp_yn != 'Y' && d_cnt == 0 && d_cnt1 <= 0 && save_yn == 'N') 
                         {									/*타원이력없음*/
 				            tr_expert_jrnae_jojung_insert(sTaskPre, TrFuncs.MidX(sTaskPre.cRuleNo,1,6)+"03", "B", "X");
 				            goto ExamSaveEscape;
@@ -895,7 +895,7 @@ ExamSaveEscape:
 
             ln_ft_weekly = new int[31];
             ln_fa_weekly = new int[31];
-            gstr_ft_weekly = new string[31];
+            gstr_ft_weekly = new string[Math.Max(31, sPrmTaskArr.Length)];
 
             for (int i = 0; i < 31; i++)
             {
@@ -911,11 +911,10 @@ ExamSaveEscape:
                 {
 			        TrFuncs.StrNCpy( ref gstr_spec_seqno, sTaskPre.sItem.cSpecSeqNo, 5);
 
-                    // As above, there are 31 slots, so more than 31 statements under this rule
-                    // would overflow the array.
                     TrFuncs.StrNCpy(ref gstr_ft_weekly[gi_week++], gstr_spec_seqno, 5);
 
                     gl_day = tr_Expert_ge_inoutday(sTaskPre.sItem.cSpecSeqNo);
+                    d_divsum = 0;
 
 			        inp_yn = tr_expert_sang_exists_check(sTaskPre, TrFuncs.MidX(sTaskPre.cRuleNo,1,6)+"0001",  "I", "X");
 			        d_endo = tr_expert_sunhaeng_exists(sTaskPre,TrFuncs.MidX(sTaskPre.cRuleNo,1,6)+"0001",  "X", "Y");
