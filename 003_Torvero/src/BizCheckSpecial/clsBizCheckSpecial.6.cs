@@ -316,10 +316,9 @@ namespace Torvero.BizCheckSpecial
                                 sztask_id = TrFuncs.MidX(wStruct[j].cTaskId, nCodeIdx, 10);
                                 nCodeIdx += 10;
                                 if (String.IsNullOrWhiteSpace(sztask_id)) { break; }
-                                // Dictionary.Add throws on a duplicate key. The exact-code and
-                                // prefix lookups here add without ContainsKey, so a task code
-                                // returned twice for one line raises an exception; only the type 3
-                                // path checks first.
+                                // Dictionary.Add throws on a duplicate key. The exact-code lookup
+                                // adds without ContainsKey; the prefix and type 3 paths check
+                                // first, so a code already collected for the line is skipped.
                                 s_JRNAE[nSujinCnt_2].cPrecBId.Add(sztask_id, "");
                                 this.nTask_SunhaengBCnt++;
                             }
@@ -344,8 +343,11 @@ namespace Torvero.BizCheckSpecial
                                         sztask_id = TrFuncs.MidX(wStruct[j].cTaskId, nCodeIdx, 10);
                                         nCodeIdx += 10;
                                         if (String.IsNullOrWhiteSpace(sztask_id)) { break; }
-                                        s_JRNAE[nSujinCnt_2].cPrecBId.Add(sztask_id, "");
-                                        this.nTask_SunhaengBCnt++;
+                                        if (!s_JRNAE[nSujinCnt_2].cPrecBId.ContainsKey(sztask_id))
+                                        {
+                                            s_JRNAE[nSujinCnt_2].cPrecBId.Add(sztask_id, "");
+                                            this.nTask_SunhaengBCnt++;
+                                        }
                                         // A common pre-review code whose ninth and tenth
                                         // characters equal CONST_STR_PREC_01 marks the current
                                         // specification as cOneIbwon, but only when its clause
@@ -469,8 +471,11 @@ namespace Torvero.BizCheckSpecial
                                         sztask_id = TrFuncs.MidX(wStruct[j].cTaskId, nCodeIdx, 10);
                                         nCodeIdx += 10;
                                         if (String.IsNullOrWhiteSpace(sztask_id)) { break; }
-                                        s_JRNAE[nSujinCnt_2].cPrecId.Add(sztask_id, "");
-                                        giPrecProcCnt += 1;
+                                        if (!s_JRNAE[nSujinCnt_2].cPrecId.ContainsKey(sztask_id))
+                                        {
+                                            s_JRNAE[nSujinCnt_2].cPrecId.Add(sztask_id, "");
+                                            giPrecProcCnt += 1;
+                                        }
                                         if (TrFuncs.StrNCmp(sztask_id, CONST_STR_COMMPREC, 8) == 0)
                                         {
                                             if (TrFuncs.StrNCmp(TrFuncs.MidX(sztask_id, 9, 2), CONST_STR_PREC_01, 2) == 0)
