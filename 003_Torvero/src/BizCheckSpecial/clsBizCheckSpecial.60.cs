@@ -178,10 +178,9 @@ namespace Torvero.BizCheckSpecial
             int Cnt = 0;
             int nWon_Cnt = 0;
 
-            // nPara and cHangPrec hold 31 entries. A 32nd visit or rule group would index past
-            // cHangPrec and throw.
+            // cHangPrec has a slot for every task, so every visit or rule group fits.
             int[] nPara = new int[31];
-            string[] cHangPrec = new string[31];
+            string[] cHangPrec = new string[Math.Max(31, sPrmTaskArr.Length)];
 
             long TotalCnt = 0;
             string cRuleCdBK = string.Empty;
@@ -414,7 +413,7 @@ namespace Torvero.BizCheckSpecial
             string cOldSpecSeqNo = "".PadRight(5);
 
             int[] nPara = new int[31];
-            string[] cHangPrec = new string[31];
+            string[] cHangPrec = new string[Math.Max(31, sPrmTaskArr.Length)];
 
             if (cIsSort == 'Y')
             {
@@ -484,7 +483,7 @@ namespace Torvero.BizCheckSpecial
             int Cnt = 0;
             int F10 = 0;
             int[] nPara = new int[31];
-            string[] cHangPrec = new string[31];
+            string[] cHangPrec = new string[Math.Max(31, sPrmTaskArr.Length)];
             double cThan_Cnt = 0;
             double cThan_Cnt2 = 0;
             double cThan_Cnt3 = 0;
@@ -722,8 +721,11 @@ namespace Torvero.BizCheckSpecial
                         break;
                     }
 
+                    if (i > 0)
+                    {
+                        cRuleNo1 = TrFuncs.MidX(strRuleNum, 1, 6) + "02";
+                    }
                     j = i;
-                    cRuleNo1 = TrFuncs.MidX(strRuleNum, 1, 6) + "02";
 
                     TrFuncs.StrNCpy(ref cOldSpecSeqNo, ioSvTask.sItem.cSpecSeqNo, 5);
 
