@@ -202,14 +202,15 @@ namespace Torvero.BizCheckSpecial
             do
             {
 
-                // The group test compares against cCurRule, but only cPreSeqNo is updated inside,
-                // so the block runs again for every item whose rule differs from the stored blank
-                // rule.
+                // The group test compares against cPreSeqNo and cCurRule, both updated inside,
+                // so the block runs once per statement and rule.
                 if ((TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPreSeqNo, 5) != 0)
                     || (TrFuncs.StrNCmp(sTask.cRuleNo, cCurRule, 10) != 0))
 
                 {
                     TrFuncs.StrNCpy(ref cPreSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cCurRule, sTask.cRuleNo, 10);
+                    dCurCnt = 0d;
                     dCnt = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");
                 }
 
@@ -217,9 +218,8 @@ namespace Torvero.BizCheckSpecial
                 // never reduce the running total.
                 if ((sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq) > 0d)
                 {
-                    // dCurCnt is never reset here, so it accumulates across every statement
-                    // handled in this call, not per statement; e.g. 0.5 x 1 plus 0.75 x 1 gives
-                    // 1.25, which exceeds 1.
+                    // dCurCnt is reset at each new statement, so it accumulates per statement;
+                    // e.g. 0.5 x 1 plus 0.75 x 1 in one statement gives 1.25, which exceeds 1.
                     dCurCnt += (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
                 }
 
@@ -420,7 +420,7 @@ namespace Torvero.BizCheckSpecial
             // week check.
             n_Week = new int[31];
             n_Week_Count = new int[31];
-            c_SeqNo = new string[31];
+            c_SeqNo = new string[Math.Max(31, sPrmTaskArr.Length)];
 
             for (int i = 0; i < 31; i++)
             {
@@ -438,8 +438,7 @@ namespace Torvero.BizCheckSpecial
 
                     TrFuncs.StrNCpy(ref cCurSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
-                    // Each new statement is appended to c_SeqNo and nMonthDay grows by one; more
-                    // than 31 distinct statements in one call would overrun the 31-slot arrays.
+                    // Each new statement is appended to c_SeqNo and nMonthDay grows by one.
                     TrFuncs.StrNCpy(ref c_SeqNo[nMonthDay++], cCurSeqNo, 5);
                     // Slot 0 carries how many sequence numbers are filled and slot 1 the parameter
                     // 2, which tr_expert_week_chk uses to return the allowed day count.
@@ -495,7 +494,7 @@ namespace Torvero.BizCheckSpecial
 
             n_Week = new int[31];
             n_Week_Count = new int[31];
-            c_SeqNo = new string[31];
+            c_SeqNo = new string[Math.Max(31, sPrmTaskArr.Length)];
 
             for (int i = 0; i < 31; i++)
             {
@@ -512,8 +511,8 @@ namespace Torvero.BizCheckSpecial
 
                     TrFuncs.StrNCpy(ref cCurSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
-                    // Same sequence list and 31-slot limit as in the weekly check above; the
-                    // allowed day count is refreshed each time a statement is added.
+                    // Same sequence list as in the weekly check above; the allowed day count is
+                    // refreshed each time a statement is added.
                     TrFuncs.StrNCpy(ref c_SeqNo[nMonthDay++], cCurSeqNo, 5);
                     n_Week_Count[0] = nMonthDay;
                     n_Week_Count[1] = 2; //투약일수
@@ -862,7 +861,7 @@ namespace Torvero.BizCheckSpecial
 
             n_Week = new int[31];
             n_Week_Count = new int[31];
-            c_SeqNo = new string[31];
+            c_SeqNo = new string[Math.Max(31, sPrmTaskArr.Length)];
 
             for (int i = 0; i < 31; i++)
             {
