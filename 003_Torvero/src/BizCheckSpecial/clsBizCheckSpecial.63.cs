@@ -111,11 +111,10 @@ namespace Torvero.BizCheckSpecial
             hsTask = sPrmTaskArr[i1];
 
             // Thirty-one slots are filled with zero and empty strings; a3 is used as the next free
-            // slot in a7, so more than 31 distinct specification numbers in one group would run
-            // past the end of the array.
+            // slot in a7, which has a slot for every task.
             a5 = new int[31];
             a6 = new int[31];
-            a7 = new string[31];
+            a7 = new string[System.Math.Max(31, sPrmTaskArr.Length)];
 
             for(int ii=0; ii<31; ii++)
             {
@@ -696,9 +695,9 @@ namespace Torvero.BizCheckSpecial
                                   TrFuncs.MidX(hsTask.cRuleNo, 1, 6) + "0001", "X", "Y");
                 }
 
-                // The switch is on the full ten-character rule number held in a5, so it only
-                // matches when that string equals one of these case labels exactly.
-                switch (a5)
+                // The switch is on the last two characters of the rule number, so each sub-rule
+                // matches its own case label.
+                switch (TrFuncs.RMidX(hsTask.cRuleNo, 1, 2))
                 {
                     case CONST_STR_PREC_01:
                         {
@@ -1194,8 +1193,8 @@ namespace Torvero.BizCheckSpecial
                         }
                         else 
                         {
-                            // a2 is not reset inside this method, so the count carries over
-                            // between records and blocks.
+                            // a2 is reset for each record before the items present are counted.
+                            a2 = 0;
                             for(int ii=3; ii<13; ii++)
                             {
                                 if(aMonth[ii] > 0)
@@ -1282,9 +1281,10 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref a3, hsTask.cRuleNo, 10);
 
                     a9 = 0;
+                    a1 = 0;
 
                     // Seven items 0927070001 to 0927070007 are looked up; each one found adds to
-                    // a1, which is not reset per block.
+                    // a1, which restarts per block.
                     for(int ii=1; ii <= aExecFreq.Length; ii++)
                     {
                         aExecFreq[ii-1] = tr_expert_sunhaeng_exists(hsTask, 
