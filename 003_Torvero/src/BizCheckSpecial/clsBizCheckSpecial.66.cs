@@ -205,6 +205,7 @@ namespace Torvero.BizCheckSpecial
 					// the same batch reuse that first claim's keys.
 					iAge = tr_Expert_gc_get_age(hash_Key, eta_gsH_Key);
 					iMaxCnt = tr_Expert_ge_trt_day(cCurSeq);
+					iCnt = 0;
 				}
 
 				// divided by cGrant_No
@@ -216,8 +217,8 @@ namespace Torvero.BizCheckSpecial
 					iCnt4 = tr_expert_sunhaeng_exists(sCurTask, TrFuncs.MidX(sCurTask.cRuleNo, 1, 6) + "0002", "X", "T");
 				}
 
-				// iCnt accumulates dispensing counts across every item of the batch and is never
-				// reset per claim or permit, e.g. items of 30 and 28 give 58 on the second item.
+				// iCnt accumulates dispensing counts across the items of a claim and restarts at
+				// each new claim, e.g. items of 30 and 28 give 58 on the second item.
 				iCnt += sCurTask.sItem.lMdcnExecFreq;
 
 				if (cHasSang_398 != 'Y')				// 규칙조건의 상병코드가 없으면
@@ -301,9 +302,8 @@ namespace Torvero.BizCheckSpecial
 
 					iAge = tr_Expert_gc_get_age(sCurTask);
 					iMaxCnt1 = tr_Expert_ge_trt_day(cCurSeq);
-					// Reaching an age of 18 or more ends the whole check at once, leaving any
-					// remaining items of the batch unchecked.
-					if (iAge >= 18) return 0;
+					iCnt = 0;
+					// Items of a claim whose patient is 18 or older are not checked below.
 				}
 
 				// divided by cGrant_No
@@ -315,10 +315,10 @@ namespace Torvero.BizCheckSpecial
 					iCnt2 = tr_expert_sunhaeng_exists(sCurTask, TrFuncs.MidX(sCurTask.cRuleNo, 1, 6) + "0002", "X", "T");
 				}
 
-				// Running total across all items of the batch, not reset when the claim changes.
+				// Running total across the items of a claim, reset when the claim changes.
 				iCnt += sCurTask.sItem.lMdcnExecFreq;
 
-				if (sCurTask.sItem.cPrscAdmType == "1")
+				if (iAge < 18 && sCurTask.sItem.cPrscAdmType == "1")
 				{
 					if (iCnt1 > 0 && iCnt + iCnt1 > iMaxCnt1)			// 호폭신청일수보다 처방횟수 + 정기투여가능투약수 > 투약허용횟수
 					{
@@ -329,7 +329,7 @@ namespace Torvero.BizCheckSpecial
 						tr_expert_jrnae_jojung_insert(sCurTask, "33910402", "B", "X");
 					}
 				}
-				else
+				else if (iAge < 18)
 				{
 					if (iCnt1 > 0)
 					{
