@@ -132,10 +132,10 @@ namespace Torvero.BizCheckSpecial
                     i = tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, a, "01|04|11|13|14|23|24", "X", "A");
                 }
 
-                if (cSANG11010 != 'Y' && cTaskSang42021 != 'Y')
-                    tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
-                else if (cSANG11010 != 'Y' && cTaskSang42021 != 'Y' && cSANG41054 == 'Y' && i > 0 && cSANG41055 == '2')
+                if (cSANG11010 != 'Y' && cTaskSang42021 != 'Y' && cSANG41054 == 'Y' && i > 0 && cSANG41055 == '2')
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
+                else if (cSANG11010 != 'Y' && cTaskSang42021 != 'Y')
+                    tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
 
 
                 a++;
@@ -188,6 +188,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
                     cSANG44001 = tr_expert_sang_exists_check(sTask, cSangCode, "I", "X");
                     cSANG11010 = tr_expert_sang_exists_check(sTask, cSunCode1, "I", "X");
+                    cSANG551303 = 'N';
                     cSANG42021 = tr_expert_sang_exists_check(sTask, cSunCode2, "I", "X");
                     // The result of this prior-procedure lookup is discarded. Only the call itself
                     // runs, once per date.
@@ -214,7 +215,7 @@ namespace Torvero.BizCheckSpecial
                 if (cSANG44001 != 'Y' && cSANG11010 != 'Y' && cSANG42021 != 'Y')
                     tr_expert_jrnae_jojung_insert(sTask, cRule001, "B", "X");
 
-                if (cSANG551303 > 'Y' && cSANG44001 != 'Y')
+                if (cSANG551303 == 'Y' && cSANG44001 != 'Y')
                     tr_expert_jrnae_jojung_insert(sTask, cRule003, "B", "X");
 
                 a++;
