@@ -144,11 +144,11 @@ namespace Torvero.BizCheckSpecial
                 if (_bIecok!='Y')
                 {
                     if (_bKeite=='Y' &&
-                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "101801ACH", 9)==0 &&
-                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "101804ACH", 9)==0 &&
-                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "101804AGN", 9)==0 &&
-                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "220901ATB", 9)==0 &&
-                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "220902ATB", 9)==0)
+                        (TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "101801ACH", 9)==0 ||
+                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "101804ACH", 9)==0 ||
+                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "101804AGN", 9)==0 ||
+                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "220901ATB", 9)==0 ||
+                        TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "220902ATB", 9)==0))
                     {
                         tr_expert_jrnae_jojung_insert(_xProc, TrFuncs.MidX(_xProc.cRuleNo,1,6) + "02", "B", "X");	// 정형외과질환 조정진료
                     }
