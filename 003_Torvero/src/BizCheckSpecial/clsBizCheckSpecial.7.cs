@@ -673,8 +673,8 @@ namespace Torvero.BizCheckSpecial {
         }
 
         /// <summary>
-        /// p_Age begins as the birth year, not an age, so the value returned is built from the year
-        /// and is not a difference of years.
+        /// p_Age begins as the difference between the care year and the birth year, and is then
+        /// adjusted by month and day.
         /// </summary>
         int tr_Expert_gc_get_age_7(string cFrdtPrm, string cBirthPrm) {
         
@@ -741,7 +741,7 @@ namespace Torvero.BizCheckSpecial {
             iBirthMonth = TrFuncs.StrToInt(TrFuncs.MidX(p_Birth, 5, 2));
             iBirthDay = TrFuncs.StrToInt(TrFuncs.MidX(p_Birth, 7, 2));
 
-            int p_Age = iBirthYear;
+            int p_Age = iFrdtYear - iBirthYear;
 
             // 진료월과 생년월이 다를 때
             if(iFrdtMonth < iBirthMonth || iFrdtMonth > iBirthMonth)
@@ -1213,7 +1213,7 @@ namespace Torvero.BizCheckSpecial {
 				else if ( nAge <= 3 && iAge2 >= 3 ) { iSugaAge =4; }
 				else if ( nAge >  3 && iAge2 <  6 ) { iSugaAge =5; }
 				else if ( nAge <  6 && iAge2 >= 6 ) { iSugaAge =6; }
-				else if ( nAge >  6               ) { iSugaAge =7; }
+				else if ( nAge >= 6               ) { iSugaAge =7; }
 			}
 			
 			return iSugaAge;
