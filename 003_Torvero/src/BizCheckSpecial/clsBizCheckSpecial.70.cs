@@ -77,6 +77,7 @@ namespace Torvero.BizCheckSpecial
                     // execution count below.
                     wAmt = tr_expert_sunhaeng_exists(temp, sRuleExam10001, "X", "T");
                     wIn = tr_Expert_ge_inoutday(temp.sItem.cSpecSeqNo);
+                    wTotEkg = 0;
                 }
 
               
@@ -84,8 +85,8 @@ namespace Torvero.BizCheckSpecial
                 //1. 심전도 실시 여부
                 if (TrFuncs.RMidX(temp.cRuleNo.Trim(), 1, 2) == CONST_STR_PREC_01)
                 {
-                    // wTotEkg is never reset when the spec changes, so it keeps accumulating
-                    // across every spec handled in one call.
+                    // wTotEkg is reset when the spec changes, so it accumulates only within the
+                    // current spec.
                     wTotEkg += temp.sItem.lMdcnExecFreq;
                 }
 
