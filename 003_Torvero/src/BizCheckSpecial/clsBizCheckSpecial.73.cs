@@ -225,6 +225,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, sPreSpecNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sPreSpecNo, sTask.sItem.cSpecSeqNo, 5);
+                    lMdcnExecFreq = 0;
 
                     cBozoExist = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     cBozoExist2 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "I", "X");
@@ -232,6 +233,15 @@ namespace Torvero.BizCheckSpecial
                     cBozoExist4 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0004", "I", "X");
 
                     // 나이 계산 
+                    for (Int32 ix = 0; ix < nSujinCnt; ix++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[ix].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref sDiagFrDt, s_Mynae[ix].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref sPatJuminNo, s_Mynae[ix].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     sgajung = tr_Expert_gc_get_age(sDiagFrDt, sPatJuminNo);
 
 
@@ -262,12 +272,12 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
 
-                // This total is never reset in the loop, so it accumulates over every line of the
-                // rule, across statements.
+                // This total restarts on each statement, so it accumulates over the lines of the
+                // current statement only.
                 lMdcnExecFreq += sTask.sItem.lMdcnExecFreq;
 
-                // The amount per unit is set only for the listed ingredient codes. For any other
-                // code, the value from the previous line stays, or 0 on the first line.
+                // The amount per unit is set only for the listed ingredient codes. Any other code
+                // gets 0.
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "164201ACH":
@@ -286,6 +296,7 @@ namespace Torvero.BizCheckSpecial
                         jusamulcount = 800;
                         break;
                     default:
+                        jusamulcount = 0;
                         break;
                 }
 
@@ -493,12 +504,10 @@ namespace Torvero.BizCheckSpecial
 
             k = 0;
             sTask = sPrmTaskArr[k];
-            // Fixed size of 31: a slot is used for each new statement, so the loop handles at most
-            // 31 statements. A 32nd would make the index go past the array and throw
-            // IndexOutOfRangeException.
+            // A slot of sJusahangmok is used for each new statement; it has a slot for every task.
             nCheckArr = new Int32[31];
             lCheckArr = new Int32[31];
-            sJusahangmok = new String[31];
+            sJusahangmok = new String[Math.Max(31, sPrmTaskArr.Length)];
             
             for (Int32 j = 0; j < 31; j++)
             {
