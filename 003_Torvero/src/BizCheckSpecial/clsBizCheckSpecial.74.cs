@@ -33,9 +33,8 @@ namespace Torvero.BizCheckSpecial
             stTask = sPrmTaskArr[sa];
 
 
-            // The start date and resident number are taken once, from the first task's claim.
-            // Later claims in the same run reuse these values, so nMenAge is always derived from
-            // them.
+            // The start date and resident number are first taken from the first task's claim.
+            // Each new claim looks them up again before nMenAge is derived.
             for (int n = 0; n < this.nSujinCnt; ++n)
             {
                 // Only the first match is used, and the break stops the search there. If nothing
@@ -56,6 +55,17 @@ namespace Torvero.BizCheckSpecial
                     (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, l_prev_spec_seq, 5) != 0))
                 {
                     TrFuncs.StrNCpy(ref l_prev_spec_seq, stTask.sItem.cSpecSeqNo, 5);
+                    l_from_dt = string.Empty;
+                    l_kyoro_n = string.Empty;
+                    for (int n = 0; n < this.nSujinCnt; ++n)
+                    {
+                        if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, this.s_Mynae[n].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref l_from_dt, this.s_Mynae[n].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref l_kyoro_n, this.s_Mynae[n].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     nMenAge = tr_Expert_gc_get_age(l_from_dt, l_kyoro_n);
                 }
 
@@ -157,19 +167,19 @@ namespace Torvero.BizCheckSpecial
                     (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, l_prev_spec_seq, 5) != 0))
                 {
                     TrFuncs.StrNCpy(ref l_prev_spec_seq, stTask.sItem.cSpecSeqNo, 5);
+                    tr_jilbyung_yn = 'N';
                     // A clause class of '1' ends the scan for this claim and for every remaining
                     // task of this rule, not just the current one.
                     tr_sang_yn = tr_Expert_ge_clause_cls(stTask.sItem.cSpecSeqNo);
                     if (tr_sang_yn == '1')
                         break;
 
-                    // Every path through this loop body ends in break, so at most the first
-                    // diagnosis row (s_SANG entry) is examined. That row must belong to this
-                    // claim, or nothing is set.
+                    // Diagnosis rows (s_SANG entries) of other claims are skipped, and the scan
+                    // stops at the first qualifying row of this claim.
                     for (int n = 0; n < this.nSangCnt; ++n)
                     {
                         if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, this.s_SANG[n].cSpecSeqNo, 5) != 0)
-                            break;
+                            continue;
 
                         //상병코드가 소아과의 우선진료상병, 참조상병: J0, J1, J2, J3, J4 
                         if ((TrFuncs.StrNCmp(s_SANG[n].cSickSym, "J0", 2) == 0) || (TrFuncs.StrNCmp(s_SANG[n].cSickSym, "J1", 2) == 0) ||
@@ -190,12 +200,12 @@ namespace Torvero.BizCheckSpecial
                             tr_jilbyung_yn = 'Y';
                             break;
                         }
-                        break;
+                        continue;
                     }
                 }
 
-                // The flag is not reset when the claim changes. Once any claim sets it, later
-                // items in the same run also qualify.
+                // The flag is reset when the claim changes, so only items of a qualifying claim
+                // are flagged.
                 if (TrFuncs.RMidX(stTask.cRuleNo.Trim(),1,2) == CONST_STR_PREC_01 && tr_jilbyung_yn == 'Y')
                 {		//소아과 1-2차 질병제한
                     tr_expert_jrnae_msg(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "02", "N", '1');
@@ -317,6 +327,7 @@ namespace Torvero.BizCheckSpecial
                     // has.
                     tr_Expert_ge_clause_cls(stTask.sItem.cSpecSeqNo);
                     tr_Expert_ge_get_from_end_date(stTask.sItem, ref l_frm_dt, ref l_to_dt);
+                    l_prev_pres_admit_type = "".PadRight(1);
                     // A claim whose start date is before 20080501 ends the scan for this task and
                     // all remaining tasks of this rule. The comparison works because both dates
                     // are 8-digit yyyymmdd strings.
@@ -327,7 +338,7 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 // l_prev_spec_seq was already updated above, so the first test never differs here.
-                // Only a change of admission type resets the running count.
+                // A new claim clears the saved admission type, so it resets the running count too.
                 if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, l_prev_spec_seq, 5) != 0 ||
                     TrFuncs.StrNCmp(stTask.sItem.cPrscAdmType, l_prev_pres_admit_type, 1) != 0)
                 {
@@ -412,8 +423,8 @@ namespace Torvero.BizCheckSpecial
             sa = 0;
             stTask = sPrmTaskArr[sa];
 
-            // As in the age check above, the date and resident number come only from the first
-            // task's claim.
+            // As in the age check above, the date and resident number are first taken from the
+            // first task's claim and looked up again for each new claim.
             for (int n = 0; n < this.nSujinCnt; ++n)
             {
                 if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, this.s_Mynae[n].cSpecSeqNo, 5) == 0)
@@ -435,6 +446,17 @@ namespace Torvero.BizCheckSpecial
                     dYockCntB = tr_expert_sunhaeng_exists(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "0002", "X", "Y");
                     dYockCntC = tr_expert_sunhaeng_exists(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "0003", "X", "Y");
                     dYockCntD = tr_expert_sunhaeng_exists(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "0004", "X", "Y");
+                    l_from_dt = string.Empty;
+                    l_kyoro_n = string.Empty;
+                    for (int n = 0; n < this.nSujinCnt; ++n)
+                    {
+                        if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, this.s_Mynae[n].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref l_from_dt, this.s_Mynae[n].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref l_kyoro_n, this.s_Mynae[n].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     nMenAge = tr_Expert_gc_get_age(l_from_dt, l_kyoro_n);
                 }
 
@@ -447,10 +469,12 @@ namespace Torvero.BizCheckSpecial
                     // Group A selects rule 14011201, and group B under age 18 selects rule
                     // 14011202; both share the CONST_LEN_KWA_DENT ceiling. Group B at age 18 or
                     // over, without A, uses the ceiling of 80.
+                    nCtrtCnt = 0;
+                    tmp_sym = string.Empty;
                     if (dYockCntA > 0 && ((dYockCntB > 0 && nMenAge < 18) || dYockCntB == 0) || dYockCntB > 0 && nMenAge < 18)
                     {
-                        // nCtrtCnt and tmp_sym are not reset between items. They keep the last
-                        // values that were set.
+                        // nCtrtCnt and tmp_sym are reset for each item before a ceiling is
+                        // chosen.
                         nCtrtCnt = CONST_LEN_KWA_DENT;
                         if (dYockCntB > 0 && nMenAge < 18)
                         {
@@ -522,10 +546,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref l_prev_spec_seq, stTask.sItem.cSpecSeqNo, 5);
                     dYockCntC = tr_expert_sunhaeng_exists(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "0002", "X", "T");
                     n_ay_value = tr_Expert_ge_inoutday(stTask.sItem.cSpecSeqNo);
+                    l_prev_pres_admit_type = "".PadRight(1);
                 }
 
-                // Only a change of admission type resets the running count and reloads earlier use
-                // (dYockCntB). A new claim with the same type keeps both.
+                // A new claim clears the saved admission type, so a new claim or a change of
+                // admission type resets the running count and reloads earlier use (dYockCntB).
                 if (TrFuncs.StrNCmp(stTask.sItem.cPrscAdmType, l_prev_pres_admit_type, 1) != 0)
                 {
                     TrFuncs.StrNCpy(ref l_prev_pres_admit_type, stTask.sItem.cPrscAdmType, 1);
@@ -550,12 +575,12 @@ namespace Torvero.BizCheckSpecial
                 }
                 else
                 {
-                    // Codes outside the two cases leave dYockCntD at its earlier value, which
-                    // starts at 0.
+                    // Codes outside the two cases set dYockCntD to 0.
                     switch (stTask.sItem.cMainCompnCd)
                     {
                         case "204601ATB": dYockCntD = 4; break;
                         case "204603ATB": dYockCntD = 8; break;
+                        default: dYockCntD = 0; break;
                     }
                     // Example: 3 daily units of 204603ATB give 3 × 8 = 24 > 16, which yields 01.
                     // Otherwise, a daily count of 2 gives 2 × 8 = 16 > 8, which yields 02. Failing
@@ -614,6 +639,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref l_prev_spec_seq, stTask.sItem.cSpecSeqNo, 5);
                     dYockCntC = tr_expert_sunhaeng_exists(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "0002", "X", "T");
                     dYockCntD = tr_expert_sunhaeng_exists(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "0003", "X", "Y");
+                    l_prev_pres_admit_type = "".PadRight(1);
                     n_ay_value = tr_Expert_ge_inoutday(stTask.sItem.cSpecSeqNo);
                 }
 
@@ -672,8 +698,10 @@ namespace Torvero.BizCheckSpecial
             //** 심평원이 정리한 작업표준순으로 정렬
             if (this.cIsSort == 'Y') tr_expert_process_sort (sPrmTaskArr, ref this.nTaskCnt, 1);
 
-            // The array is not re-read after the sort, so the first pass uses the task held before
-            // sorting.
+            sa = 0;
+            stTask = sPrmTaskArr[sa];
+
+            // The array is re-read after the sort, so the first pass uses the first sorted task.
             do
             {
                 // l_prev_rule is never updated and stays blank, so this test is true for every
@@ -954,13 +982,13 @@ namespace Torvero.BizCheckSpecial
                     }
                     TrFuncs.StrNCpy(ref l_prev_spec_seq, stTask.sItem.cSpecSeqNo, 5);
                     dSusulSum = tr_expert_susul_exists(l_prev_spec_seq, "");
+                    dYockCntSum = 0;
 
 
                     tr_sang_yn_a = tr_expert_sang_exists_check(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     tr_sang_yn_b = tr_expert_sang_exists_check(stTask, TrFuncs.MidX(stTask.cRuleNo, 1, 6) + "0002", "I", "X");
                 }
-                // dYockCntSum is not cleared when a claim changes, so the total carries across
-                // claims.
+                // dYockCntSum is cleared when a claim changes, so the total covers one claim.
                 dYockCntSum = dYockCntSum + stTask.sItem.lMdcnExecFreq;
 
                 if (stTask.sItem.fDdMqtyExecFreq > 8)
