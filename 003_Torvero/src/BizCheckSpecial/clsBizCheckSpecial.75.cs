@@ -384,14 +384,15 @@ namespace Torvero.BizCheckSpecial
                     n_inout_day = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);        /* 입외원일수 */
                 }
 
-                // Strength per ingredient code. For any other code, nComp keeps the previous
-                // item's value, starting at 0, and a zero product never passes the 600 test.
+                // Strength per ingredient code. Any other code gets 0, and a zero product never
+                // passes the 600 test.
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "480401ACH": nComp = 75; break;
                     case "480402ACH": nComp = 150; break;
                     case "480403ACH": nComp = 300; break;
                     case "480404ACH": nComp = 100; break;
+                    default: nComp = 0; break;
                 }
 
 
@@ -697,6 +698,7 @@ namespace Torvero.BizCheckSpecial
 
             string c_drug_cls_no_bf = "".PadRight(5);           /* 직전 약품분류번호 */
             string c_adm_no_bf = "".PadRight(1);           /* 직전 외래입원구분코드 */
+            bool bSpecChanged = false;
 
             i = 0;
             sTask = sPrmTaskArr[i];
@@ -716,13 +718,16 @@ namespace Torvero.BizCheckSpecial
                     // Despite its name, nAge holds the in/out-patient day count returned by
                     // tr_Expert_ge_inoutday.
                     nAge = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);        /* 입외원일수 */
+                    bSpecChanged = true;
                 }
 
                 // The admission key is kept apart from the spec key. dSunhaengMaxCnt_002 is
-                // refreshed only when the one-character admission code changes.
-                if (TrFuncs.StrNCmp(sTask.sItem.cPrscAdmType, c_adm_no_bf, 1) != 0)
+                // refreshed when the spec group or the one-character admission code changes.
+                if (bSpecChanged || TrFuncs.StrNCmp(sTask.sItem.cPrscAdmType, c_adm_no_bf, 1) != 0)
                 {
+                    bSpecChanged = false;
                     TrFuncs.StrNCpy(ref c_adm_no_bf, sTask.sItem.cPrscAdmType, 1);
+                    l_real_qty = 0;
 
                     if (c_adm_no_bf == "1")
                     {
@@ -736,7 +741,7 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
 
-                // l_real_qty is not reset. It totals all items of the rule run.
+                // l_real_qty restarts when the spec group or the admission code changes.
                 l_real_qty += sTask.sItem.lMdcnExecFreq;
 
                 // Example: running total 3 plus prior 6 is 9, which exceeds 8 days and gives 03.
@@ -755,6 +760,7 @@ namespace Torvero.BizCheckSpecial
                         case "2": n_cnt_2 = 24.0; break;
                         case "4": n_cnt_2 = 4; break;
                         case "5": n_cnt_2 = 8; break;
+                        default: n_cnt_2 = 0; break;
                     }
 
                     // With no prior usage under 0001, the limit is 8. With prior usage, the limit
@@ -824,6 +830,7 @@ namespace Torvero.BizCheckSpecial
 
                     dSunhaengMaxCnt_001 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "T");        // 수행기준 체크
                     nAge = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);        /* 입외원일수 */
+                    l_real_qty = 0;
                 }
 
                 l_real_qty += sTask.sItem.lMdcnExecFreq;
@@ -834,12 +841,12 @@ namespace Torvero.BizCheckSpecial
                     tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "X", '1');     // 기준체크 2
                 }
 
-                // For sixth characters other than "1" and "2", n_cnt_2 keeps the previous value,
-                // starting at 0.
+                // Sixth characters other than "1" and "2" give 0.
                 switch (TrFuncs.MidX(sTask.sItem.cMainCompnCd, 6, 1))
                 {
                     case "1": n_cnt_2 = 200.0; break;
                     case "2": n_cnt_2 = 400.0; break;
+                    default: n_cnt_2 = 0; break;
                 }
 
                 // Example: the factor 200 at 2.5 per day is 500, which exceeds 400 and gives
