@@ -535,7 +535,7 @@ namespace Torvero.BizCheckSpecial
                     dMultiMget = 0;
                 }
 
-                switch (sTask.sItem.cMainCompnCd)
+                switch (sTask.sItem.cMainCompnCd.Trim())
                 {
                     case "120501ATB":
                         dJundogbTongib = 10;
@@ -545,6 +545,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "120503ATB":
                         dJundogbTongib = 15;
+                        break;
+                    default:
+                        dJundogbTongib = 0;
                         break;
                 }
 
