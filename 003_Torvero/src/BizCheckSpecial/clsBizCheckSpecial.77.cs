@@ -763,8 +763,7 @@ namespace Torvero.BizCheckSpecial
             char chKwamok1 = 'N';
             char chKwamok2 = 'N';
             char chKwamok3 = 'N';
-            // nGmNong keeps the last matched strength for unlisted ingredient codes, and starts at
-            // 0.
+            // nGmNong is the strength of the line's ingredient code, 0 for unlisted codes.
             int nGmNong = 0;
 
             double nMdcnCnt = 0d;
@@ -800,6 +799,8 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, cr_select_spec_no, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref cr_select_spec_no, sTaskOne.sItem.cSpecSeqNo, 5);
+                    nMdcnCnt = 0d;
+                    nTotMCnt = 0d;
 
                     chKwamok1 = tr_expert_sang_exists_check(sTaskOne, sChkCode1, "I", "X");
                     chKwamok2 = tr_expert_sang_exists_check(sTaskOne, sChkCode2, "I", "X");
@@ -816,9 +817,12 @@ namespace Torvero.BizCheckSpecial
                     case "223502BIJ":
                         nGmNong = 50;
                         break;
+                    default:
+                        nGmNong = 0;
+                        break;
                 }
 
-                // Both totals accumulate across all specimens of the run and are never reset. For
+                // Both totals accumulate per specimen and restart when the specimen changes. For
                 // example, 2.0 a day times 1 execution at strength 50 adds 2 to nMdcnCnt and 100
                 // to nTotMCnt.
                 nMdcnCnt = nMdcnCnt + sTaskOne.sItem.fDdMqtyExecFreq * sTaskOne.sItem.lMdcnExecFreq;
@@ -968,15 +972,17 @@ namespace Torvero.BizCheckSpecial
                 sTaskOne = sPrmTaskArr[nj];
 
                 #region Ruleset_1
-                // strParam is never updated, so a non-blank prescription number resets Gm and
-                // nMdcnCnt on every task, and limits then apply per task.
+                // Gm, nMdcnCnt and nTotMCnt reset when the specimen or prescription number
+                // changes, so limits apply per group.
                 if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, cr_select_spec_no, 5) != 0
                     || TrFuncs.StrNCmp(sTaskOne.sItem.cMprscGrantNo, strParam, 13) != 0)
                 {
                     nMdcnCnt = 0;
                     Gm = 0;
+                    nTotMCnt = 0;
 
                     TrFuncs.StrNCpy(ref cr_select_spec_no, sTaskOne.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref strParam, sTaskOne.sItem.cMprscGrantNo, sTaskOne.sItem.cMprscGrantNo.Length);
 
                     chKwamok1 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0001", "I", "X");
                     chKwamok2 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0002", "I", "X");
@@ -992,9 +998,8 @@ namespace Torvero.BizCheckSpecial
                 {
                     case "112702ASY":
                         Gm = Gm + sTaskOne.sItem.fDdMqtyExecFreq * 250;
-                        // nTotMCnt is never reset, so the syrup total runs across the whole rule
-                        // run. For example, 7.5 a day over 5 executions reaches 37.5, which still
-                        // passes.
+                        // nTotMCnt restarts with Gm, so the syrup total runs per group. For
+                        // example, 7.5 a day over 5 executions reaches 37.5, which still passes.
                         nTotMCnt = nTotMCnt + sTaskOne.sItem.fDdMqtyExecFreq * sTaskOne.sItem.lMdcnExecFreq;
                         break;
                     case "112701ATB":
