@@ -431,20 +431,21 @@ namespace Torvero.BizCheckSpecial {
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            // Treatment start date and resident number come from the first s_Mynae entry matching
-            // the first task's statement. They are looked up only once, so later statements in the
-            // run reuse them. If none matches, both stay empty.
-            for (int j = 0; j < nSujinCnt; j++) {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0) {
-                    TrFuncs.StrNCpy(ref cTmpFrom, s_Mynae[j].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cTmpMyenum, s_Mynae[j].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cTmpSpc, 5) != 0) {
                     TrFuncs.StrNCpy(ref cTmpSpc, sTask.sItem.cSpecSeqNo, 5);
+
+                    // Treatment start date and resident number come from the first s_Mynae entry
+                    // matching this statement. If none matches, both stay empty.
+                    cTmpFrom = string.Empty;
+                    cTmpMyenum = string.Empty;
+                    for (int j = 0; j < nSujinCnt; j++) {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0) {
+                            TrFuncs.StrNCpy(ref cTmpFrom, s_Mynae[j].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cTmpMyenum, s_Mynae[j].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     // Age is computed from the start date and resident number found above. If no
                     // match was found, it is computed from empty strings.
@@ -456,10 +457,11 @@ namespace Torvero.BizCheckSpecial {
                     cUquery2 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0003", "X", "Y");
 
                     cUquery3 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0004", "X", "Y");
+                    cTmpSju = string.Empty;
                 }
 
-                // Herbal and oral lookups are refreshed only when the one-character prescription
-                // type changes. A new statement with the same type keeps the previous values.
+                // Herbal and oral lookups are refreshed when the statement or the one-character
+                // prescription type changes.
                 if (TrFuncs.StrNCmp(sTask.sItem.cPrscAdmType, cTmpSju, 1) != 0) {
                     TrFuncs.StrNCpy(ref cTmpSju, sTask.sItem.cPrscAdmType, 1);
 
@@ -478,8 +480,7 @@ namespace Torvero.BizCheckSpecial {
                     }
                 }
 
-                // cChkDurgPrd1 is not reset for ingredient codes outside the switch. Such a line
-                // reuses the period of the last matched code, or 0 if none has matched yet.
+                // Ingredient codes outside the switch get a period of 0.
                 cTmpCompCodeDs = sTask.sItem.cMainCompnCd.Trim();
                 switch (cTmpCompCodeDs) {
                     case "487801ACH":
@@ -487,6 +488,9 @@ namespace Torvero.BizCheckSpecial {
                         break;
                     case "487802ACH":
                         cChkDurgPrd1 = 30;
+                        break;
+                    default:
+                        cChkDurgPrd1 = 0;
                         break;
                 }
 
@@ -731,21 +735,22 @@ namespace Torvero.BizCheckSpecial {
             char cJgSpcilty1 = 'N';
 
             i = 0;
-            // The result codes are built from the first task before sorting and are reused for
-            // every line in the run.
             S_TASK sTask = sPrmTaskArr[i];
 
+            if (cIsSort == 'Y') {
+                tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+            }
+            // Re-read after sorting, because the sort can move a different task into slot 0.
+            sTask = sPrmTaskArr[i];
+
+            // The result codes are built from the first task after sorting and are reused for
+            // every line in the run.
             string strOrigin1 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             string strOrigin2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02";
 
             string query_name1 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string query_name2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002";
 
-            // Unlike the other rules, sTask is not re-read after sorting. The first line processed
-            // is the task that was at index 0 before the sort.
-            if (cIsSort == 'Y') {
-                tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            }
             do {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cTmpSpc, 5) != 0) {
                     TrFuncs.StrNCpy(ref cTmpSpc, sTask.sItem.cSpecSeqNo, 5);
@@ -791,10 +796,10 @@ namespace Torvero.BizCheckSpecial {
             S_TASK sTask = sPrmTaskArr[i];
 
             if (cIsSort == 'Y') {
-                // sTask is not refreshed after the sort here either, so the pre-sort slot-0 task
-                // is processed first.
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
+            // Re-read after sorting, because the sort can move a different task into slot 0.
+            sTask = sPrmTaskArr[i];
             do {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cTmpSpc, 5) != 0) {
                     TrFuncs.StrNCpy(ref cTmpSpc, sTask.sItem.cSpecSeqNo, 5);
