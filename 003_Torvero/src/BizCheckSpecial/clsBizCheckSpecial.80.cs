@@ -108,23 +108,27 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    chSangExistYn = 'N';
                     if (TrFuncs.StrNCmp(sTask.cRuleNo, "1402560001", 10) == 0)
                     {
-                        // When the prior act is found for this rule, the whole check returns at
-                        // once. Every later item of this run is then left unchecked, not only the
-                        // current claim.
+                        // When the prior act is found for this rule, the current claim is left
+                        // without lookups or records, and later claims of this run are still checked.
                         if (tr_expert_sunhaeng_exists(sTask, "1402560001" //병동에 선행행위 들으가있으면
                             , "X", "Y") > 0)
                         {
-                            return 0;
+                            chSangExistYn = 'Y';
+                            chSangExistYn2 = 'Y';
                         }
                     }
 
 
-                    chSangExistYn = tr_expert_sang_exists_check(sTask,
-                        TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
-                    chSangExistYn2 = tr_expert_sang_exists_check(sTask,
-                        TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "I", "X");
+                    if (chSangExistYn != 'Y')
+                    {
+                        chSangExistYn = tr_expert_sang_exists_check(sTask,
+                            TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
+                        chSangExistYn2 = tr_expert_sang_exists_check(sTask,
+                            TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "I", "X");
+                    }
                 }
 
                 #region 룰2 처리
@@ -191,12 +195,13 @@ namespace Torvero.BizCheckSpecial
                     // The subject count is taken from the item's position in the sorted array, so
                     // it depends on the sort done above.
                     nKwamokCnt = tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, ii, "03", "X", "1");
+                    lSangExecFreq = 0;
                 }
 
                 #region 룰3 처리
-                // This total is never reset when cSpecSeqNo changes, so it keeps adding the day
-                // counts of every item checked by this rule. For example, day counts of 30, 20 and
-                // 15 reach 65, and the third item crosses 60.
+                // This total is reset when cSpecSeqNo changes, so it adds the day counts of one
+                // claim's items. For example, day counts of 30, 20 and 15 reach 65, and the third
+                // item crosses 60.
                 lSangExecFreq = lSangExecFreq + sTask.sItem.lMdcnExecFreq;
 
                 // The over-60 adjustment applies only when the subject count is zero and diagnosis
