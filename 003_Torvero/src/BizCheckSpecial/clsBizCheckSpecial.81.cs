@@ -283,24 +283,26 @@ namespace Torvero.BizCheckSpecial
 
 			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
 
-			// The diagnosis start date and the patient identifier come from the first s_Mynae
-			// entry that matches the first task's patient key. If none matches, both stay empty.
-			for(i=0;i<nSujinCnt;i++)
-			{
-				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
-				{
-					TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
-					break;
-				}
-			}
-
 			do
 			{
 				
 				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,sSpecSeqNo,5) != 0)
 				{
 					TrFuncs.StrNCpy(ref sSpecSeqNo,wTask.sItem.cSpecSeqNo, 5);
+					// The diagnosis start date and the patient identifier come from the first
+					// s_Mynae entry that matches this statement's key. If none matches, both stay
+					// empty.
+					sGrademanDt3 = string.Empty;
+					sPatJuminNo = string.Empty;
+					for(i=0;i<nSujinCnt;i++)
+					{
+						if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
+						{
+							TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
+							break;
+						}
+					}
 
 					// The age is taken from the date and identifier found above, not from the task
 					// itself.
@@ -546,22 +548,25 @@ namespace Torvero.BizCheckSpecial
 
 			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
 
-			for(int i=0;i<nSujinCnt;i++)
-			{
-				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
-				{
-					TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
-					break;
-				}
-			}
-
 			do
 			{
 				
 				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,sSpecSeqNo,5) != 0)
 				{
 					TrFuncs.StrNCpy(ref sSpecSeqNo,wTask.sItem.cSpecSeqNo, 5);
+					// Each statement's diagnosis start date and patient identifier are looked up
+					// here.
+					sGrademanDt3 = string.Empty;
+					sPatJuminNo = string.Empty;
+					for(int i=0;i<nSujinCnt;i++)
+					{
+						if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
+						{
+							TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
+							break;
+						}
+					}
 
 					nErrAge = tr_Expert_gc_get_age(sGrademanDt3, sPatJuminNo);
 
@@ -610,21 +615,24 @@ namespace Torvero.BizCheckSpecial
 
 			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
 
-			for(int i=0;i<nSujinCnt;i++)
-			{
-				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
-				{
-					TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
-					break;
-				}
-			}
- 
 			do
 			{
 				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,sSpecSeqNo,5) != 0)
 				{
 					TrFuncs.StrNCpy(ref sSpecSeqNo,wTask.sItem.cSpecSeqNo, 5);
+					// Each statement's diagnosis start date and patient identifier are looked up
+					// here.
+					sGrademanDt3 = string.Empty;
+					sPatJuminNo = string.Empty;
+					for(int i=0;i<nSujinCnt;i++)
+					{
+						if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
+						{
+							TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
+							break;
+						}
+					}
 
 					nErrAge = tr_Expert_gc_get_age(sGrademanDt3, sPatJuminNo);
 					cErrFlag1 = (char)tr_expert_sang_exists_check(wTask,
@@ -832,10 +840,11 @@ namespace Torvero.BizCheckSpecial
 			wTask = (S_TASK)sPrmTaskArr[nCnt];
 
 			// Slot 0 of iWeekDayArr holds the number of patient keys collected and slot 1 is fixed
-			// at 2. strWeekDayArr receives one key per new patient, up to 31.
-			iWeekDayArr = new int[31];
-			strWeekDayArr = new string[31];
-			for(int j=0;j<31;j++)
+			// at 2. strWeekDayArr receives one key per new patient, with room for at least 31
+			// and for every task in the array.
+			iWeekDayArr = new int[Math.Max(31, sPrmTaskArr.Length)];
+			strWeekDayArr = new string[Math.Max(31, sPrmTaskArr.Length)];
+			for(int j=0;j<strWeekDayArr.Length;j++)
 			{
 				iWeekDayArr[j] = 0;strWeekDayArr[j]="";
 
