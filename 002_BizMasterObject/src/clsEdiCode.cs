@@ -81,6 +81,7 @@ namespace BizMasterObject
                     dtSource.Rows.Add(newRow);
                 }
             }
+            sr.Close();
             return dtSource;
         }
 
