@@ -79,6 +79,7 @@ namespace BizMasterObject
                     dtSource.Rows.Add(newRow);
                 }
             }
+            sr.Close();
             return dtSource;
         }
     }
