@@ -79,6 +79,7 @@ namespace BizMasterObject
                     EstKiho_Table.Rows.Add(row);
                 }
             }
+            estkihoResource.Close();
 
             return EstKiho_Table;
         }
