@@ -42,6 +42,17 @@ namespace SmartCheck.Tests
         }
 
         [Fact]
+        public void NameSearch_FindsCodesAtBlockStartAndInLastBlock()
+        {
+            TrPublic.AppPath = TestWork.Dir;
+            TrPublic.loginInfo.blLocal = false;
+            clsDisease clsSang = new clsDisease();
+            // "급성" begins J00's block at byte 0 and lies inside K358's, the last block.
+            try { Assert.Equal(new[] { "J00", "K358" }, clsSang.Like_LoadFile("급성", "1").ConvertAll(x => x.cSang)); }
+            finally { clsSang.Dispose(); }
+        }
+
+        [Fact]
         public void UserSet_IsWrittenAndReadBack()
         {
             clsLoadBase clsLoad = LoadAsEngine();
