@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using BizLoadBase;
+using BizMasterObject;
 using Torvero;
 using Torvero.BizCheckSpecial;
 using Torvero.BizSamLoad;
@@ -15,7 +17,7 @@ namespace SmartCheck.Tests
     {
         // data/SPECIAL.SAM: one statement, one lab line B1010 (master: rule 1105010001, message 11050101).
         // sDose replaces the line's dose field (bytes 55-63, 5+4 digits), then the claim is loaded and checked as the engine does.
-        static string[] Check(clsBizCheckSpecial cSpecial, string sDose)
+        static string[] Check(clsBizCheckSpecial cSpecial, string sDose, Action fMaster = null)
         {
             string sWork = TestWork.New("special");
             string[] sLines = File.ReadAllLines(Path.Combine(TestWork.Dir, "data", "SPECIAL.SAM"));
@@ -23,6 +25,7 @@ namespace SmartCheck.Tests
             File.WriteAllLines(Path.Combine(sWork, "SPECIAL.SAM"), sLines);
 
             clsLoadBase clsPBT = TestWork.EngineMode(sWork);
+            fMaster?.Invoke();
 
             clsLayout cSL = new clsLayout();
             clsSamLoadV060 cSam = new clsSamLoadV060();
@@ -52,6 +55,19 @@ namespace SmartCheck.Tests
         public void WholeLabDose_IsNotFlagged()
         {
             Assert.DoesNotContain(Check(new clsBizCheckSpecial(), "000010000"), s => s.Contains("|11050101|"));
+        }
+
+        // A pre-review rule listed both for the code and for its group code (prefix B1) is taken once, not thrown on.
+        [Fact]
+        public void PreReviewRuleOnCodeAndGroup_DoesNotAbortCheck()
+        {
+            Check(new clsBizCheckSpecial(), "000010000", () =>
+            {
+                clsBsubs cBsubs = (clsBsubs)typeof(clsLoadBase).GetField("cBsubs", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                foreach (string sCode in new[] { "B1010", "B1" })
+                    cBsubs.BSUBS_CODE_HASH[sCode] = new List<STRUCT_EM_BSUBS_CODE> { new STRUCT_EM_BSUBS_CODE { cGubun = "1", cCheGubun = "0", bDelete = "N",
+                        cIsGroup = sCode == "B1" ? "Y" : "N", cdApplyStart = "20070101", cdApplyEnd = "99991231", cTaskId = "0907030001" } };
+            });
         }
 
         [Fact]
