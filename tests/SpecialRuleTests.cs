@@ -71,6 +71,26 @@ namespace SmartCheck.Tests
         }
 
         [Fact]
+        public void WeekRule_MoreThan31Statements_IsChecked()
+        {
+            // Rule 1402950001 keeps one week key per statement of the patient; 32 statements once overran its 31 slots.
+            clsBizCheckSpecial cSpecial = new clsBizCheckSpecial();
+            BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic;
+            JG_MYNAE_Collection cMynae = new JG_MYNAE_Collection();
+            cMynae.Add(new CLS_JG_MYNAE());
+            typeof(clsBizCheckSpecial).GetField("s_Mynae", bf).SetValue(cSpecial, cMynae);
+            FieldInfo fLog = typeof(clsBizCheckSpecial).GetField("clJojLog", bf);
+            fLog.SetValue(cSpecial, Activator.CreateInstance(fLog.FieldType));
+            typeof(clsBizCheckSpecial).GetField("strRuleNum", bf).SetValue(cSpecial, "1402950001");
+            typeof(clsBizCheckSpecial).GetField("cIsSort", bf).SetValue(cSpecial, 'N');
+            S_TASK[] aTask = Enumerable.Range(1, 32).Select(n => new S_TASK { cRuleNo = "1402950001",
+                sItem = new CLS_JG_JRNAE { cSpecSeqNo = n.ToString("00000"), lLnNo = 1, lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } }).ToArray();
+
+            Assert.Equal(0, typeof(clsBizCheckSpecial).GetMethod("tr_expert_check_1402950001", bf).Invoke(cSpecial, new object[] { aTask }));
+            Assert.Equal(32, ((System.Collections.ICollection)fLog.GetValue(cSpecial)).Count);
+        }
+
+        [Fact]
         public void RuleTable_FindsEveryHandler()
         {
             string[] sRules = typeof(clsBizCheckSpecial).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
