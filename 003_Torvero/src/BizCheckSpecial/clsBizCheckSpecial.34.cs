@@ -145,7 +145,7 @@ namespace Torvero.BizCheckSpecial
         {
             char cExistsAge = 'N';		/* 연령경고 */
             char cExistsBl = 'N';
-            string[] sJkArr = new string[31];
+            string[] sJkArr = new string[System.Math.Max(31, sPrmTaskArr.Length)];
             int[] nRuleArr = new int[31];
             int[] cnt_arr = new int[31];
             int age_cnt = 0;
@@ -169,8 +169,8 @@ namespace Torvero.BizCheckSpecial
 
             if (strRule_Exam_OK == "N") return 0;
 
-            // Clears the 31 slots; sJkArr collects one prescription number per distinct
-            // prescription, so more than 31 prescriptions in one run would overflow it.
+            // Clears the first 31 slots; sJkArr collects one prescription number per distinct
+            // prescription and has a slot for every task, so every prescription fits.
             for (int k = 0; k < 31; k++)
             {
                 nRuleArr[k] = 0;
@@ -359,7 +359,7 @@ namespace Torvero.BizCheckSpecial
             int nJKcnt, j;
             int[] cnt_arr = new int[31];
             int[] nRuleArr2 = new int[31];
-            string[] sSpSpecSeqArr = new string[31];
+            string[] sSpSpecSeqArr = new string[System.Math.Max(31, sPrmTaskArr.Length)];
             ArrayList pDrugDdMqtyExecFreqArr = new ArrayList();				//투여단위
             ArrayList pMDcnExecFreqArr = new ArrayList();				    //횟수
             ArrayList pMDoseQtyR1ExecFreqArr = new ArrayList();				//용량
@@ -401,7 +401,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(pSTask.sItem.cSpecSeqNo, sJeSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sJeSpecSeqNo, pSTask.sItem.cSpecSeqNo, 5);
-                    // nJKcnt grows once per distinct prescription; there are 31 slots.
+                    // nJKcnt grows once per distinct prescription; there is a slot for every task.
                     TrFuncs.StrNCpy(ref sSpSpecSeqArr[nJKcnt++], sJeSpecSeqNo, 5);
                 }
                 
@@ -505,7 +505,7 @@ namespace Torvero.BizCheckSpecial
             int nCount = 0;
             int[] cnt_arr = new int[31];
             int[] nRuleArr = new int[31];       //룰 넘버
-            string[] sJkArr = new string[31];
+            string[] sJkArr = new string[System.Math.Max(31, sPrmTaskArr.Length)];
             char OUT_TF = 'N';
             S_TASK pSTask;
             int j;
@@ -622,7 +622,7 @@ namespace Torvero.BizCheckSpecial
             int nJKcount = 0;
             int nDrugDDMQtyArrCnt = 0;
 
-            string[] sJkArr = new string[31];
+            string[] sJkArr = new string[System.Math.Max(31, sPrmTaskArr.Length)];
 
             string sJeSpecSeqNo = "".PadRight(5);
 
@@ -785,7 +785,7 @@ namespace Torvero.BizCheckSpecial
             char cExistsBegi = 'N';
             char buho = 'N';
             double gFDdMqtyExecFreq = 0;
-            string[] sJkArr = new string[31];         
+            string[] sJkArr = new string[System.Math.Max(31, sPrmTaskArr.Length)];         
             string sJeSpecSeqNo = "".PadRight(5);
 
             int nJKcount = 0;
