@@ -425,11 +425,11 @@ namespace Torvero.BizCheckSpecial
             double fOjoaSum        = 0.0;
             int    nInOutDay       = 0 ;
             int    nInOutCnt       = 0 ;
-            // The arrays hold 31 slots. nInOutCnt is incremented once per group with no bound
-            // check, so more than 31 groups would overflow cCopyCd03.
+            // nInOutCnt is incremented once per group, and cCopyCd03 has a slot for every task,
+            // so every group fits.
             int[]  nCodeCnt        = new int [ 31 ] ;
             int[]  nPlural_cnt     = new int [ 31 ] ;
-            string[] cCopyCd03     = new string[ 31 ] ;
+            string[] cCopyCd03     = new string[ Math.Max( 31, sPrmTaskArr.Length ) ] ;
 
             long   lInOutDays       = 0 ;
             double fMdcnExecFreqSum = 0.0 ;
