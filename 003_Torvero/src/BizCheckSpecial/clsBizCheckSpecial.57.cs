@@ -801,10 +801,10 @@ namespace Torvero.BizCheckSpecial
             int i;
             string vSpecSeqNo = "".PadRight(5);
             vDayGubun = new int[31];
-            vDayEndChk = new string[31];
+            vDayEndChk = new string[Math.Max(31, sPrmTaskArr.Length)];
 
-            // There are 31 slots. vIndex grows by one for each new sequence number, so a rule
-            // spanning more than 31 groups would run past the array.
+            // vIndex grows by one for each new sequence number, and vDayEndChk has a slot for
+            // every task, so every group of the rule fits.
             for (int vVI = 0; vVI < 31; vVI++)
             {
                 vDayGubun[vVI] = 0;
