@@ -554,10 +554,10 @@ namespace Torvero.BizCheckSpecial
             nI = 0;
             sTask = sPrmTaskArr[nI];
             // esory collects the sequence numbers seen so far, and aryInt[0] holds their count.
-            // Both are passed to tr_expert_week_chk. The arrays hold 31 entries, so a run with
-            // more than 31 groups overruns them.
+            // Both are passed to tr_expert_week_chk. esory has a slot for every task, so every
+            // group of the run fits.
             int[] aryInt = new int[31];
-            string[] esory = new string[31];
+            string[] esory = new string[Math.Max(31, sPrmTaskArr.Length)];
             for (int i = 0; i < 31; i++)
             {
                 aryInt[i] = 0;
@@ -987,7 +987,7 @@ namespace Torvero.BizCheckSpecial
             nI = 0;
             sTask = sPrmTaskArr[nI];
             int[] aryInt = new int[31];
-            string[] esory = new string[31];
+            string[] esory = new string[Math.Max(31, sPrmTaskArr.Length)];
             for (int i = 0; i < 31; i++)
             {
                 aryInt[i] = 0;
