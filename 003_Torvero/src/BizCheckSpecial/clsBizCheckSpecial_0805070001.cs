@@ -28,10 +28,10 @@ namespace Torvero.BizCheckSpecial
 			t=i=0; 
 
 			sTask = sPrmTaskArr[i]; 
-			// Holds at most 31 distinct rule and claim groups; t indexes the next free slot.
+			// tempArr has a slot for every task, so every group fits; t indexes the next free slot.
 			modArr = new int[31]; 
 			dayArr = new int[31]; 
-			tempArr = new string[31]; 
+			tempArr = new string[System.Math.Max(31, sPrmTaskArr.Length)]; 
 			for(int k=0;k<31;k++)
 			{
 				modArr[k]=0;
