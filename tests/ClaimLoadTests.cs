@@ -79,6 +79,28 @@ namespace SmartCheck.Tests
             Assert.Equal(3, Load(sWork, new clsLayout(), out _));
         }
 
+        // The psychiatric flat-rate header check on a care type 5 (outpatient) header whose billing unit (position 32)
+        // is filled in: neither billing-unit error (CGJ022 outpatient, CGJ023 inpatient).
+        [Fact]
+        public void PsychiatricHeader_CareType5WithBillingUnitPasses()
+        {
+            string sWork = NewWork(false), sSam = Path.Combine(sWork, "SAMPLE.SAM");
+            string[] sLines = File.ReadAllLines(sSam);
+            sLines[0] = sLines[0].Substring(0, 31) + "1" + sLines[0].Substring(32, 2) + "5" + sLines[0].Substring(35);
+            File.WriteAllLines(sSam, sLines);
+            clsLayout cSL = new clsLayout();
+            Assert.Equal(10, Load(sWork, cSL, out _));
+
+            var cCL = new Torvero.BizCheckLayout.clsBizCheckLayout();
+            BizLoadBase.clsLoadBase clsPBT = TestWork.EngineMode(sWork);
+            cCL.InitTables(clsPBT);
+            cCL.CheckChungguseoJungsin(cSL.cZChung);
+            cSL.outputs.Clear();
+            cCL.Write_Error_DTSFile(cSL, clsPBT);
+            Assert.Contains(cSL.outputs, o => o.cTaskid.StartsWith("CGJ"));
+            Assert.DoesNotContain(cSL.outputs, o => o.cTaskid == "CGJ022" || o.cTaskid == "CGJ023");
+        }
+
         [Fact]
         public void TrsFile_IsMergedIntoTheRecords()
         {
