@@ -438,19 +438,6 @@ namespace Torvero.BizCheckSpecial
             nTaskIdx = 0;
             tmpTask = sPrmTaskArr[nTaskIdx];
 
-            // The patient's start date and resident number are taken for the spec sequence
-            // number of the first task after sorting, and looked up again for each new group.
-            // With no match, both stay empty.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (0 == TrFuncs.StrNCmp(tmpTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5))
-                {
-                    TrFuncs.StrNCpy(ref sIpwonDay, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref sJuminNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(tmpTask.sItem.cSpecSeqNo, sOldSpecNo, 5) != 0)

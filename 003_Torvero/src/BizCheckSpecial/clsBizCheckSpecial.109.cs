@@ -164,22 +164,6 @@ namespace Torvero.BizCheckSpecial
 			nI = 0;
 			swkTask = sPrmTaskArr[nI];
 
-			// Start date and resident number are first taken from the first task's sequence number
-			// and are looked up again below for each new sequence number.
-			for(int nJ=0; nJ<nSujinCnt; ++nJ)
-			{
-				if (TrFuncs.StrNCmp(swkTask.sItem.cSpecSeqNo, s_Mynae[nJ].cSpecSeqNo, 5) == 0)
-				{	
-					// 진료시작일
-					TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[nJ].cDiagFrDt, 8);
-
-					// 주민번호
-					TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[nJ].cPatJuminNo, 13);
-
-					break;
-				}
-			}
-
 			do
 			{
 				if (TrFuncs.StrNCmp(swkTask.sItem.cSpecSeqNo, strOneRow, 5) != 0)

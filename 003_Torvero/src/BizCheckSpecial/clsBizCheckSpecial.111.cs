@@ -272,19 +272,6 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTaskTemp = sPrmTaskArr[i];
 
-            // The first task's sequence number is looked up before the loop, and each new claim
-            // group looks up its own date and resident number again before tr_Expert_gc_get_age.
-            // If no entry matches, both strings stay empty.
-            for (int cnt = 0; cnt < nSujinCnt; cnt++)
-            {
-                if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, s_Mynae[cnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[cnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[cnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, strPrevSeqNo, 5) != 0)
@@ -488,18 +475,6 @@ namespace Torvero.BizCheckSpecial
 
             i = 0;
             sTaskTemp = sPrmTaskArr[i];
-
-            // As in the age rule above, each claim group supplies its own date and resident
-            // number used for the age.
-            for (int cnt = 0; cnt < nSujinCnt; cnt++)
-            {
-                if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, s_Mynae[cnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[cnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[cnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
 
             do
             {

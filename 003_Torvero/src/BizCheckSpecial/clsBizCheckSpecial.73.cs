@@ -209,17 +209,6 @@ namespace Torvero.BizCheckSpecial
 
             i = 0;
             sTask = sPrmTaskArr[i];
-            // s_Mynae 조회
-            for (Int32 ix = 0; ix < nSujinCnt; ix++)
-            {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[ix].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref sDiagFrDt, s_Mynae[ix].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref sPatJuminNo, s_Mynae[ix].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, sPreSpecNo, 5) != 0)

@@ -32,21 +32,6 @@ namespace Torvero.BizCheckSpecial
             // order.
             stTask = sPrmTaskArr[sa];
 
-
-            // The start date and resident number are first taken from the first task's claim.
-            // Each new claim looks them up again before nMenAge is derived.
-            for (int n = 0; n < this.nSujinCnt; ++n)
-            {
-                // Only the first match is used, and the break stops the search there. If nothing
-                // matches, both strings stay empty and the age comes from empty input.
-                if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, this.s_Mynae[n].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref l_from_dt, this.s_Mynae[n].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref l_kyoro_n, this.s_Mynae[n].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 // Per-claim values are recomputed only when the claim sequence changes. The first
@@ -422,18 +407,6 @@ namespace Torvero.BizCheckSpecial
 
             sa = 0;
             stTask = sPrmTaskArr[sa];
-
-            // As in the age check above, the date and resident number are first taken from the
-            // first task's claim and looked up again for each new claim.
-            for (int n = 0; n < this.nSujinCnt; ++n)
-            {
-                if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, this.s_Mynae[n].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref l_from_dt, this.s_Mynae[n].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref l_kyoro_n, this.s_Mynae[n].cPatJuminNo, 13);
-                    break;
-                }
-            }
 
             do
             {
