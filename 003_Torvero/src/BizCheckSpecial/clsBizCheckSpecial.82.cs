@@ -52,6 +52,7 @@ namespace Torvero.BizCheckSpecial
 					cIsDrug = tr_expert_sang_exists_check(sTaskTmp, TrFuncs.MidX(sTaskTmp.cRuleNo,1,6) + "0001",
 						"I", "X");
 					nInOutDt = tr_Expert_ge_inoutday(sTaskTmp.sItem.cSpecSeqNo);
+					lMdcnQty = 0;
 				}
 				// fTakeDayCnt is refreshed per grant number (13 chars), a key separate from the
 				// prescription sequence. Two prescriptions with the same grant number therefore
@@ -62,12 +63,11 @@ namespace Torvero.BizCheckSpecial
 					fTakeDayCnt = tr_expert_sunhaeng_exists(sTaskTmp, TrFuncs.MidX(sTaskTmp.cRuleNo,1,6) + "0001",
 						"X", "T");
 				}
-				// lMdcnQty is never reset, so it accumulates over every task in the group, across
-				// prescriptions. The comparison with nInOutDt below uses this running total.
+				// lMdcnQty is reset when the prescription sequence changes, so it accumulates over
+				// the tasks of one prescription. The comparison with nInOutDt below uses this
+				// running total.
 				lMdcnQty = lMdcnQty + sTaskTmp.sItem.lMdcnExecFreq;
-				// nHanCount keeps its previous value when the component code matches no case. A
-				// task with an unlisted code is weighed with the last matched factor, or 0 if none
-				// has matched yet.
+				// A task whose component code matches no case is weighed with a factor of 0.
 				switch(sTaskTmp.sItem.cMainCompnCd.Trim())
 				{
 					case "250901ATH" :
@@ -79,6 +79,9 @@ namespace Torvero.BizCheckSpecial
 						break;
 					case "250902ATH" :
 						nHanCount = 600;
+						break;
+					default :
+						nHanCount = 0;
 						break;
 				}
 				// Example: a daily quantity of 3 of a 200-factor component gives 600, which
@@ -138,8 +141,7 @@ namespace Torvero.BizCheckSpecial
 						"I", "X");
 				}
 
-				// As above, an unmatched component code leaves nHanCount at the prior task's
-				// value, or 0 at the start.
+				// As above, an unmatched component code sets nHanCount to 0.
 				switch(sTaskTmp.sItem.cMainCompnCd.Trim())
 				{
 					case "357101ATB":
@@ -152,6 +154,9 @@ namespace Torvero.BizCheckSpecial
 					case "357103ACR":
 					case "357103ATR":
 						nHanCount = 4;
+						break;
+					default:
+						nHanCount = 0;
 						break;
 				}
 
@@ -192,27 +197,26 @@ namespace Torvero.BizCheckSpecial
 			if (cIsSort == 'Y') tr_expert_process_sort(sPrmTaskArr,ref nTaskCnt,1);
 
 			i = 0;	sTaskTmp = sPrmTaskArr[i];	/* 현 처방 */
-			// Diagnosis date and resident number are taken only for the first task's prescription
-			// sequence and reused for every task in the group. If nothing matches, both stay
-			// empty.
-			for (int k = 0; k < nSujinCnt; k++)
-			{
-				if(TrFuncs.StrNCmp(sTaskTmp.sItem.cSpecSeqNo, s_Mynae[k].cSpecSeqNo, 5)==0)
-				{
-					TrFuncs.StrNCpy(ref strDiagDate, s_Mynae[k].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[k].cPatJuminNo, 13);
-					break;
-				}
-			}
-
 			do
 			{
 				if (TrFuncs.StrNCmp(sTaskTmp.sItem.cSpecSeqNo,strOldSpecChk,5) != 0)
 				{
 					TrFuncs.StrNCpy(ref strOldSpecChk,sTaskTmp.sItem.cSpecSeqNo,5);
-					// The age values are recomputed per prescription from the same
-					// strDiagDate/strJuminNo found above, so every prescription gets the same
-					// result.
+					// Diagnosis date and resident number are taken for each prescription
+					// sequence. If nothing matches, both stay empty.
+					strDiagDate = string.Empty;
+					strJuminNo = string.Empty;
+					for (int k = 0; k < nSujinCnt; k++)
+					{
+						if(TrFuncs.StrNCmp(sTaskTmp.sItem.cSpecSeqNo, s_Mynae[k].cSpecSeqNo, 5)==0)
+						{
+							TrFuncs.StrNCpy(ref strDiagDate, s_Mynae[k].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[k].cPatJuminNo, 13);
+							break;
+						}
+					}
+					// The age values are recomputed per prescription from that
+					// prescription's strDiagDate/strJuminNo.
 					nHanCount = tr_Expert_gc_get_age_7(strDiagDate, strJuminNo, 1);
 					nHanCount2 = tr_Expert_gc_get_age_7(strDiagDate, strJuminNo, 2);
 				}
