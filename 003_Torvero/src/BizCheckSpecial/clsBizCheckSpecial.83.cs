@@ -478,6 +478,10 @@ namespace Torvero.BizCheckSpecial
 			// the order that mode produces.
 			if(cIsSort=='Y')this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 5);
 
+			nTaskIndex = nOldTaskIndex = 0;
+			sTask = sPrmTaskArr[nTaskIndex];
+			sOldTask	= sPrmTaskArr[nOldTaskIndex];
+
 			while (TrFuncs.StrNCmp(sTask.cRuleNo, 
 				strRuleNum, 
 				CONST_LEN_RULE) == 0)
@@ -621,6 +625,10 @@ namespace Torvero.BizCheckSpecial
 
 			// Sort mode 6 is specific to this check.
 			if(cIsSort=='Y')this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 6);
+
+			nTaskIndex = nOldTaskIndex = 0;
+			sTask = sPrmTaskArr[nTaskIndex];
+			sOldTask	= sPrmTaskArr[nOldTaskIndex];
 
 			while (TrFuncs.StrNCmp(sTask.cRuleNo, 
 				strRuleNum, 
@@ -1188,6 +1196,7 @@ namespace Torvero.BizCheckSpecial
 			S_TASK sOldTask;
 			int j = 0;
 			int z = 0;
+			bool bClauseSkip = false;
 
 			string strPreSpecNo = "".PadRight(5);
 			string strPreRuleNum = "".PadRight(10);
@@ -1212,12 +1221,14 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref strPreSpecNo,sCaseTask.sItem.cSpecSeqNo,5);
 					TrFuncs.StrNCpy(ref strPreRuleNum,sCaseTask.cRuleNo, 10);
 					
-					// Clause class '1' stops the whole check, not just this statement.
+					// Clause class '1' leaves out this statement only; later statements are still
+					// checked.
+					bClauseSkip = false;
 					if ('1' == this.tr_Expert_ge_clause_cls(sCaseTask.sItem.cSpecSeqNo))
-						break;
+						bClauseSkip = true;
 					
 					// rule : 3618020001-C_exist()
-					if(TrFuncs.StrNCmp(strPreRuleNum,"3618020001",10) == 0)
+					if(!bClauseSkip && TrFuncs.StrNCmp(strPreRuleNum,"3618020001",10) == 0)
 					{
 						// For this rule number only, an existing procedure record ends the check
 						// for all remaining lines.
@@ -1239,7 +1250,7 @@ namespace Torvero.BizCheckSpecial
 						"X");
 				}
 
-				if(cRtnSang!=YES && cRtnBohun==YES)
+				if(!bClauseSkip && cRtnSang!=YES && cRtnBohun==YES)
 				{
 					this.tr_expert_jrnae_jojung_insert(sCaseTask,
 						TrFuncs.MidX(sCaseTask.cRuleNo ,1,6) + CONST_STR_PREC_01,
