@@ -519,7 +519,9 @@ namespace Torvero.BizCheckSpecial
 							TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002",
 							"X", "C");
 					}
-					if (alDiviCodeList.Count > 1) {
+					if ((cSangFlag == '2' && alDiviCodeList.Count > 1) ||
+						(cSangFlag == '1' && alDiviCodeList.Count > 1 && 
+						   nDrugItem > nDiff)) {
 						tr_expert_jrnae_jojung_insert(sPrmTaskArr[j], "31140201", "B", "X");
 					}
 
@@ -634,6 +636,9 @@ namespace Torvero.BizCheckSpecial
 					break;
 					case "172811ASY":
 						nCount = 40;
+					break;
+					default:
+						nCount = 0;
 					break;
 				}
 			
@@ -819,18 +824,6 @@ namespace Torvero.BizCheckSpecial
 			i = 0;			
 			sTask = sPrmTaskArr[i];
 
-			// The date and resident number come from the first s_Mynae entry that matches the
-			// first task's statement. They are not looked up again when the statement changes in
-			// the loop below.
-			for (int ii = 0; ii < nSujinCnt; ii++) {
-				if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, 
-					s_Mynae[ii].cSpecSeqNo, 5) == 0) {
-					TrFuncs.StrNCpy(ref cDiagDt, s_Mynae[ii].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref  cJuminNo, s_Mynae[ii].cPatJuminNo, 13);
-					break;
-				}
-			}
-
 			do {
 				// 청구내역 서고형태			
 				if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo,cJinryoGubun, 5) != 0 || 
@@ -839,6 +832,19 @@ namespace Torvero.BizCheckSpecial
 					// 버퍼 셋팅
 					TrFuncs.StrNCpy(ref cJinryoGubun, sTask.sItem.cSpecSeqNo, 5);					
 					TrFuncs.StrNCpy(ref cRuleCode, sTask.cRuleNo, 10);
+
+					// The date and resident number come from the first s_Mynae entry that matches
+					// this statement. If none matches, both stay empty.
+					cDiagDt = string.Empty;
+					cJuminNo = string.Empty;
+					for (int ii = 0; ii < nSujinCnt; ii++) {
+						if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, 
+							s_Mynae[ii].cSpecSeqNo, 5) == 0) {
+							TrFuncs.StrNCpy(ref cDiagDt, s_Mynae[ii].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref  cJuminNo, s_Mynae[ii].cPatJuminNo, 13);
+							break;
+						}
+					}
 
 					nPainLen = tr_Expert_gc_get_age(cDiagDt, cJuminNo);
 				}
