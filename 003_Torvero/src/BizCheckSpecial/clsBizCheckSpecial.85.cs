@@ -191,9 +191,8 @@ using Torvero;
 					}
 				}
 
-				// There is no default case. An ingredient code that is not listed keeps the limits
-				// from the previous line. If no listed code has been seen yet, both limits stay 0
-				// and the quantity check cannot fire.
+				// An ingredient code that is not listed sets both limits to 0, so the quantity check
+				// cannot fire.
 				switch (z.sItem.cMainCompnCd)
 				{
 					case "363602ATB" :
@@ -240,6 +239,10 @@ using Torvero;
 					case "143502ACH" :
 						nAllowQty = 1;
 						nAllowCc = 1;
+						break;
+					default :
+						nAllowQty = 0;
+						nAllowCc = 0;
 						break;
 				}
 
@@ -673,22 +676,6 @@ using Torvero;
 			// 첫번째 배열로 세팅한다.
 			z = sPrmTaskArr[ix];
 
-			// The diagnosis start date and resident number come from the first matching patient
-			// record only. If nothing matches, both stay empty and are passed on that way.
-			for ( int j=0 ; j<nSujinCnt ; j++ ) 
-			{
-				if ( TrFuncs.StrNCmp( z.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5 ) == 0 ) 
-				{
-
-					TrFuncs.StrNCpy( ref sDiagFrDtTmp, s_Mynae[j].cDiagFrDt, 8 );
-
-					TrFuncs.StrNCpy( ref sPatJuminNoTmp, s_Mynae[j].cPatJuminNo, 13 );
-
-					break;
-				}
-			}
-			
-			
 			do
 			{
 				// 처방키가 변경되면 증명여부와 행위횟수를 체크한다.
@@ -701,6 +688,21 @@ using Torvero;
 					TrFuncs.StrNCpy( ref cRuleNoTmp, z.cRuleNo, 10 );
 
 					nPatAge = tr_Expert_gc_get_age(z);
+
+					// The diagnosis start date and resident number come from the first patient
+					// record matching this statement. If nothing matches, both stay empty and are
+					// passed on that way.
+					sDiagFrDtTmp = string.Empty;
+					sPatJuminNoTmp = string.Empty;
+					for ( int j=0 ; j<nSujinCnt ; j++ ) 
+					{
+						if ( TrFuncs.StrNCmp( z.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5 ) == 0 ) 
+						{
+							TrFuncs.StrNCpy( ref sDiagFrDtTmp, s_Mynae[j].cDiagFrDt, 8 );
+							TrFuncs.StrNCpy( ref sPatJuminNoTmp, s_Mynae[j].cPatJuminNo, 13 );
+							break;
+						}
+					}
 					
 					// This second age value, worked out with argument 2, is used only for the
 					// bands coded 02 and 03 below. Those bands are reached only after every
@@ -902,22 +904,6 @@ using Torvero;
 			// 첫번째 배열로 세팅한다.
 			z = sPrmTaskArr[ix];
 
-			// Age for this rule is taken from the patient record matched to the first entry's key.
-			// Every later key reuses that same record.
-			for ( int j=0 ; j<nSujinCnt ; j++ ) 
-			{
-				if ( TrFuncs.StrNCmp( z.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5 ) == 0 ) 
-				{
-
-					TrFuncs.StrNCpy( ref sDiagFrDtTmp, s_Mynae[j].cDiagFrDt, 8 );
-
-					TrFuncs.StrNCpy( ref sPatJuminNoTmp, s_Mynae[j].cPatJuminNo, 13 );
-
-					break;
-				}
-			}
-			
-			
 			do
 			{
 				// 처방키가 변경되면 증명여부와 행위횟수를 체크한다.
@@ -935,6 +921,18 @@ using Torvero;
 					cInsurFlag = tr_expert_sang_exists_check( z,
 						TrFuncs.MidX(z.cRuleNo,1,6)+"0002","I","X");
 					
+					// Age for this rule is taken from the patient record matched to this statement.
+					sDiagFrDtTmp = string.Empty;
+					sPatJuminNoTmp = string.Empty;
+					for ( int j=0 ; j<nSujinCnt ; j++ ) 
+					{
+						if ( TrFuncs.StrNCmp( z.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5 ) == 0 ) 
+						{
+							TrFuncs.StrNCpy( ref sDiagFrDtTmp, s_Mynae[j].cDiagFrDt, 8 );
+							TrFuncs.StrNCpy( ref sPatJuminNoTmp, s_Mynae[j].cPatJuminNo, 13 );
+							break;
+						}
+					}
 					nPatAge = tr_Expert_gc_get_age(sDiagFrDtTmp, sPatJuminNoTmp);
 				}
 
@@ -1002,7 +1000,7 @@ using Torvero;
 							tr_expert_jrnae_jojung_insert( z,
 								TrFuncs.MidX(z.cRuleNo,1,6)+"04","B","X");
 						}
-						else if (nPatAge > 13 && z.sItem.fDdMqtyExecFreq*nAllowQty > 72)
+						else if (nPatAge >= 13 && z.sItem.fDdMqtyExecFreq*nAllowQty > 72)
 						{
 							tr_expert_jrnae_jojung_insert( z,
 								TrFuncs.MidX(z.cRuleNo,1,6)+"05","B","X");
@@ -1078,20 +1076,6 @@ using Torvero;
 			// 첫번째 배열로 세팅한다.
 			z = sPrmTaskArr[ix];
 
-			for ( int j=0 ; j<nSujinCnt ; j++ ) 
-			{
-				if ( TrFuncs.StrNCmp( z.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5 ) == 0 ) 
-				{
-
-					TrFuncs.StrNCpy( ref sDiagFrDtTmp, s_Mynae[j].cDiagFrDt, 8 );
-
-					TrFuncs.StrNCpy( ref sPatJuminNoTmp, s_Mynae[j].cPatJuminNo, 13 );
-
-					break;
-				}
-			}
-			
-			
 			do
 			{
 				// 처방키가 변경되면 증명여부와 행위횟수를 체크한다.
@@ -1103,6 +1087,17 @@ using Torvero;
 
 					TrFuncs.StrNCpy( ref cRuleNoTmp, z.cRuleNo, 10 );
 
+					sDiagFrDtTmp = string.Empty;
+					sPatJuminNoTmp = string.Empty;
+					for ( int j=0 ; j<nSujinCnt ; j++ ) 
+					{
+						if ( TrFuncs.StrNCmp( z.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5 ) == 0 ) 
+						{
+							TrFuncs.StrNCpy( ref sDiagFrDtTmp, s_Mynae[j].cDiagFrDt, 8 );
+							TrFuncs.StrNCpy( ref sPatJuminNoTmp, s_Mynae[j].cPatJuminNo, 13 );
+							break;
+						}
+					}
 					nAge = tr_Expert_gc_get_age(sDiagFrDtTmp, sPatJuminNoTmp);
 
 					cSangExist = tr_expert_sang_exists_check( z, 
@@ -1202,8 +1197,7 @@ using Torvero;
 						TrFuncs.MidX(z.cRuleNo,1,6)+"0002","I","X");
 				}
 				
-				// Without a default case, an ingredient code that is not listed keeps the previous
-				// line's per-unit amount.
+				// An ingredient code that is not listed gets a per-unit amount of 0.
 				switch (z.sItem.cMainCompnCd)
 				{
 					case "193201ATB" :
@@ -1211,6 +1205,9 @@ using Torvero;
 						break;
 					case "193202ATB" :
 						nAllowQty = 5;
+						break;
+					default :
+						nAllowQty = 0;
 						break;
 				}
 
