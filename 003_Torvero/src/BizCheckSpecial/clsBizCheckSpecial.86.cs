@@ -49,9 +49,8 @@ namespace Torvero.BizCheckSpecial
 
 				}
 
-				// A code not listed keeps the margin values of the previous line, or 0 and 0
-				// before any match, so the limit test below cannot fire for an unlisted first
-				// line.
+				// A code not listed gets margin values of 0 and 0, so the limit test below cannot
+				// fire for it.
 				switch (s_Task.sItem.cMainCompnCd)
 				{
 				case "193211ACR":
@@ -61,6 +60,10 @@ namespace Torvero.BizCheckSpecial
 				case "193210ACR":
 					fMargin = 60;
 					fMarginCheckValue = 60;
+					break;
+				default:
+					fMargin = 0;
+					fMarginCheckValue = 0;
 					break;
 				}
 
@@ -196,8 +199,7 @@ namespace Torvero.BizCheckSpecial
 					cCheck2 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0002", "I", "X");
 				}
 
-				// Per-code multiplier for the daily quantity; an unlisted code keeps the previous
-				// line's value, starting at 0.
+				// Per-code multiplier for the daily quantity; an unlisted code gets 0.
 				switch (s_Task.sItem.cMainCompnCd)
 				{
 				case "185501ATB":
@@ -210,6 +212,7 @@ namespace Torvero.BizCheckSpecial
 					nDdMqtyExecFreq = 0.5;
 					break;
 				default:
+					nDdMqtyExecFreq = 0;
 					break;
 				}
 
@@ -334,13 +337,14 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref strKwamokNum, s_Task.cRuleNo, 10);
 
 					cCheck1 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0001", "I", "X");
+					nTotal = 0;
 					// Counts lines of item group "03" for this claim; zero is required before the
 					// frequency message below.
 					nCheck1 = tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, i, "03", "X", "A");
 				}
 
-				// The running total is never reset, so it accumulates across all claims of this
-				// rule.
+				// The running total restarts for each claim, so it accumulates within one claim
+				// of this rule.
 				nTotal += s_Task.sItem.lMdcnExecFreq;		// 총행위빈도
 
 				if ((cCheck1 != 'Y'))
@@ -392,17 +396,6 @@ namespace Torvero.BizCheckSpecial
 			i = 0;
 			s_Task = sPrmTaskArr[i];
 
-			// 2019.05.07 : 시스템 연령 가져오도록 변경
-			for (int j = 0; j < nSujinCnt; j++)
-			{
-				if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
-				{
-					TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[j].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[j].cPatJuminNo, 13);
-					break;
-				}
-			}
-
 			do
 			{
 				if ((TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, strSpecSeqNo, 5) != 0) || (TrFuncs.StrNCmp(s_Task.cRuleNo, strBeforeSpecSeqNo, 10) != 0))
@@ -413,6 +406,19 @@ namespace Torvero.BizCheckSpecial
 					cCheck1 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0001", "I", "X");
 					cCheck2 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0002", "I", "X");
 					cCheck3 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0003", "I", "X");
+
+					// 2019.05.07 : 시스템 연령 가져오도록 변경
+					strDiagFrDt = string.Empty;
+					strPatJuminNo = string.Empty;
+					for (int j = 0; j < nSujinCnt; j++)
+					{
+						if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
+						{
+							TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[j].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[j].cPatJuminNo, 13);
+							break;
+						}
+					}
 
 				}
 
@@ -427,7 +433,7 @@ namespace Torvero.BizCheckSpecial
 				}
 
 				// Each code converts the daily quantity to a common unit; e.g. 105504ATB with
-				// quantity 5 gives 5 * 0.4 = 2. An unlisted code keeps the previous value.
+				// quantity 5 gives 5 * 0.4 = 2. An unlisted code gives 0.
 				switch (s_Task.sItem.cMainCompnCd)
 				{
 					case "105501ATB":
@@ -447,6 +453,9 @@ namespace Torvero.BizCheckSpecial
 						break;
 					case "105506ATB":
 						nDdMqtyExecFreq = s_Task.sItem.fDdMqtyExecFreq * 0.8;
+						break;
+					default:
+						nDdMqtyExecFreq = 0;
 						break;
 				}
 
@@ -548,6 +557,9 @@ namespace Torvero.BizCheckSpecial
 						break;
 					case "131202ATB":
 						nConstant = 5;
+						break;
+					default:
+						nConstant = 0;
 						break;
 				}
 
@@ -842,8 +854,7 @@ namespace Torvero.BizCheckSpecial
 					cCheck1 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0001", "I", "X");
 				}
 
-				// Per-code unit; an unlisted code keeps the previous value, starting at 0, so the
-				// 300 limit cannot fire for it first.
+				// Per-code unit; an unlisted code gets 0, so the 300 limit cannot fire for it.
 				switch (s_Task.sItem.cMainCompnCd)
 				{
 				case "162501ATB":
@@ -851,6 +862,9 @@ namespace Torvero.BizCheckSpecial
 					break;
 				case "162502ATB":
 					nDdMqtyExecFreq = 100;
+					break;
+				default:
+					nDdMqtyExecFreq = 0;
 					break;
 				}
 
