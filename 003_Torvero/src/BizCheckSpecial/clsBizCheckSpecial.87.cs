@@ -51,8 +51,7 @@ namespace Torvero.BizCheckSpecial
 					cSangExist	= tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6)+"0001","I","X");
 				}
 
-				// Sets the per-unit strength of the drug. An unknown code leaves the value from
-				// the previous item in place.
+				// Sets the per-unit strength of the drug. An unknown code gets 0.
 				switch(sTask.sItem.cMainCompnCd)
 				{
 					case "136301ACH" :
@@ -66,6 +65,7 @@ namespace Torvero.BizCheckSpecial
 						nDayPerUnitCnt	= 50;
 						break; 
 					default :
+						nDayPerUnitCnt	= 0;
 						break;
 				}
 
@@ -153,6 +153,7 @@ namespace Torvero.BizCheckSpecial
 						nDayPerUnitCnt	= 5;
 						break; 
 					default :
+						nDayPerUnitCnt	= 0;
 						break;
 				}
 
@@ -239,6 +240,7 @@ namespace Torvero.BizCheckSpecial
 						nDayPerUnitCnt	= 75;
 						break;								
 					default :
+						nDayPerUnitCnt	= 0;
 						break;
 				}
 
@@ -325,6 +327,7 @@ namespace Torvero.BizCheckSpecial
 						nDayPerUnitCnt	= 50;
 						break;
 					default :
+						nDayPerUnitCnt	= 0;
 						break;
 				}
 
@@ -401,6 +404,7 @@ namespace Torvero.BizCheckSpecial
 						nDayPerUnitCnt	= 50;
 						break;
 					default :
+						nDayPerUnitCnt	= 0;
 						break;
 				}
 
@@ -561,6 +565,7 @@ namespace Torvero.BizCheckSpecial
 						nDayPerUnitCnt	= 200;
 						break;
 					default :
+						nDayPerUnitCnt	= 0;
 						break;
 				}
 				
@@ -602,8 +607,8 @@ namespace Torvero.BizCheckSpecial
 		#region RULE 3117350001
 
 		/// <summary>
-		/// The date and person number used for the age come from the first item's claim only. They
-		/// are looked up once before the loop, so they are not refreshed when a later group starts.
+		/// The date and person number used for the age come from each group's claim. They are
+		/// looked up when the group starts.
 		/// </summary>
 		private int tr_expert_check_3117350001(S_TASK[] sPrmTaskArr)
 
@@ -625,22 +630,25 @@ namespace Torvero.BizCheckSpecial
 			}
 			nTaskIdx	= 0;
 			sTask	= (S_TASK)(sPrmTaskArr[nTaskIdx]);
-			// If no match is found, both strings stay empty and the age is computed from those.
-			for (int i = 0; i < nSujinCnt; i ++) 
-			{
-				if ( TrFuncs.StrNCmp (sTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo,5) == 0)
-				{
-					TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[i].cDiagFrDt, 8); 
-					TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
-					break;
-				}
-			}
 			do
 			{
 				if((TrFuncs.StrNCmp(sTask.cRuleNo,strRuleNum,10) != 0) || (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo,sCurSpecSeqNo,5) != 0))
 				{
 					TrFuncs.StrNCpy(ref sCurSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 					cSangExist	= tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6)+"0001","I","X");
+					// If no match is found, both strings stay empty and the age is computed from
+					// those.
+					cDiagFrDt = string.Empty;
+					cPatJuminNo = string.Empty;
+					for (int i = 0; i < nSujinCnt; i ++) 
+					{
+						if ( TrFuncs.StrNCmp (sTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo,5) == 0)
+						{
+							TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[i].cDiagFrDt, 8); 
+							TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
+							break;
+						}
+					}
 					nVisitAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
 				}
 
@@ -656,6 +664,7 @@ namespace Torvero.BizCheckSpecial
 						nDayCnt	= 200;
 						break;
 					default :
+						nDayCnt	= 0;
 						break;
 				}
 				
@@ -737,6 +746,7 @@ namespace Torvero.BizCheckSpecial
 						nDayPerUnitCnt	= 12.5;
 						break;
 					default :
+						nDayPerUnitCnt	= 0;
 						break;
 				}
 				
@@ -789,7 +799,7 @@ namespace Torvero.BizCheckSpecial
 			Int32 nTaskIdx;					
 			Int32 nAge 		= 0;
 			String sCurSpecSeqNo	= "".PadRight(5);
-			// The total is never reset, so it adds up every item in this call, across claims.
+			// The total is reset when a new group starts, so it adds up the items of one claim.
 			Int64 lTotCnt = 0;
 			Int32 nPerDayUnitCnt = 0;
 			
@@ -811,6 +821,7 @@ namespace Torvero.BizCheckSpecial
 					cSangExist1	= tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6)+"0001","I","X");
 					cSangExist2	= tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6)+"0002","I","X");
 					nAge= tr_Expert_gc_get_age(sTask);
+					lTotCnt = 0;
 				}					
 
 				switch(sTask.sItem.cMainCompnCd)
@@ -822,6 +833,7 @@ namespace Torvero.BizCheckSpecial
 						nPerDayUnitCnt 	= 20;
 						break;
 					default :
+						nPerDayUnitCnt 	= 0;
 						break;
 				}
 				
@@ -963,14 +975,9 @@ namespace Torvero.BizCheckSpecial
 					nAge = tr_Expert_gc_get_age(sTask);
 				}
 
-				// Returning here ends the whole check, not just this group. Items that follow,
-				// including other claims, are skipped.
-				if(nAge < 65)
-				{
-					return 0;
-				}
-
-				if(sTask.sItem.fDdMqtyExecFreq > 3)
+				// Patients under 65 are not adjusted. Items that follow, including other claims,
+				// are still checked.
+				if(nAge >= 65 && sTask.sItem.fDdMqtyExecFreq > 3)
 				{
 					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"01", ((char)'B').ToString(), ((char)'X').ToString()); 
 				}
@@ -1078,9 +1085,10 @@ namespace Torvero.BizCheckSpecial
 					// The count starts from the index of the first item in the group and is reused
 					// for the rest of the group.
 					nExistCnt = tr_expert_existkwamok_kwamokcnt(sPrmTaskArr,nTaskIdx,"03","X","A");
+					lTotalCnt = 0;
 				}
 
-				// Running total over the whole call, never reset between claims.
+				// Running total over the current group, reset when a new claim starts.
 				lTotalCnt += sTask.sItem.lMdcnExecFreq;
 				if(cSangExist1 != (char)'Y')
 				{
