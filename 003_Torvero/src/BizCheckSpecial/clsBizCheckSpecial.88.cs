@@ -66,6 +66,7 @@ namespace Torvero.BizCheckSpecial
 					if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szSpecSeqNo, CONST_LEN_ILYUN) != 0)
 					{
 						TrFuncs.StrNCpy(ref szSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+						dblSungCnt = 0;
 
 						cTarget1 = tr_expert_sang_exists_check(sTask,szWhere1,"I","X");
 
@@ -74,13 +75,11 @@ namespace Torvero.BizCheckSpecial
 						cTarget4 = tr_expert_sang_exists_check(sTask,szWhere4,"I","X");
 					}
 
-					// Execution frequency keeps adding up across every line of the loop and is
-					// never reset per statement. The "> 60" test below therefore sees a running
-					// total, not a per-statement count.
+					// Execution frequency adds up over the lines of one statement and restarts at
+					// each statement change, so the "> 60" test sees a per-statement total.
 					dblSungCnt  += sTask.sItem.lMdcnExecFreq;
 
-					// Strength per unit for the two component codes. For any other code the
-					// previous value carries over, and it is 0 if no match has happened yet.
+					// Strength per unit for the two component codes. For any other code it is 0.
 					switch(sTask.sItem.cMainCompnCd) 
 					{ 
 						case "209304ATR" :
@@ -89,6 +88,9 @@ namespace Torvero.BizCheckSpecial
 						case "209305ATR" :
 							dblSungCnt2 = 25.0;
 							break; 
+						default :
+							dblSungCnt2 = 0;
+							break;
 					} 
 
 					// Branch order matters. A missing qualifying diagnosis wins first, then the
@@ -181,6 +183,7 @@ namespace Torvero.BizCheckSpecial
 				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szSpecSeqNo, CONST_LEN_ILYUN) != 0)
 				{
 					TrFuncs.StrNCpy(ref szSpecSeqNo, sTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
+					lSungCnt = 0;
 
 					cTarget1 = tr_expert_sang_exists_check(sTask,szWhere1,"I","X");
 					cTarget2 = tr_expert_sang_exists_check(sTask,szWhere2,"I","X");
@@ -198,6 +201,9 @@ namespace Torvero.BizCheckSpecial
 					case "626402ATR" :
 						dblSungCnt2 = 100;
 						break; 
+					default :
+						dblSungCnt2 = 0;
+						break;
 				} 
 
 				// Neither qualifying diagnosis, so the line is flagged with the base rule.
@@ -383,8 +389,7 @@ namespace Torvero.BizCheckSpecial
 					dNoNum = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6) + "0001", "X", "Y");
 				}
 
-				// The dose multiplier for each strength is kept in age. If no code matches, the
-				// earlier value stays, and it starts at 0.
+				// The dose multiplier for each strength is kept in age; an unlisted code gets 0.
 				switch(sTask.sItem.cMainCompnCd) 
 				{ 
 					case "148601ATD" :
@@ -393,6 +398,9 @@ namespace Torvero.BizCheckSpecial
 					case "148602ATD" :
 						age = 5;
 						break; 
+					default :
+						age = 0;
+						break;
 				} 
 
 				// An earlier use counts here only when the start date sorts before 20141001 in an
@@ -474,7 +482,7 @@ namespace Torvero.BizCheckSpecial
 		}
 		/// <summary>
 		/// Age is worked out from the birthday and number of the first matching s_Mynae entry. That
-		/// lookup is done once before the loop, so every line uses the same patient.
+		/// lookup is repeated at each statement change, so every line uses its own patient.
 		/// </summary>
 		private int tr_expert_check_3119030001
 			(S_TASK[] sPrmTaskArr)
@@ -502,16 +510,6 @@ namespace Torvero.BizCheckSpecial
 			i = 0;
 			sTask = sPrmTaskArr[i];
 
-			for(int j = 0; j < nSujinCnt; j++)
-			{
-				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, CONST_LEN_ILYUN) == 0)
-				{
-					TrFuncs.StrNCpy(ref szBirthday, s_Mynae[j].cDiagFrDt, CONST_LEN_DATE);
-					TrFuncs.StrNCpy(ref szPreMprscGrantNo, s_Mynae[j].cPatJuminNo, CONST_LEN_CBNUM);
-					break;
-				}
-			}
-
 			do
 			{
 				if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, szPreSpecSeqNo, CONST_LEN_ILYUN) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, szPreRuleNum, CONST_LEN_RULE) != 0)
@@ -521,6 +519,18 @@ namespace Torvero.BizCheckSpecial
 
 					cTarget1 = tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6) + "0001","I","X");
 					cTarget2 = tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6) + "0002","I","X");
+
+					szBirthday = string.Empty;
+					szPreMprscGrantNo = string.Empty;
+					for(int j = 0; j < nSujinCnt; j++)
+					{
+						if(TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, CONST_LEN_ILYUN) == 0)
+						{
+							TrFuncs.StrNCpy(ref szBirthday, s_Mynae[j].cDiagFrDt, CONST_LEN_DATE);
+							TrFuncs.StrNCpy(ref szPreMprscGrantNo, s_Mynae[j].cPatJuminNo, CONST_LEN_CBNUM);
+							break;
+						}
+					}
 
 					age = tr_Expert_gc_get_age(szBirthday, szPreMprscGrantNo);
 				}
@@ -685,6 +695,9 @@ namespace Torvero.BizCheckSpecial
 						break;
 					case "489606ACH":
 						iSang = 80;
+						break;
+					default:
+						iSang = 0;
 						break;
 				}
 
@@ -855,10 +868,10 @@ namespace Torvero.BizCheckSpecial
 								arraySpecialVal[2] = string.Empty;
 							}
 
-							// Field 0 is compared against CONST_LEN_KWA_DENT here. The allowed
+							// Field 0 is compared against the 26-day limit here. The allowed
 							// ranges are narrower than in 3119020001: field 2 must be 2 to 3 and
 							// field 4 must be 4 to 7.
-							if(TrFuncs.StrToInt(arraySpecialVal[0], true) > CONST_LEN_KWA_DENT)
+							if(lDate > 26)
 							{
 								tr_expert_jrnae_jojung_insert(sTask, "31192101", "B" ,"X");
 							}
