@@ -34,19 +34,6 @@ namespace Torvero.BizCheckSpecial
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
 
-            //---- SPEC 번호가 일치한 수진자의 상병일, 주민번호를 가져옴 
-            for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-            {
-                // string은 == 을 사용하여 비교해도 됨
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
-            //----
-
             do
             {
                 // The diagnosis and age lookups run again only when the patient or the rule number
@@ -56,6 +43,18 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRuleNum, sTask.cRuleNo, 10);
+
+                    cDiagFrDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
 
@@ -115,19 +114,6 @@ namespace Torvero.BizCheckSpecial
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
 
-            //---- SPEC 번호가 일치한 수진자의 상병일, 주민번호를 가져옴 
-            for (int nCnt = 0; nCnt < nSujinCnt; nCnt++)
-            {
-                // string은 == 을 사용하여 비교해도 됨
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
-            //----
-
             do
             {
                 // Only a SPEC number change refreshes the cache here, not a rule change, so two
@@ -135,6 +121,18 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+
+                    cDiagFrDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (int nCnt = 0; nCnt < nSujinCnt; nCnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
@@ -197,6 +195,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
+                    nDose = 0.0;
                     cFreq_fdt = tr_Expert_ge_get_from_end_date(sTask.sItem);
                     cRulecode = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "I", "X");
@@ -411,24 +410,23 @@ namespace Torvero.BizCheckSpecial
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
 
-            //---- SPEC 번호가 일치한 수진자의 상병일, 주민번호를 가져옴 
-            for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-            {
-                // string은 == 을 사용하여 비교해도 됨
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
-            //----
-
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+
+                    cDiagFrDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
@@ -546,24 +544,23 @@ namespace Torvero.BizCheckSpecial
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
 
-            //---- SPEC 번호가 일치한 수진자의 상병일, 주민번호를 가져옴 
-            for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-            {
-                // string은 == 을 사용하여 비교해도 됨
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
-            //----
-
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+
+                    cDiagFrDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
@@ -731,18 +728,6 @@ namespace Torvero.BizCheckSpecial
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
 
-            // 수진번호의 상병정보 가져옴
-            for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-            {
-                // string은 == 을 사용하여 비교해도 됨
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 // Both SPEC and rule changes reset the cache, including the running nFreq count.
@@ -750,6 +735,18 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRule, sTask.cRuleNo, 10);
+
+                    cDiagFrDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     // nFreq restarts with each new patient or rule, so the "> 10" test counts
                     // execution times within one patient and rule only.
@@ -822,22 +819,24 @@ namespace Torvero.BizCheckSpecial
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
 
-            for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-            {
-                // string은 == 을 사용하여 비교해도 됨
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, cRule, 10) != 0)
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRule, sTask.cRuleNo, 10);
+
+                    cDiagFrDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     cRtn = tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6) +"0001", "I", "X");
                     nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
@@ -895,23 +894,24 @@ namespace Torvero.BizCheckSpecial
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
 
-            for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-            {
-                // string은 == 을 사용하여 비교해도 됨
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, cRule, 10) != 0)
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRule, sTask.cRuleNo, 10);
+
+                    cDiagFrDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
@@ -1017,23 +1017,24 @@ namespace Torvero.BizCheckSpecial
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
 
-            for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-            {
-                // string은 == 을 사용하여 비교해도 됨
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, cRule, 10) != 0)
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRule, sTask.cRuleNo, 10);
+
+                    cDiagFrDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
