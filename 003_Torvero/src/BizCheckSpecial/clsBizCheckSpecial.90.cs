@@ -68,10 +68,13 @@ namespace Torvero.BizCheckSpecial
 						_nLenMax = 2; 
 						_nLenSum = 24 ; 
 						break ; 
+					default :
+						_nLenMax = 0 ;
+						_nLenSum = 0 ;
+						break ;
 				}
 				// With "131801ATB" the limit is 2 * freq > 24, so a daily quantity above 12 is
-				// adjusted. For any other ingredient _nLenMax keeps its last value (0 at the
-				// start), and 0 never exceeds 24.
+				// adjusted. For any other ingredient both are 0, so the quantity test never fires.
 				if(curr.sItem.fDdMqtyExecFreq * _nLenMax > _nLenSum) 
 				{ 
 					// qty check 
@@ -243,11 +246,13 @@ namespace Torvero.BizCheckSpecial
 						// 시럽제 100 ML
 						_nLenMax = 20 ; 
 						break ; 
+					default :
+						_nLenMax = 0 ;
+						break ;
 
 				}
 
-				// _nLenMax is not reset between lines. An ingredient not listed above reuses the
-				// previous line's factor, or 0 on the first line.
+				// An ingredient not listed above gets a factor of 0.
 				dQtyTotal = dQtyTotal + _nLenMax * curr.sItem.fDdMqtyExecFreq; 
 
 				// This per-line limit sends a message (tr_expert_jrnae_msg) rather than an
@@ -306,15 +311,6 @@ namespace Torvero.BizCheckSpecial
 
 			index		= 0;
 			curr	    = sPrmTaskArr[index];
-			// Start date and ID are taken from the first task's spec only; later specs in the same
-			// loop reuse these values for the age calculation.
-			for ( int i=0; i<nSujinCnt; i++) {
-				if (TrFuncs.StrNCmp(curr.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5)==0) {
-					TrFuncs.StrNCpy(ref _sFrDt, s_Mynae[i].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref _sPID, s_Mynae[i].cPatJuminNo, 13);
-					break;
-				}
-			}
 			do
 			{
 				if(TrFuncs.StrNCmp(curr.sItem.cSpecSeqNo,prevSpecNo,5)!=0 || TrFuncs.StrNCmp(curr.cRuleNo,prevRule,10)!=0) 
@@ -322,6 +318,17 @@ namespace Torvero.BizCheckSpecial
 					//Check
 					TrFuncs.StrNCpy(ref prevSpecNo,curr.sItem.cSpecSeqNo,5); 
 					TrFuncs.StrNCpy(ref prevRule,curr.cRuleNo,10); 
+
+					// Start date and ID are looked up again for each spec.
+					_sFrDt = String.Empty;
+					_sPID = String.Empty;
+					for ( int i=0; i<nSujinCnt; i++) {
+						if (TrFuncs.StrNCmp(curr.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5)==0) {
+							TrFuncs.StrNCpy(ref _sFrDt, s_Mynae[i].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref _sPID, s_Mynae[i].cPatJuminNo, 13);
+							break;
+						}
+					}
 
 					nAge = tr_Expert_gc_get_age(_sFrDt, _sPID); 
 					// 생성된 상병 조회 
@@ -403,6 +410,9 @@ namespace Torvero.BizCheckSpecial
 					case "245802ACH" : 
 						_nLenMax = 5 ; 
 						break ; 
+					default :
+						_nLenMax = 0 ;
+						break ;
 				}
 				// Having no diagnosis of either kind takes priority. The 600 limit applies only
 				// when e_sang is 'Y'; for example, freq 61 with factor 10 gives 610.
@@ -452,18 +462,21 @@ namespace Torvero.BizCheckSpecial
 			index		= 0;
 			curr	    = sPrmTaskArr[index];
 			
-			for ( int i=0; i<nSujinCnt; i++) {
-				if (TrFuncs.StrNCmp(curr.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5)==0) {
-					TrFuncs.StrNCpy(ref _sFrDt, s_Mynae[i].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref _sPID, s_Mynae[i].cPatJuminNo, 13);
-					break;
-				}
-			}
 			do
 			{
 				if(TrFuncs.StrNCmp(curr.sItem.cSpecSeqNo,prevSpecNo,5)!=0) 
 				{ 
 					TrFuncs.StrNCpy(ref prevSpecNo,curr.sItem.cSpecSeqNo,5); 
+
+					_sFrDt = string.Empty;
+					_sPID = string.Empty;
+					for ( int i=0; i<nSujinCnt; i++) {
+						if (TrFuncs.StrNCmp(curr.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5)==0) {
+							TrFuncs.StrNCpy(ref _sFrDt, s_Mynae[i].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref _sPID, s_Mynae[i].cPatJuminNo, 13);
+							break;
+						}
+					}
 
 					// Korean AGE 계산 
 					nAge = tr_Expert_gc_get_age(_sFrDt, _sPID); 
@@ -693,6 +706,9 @@ namespace Torvero.BizCheckSpecial
 					case "222404ATB" : 
 						_nLenMax = 10 ; 
 						break ; 
+					default :
+						_nLenMax = 0 ;
+						break ;
 				}
 				// For example, "222401ATB" at 2.5 with freq 5 gives 12.5, which is over 10. An
 				// exceeded quantity takes priority over a missing diagnosis.
@@ -763,6 +779,9 @@ namespace Torvero.BizCheckSpecial
 						// 시럽제 100 ML
 						_nLenMax = 5 ; 
 						break ; 
+					default :
+						_nLenMax = 0 ;
+						break ;
 				}
 				// With clause '2', the amounts are totalled across lines of the same prescription.
 				// Otherwise each line is judged alone. Either way, the result is flagged when it
@@ -837,6 +856,9 @@ namespace Torvero.BizCheckSpecial
 					case "177303ATB" : 
 						_nLenMax = 300 ; 
 						break ; 
+					default :
+						_nLenMax = 0 ;
+						break ;
 				}
 				// The "177303ATB" factor of 300 means any frequency above 1 goes over 300.
 				if(curr.sItem.fDdMqtyExecFreq * _nLenMax > 300) 
@@ -903,6 +925,9 @@ namespace Torvero.BizCheckSpecial
 						// 시럽제 100 ML
 						_nLenMax = 8 ; 
 						break ; 
+					default :
+						_nLenMax = 0 ;
+						break ;
 				}
 				if(b_sang != 'Y' && e_sang != 'Y') //g_sang : 산정특례 
 				{ 
