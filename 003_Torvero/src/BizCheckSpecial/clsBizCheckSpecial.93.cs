@@ -683,7 +683,7 @@ namespace Torvero.BizCheckSpecial
             int nTaskArrIndex;			/// 에러테이블을 뒤지기 위하여 recordset 상에서 이동	
             int m_nHoldingDay = 0;
             string szBeforeSpecSeq = "".PadRight(5);		// 변수 : 이전 명세서 일련번호
-            // This running total is never reset, so it spans every statement in the run. Example:
+            // This running total restarts for each statement. Example:
             // rows of 10, 8 and 5 give 23, which exceeds 21 on the third row.
             long nMDCNExecFreq = 0;
 
@@ -705,6 +705,7 @@ namespace Torvero.BizCheckSpecial
                     cFlag = tr_expert_sang_exists_check(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + "0001", "I", "X");
 
                     m_nHoldingDay = tr_Expert_gc_get_age(Task);
+                    nMDCNExecFreq = 0;
                 }
 
                 nMDCNExecFreq += Task.sItem.lMdcnExecFreq;
@@ -728,7 +729,7 @@ namespace Torvero.BizCheckSpecial
                         tr_expert_jrnae_jojung_insert(Task, "32222503", "B", "X");
                     }
                 }
-                else if (m_nHoldingDay > 6 && m_nHoldingDay < 12)
+                else if (m_nHoldingDay >= 6 && m_nHoldingDay < 12)
                 {
 
                     if (Task.sItem.fDdMqtyExecFreq > 18)
