@@ -169,14 +169,14 @@ namespace Torvero.BizCheckSpecial
 
                 // 기준이 되는 주처방은 각각 다름
                 strMyMainCompnCd = sTask.sItem.cMainCompnCd.Trim();
-                // An ingredient code not listed here keeps i_time from the previous line, and 0 on
-                // the first line.
+                // An ingredient code not listed here gets an i_time of 0.
                 switch(strMyMainCompnCd)  // 2005.08.03
                 {
                     case "204401ACE" :
                     case "204401ATE" : i_time = CONST_LEN_KWA_DENT; break;
                     case "204403ATE" : i_time = 10; break;
                     case "204402ATE" : i_time = 40; break;
+                    default : i_time = 0; break;
                 }
 
                 lMdcnExecFreq += sTask.sItem.lMdcnExecFreq;
@@ -227,6 +227,7 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_3232050001(S_TASK[] sPrmTaskArr)  // 60세이상감액공신력수가
         {
             char cChkFlag1 = 'N';        // 입원여부
+            bool bClauseSkip = false;
             S_TASK sTask;
             int j, cc;
             string strSpecSeqNo    = new string(' ', 5);
@@ -256,9 +257,9 @@ namespace Torvero.BizCheckSpecial
                     TF.StrNCpy(ref strSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TF.StrNCpy(ref strBasicRuleNo, sTask.cRuleNo, 10);
 
-                    // A clause class of '1' ends the whole method, not just this claim, so none of
-                    // the remaining lines are checked.
-                    if(tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1') return(0);
+                    // A claim of clause class '1' is skipped; the remaining claims are still
+                    // checked.
+                    bClauseSkip = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1';
 
                     // For example, "3232050001" gives "323205" + "00" + "01" = "3232050001".
                     cChkFlag1 = tr_expert_sang_exists_check(sTask, 
@@ -267,7 +268,7 @@ namespace Torvero.BizCheckSpecial
 
                 // Lines of a claim without the condition are adjusted one by one. Every line of
                 // that claim is flagged.
-                if(cChkFlag1 != 'Y')           //건강보험가산적용오류 
+                if(!bClauseSkip && cChkFlag1 != 'Y')           //건강보험가산적용오류 
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TF.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -478,10 +479,11 @@ namespace Torvero.BizCheckSpecial
                 {
                     case "222201ATE" :
                     // For example, 222201ATB at 13 per day gives 130, which exceeds the 120
-                    // ceiling. An unlisted code keeps the previous line's value.
+                    // ceiling. An unlisted code gives 0.
                     case "222201ATB" : dRuleFmlPcnt = sTask.sItem.fDdMqtyExecFreq * 10 ; break ;
                     case "222202ATE" :
                     case "222202ATB" : dRuleFmlPcnt = sTask.sItem.fDdMqtyExecFreq * 20 ; break ;
+                    default : dRuleFmlPcnt = 0 ; break ;
                 }
 
                 lMdcnExecFreq += sTask.sItem.lMdcnExecFreq;
@@ -580,6 +582,8 @@ namespace Torvero.BizCheckSpecial
                     case "181302ACH" :
                     case "181302ATE" :
                         dRuleFmlPcnt = sTask.sItem.fDdMqtyExecFreq * 15 ; break ;
+                    default :
+                        dRuleFmlPcnt = 0 ; break ;
                 }
 
                 if(cChkFlag1 != 'Y' && cChkFlag2 != 'Y' && cChkFlag3 != 'Y')
@@ -647,6 +651,7 @@ namespace Torvero.BizCheckSpecial
 
                     // The department set starts fresh for each rule, claim and grant-number group.
                     sd.Clear();
+                    lMdcnExecFreq = 0;
                 }
 
                 lMdcnExecFreq += sTask.sItem.lMdcnExecFreq;
@@ -834,6 +839,8 @@ namespace Torvero.BizCheckSpecial
                     TF.StrNCpy(ref strBasicRuleNo, sTask.cRuleNo, 10);
                     TF.StrNCpy(ref strBasicRuleNo2, sTask.sItem.cMprscGrantNo, sTask.sItem.cMprscGrantNo.Length);
 
+                    lMdcnExecFreq = 0;
+
                     // Age and the condition are looked up once per rule, claim and grant group.
                     tAge = tr_Expert_gc_get_age(sTask);
                     cAgeCutChkFlag = tr_expert_sang_exists_check(sTask, 
@@ -908,6 +915,7 @@ namespace Torvero.BizCheckSpecial
 
                     tAge = tr_Expert_gc_get_age(sTask);
                     cBunryuGi = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
+                    lMdcnExecFreq = 0;
 
                     cAgeCutChkFlag = tr_expert_sang_exists_check(sTask, TF.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
