@@ -90,7 +90,7 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// Flags items once the running execution count for the whole rule group goes above 7.
+        /// Flags items once the running execution count for one specification group goes above 7.
         /// </summary>
         private int tr_expert_check_3235040001(S_TASK[] sPrmTaskArr)
         {
@@ -118,11 +118,12 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPreRuleNo, s_Task.cRuleNo, 10);
+                    cnt = 0;
                 }
 
-                // cnt is never reset when the specification changes, so the sum runs across every
-                // item checked. For example, counts 3, 3 and 2 reach 8 on the third item, and that
-                // item and every later one are adjusted.
+                // cnt restarts for each specification and rule group. For example, counts 3, 3
+                // and 2 reach 8 on the third item, and that item and every later one in the group
+                // are adjusted.
                 cnt += s_Task.sItem.lMdcnExecFreq;
 
                 if (cnt > 7)
@@ -159,6 +160,7 @@ namespace Torvero.BizCheckSpecial
             string strDiagFrDt = string.Empty;
             string strPatJuminNo = string.Empty;
             int nAge = 0;
+            bool bDateSkip = false;
 
             string strPreSpecNo = "".PadRight(5);
             string strPreRuleNo = "".PadRight(10);
@@ -177,19 +179,6 @@ namespace Torvero.BizCheckSpecial
             s_Task = sPrmTaskArr[nTaskIdx];
             s_Next = sPrmTaskArr[nSujinIdx];
 
-            // The diagnosis date and resident number come only from the s_Mynae entry matching the
-            // first task's specification. Later groups reuse those values. If no entry matches,
-            // both stay empty.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, strPreSpecNo, 5) != 0
@@ -198,21 +187,34 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPreRuleNo, s_Task.cRuleNo, 10);
 
-                    // The dates are compared as 8-character yyyymmdd strings. A first diagnosis
-                    // date before 20111001 ends the whole loop, so no item is checked.
-                    if (TrFuncs.StrNCmp(strDiagFrDt, "20111001", 8) < 0)
-                        break;
+                    // The diagnosis date and resident number come from the s_Mynae entry matching
+                    // this group's specification. If no entry matches, both stay empty.
+                    strDiagFrDt = string.Empty;
+                    strPatJuminNo = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
+
+                    // The dates are compared as 8-character yyyymmdd strings. A specification
+                    // whose first diagnosis date is before 20111001 is skipped.
+                    bDateSkip = TrFuncs.StrNCmp(strDiagFrDt, "20111001", 8) < 0;
                     nAge = tr_Expert_gc_get_age(strDiagFrDt, strPatJuminNo);
 
                     cIsThereCode1 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0001", "I", "X");
                     cIsThereCode2 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0002", "I", "X");
                 }
 
-                if (cIsThereCode1 != 'Y' && cIsThereCode2 != 'Y')
+                if (!bDateSkip && cIsThereCode1 != 'Y' && cIsThereCode2 != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
-                else if (cIsThereCode2 == 'Y' && cIsThereCode1 != 'Y' && nAge >= 6)
+                else if (!bDateSkip && cIsThereCode2 == 'Y' && cIsThereCode1 != 'Y' && nAge >= 6)
                 {
                     tr_expert_jrnae_jojung_insert(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "02", "B", "X");
                 }
@@ -239,6 +241,7 @@ namespace Torvero.BizCheckSpecial
         {
             char cIsThereCode1 = 'N';
             char cIsThereCode2 = 'N';
+            bool bClauseSkip = false;
 
             double dAdDdMqtyExecFreqSum = 0;
 
@@ -266,9 +269,9 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPreRuleNo, s_Task.cRuleNo, 10);
 
-                    // Clause class '1' breaks out of the do-while, so the items of this group and
-                    // of all later groups go unchecked.
-                    if (tr_Expert_ge_clause_cls(s_Task.sItem.cSpecSeqNo) == '1') { break; };
+                    // The items of a clause class '1' group go unchecked; later groups are still
+                    // checked.
+                    bClauseSkip = tr_Expert_ge_clause_cls(s_Task.sItem.cSpecSeqNo) == '1';
 
                     // For example, trimmed rule "3239050001" gives "323905" + "00" + "01", which
                     // is "3239050001". The same code is checked with "I" here and with "O" on the
@@ -283,11 +286,11 @@ namespace Torvero.BizCheckSpecial
 
                 // A missing diagnosis is forgiven when an earlier treatment exists. Otherwise, a
                 // hit on the "O" lookup raises only a warning.
-                if (cIsThereCode1 != 'Y' && dAdDdMqtyExecFreqSum == 0)
+                if (!bClauseSkip && cIsThereCode1 != 'Y' && dAdDdMqtyExecFreqSum == 0)
                 {
                     tr_expert_jrnae_jojung_insert(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
-                else if (cIsThereCode2 == 'Y')
+                else if (!bClauseSkip && cIsThereCode2 == 'Y')
                 {
                     tr_expert_jrnae_msg(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
@@ -312,6 +315,7 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_3239060001(S_TASK[] sPrmTaskArr)
         {
             char cIsThereCode1 = 'N';
+            bool bClauseSkip = false;
 
             S_TASK s_Task;
             int nTaskIdx;
@@ -339,14 +343,13 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPreRuleNo, s_Task.cRuleNo, 10);
 
-                    // A clause class of '1' ends the loop for the rest of the array, not just for
-                    // this specification.
-                    if (tr_Expert_ge_clause_cls(s_Task.sItem.cSpecSeqNo) == '1') { break; };
+                    // A clause class of '1' leaves out only this specification.
+                    bClauseSkip = tr_Expert_ge_clause_cls(s_Task.sItem.cSpecSeqNo) == '1';
 
                     cIsThereCode1 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "00" + TrFuncs.RMidX(s_Task.cRuleNo.Trim(), 1, 2), "O", "X");
                 }
 
-                if (cIsThereCode1 == 'Y')
+                if (!bClauseSkip && cIsThereCode1 == 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "01", "B", "X");
                 }
@@ -398,6 +401,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPreRuleNo, s_Task.cRuleNo, 10);
+                    lMdcnExecFreqSum = 0;
 
                     // Called once per group for its effect on the item. Its return value is not
                     // used.
@@ -405,8 +409,8 @@ namespace Torvero.BizCheckSpecial
 
                     cIsThereCode1 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "00" + TrFuncs.RMidX(s_Task.cRuleNo.Trim(), 1, 2), "I", "X");
                 }
-                // The sum is not reset per group, so the count accumulates over the whole run. For
-                // example, counts 2, 2 and 2 reach 6 on the third item, which gets "02".
+                // The sum restarts for each group. For example, counts 2, 2 and 2 reach 6 on the
+                // third item, which gets "02".
                 lMdcnExecFreqSum += s_Task.sItem.lMdcnExecFreq;
                 if (cIsThereCode1 != 'Y')
                 {
@@ -459,22 +463,6 @@ namespace Torvero.BizCheckSpecial
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
 
-            //JG_MYNAE 의 regDt, birthDate 정보 가져 오기
-            nTaskIdx = 0;			//task , sujin init
-            s_Task = sPrmTaskArr[nTaskIdx];
-
-            // Only the first task's specification is used to find the resident number, so every
-            // group's sex check uses that one patient.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             nTaskIdx = 0;
             s_Task = sPrmTaskArr[nTaskIdx];
             do
@@ -483,12 +471,24 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, strPreSpecNo, 5) != 0
                     || TrFuncs.StrNCmp(s_Task.cRuleNo, strPreRuleNo, 10) != 0)
                 {
-                    // Unlike the other checks, the execution sum restarts at zero for each
-                    // specification and rule group.
+                    // The execution sum restarts at zero for each specification and rule group.
                     lMdcnExecFreqSum = 0;
 
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPreRuleNo, s_Task.cRuleNo, 10);
+
+                    // The resident number for the sex check is looked up for each group.
+                    strDiagFrDt = string.Empty;
+                    strPatJuminNo = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     cIsThereCode1 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0001", "I", "X");
                     // cIsThereCode2 holds the character returned by the sex lookup, not a
@@ -503,6 +503,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     case "222602ATB": d1DayQty = 2.5; break;
                     case "222603ATB": d1DayQty = 5.0; break;
+                    default: d1DayQty = 0.0d; break;
                 }
 
                 if (cIsThereCode1 != 'Y')
@@ -542,6 +543,7 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_3239120001(S_TASK[] sPrmTaskArr)
         {
             char cIsThereCode1 = 'N';
+            bool bClauseSkip = false;
 
             S_TASK s_Task;
             int nTaskIdx;
@@ -569,9 +571,9 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPreRuleNo, s_Task.cRuleNo, 10);
 
-                    // This returns from the method at once, so a clause class of '1' on any group
-                    // stops all further checking.
-                    if (tr_Expert_ge_clause_cls(s_Task.sItem.cSpecSeqNo) == '1') { return 0; };
+                    // A clause class of '1' leaves out only this group; later groups are still
+                    // checked.
+                    bClauseSkip = tr_Expert_ge_clause_cls(s_Task.sItem.cSpecSeqNo) == '1';
 
                     age = tr_Expert_gc_get_age(s_Task);
 
@@ -585,7 +587,7 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
 
-                if (cIsThereCode1 != 'Y')
+                if (!bClauseSkip && cIsThereCode1 != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -751,6 +753,8 @@ namespace Torvero.BizCheckSpecial
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
 
+            nTaskIdx = 0;
+            s_Task = sPrmTaskArr[nTaskIdx];
             do
             {
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, strPreSpecNo, 5) != 0)
@@ -1091,28 +1095,24 @@ namespace Torvero.BizCheckSpecial
 
             nTaskIdx = 0;			//task , sujin init
             s_Task = sPrmTaskArr[nTaskIdx];
-
-            // The date and resident number come from the first task's specification only, so every
-            // group computes the same age.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
-            nTaskIdx = 0;
-            s_Task = sPrmTaskArr[nTaskIdx];
             do
             {
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, strPreSpecNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
+                    strDiagFrDt = string.Empty;
+                    strPatJuminNo = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     // nBirthDay holds an age in years, not a date. It is recomputed per group from
-                    // the same inputs.
+                    // that group's date and resident number.
                     nBirthDay = tr_Expert_gc_get_age(strDiagFrDt, strPatJuminNo);
                 }
 
