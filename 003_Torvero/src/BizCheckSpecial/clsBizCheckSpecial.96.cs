@@ -57,11 +57,12 @@ namespace Torvero.BizCheckSpecial
                     // effects count here.
                     tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "X", "Y");
                     tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "X", "Y");
+                    l_tot_freq = 0;
                 }
 
-                // l_tot_freq is never reset when the spec changes, so it is a running total across
-                // every task in this rule group. The "> 28" check below therefore sees the sum of
-                // all earlier tasks too.
+                // l_tot_freq is reset when the spec changes, so it is a running total over the
+                // tasks of one spec. The "> 28" check below therefore sees the sum of that spec's
+                // earlier tasks too.
                 l_tot_freq = l_tot_freq + s_task.sItem.lMdcnExecFreq ;
 
                 // Branch order matters. Each task takes only the first matching outcome, and the
@@ -135,6 +136,9 @@ namespace Torvero.BizCheckSpecial
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
 
+            n_idx = 0;
+            s_task = sPrmTaskArr[n_idx];
+
             do
             {
                 if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, s_prev_spec, 5) != 0)
@@ -206,8 +210,10 @@ namespace Torvero.BizCheckSpecial
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
 
-            // n_idx and s_task are not re-read after the sort here, so the first pass uses the
-            // task that was at index 0 before sorting.
+            // n_idx and s_task are read again after the sort, so the first pass uses the
+            // sorted first task.
+            n_idx = 0;
+            s_task = sPrmTaskArr[n_idx];
             do
             {
                 if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, s_prev_spec, 5) != 0)
@@ -506,8 +512,8 @@ namespace Torvero.BizCheckSpecial
 
             n_idx = 0;
             s_task = sPrmTaskArr[n_idx];
-            // Rule codes are taken from the pre-sort first task, and the loop also starts from
-            // that task without re-reading it after the sort.
+            // Rule codes are taken from the pre-sort first task. The loop starts from the task
+            // read again after the sort.
             string s_rule_01 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             string s_rule_02 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02";
             string s_rule_03 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03";
@@ -516,6 +522,9 @@ namespace Torvero.BizCheckSpecial
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
+
+            n_idx = 0;
+            s_task = sPrmTaskArr[n_idx];
 
             do
             {
@@ -600,6 +609,9 @@ namespace Torvero.BizCheckSpecial
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
 
+            n_idx = 0;
+            s_task = sPrmTaskArr[n_idx];
+
             do
             {
                 if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, s_prev_spec, 5) != 0)
@@ -659,6 +671,9 @@ namespace Torvero.BizCheckSpecial
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
+
+            n_idx = 0;
+            s_task = sPrmTaskArr[n_idx];
 
             do
             {
@@ -901,10 +916,11 @@ namespace Torvero.BizCheckSpecial
 
                     c_has1 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
                     d_cnt = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "X", "T");
+                    l_tot_freq = 0;
                 }
 
-                // Unlike the cache, this running total is not reset when the spec or rule changes.
-                // Later specs inherit earlier frequencies.
+                // Like the cache, this running total is reset when the spec or rule changes.
+                // Later specs do not inherit earlier frequencies.
                 l_tot_freq = l_tot_freq + s_task.sItem.lMdcnExecFreq;
 
                 if (c_has1 != 'Y')
