@@ -121,9 +121,9 @@ namespace Torvero.BizCheckSpecial
 				}
 				else
 				{
-                    // nWakinDosage is not reset between lines. An ingredient code outside these
-                    // cases keeps the value from the previous line, or 0 if no earlier line
-                    // matched.
+                    // nWakinDosage is reset for each line. An ingredient code outside these cases
+                    // keeps 0.
+                    nWakinDosage = 0;
                     switch (task.sItem.cMainCompnCd.Trim())
 					{
                             case "501101ATB":
@@ -229,15 +229,15 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cMprscGrantNo_Z, task.sItem.cMprscGrantNo, 13);
 					if (task.sItem.cPrscAdmType == "1")
 					{
-                        dCheckProg1 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "3396020001", "X", "T");
+                        dCheckProg1 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "X", "T");
 					}
 					else
 					{
-                        dCheckProg1 = tr_expert_precb_fetch(sPrmTaskArr, nStartPos, TrFuncs.MidX(task.cRuleNo, 1, 6) + "3396020001", "X", "Y", TrFuncs.MidX(task.sItem.cMprscGrantNo, 1, 8));
+                        dCheckProg1 = tr_expert_precb_fetch(sPrmTaskArr, nStartPos, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "X", "Y", TrFuncs.MidX(task.sItem.cMprscGrantNo, 1, 8));
 
                         if (!bCheckEnoughTday)
                         {
-                            dCheckProg2 = tr_expert_precb_fetch(sPrmTaskArr, nStartPos, TrFuncs.MidX(task.cRuleNo, 1, 6) + "3396020002", "X", "Y", TrFuncs.MidX(task.sItem.cMprscGrantNo, 1, 8));
+                            dCheckProg2 = tr_expert_precb_fetch(sPrmTaskArr, nStartPos, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0002", "X", "Y", TrFuncs.MidX(task.sItem.cMprscGrantNo, 1, 8));
                         }
 					}
 				}
@@ -339,8 +339,9 @@ namespace Torvero.BizCheckSpecial
 					}
 				}
 
-				// This switch compares the code without trimming. dCheckFreq keeps its previous
-				// value for codes outside these cases.
+				// This switch compares the code without trimming. dCheckFreq is reset for each
+				// line and stays 0 for codes outside these cases.
+				dCheckFreq = 0;
 				switch (task.sItem.cMainCompnCd)
 				{
 					case "461200ATB":
@@ -450,12 +451,13 @@ namespace Torvero.BizCheckSpecial
 			do
 			{
                 // bCheckEnoughTday is reset only when a new spec or rule group starts. cRuleNo_Z
-                // is never updated in this method, so the rule part of this test stays unequal
-                // after the first line.
+                // is updated with cSpecSeqNo_Z, so this block runs once per group.
                 if (TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, cSpecSeqNo_Z, 5) != 0 || TrFuncs.StrNCmp(task.cRuleNo, cRuleNo_Z, 10) != 0)
 				{
                     bCheckEnoughTday = false;
                     TrFuncs.StrNCpy(ref cSpecSeqNo_Z, task.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cRuleNo_Z, task.cRuleNo, 10);
+                    cMprscGrantNo_Z = "".PadRight(13);
                     cSangFlag = tr_expert_sang_exists_check(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "I", "X");
 
                     dCheckProg3 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0003", "X", "Y");
@@ -557,8 +559,9 @@ namespace Torvero.BizCheckSpecial
 
                     dCheckProg2 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0002", "X", "T");
 
-                    // bCheckEnoughTday is never cleared in this method. Once set, it skips the
-                    // second-rule fetch for every later grant number in the run.
+                    // bCheckEnoughTday is cleared for each new group. Once set, it skips the
+                    // second-rule fetch for every later grant number in the group.
+                    bCheckEnoughTday = false;
                     if (dCheckProg2 > 0)
                     {
                         bCheckEnoughTday = true;
@@ -570,12 +573,9 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cMprscGrantNo_Z, task.sItem.cMprscGrantNo, 13);
                     if (task.sItem.cPrscAdmType == "1")
                     {
-                        // For admission type "1", the first-rule history is looked up only while
-                        // no positive value has been kept from an earlier prescription.
-                        if (dCheckProg1 == 0)
-                        {
-                            dCheckProg1 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "X", "T");
-                        }
+                        // For admission type "1", the first-rule history is looked up again for
+                        // each new prescription.
+                        dCheckProg1 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "X", "T");
                     }
                     else
                     {
@@ -640,16 +640,18 @@ namespace Torvero.BizCheckSpecial
             task = sPrmTaskArr[nStartPos];
             do
             {
-                // cRuleNo_Z is never updated here, so the group lookups run again on every line.
+                // cRuleNo_Z is updated with cSpecSeqNo_Z, so the group lookups run once per group.
                 if (TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, cSpecSeqNo_Z, 5) != 0 || TrFuncs.StrNCmp(task.cRuleNo, cRuleNo_Z, 10) != 0)
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo_Z, task.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cRuleNo_Z, task.cRuleNo, 10);
                     cJrnaeSangFlag = tr_expert_sang_exists_check(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "I", "X");
                     cPreBSangFlag = tr_expert_sang_exists_check(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "B", "X");
                 }
 
-                // nJungCnt keeps the previous value for other codes and starts at 0, so an
-                // unmatched first line can never pass the limit of 120.
+                // nJungCnt is reset for each line and stays 0 for other codes, so an unmatched
+                // line can never pass the limit of 120.
+                nJungCnt = 0;
                 switch (task.sItem.cMainCompnCd)
                 {
                     case "165603ATR":
@@ -721,6 +723,8 @@ namespace Torvero.BizCheckSpecial
                 {
                     bCheckEnoughTday = false;
                     TrFuncs.StrNCpy(ref cSpecSeqNo_Z, task.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cRuleNo_Z, task.cRuleNo, 10);
+                    cMprscGrantNo_Z = "".PadRight(13);
                     cSangFlag = tr_expert_sang_exists_check(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "I", "X");
 
                     dCheckProg3 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0003", "X", "Y");
