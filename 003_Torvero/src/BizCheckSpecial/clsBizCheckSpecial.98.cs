@@ -54,11 +54,12 @@ namespace Torvero.BizCheckSpecial
                     // selects the case in the switch below.
                     precCode = TrFuncs.RMidX(prevRuleNo.Trim(), 1, 2);
                     endDate = tr_Expert_ge_get_from_end_date(task.sItem);
+                    prevGrantNo = "".PadRight(13);
                 }
 
                 // Only the first 8 characters of the grant number are compared and copied. The six
                 // earlier-prescription lookups therefore run again only when those 8 characters
-                // change, not on every task.
+                // change or a new group starts, not on every task.
                 if (TrFuncs.StrNCmp(task.sItem.cMprscGrantNo, prevGrantNo, 8) != 0)
                 {
                     TrFuncs.StrNCpy(ref prevGrantNo, task.sItem.cMprscGrantNo, 8);
@@ -206,6 +207,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref prevGrantNo, task.sItem.cMprscGrantNo, 13);
 
                     inOutDays = tr_Expert_ge_inoutday(task.sItem.cSpecSeqNo);
+                    execFreqSum = 0;
 
                     // The same-rule lookup keeps the rule's own last two digits, with "00" between
                     // them and the six-digit prefix.
@@ -213,9 +215,8 @@ namespace Torvero.BizCheckSpecial
                     prior3 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0003", "X", "Y");
                 }
 
-                // execFreqSum is reset only when the admission type changes, not when the group
-                // changes. Consecutive groups with the same admission type therefore keep adding
-                // to one running total.
+                // execFreqSum is reset when the group changes and when the admission type changes,
+                // so each group keeps its own running total.
                 if (TrFuncs.StrNCmp(task.sItem.cPrscAdmType, prevAdmType, 1) != 0)
                 {
                     execFreqSum = 0;
@@ -310,8 +311,13 @@ namespace Torvero.BizCheckSpecial
                     endDate = tr_Expert_ge_get_from_end_date(task.sItem);
                     sangExists = tr_expert_sang_exists_check(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "I", "X");
                     clauseCls = tr_Expert_ge_clause_cls(task.sItem.cSpecSeqNo);
-                    // With any clause class other than '1' or '2', the prior values are not
-                    // recalculated and keep whatever an earlier group left.
+                    // The prior values and the grant number start again for each group, so no
+                    // group keeps what an earlier group left.
+                    prior1 = 0.0;
+                    prior2 = 0.0;
+                    prior3 = 0.0;
+                    prior4 = 0.0;
+                    prevGrantNo = "".PadRight(13);
                     if (clauseCls == '2')
                     {
                         prior1 = tr_expert_sunhaeng_exists(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "X", "T");
@@ -909,24 +915,27 @@ namespace Torvero.BizCheckSpecial
             idx = 0;
             task = sPrmTaskArr[idx];
 
-            // Start date and resident number are taken only for the specification of the first
-            // task, then used for every group in the loop.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref diagFrDt, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref juminNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             for (; ; )
             {
                 if (TrFuncs.StrNCmp(task.cRuleNo, prevRuleNo, 10) != 0 || TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, prevSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref prevSpecSeqNo, task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref prevRuleNo, task.cRuleNo, 10);
+
+                    // Start date and resident number are taken for the specification of the
+                    // current group.
+                    diagFrDt = string.Empty;
+                    juminNo = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref diagFrDt, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref juminNo, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
+
                     sex = tr_Expert_gc_get_sex(juminNo);
                     age = tr_Expert_gc_get_age(diagFrDt, juminNo);
 
