@@ -320,8 +320,7 @@ namespace Torvero.BizCheckSpecial
 					{
 						case "225301ATB":								
 							// The strength comes from class constants for two codes and from the
-							// literal 10 for the third. For an unlisted code, nChoActTimes keeps
-							// the previous item's value, or 0 for the first item, which never
+							// literal 10 for the third. An unlisted code gets 0, which never
 							// exceeds the limit.
 							nChoActTimes = CONST_LEN_ARRAY;
 							break;
@@ -333,6 +332,7 @@ namespace Torvero.BizCheckSpecial
 							nChoActTimes = 10;
 							break;
 						default:
+							nChoActTimes = 0;
 							break;
 					}
 
@@ -400,8 +400,7 @@ namespace Torvero.BizCheckSpecial
 
 				}
 
-				// nChoActTimes is not reset per item, so an unlisted code reuses the last
-				// strength.
+				// nChoActTimes is set per item, and an unlisted code gets 0.
 				switch(angFetchItem.sItem.cMainCompnCd)
 				{
 					case "153602ATB":
@@ -415,6 +414,7 @@ namespace Torvero.BizCheckSpecial
 						nChoActTimes = 25;
 						break;
 					default:
+						nChoActTimes = 0;
 						break;
 				}
 
@@ -591,9 +591,13 @@ namespace Torvero.BizCheckSpecial
 																													
 				}																										
 																													
-				// This is a running total across the whole batch with no per-spec reset. Once the
+				// This is a running total per spec, reset when the spec number changes. Once the
 				// sum of execution frequencies passes 14, every later qualifying item is flagged.
 				// Example: items of 10 and 5 give 15, so the second item gets code 02.
+				if (i > 0 && TrFuncs.StrNCmp(sPrmTaskArr[i - 1].sItem.cSpecSeqNo, sPrmTask.sItem.cSpecSeqNo, 5) != 0)
+				{
+					lChoActTimes = 0L;
+				}
 				lChoActTimes	+= sPrmTask.sItem.lMdcnExecFreq;																												
 																										
 				if(cSangFlag != 'Y')																					
@@ -730,6 +734,7 @@ namespace Torvero.BizCheckSpecial
 					if (TrFuncs.StrNCmp(angFetchItem.sItem.cMainCompnCd, "134903ASY", 9) != 0 && 															
 						TrFuncs.StrNCmp(angFetchItem.sItem.cMainCompnCd, "134905ASY", 9) != 0 )															
 					{
+						nChoActTimes = 0;
 						if (TrFuncs.StrNCmp(angFetchItem.sItem.cMainCompnCd, "134901ATB", 9) == 0)
 						{
 							nChoActTimes = 250;
@@ -740,9 +745,9 @@ namespace Torvero.BizCheckSpecial
 							nChoActTimes = 500;
 						}
 
-						// nChoActTimes is never reset. A component code that is neither 134901ATB
-						// nor 134904ATB/ATR, for example, reuses the strength from the previous
-						// item and multiplies the prior product again. Example: 250 strength times
+						// nChoActTimes is reset for each item. A component code that is neither 134901ATB
+						// nor 134904ATB/ATR, for example, has a strength of 0 and is not flagged
+						// on dose here. Example: 250 strength times
 						// 3 daily gives 750, which stays under both the 1000 and 1500 limits.
 						nChoActTimes *= angFetchItem.sItem.fDdMqtyExecFreq;
 
@@ -772,6 +777,7 @@ namespace Torvero.BizCheckSpecial
 					// For clause "U" with only the fourth condition, the limit is 300 in strength
 					// units. Example: 134903ASY at 150 times 2 daily is 300, which is not flagged,
 					// while 3 daily is 450, which is flagged with code 06.
+					nChoActTimes = 0;
 					if (angFetchItem.sItem.cMainCompnCd == "134901ATB" || angFetchItem.sItem.cMainCompnCd == "134905ASY")
 					{
 						nChoActTimes = 250;
@@ -816,6 +822,7 @@ namespace Torvero.BizCheckSpecial
 			int i;
 			string cSpecSeqSave = "".PadRight(5);
 			string cGrantSave = "".PadRight(13);
+			bool bClauseSkip = false;
 			System.Collections.ArrayList alList = new ArrayList();								// 약품갯수용 인텍스 관리 어레이
 			System.Collections.Specialized.StringDictionary alType = new StringDictionary();	// 약품갯수용 목록 어레이
 			
@@ -888,11 +895,12 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy( ref cSpecSeqSave, sPrmTask.sItem.cSpecSeqNo, 5 );				
 					TrFuncs.StrNCpy( ref cGrantSave, sPrmTask.sItem.cMprscGrantNo, 13 );			
 
-					// A spec whose clause class is '1' ends the whole rule. Items after it are not
-					// grouped, even those with other spec numbers.
+					// A spec whose clause class is '1' is skipped. Its items are not grouped, while
+					// items with other spec numbers still are.
+					bClauseSkip = false;
 					if (tr_Expert_ge_clause_cls(sPrmTask.sItem.cSpecSeqNo) == '1')                  
 					{
-						break;																		
+						bClauseSkip = true;
 					}																				
 					alType.Clear();
 					alList.Clear();
@@ -901,7 +909,7 @@ namespace Torvero.BizCheckSpecial
 								
 				// Only the first item of each cDivCd is kept. alList holds its array index and
 				// alType holds the key set. Both are cleared at every group change.
-				if (!alType.ContainsKey(sPrmTask.sItem.cDivCd))						
+				if (!bClauseSkip && !alType.ContainsKey(sPrmTask.sItem.cDivCd))
 				{																	
 					alType.Add(sPrmTask.sItem.cDivCd, string.Empty);			
 					alList.Add(i);									
@@ -961,9 +969,8 @@ namespace Torvero.BizCheckSpecial
 				if ( TrFuncs.StrNCmp(sPrmTask.sItem.cSpecSeqNo, cSpecSeqSave, 5) != 0 ||														
 					TrFuncs.StrNCmp(sPrmTask.cRuleNo, cRuleNoSave, 10) != 0 )																	
 				{																																
-					// cRuleNoSave is never updated here, so this block runs for every item and the
-					// clause lookup repeats each time.
 					TrFuncs.StrNCpy( ref cSpecSeqSave, sPrmTask.sItem.cSpecSeqNo, 5 );															
+					TrFuncs.StrNCpy( ref cRuleNoSave,  sPrmTask.cRuleNo, 10 );
 
 					cClaCls = tr_Expert_ge_clause_cls(sPrmTask.sItem.cSpecSeqNo);
 				}																																
@@ -1037,17 +1044,15 @@ namespace Torvero.BizCheckSpecial
 				if ( TrFuncs.StrNCmp(sPrmTask.sItem.cSpecSeqNo, cSpecSeqSave, 5) != 0 ||
 					TrFuncs.StrNCmp(sPrmTask.cRuleNo, cRuleNoSave, 10) != 0 )
 				{
-					// cRuleNoSave is never updated here, so these lookups, including the surgery
-					// count, repeat for every item.
 					TrFuncs.StrNCpy( ref cSpecSeqSave, sPrmTask.sItem.cSpecSeqNo, 5 );
+					TrFuncs.StrNCpy( ref cRuleNoSave,  sPrmTask.cRuleNo, 10 );
 
 					cSangFlag1 = tr_expert_sang_exists_check(sPrmTask, TrFuncs.MidX(sPrmTask.cRuleNo, 1, 6) + "0001", "I", "X" );
 					cSangFlag2 = tr_expert_sang_exists_check(sPrmTask, TrFuncs.MidX(sPrmTask.cRuleNo, 1, 6) + "0002", "I", "X" );
 					lSusulCnt = tr_expert_susul_exists(cSpecSeqSave, "");
 				}
 
-				// The strength is not reset for unlisted codes. It carries over from the previous
-				// item, or stays 0.
+				// The strength is 0 for unlisted codes.
 				switch(sPrmTask.sItem.cMainCompnCd)
 				{
 					case "106801BIJ":
@@ -1063,6 +1068,7 @@ namespace Torvero.BizCheckSpecial
 						nChoActTimes = 500;
 						break;
 					default:
+						nChoActTimes = 0;
 						break;
 				}
 
@@ -1132,9 +1138,8 @@ namespace Torvero.BizCheckSpecial
 				if ( TrFuncs.StrNCmp(sPrmTask.sItem.cSpecSeqNo, cSpecSeqSave, 5) != 0 ||												
 					TrFuncs.StrNCmp(sPrmTask.cRuleNo, cRuleNoSave, 10) != 0 )															
 				{																														
-					// cRuleNoSave is never updated here, so the condition and surgery lookups
-					// rerun for every item.
 					TrFuncs.StrNCpy( ref cSpecSeqSave, sPrmTask.sItem.cSpecSeqNo, 5 );													
+					TrFuncs.StrNCpy( ref cRuleNoSave,  sPrmTask.cRuleNo, 10 );
 
 					cRuleCheckFlag	= tr_expert_sang_exists_check(sPrmTask, TrFuncs.MidX(sPrmTask.cRuleNo, 1, 6) + "0001", "I", "X" );
 					lSusulCnt		= tr_expert_susul_exists(cSpecSeqSave, "");
