@@ -104,6 +104,7 @@ namespace Torvero.BizCheckSpecial
             int nAge = 0;
             int nIndex = 0;
             int nSionche = 0;
+            bool bClauseSkip = false;
 
             string tmpSpecSeqNo = "".PadRight(5);
             string tmpRuleNo = "".PadRight(10);
@@ -126,35 +127,37 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref tmpSpecSeqNo, task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref tmpRuleNo, task.cRuleNo, 10);
-                    // A clause class of '1' ends the whole method, not just this segment, so later
-                    // prescriptions in the group are never checked.
+                    // A clause class of '1' leaves out this segment; later prescriptions in the
+                    // group are still checked.
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(task.sItem.cSpecSeqNo) == '1')
                     {
-                        return 0;
+                        bClauseSkip = true;
                     }
                     nAge = tr_Expert_gc_get_age(task);
                     cSangFlag = tr_expert_sang_exists_check(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
-                // nSionche is set only for the listed main component and otherwise keeps its
-                // previous value, starting at 0, so an unknown component after a listed one is
-                // scaled by 75.
+                // nSionche is set only for the listed main component and is 0 for any other.
                 switch (task.sItem.cMainCompnCd)//Main약품합
                 {
                     case "202704ATB":
                         nSionche = 75;
                         break;
+                    default:
+                        nSionche = 0;
+                        break;
                 }
                 // Example: 3 executions a day times 75 gives 225, above 150, so error 02 is
                 // written and the age and situation checks are skipped for this line.
-                if (task.sItem.fDdMqtyExecFreq * nSionche > 150)
+                if (!bClauseSkip && task.sItem.fDdMqtyExecFreq * nSionche > 150)
                 {
                     tr_expert_jrnae_jojung_insert(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "02", "B", "X");
                 }
-                else if (nAge < 15 || nAge > 79)
+                else if (!bClauseSkip && (nAge < 15 || nAge > 79))
                 {
                     tr_expert_jrnae_jojung_insert(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "03", "B", "X");
                 }
-                else if(cSangFlag!='Y')
+                else if(!bClauseSkip && cSangFlag!='Y')
                 {
                     tr_expert_jrnae_jojung_insert(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -283,6 +286,7 @@ namespace Torvero.BizCheckSpecial
             S_TASK task;
             int nIndex, nIndex1;
             double nSunhaeng = 0;
+            bool bClauseSkip = false;
             string tmpSpecSeqNo = "".PadRight(5);
             string tmpRuleNo = "".PadRight(10);
 
@@ -304,11 +308,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref tmpSpecSeqNo, task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref tmpRuleNo, task.cRuleNo, 10);
 
-                    // As in the other rule, clause class '1' returns from the method and skips all
-                    // remaining lines.
+                    // As in the other rule, clause class '1' leaves out this segment only.
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(task.sItem.cSpecSeqNo) == '1')
                     {
-                        return 0;
+                        bClauseSkip = true;
                     }
 
                     // 상황조건을 확인한다.
@@ -320,7 +324,7 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 // 상황조건이 없으면서 전인적 케어를 시행하지않은 경우
-                if (cSangFlag != 'Y' && nSunhaeng == 0)
+                if (!bClauseSkip && cSangFlag != 'Y' && nSunhaeng == 0)
                 {
                     tr_expert_jrnae_jojung_insert(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -485,10 +489,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, tmpSpecSeqNo, 5) != 0 || TrFuncs.StrNCmp(task.cRuleNo, tmpRuleNo, 10) != 0)
                 {
                     TrFuncs.StrNCpy(ref tmpSpecSeqNo, task.sItem.cSpecSeqNo, 5);
-                    // Only five characters of the rule number are copied while the test above
-                    // compares ten, so the segment test differs on every line and the eight
-                    // situation lookups repeat per line.
-                    TrFuncs.StrNCpy(ref tmpRuleNo, task.cRuleNo, 5);
+                    TrFuncs.StrNCpy(ref tmpRuleNo, task.cRuleNo, 10);
 
                     //결과 상황
                     cSang1Flag = tr_expert_sang_exists_check(task, strSang1Rule, "I", "X");
@@ -550,11 +551,11 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                // tmpSpecSeqNo is never updated in this method, so the situation check runs for
-                // every line.
+                // The situation check runs once per prescription serial.
                 if (TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, tmpSpecSeqNo, 5) != 0)
                 {
                     // 처방일련번호와 오류코드가 같지않으면 ~
+                    TrFuncs.StrNCpy(ref tmpSpecSeqNo, task.sItem.cSpecSeqNo, 5);
                     cSangFlag = tr_expert_sang_exists_check(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
 
@@ -582,8 +583,8 @@ namespace Torvero.BizCheckSpecial
                         break;
                 }
 
-                // Clause "U" raises the total limit and switches error 02 to 03; tmpErrCd2 is not
-                // reset, so once a "U" line is seen every later line in the group reports 03.
+                // Clause "U" raises the total limit and switches error 02 to 03; other clauses
+                // report 02.
                 switch (task.sItem.cSpecClauseCd.Trim())
                 {
                     case "U":
@@ -625,6 +626,7 @@ namespace Torvero.BizCheckSpecial
                                 nMaxTotDdMqty = 1;
                                 break;
                         }
+                        tmpErrCd2 = TrFuncs.MidX(task.cRuleNo, 1, 6) + "02";
                         break;
                 }
 
@@ -765,8 +767,7 @@ namespace Torvero.BizCheckSpecial
                     cSang2Flag = tr_Expert_ge_clause_cls(task.sItem.cSpecSeqNo);
                 }
 
-                // nMaxDdMqty is not reset, so an unlisted component keeps the previous line's
-                // value, starting at 0.
+                // An unlisted component gets nMaxDdMqty 0.
                 switch (task.sItem.cMainCompnCd)
                 {                    
                     case "242301ACR":
@@ -800,6 +801,7 @@ namespace Torvero.BizCheckSpecial
                         break;
 
                     default:
+                        nMaxDdMqty = 0;
                         break;
                 }
                 // Under 12 with clause class '2' on 242302ATR only gives a message, and skips the
@@ -839,6 +841,7 @@ namespace Torvero.BizCheckSpecial
             char cSangFlag = 'N';
             S_TASK task;
             int nIndex, nIndex1;
+            bool bClauseSkip = false;
             string tmpSpecSeqNo = "".PadRight(5);
             string tmpRuleNo = "".PadRight(10);
 
@@ -860,12 +863,13 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref tmpSpecSeqNo, task.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref tmpRuleNo, task.cRuleNo, 10);
 
-                    // Without clause class '2' or any line of departments 12 or 13, break leaves
-                    // the whole loop, so no later lines are checked.
+                    // Without clause class '2' or any line of departments 12 or 13, this segment
+                    // is left out; later lines are still checked.
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(task.sItem.cSpecSeqNo) != '2' ||
                         tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, nIndex, "12|13", "X", "A") == 0)
                     {
-                        break;
+                        bClauseSkip = true;
                     }
 
                     // 상황조건을 확인한다.
@@ -874,7 +878,7 @@ namespace Torvero.BizCheckSpecial
 
                 // Here the adjustment is written when the situation condition is present, the
                 // reverse of most other rules.
-                if (cSangFlag == 'Y')
+                if (!bClauseSkip && cSangFlag == 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(task, TrFuncs.MidX(task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -945,6 +949,7 @@ namespace Torvero.BizCheckSpecial
                         nMaxDdMqty = 60;
                         break;
                     default:
+                        nMaxDdMqty = 0;
                         break;
                 }
 
@@ -1016,9 +1021,10 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref tmpSpecSeqNo, task.sItem.cSpecSeqNo, 5);
                     cSangFlag = tr_expert_sang_exists_check(task, tmpSangHangCd1, "I", "X");
                     cSang2Flag = tr_expert_sang_exists_check(task, tmpSangHangCd2, "I", "X");
+                    nTotMaxDdMqty = 0d;
                 }
-                // The execution count accumulates across all lines in the group, not per
-                // prescription serial, so one segment's lines raise the total for the next.
+                // The execution count accumulates across the lines of one prescription serial
+                // and starts again for the next.
                 nTotMaxDdMqty = nTotMaxDdMqty + task.sItem.lMdcnExecFreq;
 
                 if (cSangFlag != 'Y')
