@@ -303,7 +303,7 @@ namespace Torvero.BizCheckSpecial
                     return -1;
                 }
 
-                return 1;                //  > 크다.
+                return (cB == '9') ? 1 : cA.CompareTo(cB);                //  > 크다.
             }
 
 
@@ -446,7 +446,7 @@ namespace Torvero.BizCheckSpecial
                     return -1;
                 }
 
-                return 1;                //  > 크다.
+                return (cB == '9') ? 1 : cA.CompareTo(cB);                //  > 크다.
 
             }
 
