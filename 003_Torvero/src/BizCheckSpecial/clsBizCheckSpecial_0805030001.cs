@@ -98,10 +98,10 @@ namespace Torvero.BizCheckSpecial
 								tr_expert_jrnae_jojung_insert( sTask, rule01, "B", "N"); 		
 							}
 							else if(cTempMdcn == inOutDays)
-								overFlag = 'N'; 
+								overFlag = 'Y'; 
 							else if(cTempMdcn > inOutDays)
 							{
-								overFlag = 'N'; 
+								overFlag = 'Y'; 
 								// Example: 3 days at 2 per day with a running total of 8 on a
 								// 6-day stay gives 3*2-(8-6) = 4.
 								sTask.sItem.lMdcnExecFreq= (long)(sTask.sItem.lMdcnExecFreq*sTask.sItem.fDdMqtyExecFreq - (cTempMdcn-inOutDays));	
