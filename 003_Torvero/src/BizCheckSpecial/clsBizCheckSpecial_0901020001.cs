@@ -35,7 +35,7 @@ namespace Torvero.BizCheckSpecial
 					if(curtotMdcnExecFreq > i )
 					{
 						tr_expert_jrnae_msg_all( sPrmTaskArr, k, curKey, curKeyUseGrp, "09010202", "X", '1' );
-						tr_expert_jrnae_apit_rtn( sPrmTaskArr, k, curKey, curKeyUseGrp, "A", 0, "01190202", "B", "X" );
+						tr_expert_jrnae_apit_rtn( sPrmTaskArr, k, curKey, curKeyUseGrp, "A", 0, "09010202", "B", "X" );
 					}
 		
 					if( TrFuncs.StrNCmp(pSTask.cRuleNo, strRuleNum, 10) != 0 )
