@@ -28,10 +28,13 @@ namespace Torvero.BizCheckSpecial
             strTmpCode = "".PadRight(10);
             #endregion
             #region Sort
-            // The sort reorders the array, so the first element has to be read again after it; the
-            // other rules do this in their Init regions.
+            // The sort reorders the array, so the first element is read again after it.
             if (cIsSort == 'Y')
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+            #endregion
+            #region Init
+            k = 0;
+            sBifArr = sPrmTaskArr[k];
             #endregion
 
             do
@@ -42,6 +45,7 @@ namespace Torvero.BizCheckSpecial
                     || TrFuncs.StrNCmp(sBifArr.cRuleNo, strTmpCode, 10) != 0)
                 {
                     TrFuncs.StrNCpy(ref strOldSpecSeqNo, sBifArr.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref strTmpCode, sBifArr.cRuleNo, 10);
                     cRtn = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
                 
@@ -193,11 +197,12 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref strOldSpecSeqNo, sBifArr.sItem.cSpecSeqNo, 5);
                     cRtn = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6)+"0001", "I", "X");
+                    dbCount = 0;
                 }
 
-                // dbCount grows over all lines of the rule group and is never reset per spec.
-                // After it passes 1, every following line is cut under code "02". Example: 0.5 × 2
-                // = 1 is not cut, but the next line with any quantity is.
+                // dbCount grows over the lines of one spec and starts again for the next.
+                // After it passes 1, every following line of the spec is cut under code "02".
+                // Example: 0.5 × 2 = 1 is not cut, but the next line with any quantity is.
                 dbCount = dbCount + (sBifArr.sItem.fDdMqtyExecFreq * sBifArr.sItem.lMdcnExecFreq);
                 switch (sBifArr.sItem.cMainCompnCd.Trim())
                 {
@@ -324,9 +329,10 @@ namespace Torvero.BizCheckSpecial
                     cRtn1 = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0001", "I", "X");
                     cRtn2 = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0002", "I", "X");
                     cRtn3 = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0003", "I", "X");
+                    lExecFreq = 0;
                 }
 
-                // The run count adds up across the whole rule group. The tests run in a fixed
+                // The run count adds up over the lines of one spec. The tests run in a fixed
                 // order: the second diagnosis with more than 10 runs, then the third diagnosis
                 // alone with more than 3 runs, then the first diagnosis with a daily quantity over
                 // 19, then no diagnosis at all.
@@ -404,11 +410,12 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strOldSpecSeqNo, sBifArr.sItem.cSpecSeqNo, 5);
                     cRtn = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0001", "I", "X");
                     zero1 = tr_expert_sunhaeng_exists(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0001", "X", "Y");
+                    lExecFreq = 0;
                 }
 
                 lExecFreq += sBifArr.sItem.lMdcnExecFreq;
                 // zero is chosen by the sixth character of the main component code. An unmatched
-                // character keeps the previous line's value, and 0 at the start.
+                // character gives 0.
                 switch (TrFuncs.MidX(sBifArr.sItem.cMainCompnCd, 6, 1))
                 {
                     case "1":
@@ -425,6 +432,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "6":
                         zero = 30;
+                        break;
+                    default:
+                        zero = 0;
                         break;
                 }
                 
@@ -600,20 +610,6 @@ namespace Torvero.BizCheckSpecial
             sBifArr = sPrmTaskArr[k];
             #endregion
 
-            // The date and resident number are taken once, before the loop, for the spec of the
-            // first task only. Every later spec in this call reuses that same age input. When no
-            // entry matches, both values stay empty strings.
-            for (int m = 0; m < nSujinCnt; m++)
-            {
-                if (TrFuncs.StrNCmp(sBifArr.sItem.cSpecSeqNo, s_Mynae[m].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref sDiagFrDt, s_Mynae[m].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref sPatJuminNo, s_Mynae[m].cPatJuminNo, 13);
-                    break;
-                }
-
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(sBifArr.sItem.cSpecSeqNo, strOldSpecSeqNo, 5) != 0)
@@ -621,6 +617,17 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strOldSpecSeqNo, sBifArr.sItem.cSpecSeqNo, 5);
                     cRtn1 = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0001", "I", "X");
                     cRtn2 = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0002", "B", "X");
+                    sDiagFrDt = string.Empty;
+                    sPatJuminNo = string.Empty;
+                    for (int m = 0; m < nSujinCnt; m++)
+                    {
+                        if (TrFuncs.StrNCmp(sBifArr.sItem.cSpecSeqNo, s_Mynae[m].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref sDiagFrDt, s_Mynae[m].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref sPatJuminNo, s_Mynae[m].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     nDiag_Age = tr_Expert_gc_get_age(sDiagFrDt, sPatJuminNo);
 
                 }
@@ -704,9 +711,10 @@ namespace Torvero.BizCheckSpecial
                     zero1 = tr_expert_sunhaeng_exists(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0002", "X", "Y");
                     zero2 = tr_expert_sunhaeng_exists(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0003", "X", "Y");
                     zero3 = tr_expert_sunhaeng_exists(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0004", "X", "Y");
-                    // Once any spec shows a prior treatment under the third code, IsBabyUnder1
-                    // stays true for the rest of this call. Later prescriptions then keep the
+                    // Once the spec shows a prior treatment under the third code, IsBabyUnder1
+                    // stays true for the rest of this spec. Later prescriptions then keep the
                     // current zero2 and do not fetch it again.
+                    IsBabyUnder1 = false;
                     if (zero2 > 0)
                         IsBabyUnder1 = true;
                     // When the earlier-treatment lookup finds nothing, the same codes are looked
@@ -761,8 +769,8 @@ namespace Torvero.BizCheckSpecial
 
                 }
 
-                // d keeps its previous value when the component code matches no case. It starts at
-                // 0, so an unlisted first line never trips the dose tests.
+                // d is 0 when the component code matches no case, so an unlisted line never trips
+                // the dose tests.
                 switch (sBifArr.sItem.cMainCompnCd)
                 {
                     case "498100ATB":
@@ -775,6 +783,7 @@ namespace Torvero.BizCheckSpecial
                         d = 30;
                         break;
                     default:
+                        d = 0;
                         break;
                 }
 
@@ -918,9 +927,9 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// The run count lExecFreq adds up over every line in this rule group, not per spec. When
-        /// earlier treatments exist, this runs count is checked against the inpatient day count
-        /// before any diagnosis test.
+        /// The run count lExecFreq adds up over the lines of one spec. When earlier treatments
+        /// exist, this runs count is checked against the inpatient day count before any diagnosis
+        /// test.
         /// </summary>
         private int tr_expert_check_1401490001(S_TASK[] sPrmTaskArr)
         {
@@ -964,6 +973,7 @@ namespace Torvero.BizCheckSpecial
                     nIpwon_Day = tr_Expert_ge_inoutday(strOldSpecSeqNo);
                     // The surgery count is read once per spec, with an empty second argument.
                     lSusulCnt = tr_expert_susul_exists(strOldSpecSeqNo, string.Empty);
+                    lExecFreq = 0;
                 }
 
                 lExecFreq += sBifArr.sItem.lMdcnExecFreq;
@@ -981,8 +991,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 else if (cRtn1 != 'Y')
                 {
-                    // dbUnit keeps the value of the last matched code. It starts at 0, so an
-                    // unlisted code passes the dose test until a listed one has been seen.
+                    // An unlisted code gets dbUnit 0, so it passes the dose test.
                     switch (sBifArr.sItem.cMainCompnCd.Trim())
                     {
                         case "359001ATR":
@@ -999,6 +1008,9 @@ namespace Torvero.BizCheckSpecial
                             break;
                         case "359008ATR":
                             dbUnit = 60;
+                            break;
+                        default:
+                            dbUnit = 0;
                             break;
                     }
 
