@@ -50,12 +50,24 @@ namespace Torvero.BizSamLoad
 
 			for(nRead=0; nRead<nblockfile; nRead++)
 			{
-				netstream.Read(bBufferData, 0, (Int32)bBuffer);
-				wr.Write(bBufferData);
+				Int32 nGot = 0;
+				while(nGot < (Int32)bBuffer)
+				{
+					Int32 nPart = netstream.Read(bBufferData, nGot, (Int32)bBuffer - nGot);
+					if(nPart <= 0) break;
+					nGot += nPart;
+				}
+				wr.Write(bBufferData, 0, nGot);
 			}
 			
-			netstream.Read(bBufferData, 0, (Int32)blastfile);
-			wr.Write(bBufferData, 0, (Int32)blastfile);
+			Int32 nLast = 0;
+			while(nLast < (Int32)blastfile)
+			{
+				Int32 nPart = netstream.Read(bBufferData, nLast, (Int32)blastfile - nLast);
+				if(nPart <= 0) break;
+				nLast += nPart;
+			}
+			wr.Write(bBufferData, 0, nLast);
 
 			wr.Close();
 			fs.Close();
