@@ -615,7 +615,7 @@ namespace Torvero.BizSamLoad
                                     }
                                 }
 
-                                if ( sVersion.Equals("T05") ) // 2023겨울
+                                if ( sVersion.Trim().ToUpper().Equals("T05") ) // 2023겨울
                                 {
                                     nMyung_chart = sMyung[3];
                                     nMyung_kwamok = sMyung[4];
@@ -709,7 +709,7 @@ namespace Torvero.BizSamLoad
                                     }
                                 }
 
-                                if ( sVersion.Equals("T05") ) // 2023겨울
+                                if ( sVersion.Trim().ToUpper().Equals("T05") ) // 2023겨울
                                 {
                                     nJin_mater_act_cls = sJinryo[4];
                                     nJin_kwamok = sJinryo[5];
@@ -780,7 +780,7 @@ namespace Torvero.BizSamLoad
                                     }
                                 }
 
-                                if ( sVersion.Equals("T05") ) // 2023겨울
+                                if ( sVersion.Trim().ToUpper().Equals("T05") ) // 2023겨울
                                 {
                                     nChe_hoscode = sChebang[5];
                                     nChe_kwamok = sChebang[6];
