@@ -133,8 +133,8 @@ namespace Torvero.BizSamLoad
             chk = 1;
             // Files .1 to .4 must exist for every version, and a missing file n returns 10+n (11
             // to 14). File .5 is required only when gubun is "068" or later (return 15). In that
-            // case the special-items file is H040.6. For earlier versions H040.5 itself is the
-            // special-items file.
+            // case the special-items file is .6 of the same family. For earlier versions .5 itself
+            // is the special-items file.
             while (chk < 6)
             {
                 if (chk == 5)
@@ -146,10 +146,10 @@ namespace Torvero.BizSamLoad
                         if (!File.Exists(TrFuncs.MidX(strFile2, 1, TrFuncs.LenX(strFile2) - 1) + chk))
                             return (10 + chk);
                         else
-                            strTrsFile = sPathNameOnlyFolder + "H040.6";
+                            strTrsFile = TrFuncs.MidX(strFile2, 1, TrFuncs.LenX(strFile2) - 1) + "6";
                     }
                     else
-                        strTrsFile = sPathNameOnlyFolder + "H040.5";
+                        strTrsFile = TrFuncs.MidX(strFile2, 1, TrFuncs.LenX(strFile2) - 1) + "5";
                 }
                 else
                 {
@@ -331,6 +331,13 @@ namespace Torvero.BizSamLoad
                         TrFuncs.btnOk(errs, "확인");
                         reader.Close();
                         srFile.Close();
+                        srFile1.Close();
+                        srFile2.Close();
+                        srFile3.Close();
+                        srFile4.Close();
+                        if (srFile5 != null)
+                            srFile5.Close();
+                        DTS_File_Close(3);
                         return 15;
                     }
                 }
@@ -356,6 +363,8 @@ namespace Torvero.BizSamLoad
                             srFile4.Close();
                             if (srFile5 != null)
                                 srFile5.Close();
+                            if (reader != null)
+                                reader.Close();
 
                             DTS_File_Close(3);
                             return 3;
@@ -382,6 +391,8 @@ namespace Torvero.BizSamLoad
                                 srFile4.Close();
                                 if (srFile5 != null)
                                     srFile5.Close();
+                                if (reader != null)
+                                    reader.Close();
 
                                 DTS_File_Close(3);
                                 return 3;
@@ -407,6 +418,8 @@ namespace Torvero.BizSamLoad
                             srFile4.Close();
                             if (srFile5 != null)
                                 srFile5.Close();
+                            if (reader != null)
+                                reader.Close();
 
                             DTS_File_Close(3);
                             return 3;
@@ -427,6 +440,13 @@ namespace Torvero.BizSamLoad
                                     TrFuncs.btnOk(errs, "확인");
                                     reader.Close();
                                     srFile.Close();
+                                    srFile1.Close();
+                                    srFile2.Close();
+                                    srFile3.Close();
+                                    srFile4.Close();
+                                    if (srFile5 != null)
+                                        srFile5.Close();
+                                    DTS_File_Close(3);
                                     return 15;
                                 }
                             }
@@ -435,9 +455,8 @@ namespace Torvero.BizSamLoad
                 }
                 else
                 {
-                    // The held line is parsed only when its serial number matches. Even when it
-                    // does not match, the special-items reader is still advanced once for kind
-                    // "C".
+                    // The held line is parsed only when its serial number matches, and only then
+                    // is the special-items reader advanced once for kind "C".
                     if (bRet2 == false)
                     {
                         if (TrFuncs.MidX(sData1, 11, 5) == cSL.cZMyungList[0].cIlyun)
@@ -450,6 +469,8 @@ namespace Torvero.BizSamLoad
                                 srFile4.Close();
                                 if (srFile5 != null)
                                     srFile5.Close();
+                                if (reader != null)
+                                    reader.Close();
 
                                 DTS_File_Close(3);
                                 return 3;
@@ -458,13 +479,20 @@ namespace Torvero.BizSamLoad
 
                         if (TrFuncs.StrNCmp(cSL.cZChung.cVersion, "068", 3) >= 0)
                         {
-                            if (reader != null && reader.Peek() > -1)
+                            if (bRet2 && reader != null && reader.Peek() > -1)
                             {
                                 if (!scTRS.Read_Line(ref reader, cSL, sData1, "C", ref errs))
                                 {
                                     TrFuncs.btnOk(errs, "확인");
                                     reader.Close();
                                     srFile.Close();
+                                    srFile1.Close();
+                                    srFile2.Close();
+                                    srFile3.Close();
+                                    srFile4.Close();
+                                    if (srFile5 != null)
+                                        srFile5.Close();
+                                    DTS_File_Close(3);
                                     return 15;
                                 }
                             }
@@ -489,6 +517,8 @@ namespace Torvero.BizSamLoad
                             srFile4.Close();
                             if (srFile5 != null)
                                 srFile5.Close();
+                            if (reader != null)
+                                reader.Close();
 
                             DTS_File_Close(3);
                             return 3;
@@ -506,6 +536,13 @@ namespace Torvero.BizSamLoad
                                     TrFuncs.btnOk(errs, "확인");
                                     reader.Close();
                                     srFile.Close();
+                                    srFile1.Close();
+                                    srFile2.Close();
+                                    srFile3.Close();
+                                    srFile4.Close();
+                                    if (srFile5 != null)
+                                        srFile5.Close();
+                                    DTS_File_Close(3);
                                     return 15;
                                 }
                             }
@@ -526,6 +563,8 @@ namespace Torvero.BizSamLoad
                                 srFile4.Close();
                                 if (srFile5 != null)
                                     srFile5.Close();
+                                if (reader != null)
+                                    reader.Close();
 
                                 DTS_File_Close(3);
                                 return 3;
@@ -534,13 +573,20 @@ namespace Torvero.BizSamLoad
 
                         if (TrFuncs.StrNCmp(cSL.cZChung.cVersion, "068", 3) >= 0)
                         {
-                            if (reader != null && reader.Peek() > -1)
+                            if (bRet3 && reader != null && reader.Peek() > -1)
                             {
                                 if (!scTRS.Read_Line(ref reader, cSL, sData2, "D", ref errs))
                                 {
                                     TrFuncs.btnOk(errs, "확인");
                                     reader.Close();
                                     srFile.Close();
+                                    srFile1.Close();
+                                    srFile2.Close();
+                                    srFile3.Close();
+                                    srFile4.Close();
+                                    if (srFile5 != null)
+                                        srFile5.Close();
+                                    DTS_File_Close(3);
                                     return 15;
                                 }
                             }
@@ -567,6 +613,8 @@ namespace Torvero.BizSamLoad
                                 srFile4.Close();
                                 if (srFile5 != null)
                                     srFile5.Close();
+                                if (reader != null)
+                                    reader.Close();
 
                                 DTS_File_Close(3);
                                 return 3;
@@ -590,6 +638,8 @@ namespace Torvero.BizSamLoad
                                     srFile4.Close();
                                     if (srFile5 != null)
                                         srFile5.Close();
+                                    if (reader != null)
+                                        reader.Close();
 
                                     DTS_File_Close(3);
                                     return 3;
@@ -642,6 +692,8 @@ namespace Torvero.BizSamLoad
             srFile4.Close();
             if (srFile5 != null)
                 srFile5.Close();
+            if (reader != null)
+                reader.Close();
 
             // Claim-wide totals are checked only after every patient has been added up.
             cCL.CheckKeumAek(cSL.cZChung);
@@ -854,6 +906,8 @@ namespace Torvero.BizSamLoad
                     srFile2.Close();
                     srFile3.Close();
                     srFile4.Close();
+                    if (srFile5 != null)
+                        srFile5.Close();
 
                     DTS_File_Close(2);
                     return 3;
@@ -912,6 +966,8 @@ namespace Torvero.BizSamLoad
                             srFile2.Close();
                             srFile3.Close();
                             srFile4.Close();
+                            if (srFile5 != null)
+                                srFile5.Close();
 
                             DTS_File_Close(2);
                             return 3;
@@ -934,6 +990,8 @@ namespace Torvero.BizSamLoad
                             srFile2.Close();
                             srFile3.Close();
                             srFile4.Close();
+                            if (srFile5 != null)
+                                srFile5.Close();
 
                             DTS_File_Close(2);
                             return 3;
@@ -954,6 +1012,8 @@ namespace Torvero.BizSamLoad
                             srFile2.Close();
                             srFile3.Close();
                             srFile4.Close();
+                            if (srFile5 != null)
+                                srFile5.Close();
 
                             DTS_File_Close(2);
                             return 3;
@@ -1010,16 +1070,18 @@ namespace Torvero.BizSamLoad
                             srFile2.Close();
                             srFile3.Close();
                             srFile4.Close();
+                            if (srFile5 != null)
+                                srFile5.Close();
 
                             DTS_File_Close(2);
                             return 3;
                         }
-                        // Both branches here call Read_Line, whatever the special-items version.
-                        if (scTRS != null)
+                        // Version "T04" or later is read with Read_Line_2, and earlier ones with Read_Line.
+                        if (bRet2 && (scTRS != null))
                         {
                             if (TrFuncs.StrNCmp(scTRS.sVer, "T04", 3) >= 0)
                             {
-                                if (!scTRS.Read_Line(ref srFile5, cSL, sData1, "C", ref errs))
+                                if (!scTRS.Read_Line_2(ref srFile5, cSL, sData1, "C", ref errs))
                                 {
                                     TrFuncs.btnOk(errs, "확인");
                                     srFile5.Close();
@@ -1067,6 +1129,8 @@ namespace Torvero.BizSamLoad
                             srFile2.Close();
                             srFile3.Close();
                             srFile4.Close();
+                            if (srFile5 != null)
+                                srFile5.Close();
                             DTS_File_Close(2);
                             return 3;
                         }
@@ -1084,6 +1148,8 @@ namespace Torvero.BizSamLoad
                             srFile2.Close();
                             srFile3.Close();
                             srFile4.Close();
+                            if (srFile5 != null)
+                                srFile5.Close();
                             DTS_File_Close(2);
                             return 3;
                         }
