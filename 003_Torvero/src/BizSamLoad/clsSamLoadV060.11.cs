@@ -629,6 +629,7 @@ namespace Torvero.BizSamLoad
                 //'환자인적사항 Data Move
                 if (!setMyungStd060DrgIlban(strData, cSL))
                 {
+                    if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                     F_I_Myung.Close();
                     F_I_Sang.Close();
                     F_I_Jin.Close();
@@ -709,6 +710,7 @@ namespace Torvero.BizSamLoad
                         //'환자상병 Data Move
                         if ((!setMyungStd060DrgSangbyung(strbuffersang, cSL, cSL.cZMyungList[0].cIlyun, ref blsangnew)))
                         {
+                            if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                             F_I_Myung.Close();
                             F_I_Sang.Close();
                             F_I_Jin.Close();
@@ -734,6 +736,7 @@ namespace Torvero.BizSamLoad
                         //'환자상병 Data Move
                         if (!setMyungStd060DrgSangbyung(strbuffersang, cSL, cSL.cZMyungList[0].cIlyun, ref blsangnew))
                         {
+                            if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                             F_I_Myung.Close();
                             F_I_Sang.Close();
                             F_I_Jin.Close();
@@ -764,6 +767,7 @@ namespace Torvero.BizSamLoad
                         //'환자진료 Data Move
                         if (!setMyungStdDrgJinryo(strbufferjin, cSL, cSL.cZMyungList[0].cIlyun, ref jinnew))
                         {
+                            if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                             F_I_Myung.Close();
                             F_I_Sang.Close();
                             F_I_Jin.Close();
@@ -790,6 +794,7 @@ namespace Torvero.BizSamLoad
                         //'환자진료 Data Move
                         if (!setMyungStdDrgJinryo(strbufferjin, cSL, cSL.cZMyungList[0].cIlyun, ref jinnew))
                         {
+                            if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                             F_I_Myung.Close();
                             F_I_Sang.Close();
                             F_I_Jin.Close();
@@ -820,6 +825,7 @@ namespace Torvero.BizSamLoad
                         //'환자특수 Data Move
                         if (!setMyungStd060DrgSpecial(strbufferspecial, cSL, cSL.cZMyungList[0].cIlyun, ref specialnew))
                         {
+                            if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                             F_I_Myung.Close();
                             F_I_Sang.Close();
                             F_I_Jin.Close();
@@ -830,6 +836,7 @@ namespace Torvero.BizSamLoad
                             {
                                 F_I_Haengui.Close();
                             }
+                            DTS_File_Close(8); //파일 Close
                             return 3;
                         }
                         if (!specialnew)
@@ -844,6 +851,7 @@ namespace Torvero.BizSamLoad
                     {
                         if (!setMyungStd060DrgSpecial(strbufferspecial, cSL, cSL.cZMyungList[0].cIlyun, ref specialnew))
                         {
+                            if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                             F_I_Myung.Close();
                             F_I_Sang.Close();
                             F_I_Jin.Close();
@@ -854,6 +862,7 @@ namespace Torvero.BizSamLoad
                             {
                                 F_I_Haengui.Close();
                             }
+                            DTS_File_Close(8); //파일 Close
                             return 3;
                         }
                     }
@@ -875,11 +884,13 @@ namespace Torvero.BizSamLoad
                             //'환자행위 Data Move
                             if (!setMyungStd060DrgHaengwi(strbufferhang, cSL, cSL.cZMyungList[0].cIlyun, ref hangnew))
                             {
+                                if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                                 F_I_Myung.Close();
                                 F_I_Sang.Close();
                                 F_I_Jin.Close();
                                 F_I_Special.Close();
                                 F_I_Haengui.Close();
+                                DTS_File_Close(8); //파일 Close
 
                                 return 3;
                             }
@@ -947,16 +958,18 @@ namespace Torvero.BizSamLoad
                             //'환자행위 Data Move
                             if (!setMyungStd060DrgHaengwi(strbufferhang, cSL, cSL.cZMyungList[0].cIlyun, ref hangnew))
                             {
+                                if (F_MyungHaengUi != null) F_MyungHaengUi.Close();
                                 F_I_Myung.Close();
                                 F_I_Sang.Close();
                                 F_I_Jin.Close();
                                 F_I_Special.Close();
                                 F_I_Haengui.Close();
+                                DTS_File_Close(8); //파일 Close
 
                                 return 3;
                             }
 
-                            if (cTRS != null)
+                            if (hangnew && (cTRS != null))
                             {
                                 if (TrFuncs.StrNCmp(cTRS.sVer, "T04", 3) >= 0)
                                 {
@@ -1024,6 +1037,11 @@ namespace Torvero.BizSamLoad
             if (F_I_Haengui != null)
             {
                 F_I_Haengui.Close();
+            }
+
+            if (F_MyungHaengUi != null)
+            {
+                F_MyungHaengUi.Close();
             }
 
             DTS_File_Close(8); //파일 Close
