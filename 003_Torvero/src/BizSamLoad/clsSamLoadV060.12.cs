@@ -113,10 +113,10 @@ namespace Torvero.BizSamLoad
                     {
                         if (System.IO.File.Exists(TrFuncs.MidX(str_filename_myung, 1, TrFuncs.LenX(str_filename_myung) - 1) + i))
                         {
-                            // The TRS name is always built with H040, even when the family is
-                            // HS40. When that file is absent, the File.Exists check below skips
+                            // The TRS name is built with the same family as the statement file.
+                            // When that file is absent, the File.Exists check below skips
                             // TRS handling.
-                            str_filename_trs = temp2 + "H040.6";
+                            str_filename_trs = TrFuncs.MidX(str_filename_myung, 1, TrFuncs.LenX(str_filename_myung) - 1) + "6";
                         }
                         else
                         {
@@ -125,7 +125,7 @@ namespace Torvero.BizSamLoad
                     }
                     else
                     {
-                        str_filename_trs = temp2 + "H040.5";
+                        str_filename_trs = TrFuncs.MidX(str_filename_myung, 1, TrFuncs.LenX(str_filename_myung) - 1) + "5";
                     }
                 }
                 else
@@ -302,14 +302,14 @@ namespace Torvero.BizSamLoad
                         if (!clsTRS.Read_Line_2(ref rdr2, cSL, temp, "A", ref strMsg))
                         {
                             TrFuncs.btnOk(strMsg);
-                            rdr2.Close(); rdr1.Close();
+                            rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                             return 15;
                         }
                     }
                     else if (!clsTRS.Read_Line(ref rdr2, cSL, temp, "A", ref strMsg))
                     {
                         TrFuncs.btnOk(strMsg);
-                        rdr2.Close(); rdr1.Close();
+                        rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                         return 15;
                     }
                 }
@@ -329,6 +329,7 @@ namespace Torvero.BizSamLoad
                             sr_chubang.Close();
 
                             if (sr_trs != null) sr_trs.Close();
+                            if (rdr2 != null) rdr2.Close();
                             this.DTS_File_Close(3);
 
                             return 3;
@@ -353,6 +354,7 @@ namespace Torvero.BizSamLoad
                                 sr_chubang.Close();
 
                                 if (sr_trs != null) sr_trs.Close();
+                                if (rdr2 != null) rdr2.Close();
                                 this.DTS_File_Close(3);
 
                                 return 3;
@@ -375,6 +377,7 @@ namespace Torvero.BizSamLoad
                             sr_jinchiry.Close();
                             sr_chubang.Close();
                             if (sr_trs != null) sr_trs.Close();
+                            if (rdr2 != null) rdr2.Close();
                             this.DTS_File_Close(3);
 
                             return 3;
@@ -392,14 +395,14 @@ namespace Torvero.BizSamLoad
                                     if (!clsTRS.Read_Line_2(ref rdr2, cSL, str_Chubang_Line, "C", ref strMsg))
                                     {
                                         TrFuncs.btnOk(strMsg);
-                                        rdr2.Close(); rdr1.Close();
+                                        rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                                         return 15;
                                     }
                                 }
                                 else if (!clsTRS.Read_Line(ref rdr2, cSL, str_Chubang_Line, "C", ref strMsg))
                                 {
                                     TrFuncs.btnOk(strMsg);
-                                    rdr2.Close(); rdr1.Close();
+                                    rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                                     return 15;
                                 }
                             }
@@ -419,12 +422,13 @@ namespace Torvero.BizSamLoad
                                 sr_jinchiry.Close();
                                 sr_chubang.Close();
                                 if (sr_trs != null) sr_trs.Close();
+                                if (rdr2 != null) rdr2.Close();
                                 this.DTS_File_Close(3);
 
                                 return 3;
                             }
                         }
-                        if (TrFuncs.StrNCmp(cSL.cZChung.cVersion, "068", 3) >= 0 && rdr2 != null)
+                        if (data_jinryo_flag && TrFuncs.StrNCmp(cSL.cZChung.cVersion, "068", 3) >= 0 && rdr2 != null)
                         {
                             if (rdr2.Peek() > -1)
                             {
@@ -434,14 +438,14 @@ namespace Torvero.BizSamLoad
                                     if (!clsTRS.Read_Line_2(ref rdr2, cSL, str_Chubang_Line, "C", ref strMsg))
                                     {
                                         TrFuncs.btnOk(strMsg);
-                                        rdr2.Close(); rdr1.Close();
+                                        rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                                         return 15;
                                     }
                                 }
                                 else if (!clsTRS.Read_Line(ref rdr2, cSL, str_Chubang_Line, "C", ref strMsg))
                                 {
                                     TrFuncs.btnOk(strMsg);
-                                    rdr2.Close(); rdr1.Close();
+                                    rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                                     return 15;
                                 }
                             }
@@ -485,6 +489,7 @@ namespace Torvero.BizSamLoad
                             sr_chubang.Close();
 
                             if (sr_trs != null) sr_trs.Close();
+                            if (rdr2 != null) rdr2.Close();
                             this.DTS_File_Close(3);
 
                             return 3;
@@ -503,14 +508,14 @@ namespace Torvero.BizSamLoad
                                     if (!clsTRS.Read_Line_2(ref rdr2, cSL, str_Special_Line, "D", ref strMsg))
                                     {
                                         TrFuncs.btnOk(strMsg);
-                                        rdr2.Close(); rdr1.Close();
+                                        rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                                         return 15;
                                     }
                                 }
                                 else if (!clsTRS.Read_Line(ref rdr2, cSL, str_Special_Line, "D", ref strMsg))
                                 {
                                     TrFuncs.btnOk(strMsg);
-                                    rdr2.Close(); rdr1.Close();
+                                    rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                                     return 15;
                                 }
                             }
@@ -531,12 +536,13 @@ namespace Torvero.BizSamLoad
                                 sr_chubang.Close();
 
                                 if (sr_trs != null) sr_trs.Close();
+                                if (rdr2 != null) rdr2.Close();
                                 this.DTS_File_Close(3);
 
                                 return 3;
                             }
                         }
-                        if (TrFuncs.StrNCmp(cSL.cZChung.cVersion, "068", 3) >= 0 && rdr2 != null)
+                        if (data_special_flag && TrFuncs.StrNCmp(cSL.cZChung.cVersion, "068", 3) >= 0 && rdr2 != null)
                         {
                             if (rdr2.Peek() > -1)
                             {
@@ -546,14 +552,14 @@ namespace Torvero.BizSamLoad
                                     if (!clsTRS.Read_Line_2(ref rdr2, cSL, str_Special_Line, "D", ref strMsg))
                                     {
                                         TrFuncs.btnOk(strMsg);
-                                        rdr2.Close(); rdr1.Close();
+                                        rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                                         return 15;
                                     }
                                 }
                                 else if (!clsTRS.Read_Line(ref rdr2, cSL, str_Special_Line, "D", ref strMsg))
                                 {
                                     TrFuncs.btnOk(strMsg);
-                                    rdr2.Close(); rdr1.Close();
+                                    rdr2.Close(); rdr1.Close(); sr_myung.Close(); sr_sangbyung.Close(); sr_jinchiry.Close(); sr_chubang.Close(); if (sr_trs != null) sr_trs.Close(); this.DTS_File_Close(3);
                                     return 15;
                                 }
                             }
@@ -578,6 +584,7 @@ namespace Torvero.BizSamLoad
                                 sr_jinchiry.Close();
                                 sr_chubang.Close();
                                 if (sr_trs != null) sr_trs.Close();
+                                if (rdr2 != null) rdr2.Close();
                                 this.DTS_File_Close(3);
 
                                 return 3;
@@ -599,6 +606,7 @@ namespace Torvero.BizSamLoad
                                     sr_jinchiry.Close();
                                     sr_chubang.Close();
                                     if (sr_trs != null) sr_trs.Close();
+                                    if (rdr2 != null) rdr2.Close();
                                     this.DTS_File_Close(3);
 
                                     return 3;
@@ -626,6 +634,7 @@ namespace Torvero.BizSamLoad
             sr_jinchiry.Close();
             sr_chubang.Close();
             if (sr_trs != null) sr_trs.Close();
+            if (rdr2 != null) rdr2.Close();
             cSL.Dispose();
             this.DTS_File_Close(3);
 
@@ -827,6 +836,7 @@ namespace Torvero.BizSamLoad
                     sr_sangbyung.Close();
                     sr_jinchiry.Close();
                     sr_chubang.Close();
+                    if (rdr2 != null) rdr2.Close();
 
                     this.DTS_File_Close(2);
 
@@ -875,6 +885,7 @@ namespace Torvero.BizSamLoad
                             sr_sangbyung.Close();
                             sr_jinchiry.Close();
                             sr_chubang.Close();
+                            if (rdr2 != null) rdr2.Close();
 
                             this.DTS_File_Close(2);
 
@@ -896,6 +907,7 @@ namespace Torvero.BizSamLoad
                             sr_sangbyung.Close();
                             sr_jinchiry.Close();
                             sr_chubang.Close();
+                            if (rdr2 != null) rdr2.Close();
 
                             this.DTS_File_Close(2);
 
@@ -920,6 +932,7 @@ namespace Torvero.BizSamLoad
                             sr_sangbyung.Close();
                             sr_jinchiry.Close();
                             sr_chubang.Close();
+                            if (rdr2 != null) rdr2.Close();
 
                             this.DTS_File_Close(2);
 
@@ -986,12 +999,13 @@ namespace Torvero.BizSamLoad
                             sr_sangbyung.Close();
                             sr_jinchiry.Close();
                             sr_chubang.Close();
+                            if (rdr2 != null) rdr2.Close();
 
                             this.DTS_File_Close(2);
 
                             return 3;
                         }
-                        if (rdr2 != null)
+                        if (data_jinryo_flag && (rdr2 != null))
                         {
                             if (TrFuncs.StrNCmp(clsTRS.sVer, "T04", 3) >= 0)
                             {
@@ -1035,6 +1049,7 @@ namespace Torvero.BizSamLoad
                             sr_sangbyung.Close();
                             sr_jinchiry.Close();
                             sr_chubang.Close();
+                            if (rdr2 != null) rdr2.Close();
                             this.DTS_File_Close(2);
 
                             return 3;
@@ -1053,6 +1068,7 @@ namespace Torvero.BizSamLoad
                             sr_sangbyung.Close();
                             sr_jinchiry.Close();
                             sr_chubang.Close();
+                            if (rdr2 != null) rdr2.Close();
                             this.DTS_File_Close(2);
 
                             return 3;
