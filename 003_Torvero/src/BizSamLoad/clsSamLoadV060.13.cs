@@ -220,14 +220,14 @@ namespace Torvero.BizSamLoad
                             else
                                 InsertSAMFiletoDB(cSL);
 
-                            // cSL is cleared only after a successful store. If the check or the
-                            // insert throws, the message is shown and the buffered patient is
-                            // kept.
+                            // cSL is cleared after a successful store. If the check or the insert
+                            // throws, the message is shown and cSL is cleared in the catch.
                             cSL.Clear();
                         }
                         catch (Exception Ex)
                         {
                             TrFuncs.btnOk(Ex.Message, "데이터 생성 중 오류");
+                            cSL.Clear();
                         }
                     }
 
@@ -283,6 +283,14 @@ namespace Torvero.BizSamLoad
                     DTS_File_Close(cSL.cZChung.nGubun);
 
                     TrFuncs.btnOk(Ex.Message);
+
+                    if (TrPublic.loginInfo.iUseGubun != 2)
+                    {
+                        if (claimTRS != null)
+                            sr_TRS.Close();
+                        sr.Close();
+                        return 3;
+                    }
                 }
                 #endregion
 
@@ -299,6 +307,10 @@ namespace Torvero.BizSamLoad
                         if (!claimTRS.Read_Line_2(ref sr_TRS, cSL, sBuf, TrFuncs.MidX(sBuf, 16, 1), ref sBufTRS))
                         {
                             TrFuncs.btnOk(sBufTRS, "확인");
+                            if (TrPublic.loginInfo.iUseGubun != 2)
+                                DTS_File_Close(cSL.cZChung.nGubun);
+                            else
+                                IdxFile.Close();
                             sr_TRS.Close();
                             sr.Close();
                             return 15;
@@ -309,6 +321,10 @@ namespace Torvero.BizSamLoad
                         if (!claimTRS.Read_Line(ref sr_TRS, cSL, sBuf, TrFuncs.MidX(sBuf, 16, 1), ref sBufTRS))
                         {
                             TrFuncs.btnOk(sBufTRS, "확인");
+                            if (TrPublic.loginInfo.iUseGubun != 2)
+                                DTS_File_Close(cSL.cZChung.nGubun);
+                            else
+                                IdxFile.Close();
                             sr_TRS.Close();
                             sr.Close();
                             return 15;
@@ -358,6 +374,8 @@ namespace Torvero.BizSamLoad
             }
 
             sr.Close();
+            if (claimTRS != null)
+                sr_TRS.Close();
 
             if (TrPublic.loginInfo.iUseGubun != 2)
                 DTS_File_Close(cSL.cZChung.nGubun);
@@ -633,6 +651,7 @@ namespace Torvero.BizSamLoad
                         catch (Exception e)
                         {
                             TrFuncs.btnOk(e.Message, "서식점검 오류");
+                            cSL.Clear();
                         }
                     }
 
@@ -683,6 +702,16 @@ namespace Torvero.BizSamLoad
                 {
                     DTS_File_Close(6);
                     TrFuncs.btnOk(e.Message);
+
+                    if (claimTRS != null)
+                        sr_TRS.Close();
+                    sr.Close();
+                    if (TrPublic.loginInfo.iUseGubun == 7)
+                    {
+                        recordFile.Close();
+                        IdxFile.Close();
+                    }
+                    return 3;
                 }
                 #endregion
 
@@ -694,6 +723,7 @@ namespace Torvero.BizSamLoad
                         if (!claimTRS.Read_Line_2(ref sr_TRS, cSL, sBuf, TrFuncs.MidX(sBuf, 16, 1), ref sBufTRS))
                         {
                             TrFuncs.btnOk(sBufTRS, "TRS 파일 오류");
+                            DTS_File_Close(6);
                             sr_TRS.Close();
                             sr.Close();
                             if (TrPublic.loginInfo.iUseGubun == 7)
@@ -709,6 +739,7 @@ namespace Torvero.BizSamLoad
                         if (!claimTRS.Read_Line(ref sr_TRS, cSL, sBuf, TrFuncs.MidX(sBuf, 16, 1), ref sBufTRS))
                         {
                             TrFuncs.btnOk(sBufTRS, "TRS 파일 오류");
+                            DTS_File_Close(6);
                             sr_TRS.Close();
                             sr.Close();
                             if (TrPublic.loginInfo.iUseGubun == 7)
@@ -737,12 +768,19 @@ namespace Torvero.BizSamLoad
             {
                 MoveSpecial(cSL);
 
-                chkLayOut.SamFileCheckChungGuJabo(cSL, clsPBT, nSub, dt_hosp);
+                try
+                {
+                    chkLayOut.SamFileCheckChungGuJabo(cSL, clsPBT, nSub, dt_hosp);
 
 
-                #region old step               
-                InsertSAMFiletoDBJabo(cSL);
-                #endregion
+                    #region old step               
+                    InsertSAMFiletoDBJabo(cSL);
+                    #endregion
+                }
+                catch (Exception e)
+                {
+                    TrFuncs.btnOk(e.Message, "서식점검 오류");
+                }
             }
             // The amount totals are checked once, after every patient has been processed.
             chkLayOut.CheckKeumAek(cSL.cZChung);
