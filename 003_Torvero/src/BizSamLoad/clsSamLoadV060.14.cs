@@ -205,6 +205,7 @@ namespace Torvero.BizSamLoad
                     sangbyungReader.Close();
                     jinryoReader.Close();
                     specialReader.Close();
+                    if (trsReader != null) trsReader.Close();
                     this.DTS_File_Close(7);
                     return 3;
                 }
@@ -257,6 +258,7 @@ namespace Torvero.BizSamLoad
                             sangbyungReader.Close();
                             jinryoReader.Close();
                             specialReader.Close();
+                            if (trsReader != null) trsReader.Close();
                             this.DTS_File_Close(7);
                             return 3;
                         }
@@ -272,6 +274,7 @@ namespace Torvero.BizSamLoad
                     sangbyungReader.Close();
                     jinryoReader.Close();
                     specialReader.Close();
+                    if (trsReader != null) trsReader.Close();
                     this.DTS_File_Close(7);
                     return 3;
                 }
@@ -289,6 +292,7 @@ namespace Torvero.BizSamLoad
                             sangbyungReader.Close();
                             jinryoReader.Close();
                             specialReader.Close();
+                            if (trsReader != null) trsReader.Close();
                             this.DTS_File_Close(7);
                             return 3;
                         }
@@ -338,10 +342,11 @@ namespace Torvero.BizSamLoad
                         sangbyungReader.Close();
                         jinryoReader.Close();
                         specialReader.Close();
+                        if (trsReader != null) trsReader.Close();
                         this.DTS_File_Close(7);
                         return 3;
                     }
-                    if (trs != null)
+                    if (readJinryo && (trs != null))
                     {
                         if (TrFuncs.StrNCmp(trs.sVer, "T04", 3) >= 0)
                         {
@@ -384,6 +389,7 @@ namespace Torvero.BizSamLoad
                             sangbyungReader.Close();
                             jinryoReader.Close();
                             specialReader.Close();
+                            if (trsReader != null) trsReader.Close();
                             this.DTS_File_Close(7);
                             return 3;
                         }
@@ -399,6 +405,7 @@ namespace Torvero.BizSamLoad
                     sangbyungReader.Close();
                     jinryoReader.Close();
                     specialReader.Close();
+                    if (trsReader != null) trsReader.Close();
                     this.DTS_File_Close(7);
                     return 3;
                 }
@@ -538,13 +545,13 @@ namespace Torvero.BizSamLoad
             this.cJChung.cIpJinGu = cSL.cZChung.cIpJinGu.Trim();
             this.cJChung.nIpGunsu = cSL.cZChung.nIpGunsu;
             this.cJChung.nIpChung = cSL.cZChung.nIpChung;
-            this.cJChung.cWeJinGu = cSL.cZChung.cWeCJinGu.Trim();
+            this.cJChung.cWeJinGu = cSL.cZChung.cWeJinGu.Trim();
             this.cJChung.nWeGunsu = cSL.cZChung.nWeGunsu;
             this.cJChung.nWeChung = cSL.cZChung.nWeChung;
             this.cJChung.cIpCJinGu = cSL.cZChung.cIpCJinGu.Trim();
             this.cJChung.nIpCGunsu = cSL.cZChung.nIpCGunsu;
             this.cJChung.nIpCChung = cSL.cZChung.nIpCChung;
-            this.cJChung.cWeCJinGu = cSL.cZChung.cWeJinGu.Trim();
+            this.cJChung.cWeCJinGu = cSL.cZChung.cWeCJinGu.Trim();
             this.cJChung.nWeCGunsu = cSL.cZChung.nWeCGunsu;
             this.cJChung.nWeCChung = cSL.cZChung.nWeCChung;
             this.cJChung.cIpHJinGu = cSL.cZChung.cIpHJinGu.Trim();
