@@ -1010,13 +1010,13 @@ namespace Torvero.BizSamLoad
                         {
                             if (TrFuncs.LenX(sLineList) == 53)
                             {
-                                cZSang.cHosKwamok = TrFuncs.MidX(byteLine, 37, 3);
-                                cZSang.cHosGroupKwamok = TrFuncs.MidX(byteLine, 40, 3);
+                                cZSang.cHosKwamok = TrFuncs.MidX(byteLine, 48, 3);
+                                cZSang.cHosGroupKwamok = TrFuncs.MidX(byteLine, 51, 3);
                             }
                             else if (TrFuncs.LenX(sLineList) == 85)
                             {
-                                cZSang.cHosKwamok = TrFuncs.MidX(byteLine, 69, 3);
-                                cZSang.cHosGroupKwamok = TrFuncs.MidX(byteLine, 72, 3);
+                                cZSang.cHosKwamok = TrFuncs.MidX(byteLine, 80, 3);
+                                cZSang.cHosGroupKwamok = TrFuncs.MidX(byteLine, 83, 3);
                             }
                         }
 
@@ -1195,12 +1195,11 @@ namespace Torvero.BizSamLoad
                     };
 
                     sIlyun = cZChubang.cIlyun;
-                    // The letter in the serial is handled differently here. StrToInt is applied to
-                    // the letter itself, not its character code, so the result depends on what
-                    // StrToInt returns for non-digits.
+                    // The letter in the serial is replaced by its character code minus 55, as in
+                    // the other record kinds.
                     if (sIlyun[0] >= 'A')
                     {
-                        sIlyun = TrFuncs.StrToInt(sIlyun[0].ToString(), true) - 55 + TrFuncs.MidX(sIlyun, 2, 4);
+                        sIlyun = (Convert.ToInt32(sIlyun[0]) - 55) + TrFuncs.MidX(sIlyun, 2, 4);
                     }
 
                     cZChubang.lcIlyun = TrFuncs.StrToLong(sIlyun, true);
@@ -1746,11 +1745,13 @@ namespace Torvero.BizSamLoad
                                     cZJin.cHosGroupKwamok = TrFuncs.MidX(byteLine, 162, 3);
                                 }
                                 break;
-                            // Lengths 234 and 240 put the 32-byte field at 203. That position
-                            // suits the 086+ base of 202, but not the 076–079 base of 208.
+                            // Length 234 puts the 32-byte field at 203, after the 086+ base of
+                            // 202. Length 240 puts it at 209, after the 076–079 base of 208.
                             case 234:
-                            case 240:
                                 cZJin.cDenture = TrFuncs.MidX(byteLine, 203, 32);
+                                break;
+                            case 240:
+                                cZJin.cDenture = TrFuncs.MidX(byteLine, 209, 32);
                                 break;
                             case 250:
                                 cZJin.cJH = TrFuncs.MidX(byteLine, 215, 1);
