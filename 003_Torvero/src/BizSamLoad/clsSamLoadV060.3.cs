@@ -28,9 +28,8 @@ namespace Torvero.BizSamLoad
                     cSL.cZChung.cVersion == "061")
                 {
                     // Accepted general-line lengths for 060 and 061 are 204, 267 or 297. The
-                    // extended fields below are read only for 239 or 269, which this check never
-                    // lets through when blLocal is true, so those lines fall to the hospital
-                    // default rate.
+                    // extended fields below are read for 267 or 297; a 204 line falls to the
+                    // hospital default rate.
                     if (TrFuncs.LenX(sLine) != 204 && TrFuncs.LenX(sLine) != 267 && TrFuncs.LenX(sLine) != 297 &&
                         loginInfo.blLocal == true)
                     {
@@ -69,10 +68,10 @@ namespace Torvero.BizSamLoad
                     this.cZMyung.mJangae = TrFuncs.StrToLong(TrFuncs.MidX(sLine, 185, 10), true);
                     this.cZMyung.mDebul = TrFuncs.StrToLong(TrFuncs.MidX(sLine, 195, 10), true);
 
-                    // Lengths 239 and 269 carry the hospital-side block (chart, rate, patient
+                    // Lengths 267 and 297 carry the hospital-side block (chart, rate, patient
                     // type, doctors, departments) after the claim amounts; other lengths keep only
                     // the fixed part.
-                    if (TrFuncs.LenX(sLine) == 239 || TrFuncs.LenX(sLine) == 269)
+                    if (TrFuncs.LenX(sLine) == 267 || TrFuncs.LenX(sLine) == 297)
                     {
                         this.cZMyung.cChart = TrFuncs.MidX(sLine, 214, 10);
                         this.cZMyung.nGasanyul = TrFuncs.StrToInt(TrFuncs.MidX(sLine, 237, 3), true);
@@ -503,7 +502,7 @@ namespace Torvero.BizSamLoad
                 // Type "1" marks the main diagnosis; its department, code and license number are
                 // copied onto the last general record, which is assumed to be this statement's, so
                 // a general line must have been read first.
-                if (cSang.cSangGbn == "1")
+                if (cSang.cSangGbn == "1" && cSang.cIlyun == sSerial)
                 {
                     cSL.cZMyungList[cSL.cZMyungList.Count-1].cKwamok = cSang.cKwamok;
                     cSL.cZMyungList[cSL.cZMyungList.Count-1].cJusang = cSang.cSang;
