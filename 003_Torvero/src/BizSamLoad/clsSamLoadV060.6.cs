@@ -139,11 +139,11 @@ namespace Torvero.BizSamLoad
                     case "085":
                     case "086":
                     case "087":
-                        // From version 066 on, the base record is 268 characters. Each later
-                        // version band appends amount fields: 080 gives 288, 083 gives 298, 085
+                        // From version 066 on, the base record is 288 characters. Each later
+                        // version band appends amount fields: 083 gives 298, 085
                         // gives 308, and 087 gives 348. The checks run from highest to lowest so
                         // that each version gets the largest band it reaches.
-                        recordSize = 268;
+                        recordSize = 288;
                         // From 066 on, the DRG add-on code widens from 5 to 25 characters. Every
                         // amount after it therefore shifts right by these 20 characters.
                         recordSize2 = 20;
@@ -416,12 +416,15 @@ namespace Torvero.BizSamLoad
                 }
                 readNewLine2 = true;
 
-                // nLine starts at 1 only for the very first diagnosis in the file. Later main rows
-                // keep the default of clsZSang, while sub rows number on from the previous list
-                // entry.
-                if (cSL.cZSangList.Count == 0)
+                // nLine starts at 1 for the first diagnosis of each statement. Later main rows and
+                // sub rows of the same statement number on from the previous list entry.
+                if (cSL.cZSangList.Count == 0 || cSL.cZSangList[cSL.cZSangList.Count - 1].cIlyun.Trim().PadLeft(5, '0') != zSang.cIlyun.Trim().PadLeft(5, '0'))
                 {
                     zSang.nLine = 1;
+                }
+                else
+                {
+                    zSang.nLine = cSL.cZSangList[cSL.cZSangList.Count - 1].nLine + 1;
                 }
 
                 // The main diagnosis, its start date, department and license are copied onto the
@@ -454,17 +457,17 @@ namespace Torvero.BizSamLoad
                     {
                         zSang2.cdGesiil = TrFuncs.MidX(sTemp, 22, 8);
                         zSang2.cKwamok = TrFuncs.MidX(sTemp, 30, 2);
-                        if (TrPublic.loginInfo.bSam)
+                        if (!TrPublic.loginInfo.bSam)
                         {
-                            zSang2.cHosKwamok = TrFuncs.MidX(sTemp, 32, 3);
-                            zSang2.cHosGroupKwamok = TrFuncs.MidX(sTemp, 35, 3);
+                            zSang2.cHosKwamok = zSang.cHosKwamok;
+                            zSang2.cHosGroupKwamok = zSang.cHosGroupKwamok;
                         }
                     }
                     else
                     {
                         zSang2.cdGesiil = TrFuncs.MidX(sTemp, 21, 8);
                         zSang2.cKwamok = TrFuncs.MidX(sTemp, 29, 2);
-                        if (TrPublic.loginInfo.bSam)
+                        if (!TrPublic.loginInfo.bSam)
                         {
                             zSang2.cHosKwamok = TrFuncs.MidX(sTemp, 31, 3);
                             zSang2.cHosGroupKwamok = TrFuncs.MidX(sTemp, 34, 3);
@@ -717,14 +720,14 @@ namespace Torvero.BizSamLoad
                 }
                 if (TrFuncs.LenX(sTemp) == (recordSize + 48))
                 {
-                    zJin.cJH = TrFuncs.MidX(sTemp, 194, 1);
-                    zJin.cHosGubun = TrFuncs.MidX(sTemp, 182, 2);
-                    zJin.cHosCode = TrFuncs.MidX(sTemp, 184, 10);
-                    zJin.cKwamok = TrFuncs.MidX(sTemp, 199, 2);
-                    zJin.cHosKwamok = TrFuncs.MidX(sTemp, 201, 3);
-                    zJin.cHosGroupKwamok = TrFuncs.MidX(sTemp, 204, 3);
-                    zJin.cHosDoctor = TrFuncs.MidX(sTemp, 207, 10);
-                    zJin.cHosDoctor2 = TrFuncs.MidX(sTemp, 217, 10);
+                    zJin.cJH = TrFuncs.MidX(sTemp, recordSize + 13, 1);
+                    zJin.cHosGubun = TrFuncs.MidX(sTemp, recordSize + 1, 2);
+                    zJin.cHosCode = TrFuncs.MidX(sTemp, recordSize + 3, 10);
+                    zJin.cKwamok = TrFuncs.MidX(sTemp, recordSize + 18, 2);
+                    zJin.cHosKwamok = TrFuncs.MidX(sTemp, recordSize + 20, 3);
+                    zJin.cHosGroupKwamok = TrFuncs.MidX(sTemp, recordSize + 23, 3);
+                    zJin.cHosDoctor = TrFuncs.MidX(sTemp, recordSize + 26, 10);
+                    zJin.cHosDoctor2 = TrFuncs.MidX(sTemp, recordSize + 36, 10);
                 }
 
 
