@@ -712,8 +712,8 @@ namespace Torvero.BizSamLoad
                 cZSang.cdGesiil = TrFuncs.MidX(sLine, 25, 8);
                 if(TrFuncs.LenX(sLineList) == 38)
                 {
-                    cZSang.cHosKwamok = TrFuncs.MidX(sLine, 36, 3);
-                    cZSang.cHosGroupKwamok = TrFuncs.MidX(sLine, 39, 3);
+                    cZSang.cHosKwamok = TrFuncs.MidX(sLine, 33, 3);
+                    cZSang.cHosGroupKwamok = TrFuncs.MidX(sLine, 36, 3);
                 }
                 else    //육안 청구 2018-02-05
                 {
