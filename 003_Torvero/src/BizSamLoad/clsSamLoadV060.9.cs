@@ -185,12 +185,12 @@ namespace Torvero.BizSamLoad {
                 }
 
                 // 다음 일련번호 읽을 때, MyungList에 저장한다. 
-                if (isChanged) {
+                if (isChanged && (TrPublic.loginInfo.iUseGubun != 2 || cSL.cZMyungList.Count > 0)) {
                     #region 폴더 검사 030419
                     if (TrPublic.loginInfo.iUseGubun == 2) {
                         // The index line describes the claim just completed, which is the last
-                        // entry added to cZMyungList. This assumes the list is not empty when the
-                        // serial changes.
+                        // entry added to cZMyungList. A serial change while the list is empty is
+                        // skipped by the condition above.
                         nMaxNum = cSL.cZMyungList.Count - 1;
                         // Patient name and resident number are encrypted with the ARIA key built
                         // from cYkiho. Serial and start date stay readable for lookup.
@@ -229,12 +229,13 @@ namespace Torvero.BizSamLoad {
                             if (TrPublic.loginInfo.iUseGubun == 6 || TrPublic.loginInfo.iAllCheck == 1) {
                                 biz.Write_Error_DTSFile(cSL, clsPBT);
                             }
-                            // The claim holder is cleared only after a successful check and write,
-                            // so the next serial starts empty. If an exception is shown instead,
-                            // its rows stay and carry into the next claim.
+                            // The claim holder is cleared after a successful check and write, so
+                            // the next serial starts empty. If an exception is shown instead, its
+                            // rows are cleared in the catch as well.
                             cSL.Clear();
                         } catch (Exception e) {
                             TrFuncs.btnOk(e.Message, "서식점검 오류");
+                            cSL.Clear();
                         }
                     }
                     #endregion
@@ -278,6 +279,13 @@ namespace Torvero.BizSamLoad {
                     }
                     #endregion
                     TrFuncs.btnOk(e.Message, "");
+                    if (TrPublic.loginInfo.iUseGubun != 2) {
+                        if (cPreFile != null) {
+                            cPreFile.Close();
+                        }
+                        reader.Close();
+                        return 3;
+                    }
                 }
                 #endregion
                 #region TRS 읽기
@@ -285,7 +293,7 @@ namespace Torvero.BizSamLoad {
                     if (TrFuncs.StrNCmp(cTRS.sVer, "T04", 3) >= 0) {
                         // The TRS reader advances cPreFile alongside the claim file using the
                         // record type at column 16. A mismatch aborts the whole load with 15, and
-                        // only the open readers are closed.
+                        // the open readers and output files are closed.
                         if (!cTRS.Read_Line_2(ref cPreFile, cSL, cLine, TrFuncs.MidX(cLine, 16, 1), ref cMessage)) {
                             TrFuncs.btnOk(cMessage, "TRS 파일 오류");
                             cPreFile.Close();
@@ -293,6 +301,8 @@ namespace Torvero.BizSamLoad {
                             #region 종결처리
                             if (TrPublic.loginInfo.iUseGubun == 2) {
                                 strmIndex.Close();
+                            } else {
+                                DTS_File_Close(cSL.cZChung.nGubun);
                             }
                             #endregion
                             return 15;
@@ -305,6 +315,8 @@ namespace Torvero.BizSamLoad {
                             #region 종결처리
                             if (TrPublic.loginInfo.iUseGubun == 2) {
                                 strmIndex.Close();
+                            } else {
+                                DTS_File_Close(cSL.cZChung.nGubun);
                             }
                             #endregion
                             return 15;
@@ -318,10 +330,12 @@ namespace Torvero.BizSamLoad {
             // written here, after the loop ends.
             if (TrPublic.loginInfo.iUseGubun == 2) {
                 nMaxNum = cSL.cZMyungList.Count - 1;
-                strmIndex.WriteLine(cSL.cZMyungList[nMaxNum].cIlyun + "|" +
-                    secAria.Encrypt(cSL.cZMyungList[nMaxNum].cSujin) + "|" +
-                    secAria.Encrypt(cSL.cZMyungList[nMaxNum].cJumin) + "|" +
-                    cSL.cZMyungList[nMaxNum].cdGesiil.Trim());
+                if (nMaxNum >= 0) {
+                    strmIndex.WriteLine(cSL.cZMyungList[nMaxNum].cIlyun + "|" +
+                        secAria.Encrypt(cSL.cZMyungList[nMaxNum].cSujin) + "|" +
+                        secAria.Encrypt(cSL.cZMyungList[nMaxNum].cJumin) + "|" +
+                        cSL.cZMyungList[nMaxNum].cdGesiil.Trim());
+                }
                 strmIndex.Close();
             }
 
@@ -330,24 +344,28 @@ namespace Torvero.BizSamLoad {
                 TrPublic.loginInfo.cUserGubun != "1" || nNowJgCnt == 0) {
                 MoveSpecial(cSL);
 
-                if (cSL.cZChung.cJinType == "B") {
-                    biz.SamFileCheckChungGuWanhwa(cSL, clsPBT, chkTemp, dtbHospInfo);
-                } else {
-                    biz.SamFileCheckChungGu(cSL, clsPBT, chkTemp, dtbHospInfo);
-                }
-
-                if (TrPublic.loginInfo.iUseGubun == 2) {
-                    cDts.DTSFileName = string.Format("{0}\\{1}\\{2}", DTSFileName, sClaimSamPath, cSL.cZMyungList[nMaxNum].cIlyun);
-
-                    DTS_File_Open(cSL.cZChung.nGubun);
-                    InsertSAMFiletoDB(cSL);
-                    DTS_File_Close(cSL.cZChung.nGubun, 1);
-
-                    if (TrPublic.loginInfo.iUseGubun == 6 || TrPublic.loginInfo.iAllCheck == 1) {
-                        biz.Write_Error_DTSFile(cSL, clsPBT);
+                try {
+                    if (cSL.cZChung.cJinType == "B") {
+                        biz.SamFileCheckChungGuWanhwa(cSL, clsPBT, chkTemp, dtbHospInfo);
+                    } else {
+                        biz.SamFileCheckChungGu(cSL, clsPBT, chkTemp, dtbHospInfo);
                     }
-                } else {
-                    InsertSAMFiletoDB(cSL);
+
+                    if (TrPublic.loginInfo.iUseGubun == 2) {
+                        cDts.DTSFileName = string.Format("{0}\\{1}\\{2}", DTSFileName, sClaimSamPath, cSL.cZMyungList[nMaxNum].cIlyun);
+
+                        DTS_File_Open(cSL.cZChung.nGubun);
+                        InsertSAMFiletoDB(cSL);
+                        DTS_File_Close(cSL.cZChung.nGubun, 1);
+
+                        if (TrPublic.loginInfo.iUseGubun == 6 || TrPublic.loginInfo.iAllCheck == 1) {
+                            biz.Write_Error_DTSFile(cSL, clsPBT);
+                        }
+                    } else {
+                        InsertSAMFiletoDB(cSL);
+                    }
+                } catch (Exception e) {
+                    TrFuncs.btnOk(e.Message, "서식점검 오류");
                 }
             } //NowJg
 
@@ -631,6 +649,11 @@ namespace Torvero.BizSamLoad {
         }
 
         private void DTS_File_Close(int type, int nFileNum) {
+            // In mode 2 only type 1 opens a split set; other types open the full set, closed whole.
+            if (TrPublic.loginInfo.iUseGubun == 2 && type != 1) {
+                DTS_File_Close(type);
+                return;
+            }
             // nFileNum 0 closes only the header stream; any other value closes the detail streams.
             if (nFileNum == 0) {
                 cDts.sw00.Close();
