@@ -274,6 +274,7 @@ namespace Torvero.BizSamLoad
 					{
 						srHaengwi.Close();
 					}
+					if (sr060 != null) sr060.Close();
 					DTS_File_Close(8);
 					return 3;
 				}
@@ -351,6 +352,7 @@ namespace Torvero.BizSamLoad
 							{
 								srHaengwi.Close();
 							}
+							if (sr060 != null) sr060.Close();
 							DTS_File_Close(8);
 							return 3;
 						}
@@ -375,6 +377,7 @@ namespace Torvero.BizSamLoad
 							{
 								srHaengwi.Close();
 							}
+							if (sr060 != null) sr060.Close();
 							DTS_File_Close(8);
 							return 3;
 						}
@@ -400,6 +403,7 @@ namespace Torvero.BizSamLoad
 							{
 								srHaengwi.Close();
 							}
+							if (sr060 != null) sr060.Close();
 							DTS_File_Close(8);
 							return 3;
 						}
@@ -421,6 +425,7 @@ namespace Torvero.BizSamLoad
 							{
 								srHaengwi.Close();
 							}
+							if (sr060 != null) sr060.Close();
 							DTS_File_Close(8);
 							return 3;
 						}
@@ -446,6 +451,8 @@ namespace Torvero.BizSamLoad
 							{
 								srHaengwi.Close();
 							}
+							if (sr060 != null) sr060.Close();
+							DTS_File_Close(8);
 							return 3;
 						}
 						if (bflag22 == false) break;
@@ -466,6 +473,8 @@ namespace Torvero.BizSamLoad
 							{
 								srHaengwi.Close();
 							}
+							if (sr060 != null) sr060.Close();
+							DTS_File_Close(8);
 							return 3;
 						}
 					}
@@ -488,6 +497,8 @@ namespace Torvero.BizSamLoad
 								srJinryo.Close();
 								srSpc.Close();
 								srHaengwi.Close();
+								if (sr060 != null) sr060.Close();
+								DTS_File_Close(8);
 								return 3;
 							}
 							// Leaves before the result-file read when the line belongs to the next
@@ -553,12 +564,14 @@ namespace Torvero.BizSamLoad
 								srJinryo.Close();
 								srSpc.Close();
 								srHaengwi.Close();
+								if (sr060 != null) sr060.Close();
+								DTS_File_Close(8);
 								return 3;
 							}
 
 							// 06.01.17 : 060 항결과파일 내용 set
 
-							if (cTRS != null)
+							if (bflag23 && (cTRS != null))
 							{
 								if (TrFuncs.StrNCmp(cTRS.sVer, "T04", 3) >= 0)
 								{
@@ -804,13 +817,14 @@ namespace Torvero.BizSamLoad
 								clsChkLay.Write_Error_DTSFile(cSL, clsPBT);
 							}
 
-							// Cleared only after a successful check and insert. If an exception is
-							// shown instead, the gathered data stays in cSL.
+							// Cleared after a successful check and insert. If an exception is
+							// shown instead, cSL is cleared in the catch.
 							cSL.Clear();
 						}
 						catch(Exception ex)
 						{
 							TrFuncs.btnOk(ex.Message, "서식점검 오류");
+							cSL.Clear();
 						}
 					}
                     
@@ -841,6 +855,10 @@ namespace Torvero.BizSamLoad
 					DTS_File_Close(9);
 					
 					TrFuncs.btnOk(ex.Message, "");
+
+					if (srResult != null) srResult.Close();
+					srJubsu.Close();
+					return 3;
 				}
 
 				// 060  결과 파일의 읽기 추가
@@ -854,6 +872,7 @@ namespace Torvero.BizSamLoad
 
 						srResult.Close();
 						srJubsu.Close();
+						DTS_File_Close(9);
 
 						return 15;
 					}
@@ -866,10 +885,17 @@ namespace Torvero.BizSamLoad
 			{
 				// 서식임시 파일에 넌자동삽입항목 이동 030303
 				MoveSpecial(cSL);
-				clsChkLay.SamFileCheckChungGu(cSL, clsPBT,chasu, dtHospInfo);
+				try
+				{
+					clsChkLay.SamFileCheckChungGu(cSL, clsPBT,chasu, dtHospInfo);
 
-				// 서식임시 파일에 INSERT (서식 점검 후에)
-				InsertSAMFiletoDB(cSL);
+					// 서식임시 파일에 INSERT (서식 점검 후에)
+					InsertSAMFiletoDB(cSL);
+				}
+				catch(Exception ex)
+				{
+					TrFuncs.btnOk(ex.Message, "서식점검 오류");
+				}
 			}
 
 			// 건보원-점검 후 차수 데이터 점검
