@@ -83,8 +83,8 @@ namespace Torvero.BizSamLoad
             cdChangeday = TrFuncs.ValidASCIIStr(cdChangeday);
 
             // Negative amounts are kept only when cGubun starts with 'C'. The index is read only
-            // when mAmount is negative, so an empty cGubun then throws IndexOutOfRangeException.
-            if (mAmount < 0 && cGubun[0] != 'C')
+            // when mAmount is negative, and an empty cGubun counts as not starting with 'C'.
+            if (mAmount < 0 && (cGubun.Length == 0 || cGubun[0] != 'C'))
             {
                 mAmount = 0;
             }
