@@ -56,6 +56,7 @@ namespace Torvero
             string sPayrestricdt = string.Empty;//공단 limitdt
             string sTableName = string.Empty;
             ArrayList arSpecial = new ArrayList();
+            ArrayList arIlyun = new ArrayList();
             TankSecurity.TankARIA clsAria = new TankSecurity.TankARIA(TrPublic.loginInfo.cYkiho, System.Text.Encoding.UTF8);
 
             this.sYkiho = sYkiho;
@@ -110,27 +111,31 @@ namespace Torvero
             {
                 #region WebService Integration
                 // Rows arrive sorted by cJumin, and rows for the same patient are gathered into
-                // arSpecial. The service is queried only when the patient changes, and the query
-                // uses the previous row (i - 1), which is the last row of the finished group.
-                for(int i = 0 ; i < dtMynae.Rows.Count ; i ++)
+                // arSpecial. The service is queried when the patient changes or after the last
+                // row, and the query uses the previous row (i - 1), which is the last row of the
+                // finished group.
+                for(int i = 0 ; dtMynae.Rows.Count > 0 && i <= dtMynae.Rows.Count ; i ++)
                 {
-                    ProgressChange(++ iCurrent ,"점검 단계 3 : 공단자격조회 점검중입니다.", (i + 1) + "/" + dtMynae.Rows.Count, iTotal, true, false, true, false );
+                    if (i < dtMynae.Rows.Count)
+                        ProgressChange(++ iCurrent ,"점검 단계 3 : 공단자격조회 점검중입니다.", (i + 1) + "/" + dtMynae.Rows.Count, iTotal, true, false, true, false );
 
                     if (i == 0)
+                    {
                         arSpecial.Add(dtMynae.Rows[i]["vcSpecial"].ToString().Trim());
+                        arIlyun.Add(dtMynae.Rows[i]["cIlyun"].ToString());
+                    }
                     else
                     {
                         // Rows are matched on the decrypted value, so each row's cJumin is
                         // decrypted twice per pass.
-                        if (clsAria.Decrypt(dtMynae.Rows[i]["cJumin"].ToString()) == clsAria.Decrypt(dtMynae.Rows[(i-1)]["cJumin"].ToString()))
+                        if (i < dtMynae.Rows.Count && clsAria.Decrypt(dtMynae.Rows[i]["cJumin"].ToString()) == clsAria.Decrypt(dtMynae.Rows[(i-1)]["cJumin"].ToString()))
                         {                            
                             arSpecial.Add(dtMynae.Rows[i]["vcSpecial"].ToString().Trim());
+                            arIlyun.Add(dtMynae.Rows[i]["cIlyun"].ToString());
                             
-                            // On the final row there is no next row to trigger the query, so the
-                            // loop falls through and queries right away. In that case row i - 1
-                            // belongs to the same patient.
-                            if (i != dtMynae.Rows.Count - 1)
-                                continue;
+                            // The group is queried once the next patient starts or the rows run
+                            // out.
+                            continue;
                         }
                         _WS = WS_AddParam("sujinjaJuminNo", clsAria.Decrypt(dtMynae.Rows[(i - 1)]["cJumin"].ToString()));
                         if(TrPublic.loginInfo.cUserGubun == "1")
@@ -185,7 +190,7 @@ namespace Torvero
                             // and its surroundings are ignored.
                             if (TrFuncs.MidX(sReValue,5,15).Trim() != arSpecial[j].ToString() && TrFuncs.MidX(sReValue2,5,15).Trim() != arSpecial[j].ToString())
                             {
-                                    if (dtMynae.Rows[i]["cBohum"].ToString().Trim() == "4" && TrFuncs.IsValidDateTime(sPayrestricdt))
+                                    if (dtMynae.Rows[i - 1]["cBohum"].ToString().Trim() == "4" && TrFuncs.IsValidDateTime(sPayrestricdt))
                                     {
                                         DateTime di = DateTime.Now;
 
@@ -195,9 +200,9 @@ namespace Torvero
                                         if (TrFuncs.StrNCmp(di.ToString("yyyyMMdd"), sPayrestricdt, 8) >= 0)
                                         {
                                             if(dtMynae.Rows[i -1]["cResult"].ToString() == "4")
-                                                WriteError(FORM_ADJUST, "MS0326", dtMynae.Rows[i - 1]["cIlyun"].ToString(), 5, 0, "", "", "");
+                                                WriteError(FORM_ADJUST, "MS0326", arIlyun[j].ToString(), 5, 0, "", "", "");
                                             else
-                                                WriteError(FORM_ADJUST, "MS0327", dtMynae.Rows[i - 1]["cIlyun"].ToString(), 5, 0, "", "", TrFuncs.MidX(sPayrestricdt,1,4) + "-" + TrFuncs.MidX(sPayrestricdt,5,2) + "-" + TrFuncs.MidX(sPayrestricdt,7,2) + "일부로 자격상실");
+                                                WriteError(FORM_ADJUST, "MS0327", arIlyun[j].ToString(), 5, 0, "", "", TrFuncs.MidX(sPayrestricdt,1,4) + "-" + TrFuncs.MidX(sPayrestricdt,5,2) + "-" + TrFuncs.MidX(sPayrestricdt,7,2) + "일부로 자격상실");
                                             // Once a loss-of-entitlement message is written, the
                                             // general MS0324 mismatch message is skipped for this
                                             // code.
@@ -205,13 +210,18 @@ namespace Torvero
                                         }
                                     }
 
-                                    WriteError(FORM_ADJUST, "MS0324", dtMynae.Rows[i - 1]["cIlyun"].ToString(), 5, 0, "", "", "기입내역 : " + arSpecial[j] + " 공단자료 : " + TrFuncs.MidX(sReValue,5,15).Trim() + TrFuncs.MidX(sReValue2,5,15));
+                                    WriteError(FORM_ADJUST, "MS0324", arIlyun[j].ToString(), 5, 0, "", "", "기입내역 : " + arSpecial[j] + " 공단자료 : " + TrFuncs.MidX(sReValue,5,15).Trim() + TrFuncs.MidX(sReValue2,5,15));
                             }
                         }
                         arSpecial.Clear();
+                        arIlyun.Clear();
                         // This starts the next group with row i, the first row of the new patient.
                         // Unlike the other Add calls, this value is not trimmed.
-                        arSpecial.Add(dtMynae.Rows[i]["vcSpecial"].ToString());
+                        if (i < dtMynae.Rows.Count)
+                        {
+                            arSpecial.Add(dtMynae.Rows[i]["vcSpecial"].ToString());
+                            arIlyun.Add(dtMynae.Rows[i]["cIlyun"].ToString());
+                        }
                         // The service session is closed after every patient query, and also on the
                         // failure path above.
                         WS_Close();
