@@ -284,12 +284,19 @@ namespace Torvero
 			while(sr.Peek() > -1)
 			{
 				// Each line's field 0 is skipped, so parameter k takes field k+1; a line needs at
-				// least one more field than the table has columns, or the index throws and the
-				// loop is left with the reader still open.
+				// least one more field than the table has columns, or the load stops.
 				i=1;//0번째는 sseq
 				string sLine = sr.ReadLine();
 
 				scolumns = sLine.Split('|');
+
+				if(scolumns.Length < pcmd.Count + 1)
+				{
+					sr.Close();
+					pcmd.Clear();
+					this.disConnection();
+					return false;
+				}
 
 				foreach(SqliteParameter param in pcmd)
 				{
@@ -301,7 +308,12 @@ namespace Torvero
 				// A failed row stops the load, but rows already inserted stay, since no
 				// transaction is opened.
 				if(this.CmdExecParam() == -1 )
+				{
+					sr.Close();
+					pcmd.Clear();
+					this.disConnection();
 					return false;
+				}
 			}
 
 			sr.Close();
