@@ -284,10 +284,12 @@ namespace Torvero
 		public int CmdExecute(string strCommand)
 		{
 			int num = 0;
+			MySqlTransaction t = null;
 
 			try
 			{
-				tr = cn.BeginTransaction();
+				t = cn.BeginTransaction();
+				tr = t;
 				oCmd.Transaction = tr;
 				oCmd.CommandType  = CommandType.Text;
 				oCmd.CommandText  = strCommand;
@@ -299,9 +301,8 @@ namespace Torvero
 			}
 			catch (Exception)
 			{
-				// If BeginTransaction threw, tr may be null or an earlier transaction, so this
-				// rollback can throw.
-				tr.Rollback();
+				// Only a transaction begun by this call is rolled back.
+				if (t != null) t.Rollback();
 				return -1; 
 			}
 		}
@@ -346,9 +347,11 @@ namespace Torvero
 		public int CmdProc(string strCommand)
 		{
 			int num = 0;
+			MySqlTransaction t = null;
 			try
 			{
-				tr = cn.BeginTransaction();
+				t = cn.BeginTransaction();
+				tr = t;
 				oCmd.Transaction = tr;
 				oCmd.Connection   = cn;
 				oCmd.CommandTimeout = nCommandTimeout;
@@ -363,7 +366,7 @@ namespace Torvero
 			}
 			catch
 			{
-				tr.Rollback();
+				if (t != null) t.Rollback();
 				return -1;
 			}
 		}
