@@ -196,12 +196,14 @@ namespace Torvero
 		public int CmdExecute(string strCommand)
 		{
 			int num = 0;
+			OleDbTransaction trOwn = null;
 
 			try
 			{
-					// Replaces tr, so a transaction opened by BeginTrans is no longer reachable
-					// through this instance after this call.
-					tr = cn.BeginTransaction();
+					// Replaces tr; while a transaction opened by BeginTrans is still open, this
+					// throws and tr keeps that transaction.
+					trOwn = cn.BeginTransaction();
+					tr = trOwn;
 					oCmd.Transaction = tr;
 					oCmd.Connection   = cn;
 					oCmd.CommandTimeout = nCommandTimeout;
@@ -214,9 +216,9 @@ namespace Torvero
 			catch(Exception exp2)
 			{
 				Console.WriteLine(exp2.Message);
-				// If BeginTransaction itself threw, tr is not the transaction just opened and this
-				// rollback may throw out of the method.
-				tr.Rollback();
+				// Only a transaction opened by this call is rolled back; one opened by BeginTrans
+				// is left to the caller.
+				if (trOwn != null) trOwn.Rollback();
 				num = -1;
 			}	
 			return num;
