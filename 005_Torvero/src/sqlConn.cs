@@ -337,7 +337,9 @@ namespace Torvero
 				da.SelectCommand.CommandTimeout = nCommandTimeout;
 				da.SelectCommand.CommandType = CommandType.Text;
 				da.SelectCommand.CommandText = strCommand;
-				// This adapter gets no transaction, even when tr is open.
+				// This adapter gets tr when one is open at the time of this call.
+				if(tr != null)
+					da.SelectCommand.Transaction = tr;
 				return da;
 			}
 			catch
@@ -354,11 +356,13 @@ namespace Torvero
 		public int CmdExecute(string strCommand)
 		{
 			int result = 0;
+			SqlTransaction own = null;
 			try
 			{
 				// Each call opens and commits its own transaction, so it must not run while
 				// BeginTrans has one open on this connection.
-				tr = cn.BeginTransaction();
+				own = cn.BeginTransaction();
+				tr = own;
 				oCmd.Transaction = tr;
 				oCmd.CommandTimeout = nCommandTimeout;
 				oCmd.CommandType = CommandType.Text;
@@ -371,9 +375,9 @@ namespace Torvero
 			}
 			catch
 			{
-				// If BeginTransaction itself throws, tr may still hold an older, finished
-				// transaction, and this rollback throws out of the catch block.
-				tr.Rollback();
+				// Only the transaction opened by this call is rolled back.
+				if(own != null)
+					own.Rollback();
 				return -1;
 			}
 
@@ -387,11 +391,13 @@ namespace Torvero
 		public int CmdExecute_NotTransaction(string strCommand)
 		{
 			int result = 0;
+			SqlTransaction own = null;
 			try
 			{
 				// Despite its name, this method wraps the command in a transaction exactly as
 				// CmdExecute does.
-				tr = cn.BeginTransaction();
+				own = cn.BeginTransaction();
+				tr = own;
 				oCmd.Transaction = tr;
 				oCmd.CommandTimeout = nCommandTimeout;
 				oCmd.CommandType = CommandType.Text;
@@ -404,7 +410,8 @@ namespace Torvero
 			}
 			catch
 			{
-				tr.Rollback();
+				if(own != null)
+					own.Rollback();
 				return -1;
 			}
 		}
@@ -470,9 +477,11 @@ namespace Torvero
 		public int CmdProc(string strCommand)
 		{
 			int result = 0;
+			SqlTransaction own = null;
 			try
 			{
-				tr = cn.BeginTransaction();
+				own = cn.BeginTransaction();
+				tr = own;
 				oCmd.Transaction = tr;
 				oCmd.Connection = cn;
 				oCmd.CommandTimeout = nCommandTimeout;
@@ -488,7 +497,8 @@ namespace Torvero
 			}
 			catch
 			{
-				tr.Rollback();
+				if(own != null)
+					own.Rollback();
 				return -1;
 			}
 
@@ -528,6 +538,7 @@ namespace Torvero
 			try
 			{
 				tr = cn.BeginTransaction();
+				oCmd.Transaction = tr;
 				return true;
 			}
 			catch
@@ -582,9 +593,10 @@ namespace Torvero
 		/// <returns></returns>
 		public SqlTransaction sqlTrans()
 		{
-			// The returned transaction is not stored in tr, so the adapter-based queries do not
-			// enlist in it; only oCmd does.
+			// The returned transaction is also stored in tr, so the adapter-based queries
+			// enlist in it as oCmd does.
 			SqlTransaction s = cn.BeginTransaction();
+			tr = s;
 
 			oCmd.Transaction = s;
 			return s;
@@ -617,6 +629,8 @@ namespace Torvero
 			{
 				nDa.SelectCommand = new SqlCommand();
 				nDa.SelectCommand.Connection = cn;
+				if(tr != null)
+					nDa.SelectCommand.Transaction = tr;
 				nDa.SelectCommand.CommandType = CommandType.Text;
 				nDa.SelectCommand.CommandText = strCommand;
 				// The builder attaches to nDa and supplies its insert, update and delete commands,
