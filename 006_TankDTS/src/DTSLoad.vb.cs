@@ -223,6 +223,8 @@ namespace TankDTS
 
                 this.evPackage = null;
 
+                package.UnInitialize();
+
                 package = null;
 
                 // Reached only when Execute returns without throwing.
@@ -239,6 +241,10 @@ namespace TankDTS
                 // caller clears it.
                 this.strErrorDescription = this.strErrorDescription + Constants.vbCrLf + ex2.Message;
                 this.evPackage = null;
+                if (package != null)
+                {
+                    package.UnInitialize();
+                }
                 package = null;
                 result = false;
                 ProjectData.ClearProjectError();

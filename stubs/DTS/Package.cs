@@ -54,6 +54,13 @@ namespace DTS
                 }
             }
         }
+
+        /// <summary>
+        /// Releases what the package holds (connections, tasks, steps); the stand-in holds nothing open.
+        /// </summary>
+        public void UnInitialize()
+        {
+        }
     }
 
     public class Package2 : Package
