@@ -220,13 +220,13 @@ namespace TankDTS.Torvero
         public DataTable GetTableInfor()
         {
             DataTable dTable = new DataTable();
-            // The "TABLE" restriction is placed in the fourth position of a Columns schema query,
-            // which is the column-name position, not a table type.
+            // The "TABLE" restriction is placed in the fourth position of a Tables schema query,
+            // which is the table-type position.
             object[] oRestrictions = { null, null, null, "TABLE" };
 
             try
             {
-                dTable = cn.GetOleDbSchemaTable(OleDbSchemaGuid.Columns, oRestrictions);
+                dTable = cn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, oRestrictions);
                 return dTable;
             }
             catch (Exception oError)
@@ -261,13 +261,14 @@ namespace TankDTS.Torvero
         {
             int nResult = new int();
             int nTotal = 0;
+            OleDbTransaction trOwn = null;
 
             try
             {
                 // The command runs in its own transaction. Starting this while another transaction
-                // from BeginTrans is open fails, and the catch then rolls back that other
-                // transaction.
-                tr = cn.BeginTransaction();
+                // from BeginTrans is open fails, and that other transaction is left as it is.
+                trOwn = cn.BeginTransaction();
+                tr = trOwn;
 
                 oCmd.Transaction = tr;
                 oCmd.Connection = cn;
@@ -281,7 +282,8 @@ namespace TankDTS.Torvero
             catch (Exception oError)
             {
                 System.Console.WriteLine(oError.Message);
-                tr.Rollback();
+                if (trOwn != null)
+                    trOwn.Rollback();
                 nResult = -1;
             }
             return nResult;
