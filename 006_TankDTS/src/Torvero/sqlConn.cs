@@ -314,7 +314,7 @@ namespace TankDTS.Torvero
         }
         /// <summary>
         /// The command is only configured, not run; the caller fills the adapter and owns disposing
-        /// it. No transaction is attached.
+        /// it. It gets tr when one is open at the time of this call.
         /// </summary>
         public SqlDataAdapter CmdAdapter(string strCommand)
         {
@@ -327,6 +327,8 @@ namespace TankDTS.Torvero
                 da.SelectCommand.CommandTimeout = nCommandTimeout;
                 da.SelectCommand.CommandType = CommandType.Text;
                 da.SelectCommand.CommandText = strCommand;
+                if (tr != null)
+                    da.SelectCommand.Transaction = tr;
 
                 return da;
             }
@@ -343,12 +345,14 @@ namespace TankDTS.Torvero
         public int CmdExecute(string strCommand)
         {
             int nRowsAffected = 0;
+            SqlTransaction trRun = null;
 
             try
             {
                 // Fails if another transaction is already open on this connection, since SqlClient
                 // allows one at a time.
-                tr = cn.BeginTransaction();
+                trRun = cn.BeginTransaction();
+                tr = trRun;
                 oCmd.Transaction = tr;
                 oCmd.CommandTimeout = nCommandTimeout;
                 oCmd.CommandType = CommandType.Text;
@@ -365,7 +369,8 @@ namespace TankDTS.Torvero
             }
             catch (Exception err)
             {
-                tr.Rollback();                
+                if (trRun != null)
+                    trRun.Rollback();
                 return -1;
             }
         }
@@ -428,10 +433,12 @@ namespace TankDTS.Torvero
         public int CmdProc(string strCommand)
         {
             int nRowsAffected = 0;
+            SqlTransaction trRun = null;
 
             try
             {
-                tr = cn.BeginTransaction();
+                trRun = cn.BeginTransaction();
+                tr = trRun;
                 oCmd.Transaction = tr;
                 oCmd.Connection = cn;
                 oCmd.CommandTimeout = nCommandTimeout;
@@ -447,7 +454,8 @@ namespace TankDTS.Torvero
             }
             catch (Exception err)
             {
-                tr.Rollback();
+                if (trRun != null)
+                    trRun.Rollback();
                 return -1;
             }
         }
@@ -493,6 +501,7 @@ namespace TankDTS.Torvero
             try
             {
                 tr = cn.BeginTransaction();
+                oCmd.Transaction = tr;
                 return true;
             }
             catch (Exception err)
@@ -529,12 +538,12 @@ namespace TankDTS.Torvero
         }
 
         /// <summary>
-        /// The returned transaction is attached to the shared command but not stored in tr, so
-        /// adapter methods and CommitTrans do not see it.
+        /// The returned transaction is attached to the shared command and also stored in tr, so
+        /// the adapter methods enlist in it as the shared command does.
         /// </summary>
         public SqlTransaction sqlTrans()
         {
-            SqlTransaction tr = cn.BeginTransaction();
+            tr = cn.BeginTransaction();
             oCmd.Transaction = tr;
             return tr;
         }
@@ -563,6 +572,8 @@ namespace TankDTS.Torvero
             {
                 nDa.SelectCommand = new SqlCommand();
                 nDa.SelectCommand.Connection = cn;
+                if (tr != null)
+                    nDa.SelectCommand.Transaction = tr;
                 nDa.SelectCommand.CommandType = CommandType.Text;
                 nDa.SelectCommand.CommandText = strCommand;
 
