@@ -79,11 +79,9 @@ namespace TankDTS
                         break;
                     case "numeric":
                         oColumn.Flags = 120; oColumn.Size = 0; oColumn.DataType = 131;
-                        // Unlike decimal, numeric always gets scale 0 here, so any fractional
-                        // digits declared on a numeric column are not carried into the column
-                        // definition.
+                        // Like decimal, numeric takes its precision and scale from the catalog row.
                         oColumn.Precision = Convert.ToInt32(drRow["PRECISION"]);
-                        oColumn.NumericScale = 0;
+                        oColumn.NumericScale = Convert.ToInt32(drRow["SCALE"]);
                         break;
                     case "nvarchar":
                         oColumn.Flags = 104; oColumn.Size = Convert.ToInt32(drRow["PRECISION"]); oColumn.DataType = 130;
