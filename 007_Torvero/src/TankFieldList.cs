@@ -105,14 +105,14 @@ namespace Torvero
             // order, with row 0 first.
             for (int i = 0; i < List.Count; i++)
             {
-                TankField item = (TankField)this[a];
+                TankField item = (TankField)this[i];
                 if(item.nOriginY != b)
                 {
                     if(nMaxSpanX < a)
                     {
                         nMaxSpanX = a;
-                        a = 0;
                     }
+                    a = 1;
                 }
                 else
                 {
@@ -208,7 +208,7 @@ namespace Torvero
                                 bIsEnd = true;
                                 if(itemPrevious.Height > 0 && itemPrevious.TextAlign == ContentAlignment.MiddleRight)
                                 {
-                                    itemPrevious.Right = itemNext.SizeF.Width * 72 / 100;
+                                    itemPrevious.Right = itemPrevious.SizeF.Width * 72 / 100;
                                 }
                                 else
                                 {
@@ -222,7 +222,7 @@ namespace Torvero
                             // Height counts the wrapped lines, so a field that wraps sits one line
                             // below the field before it, starts again at the left margin and takes
                             // the full width.
-                            if (itemNext.Left + itemNext.SizeF.Width * 72 / 100 > PaperContextWidth * 72 / 100)
+                            if (itemNext.Left + itemNext.SizeF.Width * 72 / 100 > (PaperLeftMargin + PaperContextWidth) * 72 / 100)
                             {
                                 //两行
                                 itemNext.Left = PaperLeftMargin * 72 / 100;
