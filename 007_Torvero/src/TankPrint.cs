@@ -1258,6 +1258,7 @@ namespace Torvero
 					{
 						TrFuncs.btnOk("시작 인쇄 페이지에 최소값은 '1'입니다.", "확인");
 						e.Cancel = true;
+						return;
 					}
 
 					// nPageNumMemory is the page count from the last finished layout pass. It is 0
@@ -1266,6 +1267,7 @@ namespace Torvero
 					{
 						TrFuncs.btnOk("종료 인쇄페이지에 범위가 넘었습니다.", "확인");
 						e.Cancel = true;
+						return;
 					}
 
 					// From here on nPageCnt is no longer -1. Every following page event replays
@@ -1361,6 +1363,7 @@ namespace Torvero
 										break;
 									}
 									tempRow = tankPrintList[nCurrentRow].nPageNumber;
+									continue;
 								}
 							}
 							else
