@@ -596,12 +596,12 @@ namespace Torvero
 					// Past the 65536 limit of the Excel 97-2003 format, lines go to the second
 					// sheet; the bound is tested on the line index, not the row, so the title and
 					// skipped separator rows do not count toward it.
-					if (i > 65536 && _wb.CurrentFormat.Equals(Infragistics.Excel.WorkbookFormat.Excel97To2003))
+					if (i > 65532 && _wb.CurrentFormat.Equals(Infragistics.Excel.WorkbookFormat.Excel97To2003))
 					{
 						// Only on the first overflow line: write a continuation note on the first
 						// sheet, then restart the second sheet with the last SUBTITLE line at row
 						// 0 and a double border at row 1.
-						if(i == 65537)
+						if(i == 65533)
 						{
 							TrLine TrLineTitle = new TrLine();
 							TrLineTitle.PrintType = PrintType.TEXT;
@@ -621,6 +621,8 @@ namespace Torvero
 							// A separator line steps nRow back by one, so the next line is written
 							// on row 1 again, under the border.
 							print_Writer(ref iRow, TrLineTitle, _ws2);
+							iRow++;
+							print_Writer(ref iRow, _TrLines[i], _ws2);
 						}
 						else
 							print_Writer(ref iRow, _TrLines[i], _ws2);
