@@ -501,7 +501,7 @@ namespace Torvero
                 if (jyunJinType == "02" || jyunJinType == "04") jyunJinType = "1";
                 else if (jyunJinType == "03" || jyunJinType == "05") jyunJinType = "2";
 
-                if (jyunBunya.Trim() == "") jyunBunya = "0";
+                if (jyunBunya.Trim() == "") jyunBunya = "00";
 
                 jyunSusu = TrFuncs.MidX(strLine, 70, 5);
 
@@ -780,9 +780,8 @@ namespace Torvero
 
                 jyunSusu = TrFuncs.MidX(strLine, 42, 6);
 
-                // MidX(jyunBunya, 2, 1) on a one-character specialty yields empty, shortening the
-                // five-character code.
-                jyunChungkey = jyunChungkey + "|" + jyunGye + jyunBohum + TrFuncs.MidX(jyunBunya, 2, 1) + 
+                // The one-character specialty is used as is, keeping the five-character code.
+                jyunChungkey = jyunChungkey + "|" + jyunGye + jyunBohum + jyunBunya +
                                             jyunJinType + "1|" + jyunSusu + "|V060|" + jyunStamp;
             }
             else
