@@ -77,6 +77,7 @@ namespace Torvero
 		private int nPageCnt = -1; 								// 최초 페이지 출력부수
 
 		LinePrintList tankPrintList;
+		private DialogResult _prtDlgResult;						// 프린트 창 결과
 		/// <summary>
 		/// //  출력폰트 정의
 		/// </summary>
@@ -157,6 +158,7 @@ namespace Torvero
             _prtDoc.PrinterSettings.DefaultPageSettings.Margins.Left = 100; 						//Left 여백을 100 주어 프린트 시 잘못되는 오류를 잡아줌(프린트 시만!)
             _prtDoc.PrintController = new StandardPrintController();
 			_prtDoc.PrintPage += new PrintPageEventHandler(prtDoc_PrintPage);
+			_prtDoc.BeginPrint += new PrintEventHandler(prtDoc_BeginPrint);
             // Landscape is set before PaperSize so that the A4 sizes are stored swapped: 1169 wide
             // by 827 tall.
             Landscape = true;
@@ -629,6 +631,22 @@ namespace Torvero
 		{
 			blFirst = true;
 		}
+
+		/// <summary>
+		// 인쇄 시작 전 프린터 설정
+		/// </summary>
+		private void prtDoc_BeginPrint(object sender, PrintEventArgs e)
+		{
+			if (_IsPreView)
+				return;
+			_prtDlg.AllowSomePages = true;										// "Pages" radio button 사용 가능
+			_prtDlg.Document = _prtDoc;
+			_prtDlg.PrinterSettings.FromPage = 1;
+			// The upper limit is the page count from the last full layout pass. That pass
+			// is the preview, which stores it when it reaches the last line.
+			_prtDlg.PrinterSettings.ToPage = nPageNumMemory;
+			_prtDlgResult = _prtDlg.ShowDialog();
+		}
 		
 		////////////////////////////--------------------
 		/// <summary>
@@ -667,14 +685,7 @@ namespace Torvero
 				// 프린터 설정
 				if (!_IsPreView)            	
 				{
-					_prtDlg.AllowSomePages = true;                                                                                       // "Pages" radio button 사용 가능
-					_prtDlg.Document = (PrintDocument)obj; 
-					_prtDlg.PrinterSettings.FromPage = 1;
-					// The upper limit is the page count from the last full layout pass. That pass
-					// is the preview, which stores it when it reaches the last line.
-					_prtDlg.PrinterSettings.ToPage = nPageNumMemory; 
-
-					if(DialogResult.OK == _prtDlg.ShowDialog())
+					if(DialogResult.OK == _prtDlgResult)
 					{
 						_nFromPage = _prtDlg.PrinterSettings.FromPage;
 						_nToPage = _prtDlg.PrinterSettings.ToPage;
@@ -694,6 +705,8 @@ namespace Torvero
 							e.Cancel = true;
 						}
 						e.PageSettings.PrinterSettings.Copies = _prtDlg.PrinterSettings.Copies;         // 출력물 갯수 
+						if(e.Cancel)
+							return;
 						nPageCnt = _prtDlg.PrinterSettings.Copies;
 					}else{
 						TrFuncs.btnOk("작업이 취소되었습니다.", "확인");	
@@ -781,6 +794,7 @@ namespace Torvero
 									if(blPagePrinted)
 										break;
 									nStartPage = tankPrintList[_nCurrentRow].nPageNumber;
+									continue;
 								}
 							}else{
 								nStartPage = tankPrintList[_nCurrentRow].nPageNumber;										// 다음 페이지를 출력 하기 위해서 
