@@ -536,7 +536,9 @@ namespace SmartCheck
             {
                 if (strZipName != string.Empty)
                 {
-                    System.IO.FileStream st = System.IO.File.Create(aDestFolder + @"\" + theEntry.Name);
+                    string strTarget = System.IO.Path.GetFullPath(aDestFolder + @"\" + theEntry.Name);
+                    if (!strTarget.StartsWith(System.IO.Path.GetFullPath(aDestFolder).TrimEnd(System.IO.Path.DirectorySeparatorChar) + System.IO.Path.DirectorySeparatorChar, System.StringComparison.OrdinalIgnoreCase)) continue;
+                    System.IO.FileStream st = System.IO.File.Create(strTarget);
                     if (theEntry.Size == 0)
                     {
                         st.Close();
