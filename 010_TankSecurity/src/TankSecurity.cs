@@ -327,7 +327,7 @@ namespace TankSecurity
         public string Decrypt(string Data1)
         {
             byte[] bData = Convert.FromBase64String(Data1);
-            int nLen = 16;// 16로고정
+            int nLen = (bData.Length + 15) / 16 * 16;// 16의 배수
             int len = bData.Length;
             byte[] pData = new byte[nLen];
             Buffer.BlockCopy(bData, 0, pData, 0, len);
