@@ -70,24 +70,67 @@ namespace SmartCheck.Tests
             });
         }
 
+        // Runs one rule's handler on its tasks as tr_expert_gem_exp_job hands them over, over the given statements; gives the rule's log (clJojLog or clMsgLog).
+        static System.Collections.IEnumerable RunRule(string sRule, string sLog, CLS_JG_MYNAE[] aMynae, S_TASK[] aTask)
+        {
+            clsBizCheckSpecial cSpecial = new clsBizCheckSpecial();
+            BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic;
+            JG_MYNAE_Collection cMynae = new JG_MYNAE_Collection();
+            foreach (CLS_JG_MYNAE sMynae in aMynae) cMynae.Add(sMynae);
+            typeof(clsBizCheckSpecial).GetField("s_Mynae", bf).SetValue(cSpecial, cMynae);
+            typeof(clsBizCheckSpecial).GetField("nSujinCnt", bf).SetValue(cSpecial, aMynae.Length);
+            FieldInfo fLog = typeof(clsBizCheckSpecial).GetField(sLog, bf);
+            fLog.SetValue(cSpecial, Activator.CreateInstance(fLog.FieldType));
+            typeof(clsBizCheckSpecial).GetField("strRuleNum", bf).SetValue(cSpecial, sRule);
+            typeof(clsBizCheckSpecial).GetField("cIsSort", bf).SetValue(cSpecial, 'N');
+            foreach (S_TASK sTask in aTask) sTask.cRuleNo = sRule;
+
+            Assert.Equal(0, typeof(clsBizCheckSpecial).GetMethod("tr_expert_check_" + sRule, bf).Invoke(cSpecial, new object[] { aTask }));
+            return (System.Collections.IEnumerable)fLog.GetValue(cSpecial);
+        }
+
         [Fact]
         public void WeekRule_MoreThan31Statements_IsChecked()
         {
             // Rule 1402950001 keeps one week key per statement of the patient; 32 statements once overran its 31 slots.
-            clsBizCheckSpecial cSpecial = new clsBizCheckSpecial();
-            BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic;
-            JG_MYNAE_Collection cMynae = new JG_MYNAE_Collection();
-            cMynae.Add(new CLS_JG_MYNAE());
-            typeof(clsBizCheckSpecial).GetField("s_Mynae", bf).SetValue(cSpecial, cMynae);
-            FieldInfo fLog = typeof(clsBizCheckSpecial).GetField("clJojLog", bf);
-            fLog.SetValue(cSpecial, Activator.CreateInstance(fLog.FieldType));
-            typeof(clsBizCheckSpecial).GetField("strRuleNum", bf).SetValue(cSpecial, "1402950001");
-            typeof(clsBizCheckSpecial).GetField("cIsSort", bf).SetValue(cSpecial, 'N');
-            S_TASK[] aTask = Enumerable.Range(1, 32).Select(n => new S_TASK { cRuleNo = "1402950001",
+            S_TASK[] aTask = Enumerable.Range(1, 32).Select(n => new S_TASK {
                 sItem = new CLS_JG_JRNAE { cSpecSeqNo = n.ToString("00000"), lLnNo = 1, lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } }).ToArray();
 
-            Assert.Equal(0, typeof(clsBizCheckSpecial).GetMethod("tr_expert_check_1402950001", bf).Invoke(cSpecial, new object[] { aTask }));
-            Assert.Equal(32, ((System.Collections.ICollection)fLog.GetValue(cSpecial)).Count);
+            Assert.Equal(32, RunRule("1402950001", "clJojLog", new[] { new CLS_JG_MYNAE() }, aTask).Cast<object>().Count());
+        }
+
+        [Fact]
+        public void ElderlyDoseRule_YoungerFirstStatement_LaterStatementIsChecked()
+        {
+            // Rule 3117570001 adjusts patients of 65 or more taking over 3 a day; a younger patient in the first statement once ended the check.
+            CLS_JG_MYNAE[] aMynae = { new CLS_JG_MYNAE { cSpecSeqNo = "00001", cDiagFrDt = "20240101", cPatJuminNo = "8503151000000" },
+                new CLS_JG_MYNAE { cSpecSeqNo = "00002", cDiagFrDt = "20240101", cPatJuminNo = "5003151000000" } };
+            S_TASK[] aTask = new[] { "00001", "00002" }.Select(sSeq => new S_TASK {
+                sItem = new CLS_JG_JRNAE { cSpecSeqNo = sSeq, lLnNo = 1, lMdcnExecFreq = 1, fDdMqtyExecFreq = 4 } }).ToArray();
+
+            Assert.Single(RunRule("3117570001", "clJojLog", aMynae, aTask));
+        }
+
+        [Fact]
+        public void DoubleDoseRule_StatementAfterClauseOneStatement_IsChecked()
+        {
+            // Rule 3618060001 leaves out a statement of clause class 1; the next statement's two division codes on one prescription still get the message.
+            CLS_JG_MYNAE[] aMynae = { new CLS_JG_MYNAE { cSpecSeqNo = "00001", cAppSmlClauseCls = "1" }, new CLS_JG_MYNAE { cSpecSeqNo = "00002" } };
+            S_TASK[] aTask = new[] { "00001A", "00002B", "00002C" }.Select((s, n) => new S_TASK {
+                sItem = new CLS_JG_JRNAE { cSpecSeqNo = s.Substring(0, 5), cMprscGrantNo = (n == 0 ? "A" : "B").PadRight(13), cDivCd = s.Substring(5), lLnNo = n + 1, lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } }).ToArray();
+
+            Assert.Single(RunRule("3618060001", "clMsgLog", aMynae, aTask));
+        }
+
+        [Fact]
+        public void RadiationRule_TotalRestartsPerStatement()
+        {
+            // Rule 3222250001 sums the executions of a statement; 15 then 10 in two statements once summed to 25 (over 21) and gave the second 02.
+            S_TASK[] aTask = new[] { 15, 10 }.Select((n, i) => new S_TASK {
+                sItem = new CLS_JG_JRNAE { cSpecSeqNo = (i + 1).ToString("00000"), lLnNo = 1, lMdcnExecFreq = n, fDdMqtyExecFreq = 1 } }).ToArray();
+
+            Assert.Equal(new[] { "32222501", "32222501" }, RunRule("3222250001", "clJojLog", new[] { new CLS_JG_MYNAE() }, aTask).Cast<object>()
+                .Select(o => ((string)o.GetType().GetField("cSubtaskId").GetValue(o)).Trim()));
         }
 
         [Fact]
