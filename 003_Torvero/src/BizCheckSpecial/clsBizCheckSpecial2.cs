@@ -49,21 +49,23 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sKey, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sKey2, sTask.cRuleNo, 10);
+                    isFlag = false;
+                    sum_freq = 0;
 
                     // Runs from 1 to 19 so that nJ.ToString("00") builds the two-digit suffix, for
                     // example 7 gives "0927070007".
                     for (int nJ = 1; nJ <= freq.Length; nJ++)
                     {
                         freq[nJ - 1] = tr_expert_sunhaeng_exists(sTask, "09270700" + nJ.ToString("00"), "X", "Y");
-                        // isFlag is never set back to false. Once any group has a prior use, every
-                        // later group in this run takes the else branch.
+                        // isFlag is set back to false for each group, so only a group with its own
+                        // prior use takes the else branch.
                         if (freq[nJ - 1] > 0)
                             isFlag = true;
                     }
                 }
 
-                // sum_freq is never reset at a group change, so it keeps adding across claims in
-                // this run. Example: 1 dose per day over 3 days adds 3.
+                // sum_freq starts again at each group change, so it adds only within one claim.
+                // Example: 1 dose per day over 3 days adds 3.
                 sum_freq += sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq;
 
                 if (isFlag == false)
@@ -410,14 +412,15 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// A group whose sequence number is in class '1' ends the whole run, not just that group,
-        /// because break leaves the do-while.
+        /// A group whose sequence number is in class '1' is left out; the groups after it are
+        /// still checked.
         /// </summary>
         private int tr_expert_check_0927160001(S_TASK[] sPrmTaskArr)
         {
             S_TASK sTask;
             int nI;
             double freq = 0;
+            bool bClauseSkip = false;
             string sKey = "".PadRight(5);
             string sKey2 = "".PadRight(10);
 
@@ -439,9 +442,10 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sKey, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sKey2, sTask.cRuleNo, 10);
 
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1')
                     {
-                        break;
+                        bClauseSkip = true;
                     }
                     freq = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001",
                         "X", "Y");
@@ -449,11 +453,11 @@ namespace Torvero.BizCheckSpecial
 
                 // The daily-quantity check comes first, so an item above 1 per day is always
                 // reduced under 01, even when freq is 0.
-                if (sTask.sItem.fDdMqtyExecFreq > 1)
+                if (!bClauseSkip && sTask.sItem.fDdMqtyExecFreq > 1)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
-                else if (freq > 0)
+                else if (!bClauseSkip && freq > 0)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
                 }
@@ -472,8 +476,8 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// The total above 1 is kept across the whole run, since sum_freq is never reset. After the
-        /// first overage, every later item is also flagged.
+        /// The total above 1 is kept per group, since sum_freq is reset at each group change. After
+        /// the first overage, every later item of the group is also flagged.
         /// </summary>
         private int tr_expert_check_0927170001(S_TASK[] sPrmTaskArr)
         {
@@ -482,6 +486,7 @@ namespace Torvero.BizCheckSpecial
             string sKey = "".PadRight(5);
             string sKey2 = "".PadRight(10);
             double sum_freq = 0;
+            bool bClauseSkip = false;
 
             nI = 0;
             sTask = sPrmTaskArr[nI];
@@ -500,17 +505,19 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sKey, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sKey2, sTask.cRuleNo, 10);
+                    sum_freq = 0;
 
-                    // This break ends the entire run at the first class-'1' group.
+                    // A class-'1' group is left out; the groups after it are still checked.
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1')
                     {
-                        break;
+                        bClauseSkip = true;
                     }
                 }
 
                 sum_freq += sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq;
 
-                if (sum_freq > 1)
+                if (!bClauseSkip && sum_freq > 1)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -545,6 +552,7 @@ namespace Torvero.BizCheckSpecial
             nI = 0;
             sTask = sPrmTaskArr[nI];
             int t = 0;
+            bool bClauseSkip = false;
 
             if (cIsSort == 'Y')
             {
@@ -572,9 +580,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sKey, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sKey2, sTask.cRuleNo, 10);
 
+                    // A class-'1' group is left out, also from esory.
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1')
                     {
-                        break;
+                        bClauseSkip = true;
                     }
 
                     warning_day = 0;
@@ -584,7 +594,10 @@ namespace Torvero.BizCheckSpecial
 
                     // t only grows, so each call sees every group of the run so far, not only the
                     // current one.
-                    TrFuncs.StrNCpy(ref esory[t++], sKey, 5);
+                    if (!bClauseSkip)
+                    {
+                        TrFuncs.StrNCpy(ref esory[t++], sKey, 5);
+                    }
                     aryInt[0] = t;
 
                     if (TrFuncs.RMidX(sTask.cRuleNo, 1, 2) == "02")
@@ -606,23 +619,23 @@ namespace Torvero.BizCheckSpecial
                 switch (TrFuncs.RMidX(sTask.cRuleNo, 1, 2))
                 {
                     case CONST_STR_PREC_01:
-                        if (warning_day > 2)
+                        if (!bClauseSkip && warning_day > 2)
                         {
                             tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                         }
-                        else if (freq > 0 && freq + warning_day > warning_age)
+                        else if (!bClauseSkip && freq > 0 && freq + warning_day > warning_age)
                         {
                             tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
                         }
                         break;
                     case "02":
-                        if (warning_day > week)
+                        if (!bClauseSkip && warning_day > week)
                         {
                             tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "04", "B", "X");
                         }
                         break;
                     case "03":
-                        if (warning_day > week)
+                        if (!bClauseSkip && warning_day > week)
                         {
                             tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03", "B", "X");
                         }
@@ -653,6 +666,7 @@ namespace Torvero.BizCheckSpecial
             string sKey = "".PadRight(5);
             string sKey2 = "".PadRight(10);
             double warning_max_tlsrk = 0, warning_day = 0;
+            bool bClauseSkip = false;
 
             nI = 0;
             sTask = sPrmTaskArr[nI];
@@ -671,15 +685,16 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sKey, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sKey2, sTask.cRuleNo, 10);
+                    warning_day = 0;
 
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1')
                     {
-                        break;
+                        bClauseSkip = true;
                     }
                 }
 
-                // If the code is not listed, the value from the previous item stays, and on the
-                // first item it is 0.
+                // A code that is not listed counts 0.
                 switch (sTask.sItem.cDivCd.Trim())
                 {
                     case "L3201002":
@@ -692,11 +707,14 @@ namespace Torvero.BizCheckSpecial
                     case "L3201005":
                         warning_max_tlsrk = 50;
                         break;
+                    default:
+                        warning_max_tlsrk = 0;
+                        break;
                 }
-                // warning_day is never reset, so the 60 limit applies across the whole run.
+                // warning_day is reset at each group change, so the 60 limit applies per claim.
                 warning_day += warning_max_tlsrk * sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq;
 
-                if (warning_day > 60)
+                if (!bClauseSkip && warning_day > 60)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -721,6 +739,7 @@ namespace Torvero.BizCheckSpecial
             double warning_day = 0;
             string sKey = "".PadRight(5);
             string sKey2 = "".PadRight(10);
+            bool bClauseSkip = false;
 
             nI = 0;
             sTask = sPrmTaskArr[nI];
@@ -739,16 +758,18 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sKey, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sKey2, sTask.cRuleNo, 10);
+                    warning_day = 0;
 
-                    // This method stops on class '2', while the methods above stop on class '1'.
+                    // This method leaves out class '2'; the methods above leave out class '1'.
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '2')
                     {
-                        break;
+                        bClauseSkip = true;
                     }
                 }
 
                 warning_day += sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq;
-                if (warning_day > 1)
+                if (!bClauseSkip && warning_day > 1)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
