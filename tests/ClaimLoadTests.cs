@@ -113,5 +113,20 @@ namespace SmartCheck.Tests
             Assert.Equal("HOSP001", cSL.cZJinList[0].cHosCode);
             Assert.Equal("HOSP002", cSL.cZChubangList[0].cHosCode);
         }
+
+        // A TRS header whose version code is in lower case ("t05") is still read with the T05 fields.
+        [Fact]
+        public void TrsFile_LowerCaseVersionIsMerged()
+        {
+            string sWork = NewWork(true), sTrs = Path.Combine(sWork, "SAMPLE.TRS");
+            string[] sLines = File.ReadAllLines(sTrs);
+            sLines[0] = "t" + sLines[0].Substring(1);
+            File.WriteAllLines(sTrs, sLines);
+            clsLayout cSL = new clsLayout();
+            Assert.Equal(10, Load(sWork, cSL, out _));
+
+            Assert.Equal("CH0001", cSL.cZMyungList[0].cChart);
+            Assert.Equal("HOSP001", cSL.cZJinList[0].cHosCode);
+        }
     }
 }
