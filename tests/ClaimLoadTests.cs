@@ -101,6 +101,17 @@ namespace SmartCheck.Tests
             Assert.DoesNotContain(cSL.outputs, o => o.cTaskid == "CGJ022" || o.cTaskid == "CGJ023");
         }
 
+        // A 38-byte Korean-medicine (auto insurance) diagnosis line ends with the hospital department (33) and group (36).
+        [Fact]
+        public void JaboHanbangDiagnosis38_ReadsHospitalDepartments()
+        {
+            clsLayout cSL = new clsLayout();
+            bool bNext = true;
+            Assert.True(new clsSamLoadV060().setMyungStdJaboHanbangSangbyung("2501000001000012J00   0120250201KM1KMG", cSL, "00001", ref bNext));
+            Assert.Equal("KM1", cSL.cZSangList[0].cHosKwamok);
+            Assert.Equal("KMG", cSL.cZSangList[0].cHosGroupKwamok);
+        }
+
         [Fact]
         public void TrsFile_IsMergedIntoTheRecords()
         {
