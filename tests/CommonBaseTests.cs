@@ -84,6 +84,12 @@ namespace SmartCheck.Tests
             Assert.Equal("BB200", dt.Rows[1]["cCode"].ToString());
             Assert.Equal("5", dt.Rows[1]["nCnt"].ToString());
             db.disConnection();
+
+            // a line short of its last field stops the load without throwing; the next file still loads
+            File.WriteAllText(sFile, "3|CC300|7\n4|DD400\n");
+            Assert.False(db.BInsert("T_JIN", sFile));
+            File.WriteAllText(sFile, "5|EE500|1\n");
+            Assert.True(db.BInsert("T_JIN", sFile));
         }
 
         [Fact]
