@@ -102,6 +102,13 @@ namespace SmartCheck.Tests
             cn.CmdExecute("CREATE TABLE T_TEST (cCode VARCHAR(10), cName VARCHAR(20))");
             Assert.Equal(1, cn.CmdExecute("INSERT INTO T_TEST VALUES ('A01', '홍길동')"));
             Assert.Equal("홍길동", cn.GetStrField("SELECT cName FROM T_TEST WHERE cCode = 'A01'"));
+
+            // inside BeginTrans a CmdExecute is refused (-1), and the open transaction keeps its row
+            Assert.True(cn.BeginTrans());
+            Assert.Equal(1, cn.CmdTrans("INSERT INTO T_TEST VALUES ('B01', '김철수')"));
+            Assert.Equal(-1, cn.CmdExecute("INSERT INTO T_TEST VALUES ('C01', '이영희')"));
+            Assert.True(cn.CommitTrans());
+            Assert.Equal("2", cn.GetStrField("SELECT COUNT(*) FROM T_TEST"));
             cn.Disconnect();
         }
 
