@@ -73,6 +73,26 @@ namespace SmartCheck.Tests
             Assert.Equal("0101", sheet.GetRow(2).GetCell(0).StringCellValue);
         }
 
+        // A 97-2003 report longer than one sheet goes on in the second sheet: no line is lost, none passes row 65535.
+        [Fact]
+        public void TrExcel_LongReportGoesOnInSecondSheet()
+        {
+            TrExcel excel = new TrExcel();
+            excel.AddSubTitle("코드|8|L|N|N|");
+            excel.PrintLine(PrintType.SUBTITLE, "", true);
+            for (int i = 1; i < 65540; i++) excel.PrintLine(PrintType.FORMATTED, "C" + i, false);
+            string sFile = Path.Combine(Path.GetTempPath(), "trexcel" + Guid.NewGuid().ToString("N") + ".xls");
+            excel.MakeExcel();
+            Assert.Equal(new[] { "MessageBoxForm:확인" }, WithDialogsClosed(() => excel.WriteExcel(sFile)));
+            using (FileStream fs = File.OpenRead(sFile))
+            {
+                HSSFWorkbook wb = new HSSFWorkbook(fs);
+                Assert.Equal("C65532", wb.GetSheetAt(0).GetRow(65534).GetCell(0).StringCellValue);
+                Assert.Equal("C65533", wb.GetSheetAt(1).GetRow(1).GetCell(0).StringCellValue);
+                Assert.Equal("C65539", wb.GetSheetAt(1).GetRow(7).GetCell(0).StringCellValue);
+            }
+        }
+
         [Fact]
         public void TrGridFuncs_SavesAndRestoresColumnLayout()
         {
