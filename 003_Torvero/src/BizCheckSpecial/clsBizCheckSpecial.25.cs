@@ -1179,8 +1179,11 @@ namespace Torvero.BizCheckSpecial
                     cGeneralChk = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
                     nChk = tr_expert_month_count(sKey);
 
-                    // dAmt1 to dAmt3 are never reset at a group boundary, and only the group's
-                    // first item is added. So the totals grow across groups.
+                    // dAmt1 to dAmt3, nCnt and the fetched list start again at each group
+                    // boundary, and only the group's first item is added.
+                    dAmt1 = dAmt2 = dAmt3 = 0.0;
+                    nCnt = 0;
+                    strChk = string.Empty;
                     if (TrFuncs.StrNCmp(sTask.sItem.cDivCd, "AH100", 5) == 0 ||
                         TrFuncs.StrNCmp(sTask.sItem.cDivCd, "AH800", 5) == 0 ||
                         TrFuncs.StrNCmp(sTask.sItem.cDivCd, "AH900", 5) == 0)
@@ -1205,8 +1208,8 @@ namespace Torvero.BizCheckSpecial
                                         if (string.Compare(strStr.Trim(), arrListDrt[i].ToString(), false) == 0)
                                         {
                                             cChk = 'Y';
-                                            // nCnt counts every matching token and is not reset
-                                            // per group. A token that appears twice counts twice.
+                                            // nCnt counts every matching token of the group. A
+                                            // token that appears twice counts twice.
                                             nCnt = nCnt + 1;
                                         }
                                     }
