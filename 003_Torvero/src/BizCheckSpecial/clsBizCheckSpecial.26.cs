@@ -735,6 +735,7 @@ namespace Torvero.BizCheckSpecial
 			int j;
 			string strKeySeqNo = "".PadRight(5);
 			char cExist = 'N';
+			bool bClauseSkip = false;
 
 			j = 0;
 			sTaskBuf = sPrmTaskArr[j];
@@ -752,15 +753,14 @@ namespace Torvero.BizCheckSpecial
 				{
 					TrFuncs.StrNCpy(ref strKeySeqNo, sTaskBuf.sItem.cSpecSeqNo, 5);
 
-					// A statement of clause class '2' ends the whole check at once, and the
-					// statements after it are not processed.
-					if(tr_Expert_ge_clause_cls(sTaskBuf.sItem.cSpecSeqNo) == '2')
-						return 0;
+					// A statement of clause class '2' is left out, and the statements after it
+					// are still processed.
+					bClauseSkip = (tr_Expert_ge_clause_cls(sTaskBuf.sItem.cSpecSeqNo) == '2');
 
 					cExist = tr_expert_sang_exists_check(sTaskBuf ,TrFuncs.MidX(sTaskBuf.cRuleNo, 1, 6) + "0001", "O", "X");
 				}
 
-				if(cExist == 'Y')
+				if(!bClauseSkip && cExist == 'Y')
 					tr_expert_jrnae_jojung_insert(sTaskBuf, TrFuncs.MidX(sTaskBuf.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
 
 				j++;
