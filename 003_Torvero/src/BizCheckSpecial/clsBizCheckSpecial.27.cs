@@ -97,6 +97,7 @@ namespace Torvero.BizCheckSpecial
             #region L
             char cExist215 = 'N';
             char cExist215n = 'N';
+            bool bClauseSkip = false;
             #endregion
             #region D#
             double sNut01 = 0;
@@ -166,10 +167,10 @@ namespace Torvero.BizCheckSpecial
                 }
                 else
                 {
-                    // A clause class of '1' ends the whole method at the first row that reaches
-                    // this check, so later rows get no message either.
-                    if (tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1')			// 조항 특정항목 제2호 instead of 식대산정 
-                        return 0;
+                    TrFuncs.StrNCpy(ref STR_JUPSUBANWHAN_WAIL_SLASH_NO, Convert.ToString(sTask.sItem.cSpecSeqNo), 5);
+                    // A statement of clause class '1' is left out, and the rows of later
+                    // statements are still checked.
+                    bClauseSkip = (tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo) == '1');			// 조항 특정항목 제2호 instead of 식대산정 
 
 
                     // The two existence checks use different rule codes and modes ('4' and '1'). A
@@ -182,9 +183,9 @@ namespace Torvero.BizCheckSpecial
                     sNut01 = tr_expert_sunhaeng_exists(sTask,  // 특정식대외급식관리료가산료
                       "0124140001", "X", "Y");
                 }
-                // On a row that skips the else branch, cExist215, cExist215n and sNut01 keep the
-                // values from an earlier row, so that row can still get the message.
-                if (cExist215 == 'Y' || cExist215n == 'Y')
+                // A later row of the same statement skips the else branch and keeps that
+                // statement's cExist215, cExist215n, sNut01 and skip flag.
+                if (!bClauseSkip && (cExist215 == 'Y' || cExist215n == 'Y'))
                 {
                     if (sNut01 == 0)
                     {
