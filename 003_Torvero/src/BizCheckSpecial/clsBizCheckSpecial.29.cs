@@ -40,20 +40,6 @@ namespace Torvero.BizCheckSpecial
             sCurTask = (sPrmTaskArr[i2]);
             sOldTask = (sPrmTaskArr[i3]);
 
-            // The admission date and the resident number come from the first s_Mynae entry whose
-            // sequence number matches the first task. If none matches, both stay empty and the age
-            // and sex are worked out from empty strings.
-            for (int i1 = 0; i1 < nSujinCnt; i1++)
-            {
-                // 일련번호 기준으로
-                if (TrFuncs.StrNCmp(sCurTask.sItem.cSpecSeqNo, s_Mynae[i1].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref strInOutday, s_Mynae[i1].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref strpatjuminno, s_Mynae[i1].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             // The first pass (sOldTask, i3) counts distinct codes (tot_cnt) and distinct
             // qualifying sequence numbers (tot_good_cnt). The second pass (sCurTask, i2) starts
             // again from index 0 to judge each item against those totals.
@@ -103,6 +89,22 @@ namespace Torvero.BizCheckSpecial
                     cHanga_Kngd_biyul       = tr_expert_sang_exists_check(sCurTask, "0320020001", "I", "X");
                     cHanga_Kndg_Bigo        = tr_expert_sang_exists_check(sCurTask, "0320020002", "I", "X");
                     cHanga_Kndg_Bigo_Eletro = tr_expert_sang_exists_check(sCurTask, "0320020003", "I", "X");
+
+                    // The admission date and the resident number come from the first s_Mynae
+                    // entry whose sequence number matches this item. If none matches, both stay
+                    // empty and the age and sex are worked out from empty strings.
+                    strInOutday = string.Empty;
+                    strpatjuminno = string.Empty;
+                    for (int i1 = 0; i1 < nSujinCnt; i1++)
+                    {
+                        // 일련번호 기준으로
+                        if (TrFuncs.StrNCmp(sCurTask.sItem.cSpecSeqNo, s_Mynae[i1].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref strInOutday, s_Mynae[i1].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref strpatjuminno, s_Mynae[i1].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     nAge  = tr_Expert_gc_get_age(strInOutday, strpatjuminno);
                     cSex = tr_Expert_gc_get_sex(strpatjuminno);
@@ -571,8 +573,10 @@ namespace Torvero.BizCheckSpecial
                         cRate = tr_expert_task_seq_count(sPrmTaskArr, i2, strSeqNoChk, "A");
                         cHind_Sunhang = 'N';
 
-                        // The last digit of the code sets the default limit (1→30, 2→15, 0→55).
-                        // The explicit E71xx codes after it override that default.
+                        // The last digit of the code sets the default limit (1→30, 2→15, 0→55),
+                        // and any other code gets 0. The explicit E71xx codes after it override
+                        // that default.
+                        grGroup = 0;
                         if (sCurTask.sItem.cDivCd[4] == '1') grGroup = 30;
                         if (sCurTask.sItem.cDivCd[4] == '2') grGroup = 15;
                         if (sCurTask.sItem.cDivCd[4] == '0') grGroup = 55;
