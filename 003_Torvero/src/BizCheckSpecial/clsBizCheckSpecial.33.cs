@@ -50,20 +50,6 @@ namespace Torvero.BizCheckSpecial
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
             pTask = sPrmTaskArr[nTaskIndex];			/* skip key item	*/
 
-            // The diagnosis start date and patient registration number are taken from the first
-            // s_Mynae entry matching the first item's specification. If none matches, both stay
-            // empty, and those values are used for every specification in the group.
-            for (i = 0; i < this.nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, this.s_Mynae[i].cSpecSeqNo, CONST_LEN_ILYUN) == 0)
-                {
-                    TrFuncs.StrNCpy(ref prmDiagFruiDt, s_Mynae[i].cDiagFrDt, CONST_LEN_DATE);
-                    TrFuncs.StrNCpy(ref prmPatJuminNo, s_Mynae[i].cPatJuminNo, CONST_LEN_JUMIN);
-
-                    break;
-                }
-            }
-
             // The loop runs at least once and keeps going while the next item's rule number still
             // equals strRuleNum. It also stops at the end of the array.
             do
@@ -83,6 +69,22 @@ namespace Torvero.BizCheckSpecial
                     fDdMqtyExecFreqSum = tr_expert_sunhaeng_exists(pTask, szRuleNo,
                         "X",
                         "T"); //T-전체
+
+                    // The diagnosis start date and patient registration number are taken from the
+                    // first s_Mynae entry matching this specification. If none matches, both stay
+                    // empty.
+                    prmDiagFruiDt = string.Empty;
+                    prmPatJuminNo = string.Empty;
+                    for (i = 0; i < this.nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, this.s_Mynae[i].cSpecSeqNo, CONST_LEN_ILYUN) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref prmDiagFruiDt, s_Mynae[i].cDiagFrDt, CONST_LEN_DATE);
+                            TrFuncs.StrNCpy(ref prmPatJuminNo, s_Mynae[i].cPatJuminNo, CONST_LEN_JUMIN);
+
+                            break;
+                        }
+                    }
 
                     nRet_Age = tr_Expert_gc_get_age(prmDiagFruiDt, prmPatJuminNo);
 
@@ -266,6 +268,8 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref szOrgSpec, pTask.sItem.cSpecSeqNo, CONST_LEN_ILYUN);
                     TrFuncs.StrNCpy(ref szOrgCodeClsf, pTask.cRuleNo, CONST_LEN_RULE);
+                    nRet_Exec = 0;
+                    strOrgCodeClsf = string.Empty;
 
                     cIsSu1 =
                         this.tr_expert_sang_exists_check(pTask, szRuleNo_Exec2,
@@ -348,8 +352,9 @@ namespace Torvero.BizCheckSpecial
 
                         for (int i3 = 0; i3 < tokenizerClsf.Length; i3++)
                         {
-                            // nRet_Exec is never reset. After one 'B' match, this message stays
-                            // suppressed for every later item in the group.
+                            // nRet_Exec is reset for each specification. After one 'B' match,
+                            // this message stays suppressed for the later items of that
+                            // specification.
                             if (tokenizerClsf[i3].IndexOf("B") > -1) { nRet_Exec = 1; break; }
                         }
                     }
@@ -548,8 +553,8 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// Records remark message "01" for each item whose specification has no surgery found. The
-        /// whole group stops at the first class-'2' specification.
+        /// Records remark message "01" for each item whose specification has no surgery found.
+        /// Class-'2' specifications are left out.
         /// </summary>
         private int tr_expert_check_0240240001(S_TASK[] sPrmTaskArr)
         {
@@ -581,15 +586,13 @@ namespace Torvero.BizCheckSpecial
 
                     cIsSu = tr_Expert_ge_clause_cls(pTask.sItem.cSpecSeqNo);
 
-                    // A class-'2' specification ends the loop, not just that specification. Items
-                    // after it in the group are not checked.
-                    if (cIsSu == '2') break;
-
                     dCountQty = tr_expert_susul_exists(szOrgSpec,
                         "");
                 }
 
-                if (dCountQty == 0)
+                // A class-'2' specification is left out. Items of later specifications are still
+                // checked.
+                if (cIsSu != '2' && dCountQty == 0)
                 {
                     this.tr_expert_jrnae_msg(pTask,
                         TrFuncs.MidX(pTask.cRuleNo, 1, 6) + CONST_STR_PREC_01,
