@@ -451,6 +451,7 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_0241520001(S_TASK[] sPrmTaskArr)
         {
             char cExistsAge = 'N';
+            bool bClauseSkip = false;
             S_TASK pSTask;
             int j;
             string sJeSpecSeqNo = "".PadRight(5);           
@@ -475,12 +476,12 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sJeSpecSeqNo, pSTask.sItem.cSpecSeqNo, 5);
                     cExistsAge = tr_expert_sang_exists_check(pSTask, string.Concat(TrFuncs.MidX(pSTask.cRuleNo, 1, 6), "0001"), "I", "X"); //"<특정상병>"
-                    // The first prescription with class '1' stops the whole check, including the
-                    // lines of later prescriptions.
-                    if ('1' == tr_Expert_ge_clause_cls(pSTask.sItem.cSpecSeqNo)) break;
+                    // A prescription with class '1' is left out, and the lines of later
+                    // prescriptions are still checked.
+                    bClauseSkip = ('1' == tr_Expert_ge_clause_cls(pSTask.sItem.cSpecSeqNo));
                 }
                 
-                if (cExistsAge != 'Y')
+                if (!bClauseSkip && cExistsAge != 'Y')
                 {
                     tr_expert_jrnae_msg(pSTask, string.Concat(TrFuncs.MidX(pSTask.cRuleNo, 1, 6), CONST_STR_PREC_01), "N", '1');
                 }
