@@ -753,9 +753,8 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// Splits behaviour on the first diagnosis date of the first task's statement, found in
-        /// s_Mynae before the walk. That date is not refreshed when later tasks belong to other
-        /// statements.
+        /// Splits behaviour on the first diagnosis date of each task's statement, found in s_Mynae
+        /// when the statement starts.
         /// </summary>
         private int tr_expert_check_0241980001(S_TASK[] sPrmTaskArr)
         {
@@ -776,22 +775,24 @@ namespace Torvero.BizCheckSpecial
                 }
                 nIdx = 0;
                 sTask = sPrmTaskArr[nIdx];
-                // If no s_Mynae entry matches, cDiagFrDt stays empty. It then compares below
-                // "20101101" and the earlier-date branch applies.
-                for (int i = 0; i < this.nSujinCnt; i++)
-                {
-                    if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, this.s_Mynae[i].cSpecSeqNo, 5) == 0)
-                    {
-                        TrFuncs.StrNCpy(ref cDiagFrDt, this.s_Mynae[i].cDiagFrDt, 8);
-                        TrFuncs.StrNCpy(ref cPatJuminNo, this.s_Mynae[i].cPatJuminNo, 13);
-                        break;
-                    }
-                }
                 do
                 {
                     if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeq, 5) != 0)
                     {
                         TrFuncs.StrNCpy(ref strPrevSpecSeq, sTask.sItem.cSpecSeqNo, 5);
+                        // If no s_Mynae entry matches, cDiagFrDt stays empty. It then compares
+                        // below "20101101" and the earlier-date branch applies.
+                        cDiagFrDt = string.Empty;
+                        cPatJuminNo = string.Empty;
+                        for (int i = 0; i < this.nSujinCnt; i++)
+                        {
+                            if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, this.s_Mynae[i].cSpecSeqNo, 5) == 0)
+                            {
+                                TrFuncs.StrNCpy(ref cDiagFrDt, this.s_Mynae[i].cDiagFrDt, 8);
+                                TrFuncs.StrNCpy(ref cPatJuminNo, this.s_Mynae[i].cPatJuminNo, 13);
+                                break;
+                            }
+                        }
                         cSang1 = this.tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                         cSang2 = this.tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "I", "X");
                         fSunhaeng = this.tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");
