@@ -663,6 +663,7 @@ namespace Torvero.BizCheckSpecial
         {
             char YN_CheckSangbyeong = 'N';
             char YN_Clause_Check = 'N';
+            bool bClauseSkip = false;
             S_TASK v_Check_Task;
             int i, j;
             string strOld_g_item_spec_no = "".PadRight(5);
@@ -694,16 +695,13 @@ namespace Torvero.BizCheckSpecial
                     //처방기재내역 중에 해당하는 상병코드가 있는지 검사
                     YN_CheckSangbyeong = tr_expert_sang_exists_check(v_Check_Task, YN_V001, "I", "X");
                     YN_Clause_Check = tr_Expert_ge_clause_cls(v_Check_Task.sItem.cSpecSeqNo);
-                    // Clause '1' with no department 14 or 15 found from position j stops the whole
-                    // rule, not just this prescription. Later items are left unchecked.
-                    if ((YN_Clause_Check == '1') && (tr_expert_existkwamok_kwamokcnt(sPrmTaskArr,
-                                                                   j, "14|15", "X", "A") == 0))
-                    {
-                        break;
-                    }
+                    // Clause '1' with no department 14 or 15 found from position j leaves out
+                    // this prescription. Later items are still checked.
+                    bClauseSkip = (YN_Clause_Check == '1') && (tr_expert_existkwamok_kwamokcnt(sPrmTaskArr,
+                                                                   j, "14|15", "X", "A") == 0);
                 }
                 // Only division code C4601 is checked for the required diagnosis.
-                if (TrFuncs.StrNCmp(v_Check_Task.sItem.cDivCd, "C4601", 5) == 0)
+                if (!bClauseSkip && TrFuncs.StrNCmp(v_Check_Task.sItem.cDivCd, "C4601", 5) == 0)
                 {
                     if (YN_CheckSangbyeong != 'Y')
                         tr_expert_jrnae_msg(
