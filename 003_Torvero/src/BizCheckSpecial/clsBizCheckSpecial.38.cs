@@ -25,6 +25,7 @@ namespace Torvero.BizCheckSpecial
             string sTempCode = "".PadRight(5);
 
             int nSangReceCnt = 0;
+            bool bClauseSkip = false;
 
             if (strRule_Exam_OK == "N")
             {
@@ -53,11 +54,12 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sTempCode, sTaskTemp.sItem.cSpecSeqNo, 5);
 
-                    // A prescription of clause class '1' ends the whole scan, not just this group,
-                    // so later groups are not checked either.
+                    // A prescription of clause class '1' is skipped, not the whole scan, so later
+                    // groups are still checked.
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(sTaskTemp.sItem.cSpecSeqNo) == '1') //층별-본청 처방인경우 체크제외
                     {
-                        break;
+                        bClauseSkip = true;
                     }
 
                     //상병이 맞는지 체크
@@ -103,7 +105,7 @@ namespace Torvero.BizCheckSpecial
                     }
 
                     //상병이 맞는지 체크
-                    if (cDsbjtJumsaYn == 'N')
+                    if (!bClauseSkip && cDsbjtJumsaYn == 'N')
                     {
                         return 0;
                     }
@@ -114,8 +116,8 @@ namespace Torvero.BizCheckSpecial
 
                 // Two triggers: a lone matching diagnosis on any item other than C3711, or a C3711
                 // item under a matching diagnosis when the diagnosis-exists check found nothing.
-                if (((cDsbjtDentalYn == 'Y') && (TrFuncs.StrNCmp(sTaskTemp.sItem.cDivCd, "C3711", 5) != 0)) || //C3711이 아닌경우
-                    ((cFindJaeryo == 'N') && (cHira_Code == 'Y') && (TrFuncs.StrNCmp(sTaskTemp.sItem.cDivCd, "C3711", 5) == 0)))//약재품이 아니면서, Z32,Z33,Z34인경우
+                if (!bClauseSkip && (((cDsbjtDentalYn == 'Y') && (TrFuncs.StrNCmp(sTaskTemp.sItem.cDivCd, "C3711", 5) != 0)) || //C3711이 아닌경우
+                    ((cFindJaeryo == 'N') && (cHira_Code == 'Y') && (TrFuncs.StrNCmp(sTaskTemp.sItem.cDivCd, "C3711", 5) == 0))))//약재품이 아니면서, Z32,Z33,Z34인경우
                 {
                     if (tr_expert_sunhaeng_exists(sTaskTemp, "0242660001", "X", "G") == 0.0)
                     {
@@ -796,6 +798,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, sTempCode, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sTempCode, sTaskTemp.sItem.cSpecSeqNo, 5);
+                    dAllTotal = 0.0;
                     dMaTotal = tr_expert_sunhaeng_exists(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "X", "T");
                 }
 
@@ -812,8 +815,8 @@ namespace Torvero.BizCheckSpecial
                 }
                 else
                 {
-                    // dAllTotal is not reset per prescription, so the limit of 2 counts quantities
-                    // from all earlier groups.
+                    // dAllTotal is reset per prescription, so the limit of 2 counts quantities of
+                    // this group only.
                     dAllTotal += sTaskTemp.sItem.fDdMqtyExecFreq * sTaskTemp.sItem.lMdcnExecFreq;
                 }
 
@@ -948,8 +951,8 @@ namespace Torvero.BizCheckSpecial
                 //처방전순번이 맞는지 판단
                 if (TrFuncs.StrNCmp(sTaskTemp.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, sTempCode, 5) != 0)
                 {
-                    // lDivSeqno is never cleared, so codes from earlier prescriptions are checked
-                    // again at every later group close and may be flagged more than once.
+                    // lDivSeqno is cleared when each group opens, so only this prescription's codes
+                    // are checked at its close.
                     foreach (string key in lDivSeqno.Keys)
                     {
                         sTaskArr = (List<S_TASK>)lDivSeqno[key];
@@ -1003,6 +1006,8 @@ namespace Torvero.BizCheckSpecial
                     }
 
                     TrFuncs.StrNCpy(ref sTempCode, sTaskTemp.sItem.cSpecSeqNo, 5);
+                    sDivCd.Clear();
+                    lDivSeqno.Clear();
 
                     //스캐일링이 있는지 체크
                     cFlag = 'N';
@@ -1169,9 +1174,9 @@ namespace Torvero.BizCheckSpecial
                         case "E7730310":
                             sOCT = TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0005";
                             break;
-                        // An unlisted code leaves sOCT as it was, so the lookup reuses the
-                        // previous code, or an empty string at first.
+                        // An unlisted code gets an empty string, as at first.
                         default:
+                            sOCT = "";
                             break;
                     }
                     dIntTotal = tr_expert_sunhaeng_exists(sTaskTemp, sOCT, "X", "Y");
