@@ -254,6 +254,7 @@ namespace Torvero.BizCheckSpecial
                         break;
 
                     iSunhaengCnt = 0;
+                    TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     nSaveSeqNo = nTaskCnt;
 
                     // The first disease lookup's result is discarded. Only the "O" lookup decides
@@ -288,6 +289,7 @@ namespace Torvero.BizCheckSpecial
         int tr_expert_check_0243180001(S_TASK[] sPrmTaskArr)
         {
             char cSetCheck = 'N';
+            bool bClauseSkip = false;
             S_TASK sTaskArr;
             int nRow, nTaskCnt;
             string sSpecSeqNo = "".PadRight(5);
@@ -314,15 +316,16 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sRuleNo, sTaskArr.cRuleNo, 10);
 
-                    // The whole check stops at the first statement whose class is not '1'.
-                    // Statements sorted after it are never examined.
+                    // A statement whose class is not '1' is skipped. Statements sorted after it
+                    // are still examined.
+                    bClauseSkip = false;
                     if (this.tr_Expert_ge_clause_cls(sTaskArr.sItem.cSpecSeqNo) != '1')
-                        return 0;
+                        bClauseSkip = true;
 
                     cSetCheck = this.tr_expert_sang_exists_check(sTaskArr, TrFuncs.MidX(sTaskArr.cRuleNo, 1, 6) + "0001", "B", "X", '1');
                 }
 
-                if (cSetCheck == 'Y')
+                if (!bClauseSkip && cSetCheck == 'Y')
                 {
                     this.tr_expert_jrnae_jojung_insert(sTaskArr, TrFuncs.MidX(sTaskArr.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -349,6 +352,7 @@ namespace Torvero.BizCheckSpecial
         {
             char cSetCheck = 'N';
             char cSetCheck2 = 'N';
+            bool bClauseSkip = false;
             S_TASK sTaskArr;
             int nTaskCnt;
             int nRow;
@@ -374,10 +378,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sRuleNo, sTaskArr.cRuleNo, 10);
 
-                    // This is the opposite of the previous check: the first statement of class '1'
-                    // ends the whole check.
+                    // This is the opposite of the previous check: a statement of class '1' is
+                    // skipped.
+                    bClauseSkip = false;
                     if (this.tr_Expert_ge_clause_cls(sTaskArr.sItem.cSpecSeqNo) == '1')
-                        return 0;
+                        bClauseSkip = true;
 
                     cSetCheck = this.tr_expert_sang_exists_check(sTaskArr, TrFuncs.MidX(sTaskArr.cRuleNo, 1, 6) + "0001", "I", "X");
                     cSetCheck2 = this.tr_expert_sang_exists_check(sTaskArr, TrFuncs.MidX(sTaskArr.cRuleNo, 1, 6) + "0001", "B", "X");
@@ -388,7 +393,7 @@ namespace Torvero.BizCheckSpecial
 
                 // The row is flagged only when the "B" disease set matches, the "I" set does not,
                 // and there is no linked drug.
-                if (cSetCheck != 'Y' && cSetCheck2 == 'Y' && iSunhaengCnt == 0)
+                if (!bClauseSkip && cSetCheck != 'Y' && cSetCheck2 == 'Y' && iSunhaengCnt == 0)
                 {
                     this.tr_expert_jrnae_jojung_insert(sTaskArr, TrFuncs.MidX(sTaskArr.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -414,6 +419,7 @@ namespace Torvero.BizCheckSpecial
         int tr_expert_check_0243270001(S_TASK[] sPrmTaskArr)
         {
             char cSetCheck = 'N';
+            bool bClauseSkip = false;
             S_TASK sTaskArr;
             int nTaskCnt;
             double iSunhaengCnt = 0;
@@ -438,10 +444,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sRuleNo, sTaskArr.cRuleNo, 10);
 
-                    // Here a class-'1' statement also ends the loop, so the rows after it go
-                    // unchecked.
+                    // Here a class-'1' statement is also skipped, while the rows after it are
+                    // still checked.
+                    bClauseSkip = false;
                     if ('1' == this.tr_Expert_ge_clause_cls(sTaskArr.sItem.cSpecSeqNo))
-                        break;
+                        bClauseSkip = true;
 
                     // The last two characters of the trimmed rule number choose which disease set
                     // is used. Example: a rule ending in "01" looks up set xxxxxx0001.
@@ -451,11 +458,11 @@ namespace Torvero.BizCheckSpecial
 
                 // A missing accepted disease is the error. A linked drug present on an accepted
                 // disease is only the "02" code.
-                if (cSetCheck != 'Y')
+                if (!bClauseSkip && cSetCheck != 'Y')
                 {
                     this.tr_expert_jrnae_jojung_insert(sTaskArr, TrFuncs.MidX(sTaskArr.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
-                else if (iSunhaengCnt > 0)
+                else if (!bClauseSkip && iSunhaengCnt > 0)
                 {
                     this.tr_expert_jrnae_jojung_insert(sTaskArr, TrFuncs.MidX(sTaskArr.cRuleNo, 1, 6) + "02", "B", "X");
                 }
@@ -577,6 +584,8 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sRuleNo, sTaskArr.cRuleNo, 10);
 
+                    sDiagFrDt = string.Empty;
+                    sJuminNo = string.Empty;
                     for (int j = 0; j < nSujinCnt; j++)
                     {
                         if (TrFuncs.StrNCmp(sTaskArr.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
