@@ -542,22 +542,25 @@ namespace Torvero.BizCheckSpecial
 			ctskidx = 0;
 			sSCT = sPrmTaskArr[ctskidx];
 
-			for(int a = 0;a < this.nSujinCnt;a++)
-			{
-				if(TrFunction.StrNCmp(sSCT.sItem.cSpecSeqNo, s_Mynae[a].cSpecSeqNo, 5) == 0)
-				{
-					TrFunction.StrNCpy(ref strTmpNum, s_Mynae[a].cDiagFrDt, 8);
-					TrFunction.StrNCpy(ref strJuminNo, s_Mynae[a].cPatJuminNo, 13);
-					break;
-				}
-			}
-
 			do
 			{
 				if(TrFunction.StrNCmp(sSCT.sItem.cSpecSeqNo, strKeepcls, 5) != 0 || TrFunction.StrNCmp(sSCT.cRuleNo, strKeepExec, 10) != 0)
 				{
 					TrFunction.StrNCpy(ref strKeepcls, sSCT.sItem.cSpecSeqNo, 5);
 					TrFunction.StrNCpy(ref strKeepExec, sSCT.cRuleNo, 10);
+					// The date and resident number come from this case's s_Mynae entry. If none
+					// matches, both stay empty.
+					strTmpNum = string.Empty;
+					strJuminNo = string.Empty;
+					for(int a = 0;a < this.nSujinCnt;a++)
+					{
+						if(TrFunction.StrNCmp(sSCT.sItem.cSpecSeqNo, s_Mynae[a].cSpecSeqNo, 5) == 0)
+						{
+							TrFunction.StrNCpy(ref strTmpNum, s_Mynae[a].cDiagFrDt, 8);
+							TrFunction.StrNCpy(ref strJuminNo, s_Mynae[a].cPatJuminNo, 13);
+							break;
+						}
+					}
 					TrFunction.StrNCpy(ref strExp06, this.strRuleNum, 10);
 					TrFunction.StrNCpy(ref strExp07, "0704020006", 10);
 					cyn = tr_expert_sang_exists_check(sSCT, strExp06, "B", "X");		//검색자료 Key 로 마스터 조회 및 취소자 조회
