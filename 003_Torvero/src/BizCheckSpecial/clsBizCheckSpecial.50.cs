@@ -576,6 +576,7 @@ namespace Torvero.BizCheckSpecial
 			char cSangCheck3;
 			char cJorm = 'N';
 			char cPreprocess;
+			bool bClauseSkip = false;
 			string strPrntRemark;
 			S_TASK sWTask;
 
@@ -662,10 +663,12 @@ namespace Torvero.BizCheckSpecial
 				{
 					TrFuncs.StrNCpy(ref strOldSeqNo, sCompTask.sItem.cSpecSeqNo, 5);
 
-					// The clause test reads the current row of the specification.
+					// The clause test reads the current row of the specification. A specification
+					// of class '1' is skipped, and later ones are still checked.
+					bClauseSkip = false;
 					if (tr_Expert_ge_clause_cls(sCompTask.sItem.cSpecSeqNo) == '1')
 					{
-						break;
+						bClauseSkip = true;
 					}
 
 					cSangCheck = tr_expert_sang_exists_check(sCompTask, strSunhCd01, "I", "X");
@@ -677,7 +680,10 @@ namespace Torvero.BizCheckSpecial
 				}
 
 				// The sum adds the current row's frequency.
-				iExecQtySum += (int)sCompTask.sItem.lMdcnExecFreq;
+				if (!bClauseSkip)
+				{
+					iExecQtySum += (int)sCompTask.sItem.lMdcnExecFreq;
+				}
 
 				if (cJorm != 'Y')
 				{
@@ -701,7 +707,7 @@ namespace Torvero.BizCheckSpecial
 				// Conditions are tried in priority order: the second lookup, then the third, then
 				// the first; with none of them and no preprocessing a review message is recorded
 				// instead.
-				if (cSangCheck2 == 'Y')
+				if (!bClauseSkip && cSangCheck2 == 'Y')
 				{
 					if (cClauseCls != 'Y')
 					{
@@ -709,7 +715,7 @@ namespace Torvero.BizCheckSpecial
 					}
 					if (iExecQtySum > iSunCnt) tr_expert_jrnae_jojung_insert(sCompTask, strRtnNo10, "B", "X");
 				}
-				else
+				else if (!bClauseSkip)
 				{
 					if (cSangCheck3 == 'Y')
 					{
