@@ -230,6 +230,7 @@ namespace Torvero.BizCheckSpecial
             {
                 if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
                 {
+                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
                     num7 = 0;
                     ch = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
                     num5 = this.tr_Expert_ge_inoutday(s_task.sItem.cSpecSeqNo);
@@ -351,7 +352,7 @@ namespace Torvero.BizCheckSpecial
                     }
                     TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
                     num5 = num4;
-                    num10 = num9 = num8 = num7 = 0.0;
+                    num14 = num13 = num10 = num9 = num8 = num7 = 0.0;
                     ch = this.tr_expert_sang_exists_check(s_task, str9, "I", "X");
                     ch2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
                     num2 = this.tr_Expert_ge_inoutday(str);
@@ -383,10 +384,10 @@ namespace Torvero.BizCheckSpecial
                 {
                     this.tr_expert_jrnae_jojung_insert(s_task, str2, "B", "N");
                 }
-                // num14 and num13 are never reset between stays, so the 15 and 7 thresholds apply
-                // to the running total over every stay of this rule. A total above 15 records an
-                // adjustment. A total above 7 only sends a message. For example, totals of 6 then
-                // 9 give no action, then a message.
+                // num14 and num13 are reset for each stay, so the 15 and 7 thresholds apply to
+                // the running total of this stay. A total above 15 records an adjustment. A total
+                // above 7 only sends a message. For example, totals of 6 then 9 give no action,
+                // then a message.
                 if ((s_task.sItem.fDdMqtyExecFreq * s_task.sItem.lMdcnExecFreq) > 0.0)
                 {
                     num14 += s_task.sItem.fDdMqtyExecFreq * s_task.sItem.lMdcnExecFreq;
