@@ -34,20 +34,6 @@ namespace Torvero.BizCheckSpecial
 			S_TASK task2 = sPrmTaskArr[wi];
 
 
-			for(int cSunjinIdx = 0; cSunjinIdx < nSujinCnt; cSunjinIdx++)
-			{
-				// Diagnosis date and patient id come only from the first task's specimen, so age
-				// is computed from one patient for the whole run; if no match is found both stay
-				// empty.
-				if(TrFuncs.StrNCmp(Task.sItem.cSpecSeqNo, s_Mynae[cSunjinIdx].cSpecSeqNo, 5) == 0)
-				{
-					TrFuncs.StrNCpy(ref strDiagFr, s_Mynae[cSunjinIdx].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref strPatJumin, s_Mynae[cSunjinIdx].cPatJuminNo, 13);    
-					break;
-				}
-
-			}
-			
 			do 
 			{
 				// Notice, history, facility class and age lookups run once per specimen number;
@@ -62,6 +48,20 @@ namespace Torvero.BizCheckSpecial
 					d_nTotDay         =  tr_expert_sunhaeng_exists(Task, "0925020001", "X", "Y");
 					d_nChkDay         =  tr_expert_sunhaeng_exists(Task, "0925020002", "X", "Y");
 					cProfCheck        =  tr_Expert_ge_clause_cls(Task.sItem.cSpecSeqNo);
+
+					// Diagnosis date and patient id come from this specimen; if no match is found
+					// both stay empty.
+					strDiagFr = string.Empty;
+					strPatJumin = string.Empty;
+					for(int cSunjinIdx = 0; cSunjinIdx < nSujinCnt; cSunjinIdx++)
+					{
+						if(TrFuncs.StrNCmp(Task.sItem.cSpecSeqNo, s_Mynae[cSunjinIdx].cSpecSeqNo, 5) == 0)
+						{
+							TrFuncs.StrNCpy(ref strDiagFr, s_Mynae[cSunjinIdx].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref strPatJumin, s_Mynae[cSunjinIdx].cPatJuminNo, 13);
+							break;
+						}
+					}
 
 					nMAge             =  tr_Expert_gc_get_age(strDiagFr, strPatJumin);         // 나이
 				}
@@ -258,21 +258,23 @@ namespace Torvero.BizCheckSpecial
 				cWeekArr[i] = "";
 			}
 
-			for(int cSunjinIdx = 0; cSunjinIdx < nSujinCnt; cSunjinIdx++)
-			{
-				if(TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, s_Mynae[cSunjinIdx].cSpecSeqNo, 5) == 0)
-				{
-					TrFuncs.StrNCpy(ref strDiagFr, s_Mynae[cSunjinIdx].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref strPatJumin, s_Mynae[cSunjinIdx].cPatJuminNo, 13);    
-					break;
-				}
-
-			}
-			
 			do
 			{
 				if(TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, cUpDate, 5) != 0) {
 					TrFuncs.StrNCpy(ref cUpDate, task.sItem.cSpecSeqNo, 5);
+					// Diagnosis date and patient id come from this specimen; if no match is found
+					// both stay empty.
+					strDiagFr = string.Empty;
+					strPatJumin = string.Empty;
+					for(int cSunjinIdx = 0; cSunjinIdx < nSujinCnt; cSunjinIdx++)
+					{
+						if(TrFuncs.StrNCmp(task.sItem.cSpecSeqNo, s_Mynae[cSunjinIdx].cSpecSeqNo, 5) == 0)
+						{
+							TrFuncs.StrNCpy(ref strDiagFr, s_Mynae[cSunjinIdx].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref strPatJumin, s_Mynae[cSunjinIdx].cPatJuminNo, 13);
+							break;
+						}
+					}
 					cIsMale      = tr_Expert_gc_get_sex(strPatJumin);
 					// Each new specimen number is appended to cWeekArr and the count passed in
 					// slot 0, so the week limit grows with the number of distinct specimens seen.
