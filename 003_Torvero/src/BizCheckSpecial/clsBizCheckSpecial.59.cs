@@ -184,8 +184,8 @@ ExamSaveEscape:
      	    S_TASK         sTaskPre;
 	        int            n;
 
-	        // d_cc is never reset between statements, so the limit applies to the running total
-	        // across all rows of the rule.
+	        // d_cc is reset for each statement, so the limit applies to the running total of
+	        // that statement's rows.
 	        double         d_cc=0;   /*용량합계*/
 
 	        string         gstr_spec_seqno = "".PadRight(5);
@@ -204,6 +204,7 @@ ExamSaveEscape:
 		        if ( TrFuncs.StrNCmp(sTaskPre.sItem.cSpecSeqNo, gstr_spec_seqno, 5) != 0 ) 
                 {
 			        TrFuncs.StrNCpy( ref gstr_spec_seqno, sTaskPre.sItem.cSpecSeqNo, 5);
+			        d_cc = 0;
 			        // Only looked up when the statement changes, so every row of the same
 			        // statement reuses the result.
 			        heart_yn = tr_expert_sang_exists_check(sTaskPre, TrFuncs.MidX(sTaskPre.cRuleNo,1,6)+"0001", "I", "X");
@@ -400,9 +401,9 @@ ExamSaveEscape:
 		        if ( TrFuncs.StrNCmp(sTaskPre.sItem.cSpecSeqNo, gstr_spec_seqno, 5) != 0 || 
                      TrFuncs.StrNCmp(sTaskPre.cRuleNo, gstr_rule_num, 10) != 0 ) {
 			        TrFuncs.StrNCpy( ref gstr_spec_seqno, sTaskPre.sItem.cSpecSeqNo, 5);
-			        // Only the statement number is copied here, never gstr_rule_num. Because that
-			        // value never changes, the condition above is true for every row, so the class
-			        // is looked up again each time.
+			        TrFuncs.StrNCpy( ref gstr_rule_num, sTaskPre.cRuleNo, 10);
+			        // The statement and rule numbers are both copied here, so the class is looked
+			        // up once per statement and rule.
 			        ge_yn = tr_Expert_ge_clause_cls(sTaskPre.sItem.cSpecSeqNo);
 		        }
 		        
