@@ -287,8 +287,9 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cOldSpecSeqNo, ioSvTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cOldRuleNo, ioSvTask.cRuleNo, 10);
 
-                    // Only TotalCnt restarts per group. RoundCnt keeps growing for the whole call.
+                    // TotalCnt and RoundCnt restart per group.
                     TotalCnt = 0;
+                    RoundCnt = 0;
                 }
 
                 if (ioSvTask.sItem.cDivCd.Trim().Length == 5)
@@ -511,23 +512,6 @@ namespace Torvero.BizCheckSpecial
 
             #endregion
 
-            #region - 환자 생년월일 가져오기
-
-            // The birth date and ID are taken once, from the visit of the first task. Later visits
-            // in the same call reuse them. If no visit matches, both stay empty.
-            for (int t = 0; t < nSujinCnt; t++)
-            {
-                if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, s_Mynae[t].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cPatBirthDay, s_Mynae[t].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[t].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
-
-            #endregion
-
             do
             {
                 if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, cOldSpecSeqNo, 5) != 0)
@@ -543,6 +527,21 @@ namespace Torvero.BizCheckSpecial
                     nPara[0] = Cnt;
                     nPara[1] = 2;
                     F10 = tr_expert_week_chk(cHangPrec, nPara);
+
+                    // The birth date and ID are taken from this visit. If no visit matches, both
+                    // stay empty.
+                    cPatBirthDay = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (int t = 0; t < nSujinCnt; t++)
+                    {
+                        if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, s_Mynae[t].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cPatBirthDay, s_Mynae[t].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[t].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
+
                     nWon_Code = tr_Expert_gc_get_age(cPatBirthDay, cPatJuminNo);
 
                     cYNNN = tr_expert_sang_exists_check(ioSvTask, TrFuncs.MidX(ioSvTask.cRuleNo, 1, 6) + "0001", "I", "X");
@@ -620,24 +619,24 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             ioSvTask = sPrmTaskArr[i];
 
-            // The birth data comes from the first task's visit only and is reused for every later
-            // visit.
-            for (int t = 0; t < nSujinCnt; t++)
-            {
-                if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, s_Mynae[t].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cPatBirthDay, s_Mynae[t].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[t].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, cOldSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref cOldSpecSeqNo, ioSvTask.sItem.cSpecSeqNo, 5);
 
+                    // The birth data comes from this visit; if no visit matches, both stay empty.
+                    cPatBirthDay = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (int t = 0; t < nSujinCnt; t++)
+                    {
+                        if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, s_Mynae[t].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cPatBirthDay, s_Mynae[t].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[t].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     age = tr_Expert_gc_get_age(cPatBirthDay, cPatJuminNo);
                     // The result of this lookup is discarded, so it has no effect on the flags.
                     tr_expert_sunhaeng_exists(ioSvTask, TrFuncs.MidX(ioSvTask.cRuleNo, 1, 6) + "0001", "X", "Y");
@@ -793,26 +792,25 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             ioSvTask = sPrmTaskArr[i];
 
-            // The registration date and ID come from the first task's visit and apply to all
-            // visits in this call.
-            for (int t = 0; t < nSujinCnt; t++)
-            {
-                if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, s_Mynae[t].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cRegDt, s_Mynae[t].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[t].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
-
-
             do
             {
                 if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, cOldSpecSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref cOldSpecSeqNo, ioSvTask.sItem.cSpecSeqNo, 5);
 
+                    // The registration date and ID come from this visit; if no visit matches, both
+                    // stay empty.
+                    cRegDt = string.Empty;
+                    cPatJuminNo = string.Empty;
+                    for (int t = 0; t < nSujinCnt; t++)
+                    {
+                        if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, s_Mynae[t].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cRegDt, s_Mynae[t].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[t].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     age = tr_Expert_gc_get_age(cRegDt, cPatJuminNo);
 
                     // These lines fold the age into 1 when it passes a date-dependent limit.
@@ -1020,6 +1018,7 @@ namespace Torvero.BizCheckSpecial
 
                     cYNNN = tr_expert_sang_exists_check(ioSvTask, TrFuncs.MidX(ioSvTask.cRuleNo, 1, 6) + "0001", "I", "X", '0');
                     cFromEndDt = tr_Expert_ge_get_from_end_date(ioSvTask.sItem);
+                    dLenTmp1 = 0.0;
                 }
 
                 // The quantity is rounded by RoundTrunc when any of the four special records is
@@ -1031,8 +1030,8 @@ namespace Torvero.BizCheckSpecial
                     && tr_expert_special_fetch(ioSvTask, "JS008", 'L', ref cFetchData) != 'Y'
                     && (ioSvTask.sItem.cDivTypeCd != "1" || (TrPublic.loginInfo.iUseGubun != 3 && ioSvTask.sItem.cDivTypeCd == "1")))
                 {
-                    // dLenTmp1 is never reset, so the total runs across every visit and rule group
-                    // in this call.
+                    // dLenTmp1 is reset for each visit and rule group, so the total runs within one
+                    // group.
                     dLenTmp1 += ioSvTask.sItem.fDdMqtyExecFreq * ioSvTask.sItem.lMdcnExecFreq;
                 }
                 else
