@@ -268,6 +268,7 @@ namespace Torvero.BizCheckSpecial
                     || (TrFuncs.StrNCmp(sTask.cRuleNo, cCurRule, 10) != 0))
                 {
                     TrFuncs.StrNCpy(ref cPreSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cCurRule, sTask.cRuleNo, 10);
                     dCnt = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");
                     dCnt1 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "X", "Y");
                 }
@@ -335,6 +336,8 @@ namespace Torvero.BizCheckSpecial
                 {
 
                     TrFuncs.StrNCpy(ref cPreSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cCurRule, sTask.cRuleNo, 10);
+                    dCurCnt = 0d;
                     // The from/end date is read once per group and compared below as an
                     // eight-character string, which orders correctly only for yyyyMMdd values.
                     cFromEndDt = tr_Expert_ge_get_from_end_date(sTask.sItem);
@@ -356,9 +359,8 @@ namespace Torvero.BizCheckSpecial
                     // limit of 2 applies and the limit of 1 is never reached.
                     if (cFlagVitd2 == 'Y')
                     {
-                        // Like the other running totals here, dCurCnt is not reset between
-                        // statements, so earlier statements count toward later ones in the same
-                        // call.
+                        // dCurCnt is reset at each new statement and rule, so only that
+                        // statement's quantities count.
                         if (dCurCnt > 2d)
                         {
                             /// 180일 초과
@@ -576,9 +578,9 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref cPreSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cCurRule, sTask.cRuleNo, 10);
-                    // Unlike the other quantity rules, this one resets the total at each new
-                    // statement, so the limit of 1 applies per statement and rule; e.g. 0.6 x 1
-                    // then 0.5 x 1 reaches 1.1 and flags the second item.
+                    // The total is reset at each new statement, so the limit of 1 applies per
+                    // statement and rule; e.g. 0.6 x 1 then 0.5 x 1 reaches 1.1 and flags the
+                    // second item.
                     dCurCnt = 0d;
                 }
 
