@@ -145,19 +145,6 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             mTASK = sPrmTaskArr[i];
 
-            // Diagnosis start date and resident number are taken once from the first item's
-            // patient; later patients in the array reuse these values, so age is only correct for
-            // that first patient.
-            for (int n1 = 0; n1 < this.nSujinCnt; n1++)
-            {
-                if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, this.s_Mynae[n1].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref mfromDt, this.s_Mynae[n1].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref mpat_jumin_no, this.s_Mynae[n1].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             while (true)
             {
                 // The group key here is spec seq number alone, so a change of rule number within
@@ -167,6 +154,20 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref CONST_SPEC_SEQ_NO, mTASK.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref CONST_RULE_NO, mTASK.sItem.cDivCd, 9);
                     mCODE = TrFuncs.RMidX(mTASK.cRuleNo.Trim(), 1, 2);
+                    dicResult.Clear();
+                    // Diagnosis start date and resident number are taken from this patient; with no
+                    // match both stay empty.
+                    mfromDt = string.Empty;
+                    mpat_jumin_no = string.Empty;
+                    for (int n1 = 0; n1 < this.nSujinCnt; n1++)
+                    {
+                        if (TrFuncs.StrNCmp(mTASK.sItem.cSpecSeqNo, this.s_Mynae[n1].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref mfromDt, this.s_Mynae[n1].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref mpat_jumin_no, this.s_Mynae[n1].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     // Age under 8 selects the child table below, 8 and over the adult table.
                     mAge = tr_Expert_gc_get_age(mfromDt, mpat_jumin_no);
 
@@ -520,8 +521,8 @@ namespace Torvero.BizCheckSpecial
             //일일투여량 + 투여일수 >= 투약량(200709)
             S_TASK mTASK = new S_TASK();
             int i;
-            // mDD_MQTY is never reset between patients, so a total above 1 from one patient keeps
-            // reducing every following item under this rule.
+            // mDD_MQTY is reset for each patient, so only that patient's items count toward the
+            // limit of 1.
             double mSUNHAENG_CNT = 0, mDD_MQTY = 0;
             string CONST_CC = "".PadRight(5), CONST_DD = "".PadRight(10);
 
@@ -544,6 +545,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref CONST_DD, mTASK.cRuleNo, 10);
                     mSUNHAENG_CNT = tr_expert_sunhaeng_exists(mTASK, this.strRuleNum, "X", "T");
+                    mDD_MQTY = 0;
                 }
 
                 if (mTASK.sItem.fDdMqtyExecFreq * mTASK.sItem.lMdcnExecFreq > 0)
@@ -640,6 +642,7 @@ namespace Torvero.BizCheckSpecial
             S_TASK mTASK;
             int i;
             double mSUNHAENGSUM = 0;
+            bool bClauseSkip = false;
 
             for (n = 0; n < 31; n++) { mNWEEK[n] = 0; mPRM_ARR[n] = 0; mPRM_ARR1[n] = ""; }
 
@@ -662,7 +665,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     // i > 0 skips the flush on the very first item, when no group has been
                     // collected yet.
-                    if (i > 0 && mSUNHAENGSUM > mFIRSTIN)
+                    if (i > 0 && !bClauseSkip && mSUNHAENGSUM > mFIRSTIN)
                     {
                         // e.g. 10 inpatient days give 2 weeks and a cap of 8; a sum of 9 at age 3
                         // or more without the age condition reduces every item of the patient.
@@ -675,10 +678,9 @@ namespace Torvero.BizCheckSpecial
                     if (TrFuncs.StrNCmp(mTASK.cRuleNo, this.strRuleNum, 10) != 0)
                         break;
 
-                    // A patient clause of '1' ends the whole check, leaving all remaining patients
-                    // unchecked.
-                    if (tr_Expert_ge_clause_cls(mTASK.sItem.cSpecSeqNo) == '1')
-                        return 0;
+                    // A patient clause of '1' is skipped; the remaining patients are still
+                    // checked.
+                    bClauseSkip = tr_Expert_ge_clause_cls(mTASK.sItem.cSpecSeqNo) == '1';
 
                     mSUNHAENGSUM = mWDAY_MAX = mWDAY = 0;
                     TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
@@ -700,7 +702,7 @@ namespace Torvero.BizCheckSpecial
                 if (mTASK.sItem.fDdMqtyExecFreq * mTASK.sItem.lMdcnExecFreq > 0)
                     mSUNHAENGSUM = mSUNHAENGSUM + mTASK.sItem.fDdMqtyExecFreq * mTASK.sItem.lMdcnExecFreq;
 
-                if (mAGEOK == 'Y' || mAGE < 3)
+                if (!bClauseSkip && (mAGEOK == 'Y' || mAGE < 3))
                 {
                     if (mTASK.sItem.fDdMqtyExecFreq * mTASK.sItem.lMdcnExecFreq > 1)
                         tr_expert_jrnae_jojung_insert(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("04"), "B", "X");
@@ -835,8 +837,8 @@ namespace Torvero.BizCheckSpecial
         }
         
         /// <summary>
-        /// Adds every item's execution count into a total that is never reset and never stops at a
-        /// rule change, so it spans all items in the array.
+        /// Adds every item's execution count into a total that is reset per patient and never stops
+        /// at a rule change.
         /// </summary>
         private int tr_expert_check_0926420001(S_TASK[] sPrmTaskArr)
         {
@@ -867,6 +869,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
                     mCheckCnt = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "Y");
+                    mMDCN_EXEC_SUM = 0;
                 }
 
                 mMDCN_EXEC_SUM = mMDCN_EXEC_SUM + mTASK.sItem.lMdcnExecFreq;
@@ -954,8 +957,8 @@ namespace Torvero.BizCheckSpecial
             int i = 0, mStartIdx = 0;
             string CONST_CC = "".PadRight(5);
             double mSUNHAENG1 = 0, mSUNHAENG2 = 0;
-            // The execution total is never reset per patient, so one patient's counts feed the
-            // comparison for the next.
+            // The execution total is reset per patient, so each patient is compared on its own
+            // counts.
             long mAntiGeSum = 0;
             
             if (this.cIsSort == 'Y')
@@ -974,6 +977,7 @@ namespace Torvero.BizCheckSpecial
                         break;
 
                     mStartIdx = i;
+                    mAntiGeSum = 0;
                     TrFuncs.StrNCpy(ref CONST_CC, mTASK.sItem.cSpecSeqNo, 5);
                     mSUNHAENG1 = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0001"), "X", "T");
                     mSUNHAENG2 = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + ("0002"), "X", "T");
