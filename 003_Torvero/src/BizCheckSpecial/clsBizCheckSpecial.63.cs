@@ -354,9 +354,7 @@ namespace Torvero.BizCheckSpecial
             do
             {
                 // A new block starts when either the specification number or the prescription
-                // grant number changes; a6 is compared but never copied in this method, so the
-                // comparison against its blanks keeps firing for every record whose grant number
-                // is not blank.
+                // grant number changes; both are copied at the block start.
                 if(!(TrFuncs.StrNCmp(hsTask.sItem.cSpecSeqNo, a5, 5)==0) ||
                    !(TrFuncs.StrNCmp(hsTask.sItem.cMprscGrantNo, a6, 13)==0))
                 {
@@ -365,6 +363,7 @@ namespace Torvero.BizCheckSpecial
                     a3 = 0;
 
                     TrFuncs.StrNCpy(ref a5, hsTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref a6, hsTask.sItem.cMprscGrantNo, 13);
 
                     a1 = tr_expert_sang_exists_check(hsTask, 
                                         TrFuncs.MidX(hsTask.cRuleNo, 1, 6)+"0001", 
@@ -507,6 +506,7 @@ namespace Torvero.BizCheckSpecial
             string a1 = "     ";
             string a2 =  "          ";
             string a3 = "19000101";
+            bool bClauseSkip = false;
 
              i1 = 0;
             hsTask = sPrmTaskArr[i1];
@@ -529,14 +529,15 @@ namespace Torvero.BizCheckSpecial
 
                     // These early returns end the whole rule, not just the current record, so any
                     // later specification numbers in the group are left unchecked: stays over 30
-                    // days, the excluded diagnosis found with option '4', or clause class '2'.
+                    // days or the excluded diagnosis found with option '4'. A clause class '2'
+                    // specification is only skipped itself.
                     if(tr_Expert_ge_inoutday(hsTask.sItem.cSpecSeqNo) > 30) return 0;
 
                     if(tr_expert_sang_exists_check(hsTask, 
                                         TrFuncs.MidX(hsTask.cRuleNo, 1, 6) + "0001", 
                                         "O", "X", '4')=='Y') return 0;
 
-                    if(tr_Expert_ge_clause_cls(hsTask.sItem.cSpecSeqNo)=='2')return 0;
+                    bClauseSkip = tr_Expert_ge_clause_cls(hsTask.sItem.cSpecSeqNo)=='2';
 
                     a3 = tr_Expert_ge_get_from_end_date(hsTask.sItem);
                 }
@@ -544,7 +545,7 @@ namespace Torvero.BizCheckSpecial
                 // The date is compared as an eight-character yyyymmdd string, so lexical order
                 // matches calendar order; a3 starts at 19000101 so records before any lookup never
                 // qualify.
-                if(TrFuncs.StrNCmp(a3, "20130701", 8) >= 0)
+                if(!bClauseSkip && TrFuncs.StrNCmp(a3, "20130701", 8) >= 0)
                 {
                     tr_expert_jrnae_msg(hsTask, TrFuncs.MidX(hsTask.cRuleNo, 1, 6) + CONST_STR_PREC_01,
                                         "N", '1');
@@ -686,6 +687,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref a4, hsTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref a5, hsTask.cRuleNo, 10);
+                    a1 = 0;
 
                     a2 = tr_expert_sang_exists_check(hsTask, 
                                                      TrFuncs.MidX(hsTask.cRuleNo, 1, 6) + "0001",
@@ -721,9 +723,9 @@ namespace Torvero.BizCheckSpecial
 
                     case "03":
                         {
-                            // a1 accumulates the day counts across the whole group and is never
-                            // reset, so the second unit anywhere in the group triggers the
-                            // adjustment.
+                            // a1 accumulates the day counts of the specification and is reset
+                            // at each block start, so the second unit in the specification
+                            // triggers the adjustment.
                             a1 += hsTask.sItem.lMdcnExecFreq;
 
                             if(a1 > 1)
