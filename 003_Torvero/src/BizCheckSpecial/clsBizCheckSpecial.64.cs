@@ -40,6 +40,7 @@ namespace Torvero.BizCheckSpecial
                     // The lookup code is the first 6 characters of the rule plus "0001". For
                     // example, 0927380002 becomes 0927380001.
                     cSang = tr_expert_sang_exists_check(sTaskData, (TrFuncs.MidX(sTaskData.cRuleNo, 1, 6) + "0001"), "I", "X");
+                    fTotMqty = 0;
                 }
 
                 // The total is the daily quantity times the execution count; 2 per day over 4 runs
@@ -53,8 +54,8 @@ namespace Torvero.BizCheckSpecial
                 else if (fTotMqty > 6)
                 {
                     // An adjustment is recorded only when the condition was found and the running
-                    // total has passed 6. Every later item in the loop is flagged too, because the
-                    // total only grows.
+                    // total has passed 6. Every later item of the group is flagged too, because the
+                    // total only grows within the group.
                     tr_expert_jrnae_jojung_insert(sTaskData, (TrFuncs.MidX(sTaskData.cRuleNo, 1, 6) + "02"), "B", "X");
                 }
                 nCount++;
@@ -133,6 +134,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPrevSpecCd, sTaskData.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPrevRuleNo, sTaskData.cRuleNo, 10);
                     Mqty = tr_expert_sunhaeng_exists(sTaskData, (TrFuncs.MidX(sTaskData.cRuleNo, 1, 6) + "0001"), "X", "Y");
+                    Dqty = 0;
                 }
 
                 Dqty += sTaskData.sItem.fDdMqtyExecFreq * sTaskData.sItem.lMdcnExecFreq;
@@ -273,6 +275,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPrevSpecCd, sTaskData.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPrevRuleNo, sTaskData.cRuleNo, 10);
                     cSang = tr_expert_sang_exists_check(sTaskData, (TrFuncs.MidX(sTaskData.cRuleNo, 1, 6) + "0001"), "I", "X");
+                    fTotMqty = 0;
                 }
 
                 fTotMqty += sTaskData.sItem.fDdMqtyExecFreq * sTaskData.sItem.lMdcnExecFreq;
@@ -324,6 +327,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref strPrevSpecCd, sPT.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPrevRuleNo, sPT.cRuleNo, 10);
+                    RulFreq = 0;
 
                     // Clause class, stay days and the three lookups are fetched once per group.
                     // Checks run in the order condition, then days, then class, then a soft
@@ -477,6 +481,7 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTaskData;
             int i;
             double qty;
+            bool bClauseSkip = false;
             string strPrevSpecCd = "".PadRight(5);
             string strPrevRuleNo = "".PadRight(10);
 
@@ -499,15 +504,13 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPrevSpecCd, sTaskData.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPrevRuleNo, sTaskData.cRuleNo, 10);
 
-                    // A class '1' group ends the whole check at once, not just that group, so
-                    // later items in the run are not examined.
-                    if (tr_Expert_ge_clause_cls(sTaskData.sItem.cSpecSeqNo) == '1')
-                        break;
+                    // A class '1' group is skipped; later items in the run are still examined.
+                    bClauseSkip = tr_Expert_ge_clause_cls(sTaskData.sItem.cSpecSeqNo) == '1';
 
                     qty = tr_expert_sunhaeng_exists(sTaskData, (TrFuncs.MidX(sTaskData.cRuleNo, 1, 6) + "0001"),
                                                               "X", "Y");
                 }
-                if (qty > 0)
+                if (!bClauseSkip && qty > 0)
                     tr_expert_jrnae_jojung_insert(sTaskData, (TrFuncs.MidX(sTaskData.cRuleNo, 1, 6) + CONST_STR_PREC_01),
                                                        "B", "X");
 
@@ -546,8 +549,8 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPrevSpecCd, sTaskData.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strPrevRuleNo, sTaskData.cRuleNo, 10);
 
-                    // The running quantity is reset for each group, unlike the LASIX check, so the
-                    // limit applies per spec code.
+                    // The running quantity is reset for each group, so the limit applies per spec
+                    // code.
                     cqty = 0.0f;
                     // The lookup code keeps the rule's last two digits, so rule 0927610002 is
                     // looked up as 0927610002.
