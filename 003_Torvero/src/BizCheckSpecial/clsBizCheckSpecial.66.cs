@@ -182,18 +182,6 @@ namespace Torvero.BizCheckSpecial
 			i = ii = 0;
 			sCurTask = sPrmTaskArr[i];
 
-			// Finds the visit record of the first item's claim to obtain the diagnosis start date
-			// and resident number for the age lookup; if none matches, both keys stay empty.
-			for (int s = 0; s < this.nSujinCnt; s++)
-			{
-				if (TrFuncs.StrNCmp(sCurTask.sItem.cSpecSeqNo, this.s_Mynae[s].cSpecSeqNo, 5) == 0)
-				{
-					TrFuncs.StrNCpy(ref hash_Key, this.s_Mynae[s].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref eta_gsH_Key, this.s_Mynae[s].cPatJuminNo, 13);
-					break;
-				}
-			}
-
 			do
 			{
 				if (TrFuncs.StrNCmp(sCurTask.sItem.cSpecSeqNo, cCurSeq, 5) != 0)
@@ -201,8 +189,19 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref cCurSeq, sCurTask.sItem.cSpecSeqNo, 5);			// 특정내역순번
 
 					cHasSang_398 = tr_expert_sang_exists_check(sCurTask, TrFuncs.MidX(sCurTask.cRuleNo, 1, 6) + "0001", "I", "X");  // cASTR_space X   , mNAE_oRDER_CD I
-					// Age is computed from keys taken once for the first claim, so later claims in
-					// the same batch reuse that first claim's keys.
+					// Finds this claim's visit record to obtain the diagnosis start date and
+					// resident number for the age lookup; if none matches, both keys stay empty.
+					hash_Key = String.Empty;
+					eta_gsH_Key = String.Empty;
+					for (int s = 0; s < this.nSujinCnt; s++)
+					{
+						if (TrFuncs.StrNCmp(sCurTask.sItem.cSpecSeqNo, this.s_Mynae[s].cSpecSeqNo, 5) == 0)
+						{
+							TrFuncs.StrNCpy(ref hash_Key, this.s_Mynae[s].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref eta_gsH_Key, this.s_Mynae[s].cPatJuminNo, 13);
+							break;
+						}
+					}
 					iAge = tr_Expert_gc_get_age(hash_Key, eta_gsH_Key);
 					iMaxCnt = tr_Expert_ge_trt_day(cCurSeq);
 					iCnt = 0;
@@ -859,18 +858,6 @@ namespace Torvero.BizCheckSpecial
 			ii = i = 0;	                                            // 초기화
 			sCurTask = sPrmTaskArr[i];	                                // sPrmTaskArr[0];
 
-			// Same lookup as above: keys for the age calculation come from the first claim's visit
-			// record only.
-			for (int s = 0; s < this.nSujinCnt; s++)
-			{	                               // found  mj_date, pno
-				if (TrFuncs.StrNCmp(sCurTask.sItem.cSpecSeqNo, this.s_Mynae[s].cSpecSeqNo, 5) == 0)
-				{
-					TrFuncs.StrNCpy(ref hash_Key, this.s_Mynae[s].cDiagFrDt, 8);
-					TrFuncs.StrNCpy(ref eta_gsHKey, this.s_Mynae[s].cPatJuminNo, 13);
-					break;
-				}
-			} // endfor
-
 			do
 			{
 				if (TrFuncs.StrNCmp(sCurTask.sItem.cSpecSeqNo, strPrev_SpecSeq, 5) != 0)
@@ -889,6 +876,19 @@ namespace Torvero.BizCheckSpecial
 					// kept.
 					tr_expert_sunhaeng_exists(sCurTask, cRule8, "X", "Y");	// mNAE_oRDER X, cASTR_space Y
 					iCnt1 = tr_expert_sunhaeng_exists(sCurTask, cRule9, "X", "Y");	// mNAE_oRDER X, cASTR_space Y
+					// Same lookup as above: keys for the age calculation come from this claim's
+					// visit record.
+					hash_Key = String.Empty;
+					eta_gsHKey = String.Empty;
+					for (int s = 0; s < this.nSujinCnt; s++)
+					{	                               // found  mj_date, pno
+						if (TrFuncs.StrNCmp(sCurTask.sItem.cSpecSeqNo, this.s_Mynae[s].cSpecSeqNo, 5) == 0)
+						{
+							TrFuncs.StrNCpy(ref hash_Key, this.s_Mynae[s].cDiagFrDt, 8);
+							TrFuncs.StrNCpy(ref eta_gsHKey, this.s_Mynae[s].cPatJuminNo, 13);
+							break;
+						}
+					} // endfor
 					// The extra '2' argument selects a different age calculation mode from the
 					// two-argument call used elsewhere.
 					iAge = tr_Expert_gc_get_age(hash_Key, eta_gsHKey, '2');
