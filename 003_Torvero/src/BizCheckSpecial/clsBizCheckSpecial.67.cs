@@ -396,6 +396,7 @@ namespace Torvero.BizCheckSpecial
                         lOccult += sTask.sItem.lMdcnExecFreq;
                         break;
                     default:
+                        iKwamokCnt = 0;
                         cRule002 = TrFuncs.MidX(sPrmTaskArr[a].cRuleNo, 1, 6) + "02";              // 3122020002
                         break;
                 }
@@ -645,8 +646,7 @@ namespace Torvero.BizCheckSpecial
 
                 // Each component has its own unit weight. Multiplied by the daily quantity, it is
                 // compared against the 100 and 120 limits. Example: 116902ATB at 5 per day gives
-                // 125, which exceeds both. For an unknown code the weight from the previous line
-                // carries over, starting from 0.
+                // 125, which exceeds both. An unknown code has a weight of 0.
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "116901ATB":
@@ -659,6 +659,7 @@ namespace Torvero.BizCheckSpecial
                         iKwamokCnt = 10;
                         break;
                     default:
+                        iKwamokCnt = 0;
                         break;
                 }
 
