@@ -88,19 +88,6 @@ namespace Torvero.BizCheckSpecial
             }
             i = 0;
             sTask = sPrmTaskArr[0];
-            // The patient's registration number and diagnosis start date are taken from the first
-            // s_Mynae entry matching the first item's spec sequence number; they stay empty when
-            // no entry matches, and the values are reused for every item, not looked up again for
-            // each claim.
-            for (int num = 0; num < nSujinCnt; num++)
-            {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref text2, s_Mynae[num].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref text3, s_Mynae[num].cPatJuminNo, 13);
-                    break;
-                }
-            }
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
@@ -110,8 +97,20 @@ namespace Torvero.BizCheckSpecial
                     // items of one claim reuse the same result and the lookups are not repeated
                     // per item.
                     c2 = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
-                    // The sex is always derived from the registration number found for the first
-                    // item, even when the spec sequence number changes later in the batch.
+                    // The patient's registration number and diagnosis start date are taken from
+                    // the first s_Mynae entry matching this spec sequence number; they stay empty
+                    // when no entry matches.
+                    text2 = string.Empty;
+                    text3 = string.Empty;
+                    for (int num = 0; num < nSujinCnt; num++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref text2, s_Mynae[num].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref text3, s_Mynae[num].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     c = tr_Expert_gc_get_sex(text3);
                 }
                 if (c2 != 'Y')
@@ -162,15 +161,6 @@ namespace Torvero.BizCheckSpecial
             }
             i = 0;
             sTask = sPrmTaskArr[0];
-            for (int num2 = 0; num2 < nSujinCnt; num2++)
-            {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num2].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref text2, s_Mynae[num2].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref text3, s_Mynae[num2].cPatJuminNo, 13);
-                    break;
-                }
-            }
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
@@ -179,6 +169,17 @@ namespace Torvero.BizCheckSpecial
                     c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
                     num3 = tr_expert_sunhaeng_exists(sTask, strNum2, "X", "Y");
                     num4 = tr_expert_sunhaeng_exists(sTask, strNum3, "X", "Y");
+                    text2 = string.Empty;
+                    text3 = string.Empty;
+                    for (int num2 = 0; num2 < nSujinCnt; num2++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num2].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref text2, s_Mynae[num2].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref text3, s_Mynae[num2].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     num = tr_Expert_gc_get_age(text2, text3);
                 }
                 if (c != 'Y')
@@ -427,7 +428,7 @@ namespace Torvero.BizCheckSpecial
                     num2 = tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, i, "03", "X", "A");
                 }
                 // The strength per unit is set only for the listed components; any other component
-                // keeps the value from the previous item, or 0 for the first item.
+                // gets 0.
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "123102ATB":
@@ -436,6 +437,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "123104ATR":
                         num = 300;
+                        break;
+                    default:
+                        num = 0;
                         break;
                 }
                 // An item is adjusted only when none of the four diagnoses, no item from the
@@ -482,21 +486,23 @@ namespace Torvero.BizCheckSpecial
             }
             num3 = 0;
             sTask = sPrmTaskArr[0];
-            for (int num4 = 0; num4 < nSujinCnt; num4++)
-            {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num4].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref text2, s_Mynae[num4].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref text3, s_Mynae[num4].cPatJuminNo, 13);
-                    break;
-                }
-            }
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
                     c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
+                    text2 = string.Empty;
+                    text3 = string.Empty;
+                    for (int num4 = 0; num4 < nSujinCnt; num4++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num4].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref text2, s_Mynae[num4].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref text3, s_Mynae[num4].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     num2 = tr_Expert_gc_get_age(text2, text3);
                 }
                 if (c != 'Y')
@@ -529,7 +535,7 @@ namespace Torvero.BizCheckSpecial
 
         /// <summary>
         /// num holds the daily amount in the component's unit, e.g. 150 × 4 = 600; an unlisted
-        /// component keeps the amount of the previous item.
+        /// component gets 0.0.
         /// </summary>
         private int tr_expert_check_3232040001(S_TASK[] sPrmTaskArr)
         {
@@ -584,6 +590,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "222805ATB":
                         num = 75.0 * sTask.sItem.fDdMqtyExecFreq;
+                        break;
+                    default:
+                        num = 0.0;
                         break;
                 }
                 // An adjustment is made only when all five diagnoses are missing and the clause
