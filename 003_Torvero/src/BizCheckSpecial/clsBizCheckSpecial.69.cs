@@ -59,9 +59,10 @@ namespace Torvero.BizCheckSpecial
                     _bIecok   = this.tr_expert_sang_exists_check(_xProc, _strRuleCond01, "I", "X"); //internal
                     _bKeite   = this.tr_expert_sang_exists_check(_xProc, _strRuleCond02, "I", "X"); //musculoskeletal
                     _bFlaxi   = this.tr_expert_sang_exists_check(_xProc, _strRuleCond03, "I", "X"); //derma
+                    _fTotalQty = 0.0;
                 }
-                // The running total of days is never reset per specification number, so every
-                // earlier item in the run counts towards the 60-day limit.
+                // The running total of days restarts for each specification number, so the items
+                // of that specification count towards the 60-day limit.
                 _fTotalQty  = _fTotalQty + _xProc.sItem.lMdcnExecFreq;
 
                 //1회투여량
@@ -70,6 +71,7 @@ namespace Torvero.BizCheckSpecial
                     case "209304ATE": _fQty1Mfu = 12.5; break;
                     case "209302ATB": _fQty1Mfu = 20.0; break;
                     case "209305ATE": _fQty1Mfu = 25.0; break;
+                    default: _fQty1Mfu = 0.0; break;
                 }
 
 
@@ -116,6 +118,7 @@ namespace Torvero.BizCheckSpecial
             int     _nTaskCnt;
             string  _strCurSpecNo   = "".PadRight(5);
             string  _strCurRule     = "".PadRight(10);
+            bool    _bClauseSkip    = false;
 
 
             _nTaskCnt   = 0;
@@ -131,9 +134,9 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCmp(_xProc.cRuleNo        ,_strCurRule  , 10)!=0) {
                     TrFuncs.StrNCpy(ref _strCurSpecNo, _xProc.sItem.cSpecSeqNo, 5); 																	/// 수술번호
                     TrFuncs.StrNCpy(ref _strCurRule, _xProc.cRuleNo, 10); 																	/// 규칙번호
-                    // Returning here ends the whole check, so no later item in the run is examined
-                    // once a specification of clause type '1' is met.
-                    if (tr_Expert_ge_clause_cls(_xProc.sItem.cSpecSeqNo)=='1') return (0);
+                    // A specification of clause type '1' is skipped; later specifications are
+                    // still examined.
+                    _bClauseSkip = tr_Expert_ge_clause_cls(_xProc.sItem.cSpecSeqNo)=='1';
                     // Both lookups use the same condition code "…0001" and differ only in the type
                     // argument, "I" versus "B".
                     _bIecok   = this.tr_expert_sang_exists_check(_xProc, TrFuncs.MidX(_xProc.cRuleNo,1,6) + "0001", "I", "X"); //내과계 증상(근골격계)
@@ -141,7 +144,7 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 // Nothing is added when the first lookup found a match.
-                if (_bIecok!='Y')
+                if (!_bClauseSkip && _bIecok!='Y')
                 {
                     if (_bKeite=='Y' &&
                         (TrFuncs.StrNCmp(_xProc.sItem.cMainCompnCd, "101801ACH", 9)==0 ||
@@ -212,18 +215,6 @@ namespace Torvero.BizCheckSpecial
 
             _nTaskCnt   = 0;
             _xProc  = sPrmTaskArr[_nTaskCnt];
-            // Diagnosis date and resident number come from the first s_Mynae entry whose
-            // specification number matches the first item. They stay empty when none matches, and
-            // they are not looked up again for later specification numbers.
-            for (_nSujinCnt = 0; _nSujinCnt < nSujinCnt; _nSujinCnt ++)
-            {
-                if (TrFuncs.StrNCmp(_xProc.sItem.cSpecSeqNo, s_Mynae[_nSujinCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref _strDiagDt, s_Mynae[_nSujinCnt].cDiagFrDt, 8);		            // 진단일
-                    TrFuncs.StrNCpy(ref _strJumin, s_Mynae[_nSujinCnt].cPatJuminNo, 13);	            // 주민번호
-                    break;
-                }
-            }
 
             /// 조건 Check
             do {
@@ -233,6 +224,19 @@ namespace Torvero.BizCheckSpecial
                     _bKeite   = this.tr_expert_sang_exists_check(_xProc, _strRuleCond02, "I", "X"); // 정형 
                     _bKek     = this.tr_expert_sang_exists_check(_xProc, _strRuleCond03, "I", "X"); // 비뇨기계  
                     _bKang    = this.tr_expert_sang_exists_check(_xProc, _strRuleCond04, "I", "X"); // 항생제
+                    // Diagnosis date and resident number come from the first s_Mynae entry whose
+                    // specification number matches this item. They stay empty when none matches.
+                    _strDiagDt = "";
+                    _strJumin = "";
+                    for (_nSujinCnt = 0; _nSujinCnt < nSujinCnt; _nSujinCnt ++)
+                    {
+                        if (TrFuncs.StrNCmp(_xProc.sItem.cSpecSeqNo, s_Mynae[_nSujinCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref _strDiagDt, s_Mynae[_nSujinCnt].cDiagFrDt, 8);		            // 진단일
+                            TrFuncs.StrNCpy(ref _strJumin, s_Mynae[_nSujinCnt].cPatJuminNo, 13);	            // 주민번호
+                            break;
+                        }
+                    }
                     // 환자 나이 계산 
                     _nSujinLevel = tr_Expert_gc_get_age(_strDiagDt, _strJumin);
                 }
@@ -335,17 +339,6 @@ namespace Torvero.BizCheckSpecial
 
             _nTaskCnt   = 0;
             _xProc  = sPrmTaskArr[_nTaskCnt];
-            // Only the first item's specification number is matched. Date and resident number stay
-            // empty when no entry matches.
-            for (_nSujinCnt = 0; _nSujinCnt < nSujinCnt; _nSujinCnt ++)
-            {
-                if (TrFuncs.StrNCmp(_xProc.sItem.cSpecSeqNo, s_Mynae[_nSujinCnt].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref _strDiagDt, s_Mynae[_nSujinCnt].cDiagFrDt, 8);		            // 진단일
-                    TrFuncs.StrNCpy(ref _strJumin,  s_Mynae[_nSujinCnt].cPatJuminNo, 13);	            // 주민번호
-                    break;
-                }
-            }
 
             /// 조건 Check
             do {
@@ -355,6 +348,19 @@ namespace Torvero.BizCheckSpecial
                     _bKeite   = this.tr_expert_sang_exists_check(_xProc, _strRuleCond02, "I", "X");   // 정형 
                     _bKek     = this.tr_expert_sang_exists_check(_xProc, _strRuleCond03, "I", "X");   // 비뇨기계  
                     _bKang    = this.tr_expert_sang_exists_check(_xProc, _strRuleCond04, "I", "X");   // 항생제
+                    // Each specification number is matched. Date and resident number stay empty
+                    // when no entry matches.
+                    _strDiagDt = "";
+                    _strJumin = "";
+                    for (_nSujinCnt = 0; _nSujinCnt < nSujinCnt; _nSujinCnt ++)
+                    {
+                        if (TrFuncs.StrNCmp(_xProc.sItem.cSpecSeqNo, s_Mynae[_nSujinCnt].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref _strDiagDt, s_Mynae[_nSujinCnt].cDiagFrDt, 8);		            // 진단일
+                            TrFuncs.StrNCpy(ref _strJumin,  s_Mynae[_nSujinCnt].cPatJuminNo, 13);	            // 주민번호
+                            break;
+                        }
+                    }
                     _nSujinLevel = tr_Expert_gc_get_age(_strDiagDt, _strJumin);
                 }
 
@@ -445,12 +451,12 @@ namespace Torvero.BizCheckSpecial
                     _bQtynhSw   = this.tr_expert_sang_exists_check(_xProc, _strRuleCond01, "I", "X");
                 }
 
-                // Unlisted codes keep the strength from the previous item, starting at 0, so a 0
-                // strength never exceeds the limit.
+                // Unlisted codes get a strength of 0, and a 0 strength never exceeds the limit.
                 switch (_xProc.sItem.cMainCompnCd)
                 {
                     case "235601ATB" : _nQty = 125 ; break ;
                     case "235602ATB" : _nQty = 250 ; break ;
+                    default : _nQty = 0 ; break ;
                 }
 
 
@@ -581,11 +587,12 @@ namespace Torvero.BizCheckSpecial
                     tr_expert_sunhaeng_exists(_xProc, _strRuleCond01, "X", "T");
                 }
 
-                // Unlisted codes keep the previous item's strength, starting at 0.
+                // Unlisted codes get a strength of 0.
                 switch(_xProc.sItem.cMainCompnCd) {
                     case "159903ACH": _fQty1Ml = 50;  break;
                     case "159905ATB": _fQty1Ml = 150; break;
                     case "159905ACH": _fQty1Ml = 150; break;
+                    default: _fQty1Ml = 0; break;
                 }
 
 
