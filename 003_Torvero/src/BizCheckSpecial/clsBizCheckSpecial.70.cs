@@ -193,6 +193,7 @@ namespace Torvero.BizCheckSpecial
             int wIn = 0;
             long lTotal = 0L;
             long lTmp = 0L;
+            bool bClauseSkip = false;
 
             string sIdjd = "".PadRight(5);   //1jump가 끝나는 시점
             string sMak = "".PadRight(13);   //1 group이 끝나는 시점
@@ -234,9 +235,10 @@ namespace Torvero.BizCheckSpecial
 
                     }
                     // Leaving at this point means the trailing group has already been evaluated
-                    // above; a spec whose clause class is '1' stops the scan.
-                    if (TrFuncs.StrNCmp(temp.cRuleNo, strRuleNum, 10) != 0 ||
-                        tr_Expert_ge_clause_cls(temp.sItem.cSpecSeqNo) == '1') break;
+                    // above; a spec whose clause class is '1' is skipped, so nothing of it is
+                    // gathered or evaluated.
+                    if (TrFuncs.StrNCmp(temp.cRuleNo, strRuleNum, 10) != 0) break;
+                    bClauseSkip = tr_Expert_ge_clause_cls(temp.sItem.cSpecSeqNo) == '1';
 
                     //변수들 초기화
                     lTmp = 0L;
@@ -252,7 +254,7 @@ namespace Torvero.BizCheckSpecial
                     wIn = tr_Expert_ge_inoutday(temp.sItem.cSpecSeqNo);
                 }
                 //처진단명 체크 
-                if (TrFuncs.StrNCmp(temp.sItem.cMprscGrantNo, sMak, 13) != 0)
+                if (!bClauseSkip && TrFuncs.StrNCmp(temp.sItem.cMprscGrantNo, sMak, 13) != 0)
                 {
                     if (htMak.Count > 1)
                     {
@@ -267,7 +269,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 // Items without a grant number go to ht, keyed by trimmed department code, with
                 // their execution count summed; lTotal counts the items.
-                if (temp.sItem.cMprscGrantNo.Trim() == "")
+                if (!bClauseSkip && temp.sItem.cMprscGrantNo.Trim() == "")
                 {
                     if (!ht.ContainsKey(temp.sItem.cDivCd.Trim()))
                     {
@@ -281,7 +283,7 @@ namespace Torvero.BizCheckSpecial
                     }
                     lTotal++;
                 }
-                else
+                else if (!bClauseSkip)
                 {
                     if (!htMak.ContainsKey(temp.sItem.cDivCd.Trim()))
                     {
@@ -494,22 +496,6 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             temp = sPrmTaskArr[i];
 
-            // 환자생년월일
-            for (i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(temp.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref Birth, s_Mynae[i].cDiagFrDt, 8);              // 진단일자
-                    TrFuncs.StrNCpy(ref Pat_Regno, s_Mynae[i].cPatJuminNo, 13);           // 주민번호
-                    break;
-                }
-            }
-
-            age = tr_Expert_gc_get_age(Birth, Pat_Regno);
-
-            i = 0;
-            temp = sPrmTaskArr[i];
-
             do
             {
                 if (TrFuncs.StrNCmp(temp.sItem.cSpecSeqNo, sIdjd, 5) != 0)
@@ -517,6 +503,21 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sIdjd, temp.sItem.cSpecSeqNo, 5);
                     // The result is discarded; the call is made only for whatever it does inside.
                     tr_expert_sang_exists_check(temp, TrFuncs.MidX(temp.cRuleNo, 1, 6) + "0001", "I", "X");
+
+                    // 환자생년월일
+                    Birth = string.Empty;
+                    Pat_Regno = string.Empty;
+                    for (int n = 0; n < nSujinCnt; n++)
+                    {
+                        if (TrFuncs.StrNCmp(temp.sItem.cSpecSeqNo, s_Mynae[n].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref Birth, s_Mynae[n].cDiagFrDt, 8);              // 진단일자
+                            TrFuncs.StrNCpy(ref Pat_Regno, s_Mynae[n].cPatJuminNo, 13);           // 주민번호
+                            break;
+                        }
+                    }
+
+                    age = tr_Expert_gc_get_age(Birth, Pat_Regno);
                 }
 
                 // Per-dose limits by age: under 7 the limit is 2.5, from 7 to 14 it is 5.0, above
@@ -948,8 +949,7 @@ namespace Torvero.BizCheckSpecial
                     cExamSang = tr_expert_sang_exists_check(temp, TrFuncs.MidX(temp.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
 
-                // nFreq is not reset per item, so a code not listed keeps the value from the
-                // previous item (0 at first).
+                // A code not listed gets an nFreq of 0.
                 switch (temp.sItem.cMainCompnCd)
                 {
                     case "614201ATB":
@@ -960,6 +960,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "614203ATB":
                         nFreq = 75;
+                        break;
+                    default:
+                        nFreq = 0;
                         break;
                 }
 
@@ -995,6 +998,7 @@ namespace Torvero.BizCheckSpecial
             int i, bPrdc;
             double dAmt = 0d;
             string sIdjd = "".PadRight(5);
+            bool bClauseSkip = false;
 
             // The check is switched off when strRule_Exam_OK is "N".
             if (strRule_Exam_OK == "N")
@@ -1027,14 +1031,14 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sIdjd, temp.sItem.cSpecSeqNo, 5);
 
                     // 보험여부체크 - 의료보험 제외
-                    if ('2' != tr_Expert_ge_clause_cls(temp.sItem.cSpecSeqNo)) return 0;
+                    bClauseSkip = '2' != tr_Expert_ge_clause_cls(temp.sItem.cSpecSeqNo);
 
                     cExamOK = tr_expert_sang_exists_check(temp, sRuleSang, "I", "X");
                     dAmt = tr_expert_sunhaeng_exists(temp, TrFuncs.MidX(temp.cRuleNo, 1, 6) + "0001", "X", "Y");
                 }
 
                 //N : 상병일때만  NO Message
-                if (cExamOK != 'Y' && dAmt == 0)
+                if (!bClauseSkip && cExamOK != 'Y' && dAmt == 0)
                 {
                     tr_expert_jrnae_msg(temp, sRuleHang, "N", '1');
                 }
