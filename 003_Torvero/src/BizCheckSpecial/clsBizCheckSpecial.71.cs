@@ -144,10 +144,10 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     fromParamExist = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001",
                         "I", "X");
-
+                    totDosageCnt = 0;
                 }
-                // This total is kept over every record of the rule run. For example, three items
-                // with 3, 3 and 2 executions reach 8 on the third, and that item is flagged.
+                // This total is kept over the records of one spec sequence. For example, three
+                // items with 3, 3 and 2 executions reach 8 on the third, and that item is flagged.
                 totDosageCnt += sTask.sItem.lMdcnExecFreq;
 
                 // A missing diagnosis takes priority, so the quantity limit is only checked when
@@ -460,18 +460,6 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            // Start date and patient number come only from the first record's spec sequence,
-            // before the loop. The age used for every later group is based on them.
-            for (int j = 0; j < nSujinCnt; ++j)
-            {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref cSDt, s_Mynae[j].cDiagFrDt, CONST_LEN_DATE);//진료시작일
-                    TrFuncs.StrNCpy(ref cPtntNo, s_Mynae[j].cPatJuminNo, CONST_LEN_JUMIN);          //환자번호
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
@@ -484,6 +472,20 @@ namespace Torvero.BizCheckSpecial
                     // Uses sub-rule 0003 even though the diagnosis check uses 0001.
                     nSunhaeng_exam_0001 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0003",
                         "X", "Y");
+
+                    // Start date and patient number come from this record's spec sequence. The
+                    // age used for the group is based on them.
+                    cSDt = string.Empty;
+                    cPtntNo = string.Empty;
+                    for (int j = 0; j < nSujinCnt; ++j)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cSDt, s_Mynae[j].cDiagFrDt, CONST_LEN_DATE);//진료시작일
+                            TrFuncs.StrNCpy(ref cPtntNo, s_Mynae[j].cPatJuminNo, CONST_LEN_JUMIN);          //환자번호
+                            break;
+                        }
+                    }
 
                     patinAge = tr_Expert_gc_get_age(cSDt, cPtntNo);                
 
