@@ -153,15 +153,13 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref l_prev_spec_seq, stTask.sItem.cSpecSeqNo, 5);
                     tr_jilbyung_yn = 'N';
-                    // A clause class of '1' ends the scan for this claim and for every remaining
-                    // task of this rule, not just the current one.
+                    // A claim of clause class '1' is skipped: its diagnosis rows are not scanned,
+                    // so none of its items is flagged. Later claims are still checked.
                     tr_sang_yn = tr_Expert_ge_clause_cls(stTask.sItem.cSpecSeqNo);
-                    if (tr_sang_yn == '1')
-                        break;
 
                     // Diagnosis rows (s_SANG entries) of other claims are skipped, and the scan
                     // stops at the first qualifying row of this claim.
-                    for (int n = 0; n < this.nSangCnt; ++n)
+                    for (int n = 0; tr_sang_yn != '1' && n < this.nSangCnt; ++n)
                     {
                         if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, this.s_SANG[n].cSpecSeqNo, 5) != 0)
                             continue;
@@ -677,11 +675,12 @@ namespace Torvero.BizCheckSpecial
             // The array is re-read after the sort, so the first pass uses the first sorted task.
             do
             {
-                // l_prev_rule is never updated and stays blank, so this test is true for every
-                // item. The per-claim lookup therefore runs on each item.
+                // l_prev_rule is stored with l_prev_spec, so the per-claim lookup runs once per
+                // claim.
                 if (TrFuncs.StrNCmp(stTask.sItem.cSpecSeqNo, l_prev_spec, 5) != 0 || TrFuncs.StrNCmp(stTask.cRuleNo, l_prev_rule, 10) != 0)
                 {
                     TrFuncs.StrNCpy(ref l_prev_spec, stTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref l_prev_rule, stTask.cRuleNo, 10);
                     lMdcnExecFreqSum = tr_expert_susul_exists(l_prev_spec, "");
                     if (lMdcnExecFreqSum > 0)
                     {
