@@ -209,11 +209,11 @@ namespace Torvero.BizCheckSpecial
                     // A non-zero value is taken as prior usage recorded under 0001. Zero means
                     // none.
                     dSunhaengMaxCnt = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");       // 수행기준
+                    l_qty = 0;
                 }
 
-                // l_qty is never reset. It totals every item of the rule run so far, not only the
-                // current spec group. For example, counts 2 and 2 give 4, which passes the "> 3"
-                // test on the second item.
+                // l_qty restarts for each spec group. For example, counts 2 and 2 give 4, which
+                // passes the "> 3" test on the second item.
                 l_qty += sTask.sItem.lMdcnExecFreq;
 
                 // The order of the branches sets precedence. "No match and no prior usage" wins
@@ -501,8 +501,7 @@ namespace Torvero.BizCheckSpecial
                     bIsCheckSpecKey = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X") == 'Y';        // 일반계약정보 연령 체크
                 }
 
-                // For codes not listed, n_mqty_comp keeps the previous item's value. It starts at
-                // 0, and zero never exceeds 200.
+                // Codes not listed get 0, and zero never exceeds 200.
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "133201ATB": n_mqty_comp = 100; break;
@@ -510,6 +509,7 @@ namespace Torvero.BizCheckSpecial
                     case "133201ACR": n_mqty_comp = 100; break;
                     case "133201ATR": n_mqty_comp = 200; break;
                     case "506100ATB": n_mqty_comp = 100; break;
+                    default: n_mqty_comp = 0; break;
                 }
 
                 if (!bIsCheckSpecKey)
@@ -569,6 +569,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     case "355501ATB": n_mqty_comp = 8; break;
                     case "355503ATB": n_mqty_comp = 4; break;
+                    default: n_mqty_comp = 0; break;
                 }
 
                 if (c_sang_exists_001 != 'Y')
@@ -647,12 +648,13 @@ namespace Torvero.BizCheckSpecial
                 else
                 {
                     // MidX takes the sixth character of the ingredient code. An unlisted character
-                    // keeps the previous n_cnt_2, starting at 0.
+                    // gives 0.
                     switch (TrFuncs.MidX(sTask.sItem.cMainCompnCd, 6, 1))
                     {
                         case "1": n_cnt_2 = 10; break;
                         case "2": n_cnt_2 = 20; break;
                         case "3": n_cnt_2 = 40; break;
+                        default: n_cnt_2 = 0; break;
                     }
 
                     if (c_sang_exists_001 == 'Y')
@@ -900,10 +902,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref c_drug_cls_no_bf, sTask.sItem.cSpecSeqNo, 5);
 
                     c_sang_exists_001 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");        // 일반계약정보 연령 체크
+                    l_real_qty = 0;
                 }
 
-                // The running count spans the whole rule run. For example, counts of 2 and 2 give
-                // 4 on the second item, which leads to 02.
+                // The running count restarts for each spec group. For example, counts of 2 and 2
+                // give 4 on the second item, which leads to 02.
                 l_real_qty += sTask.sItem.lMdcnExecFreq;
 
                 if (c_sang_exists_001 != 'Y')
@@ -971,13 +974,14 @@ namespace Torvero.BizCheckSpecial
                 }
                 else
                 {
-                    // An unlisted sixth character keeps the previous dMulti, starting at 0.0.
+                    // An unlisted sixth character gives 0.0.
                     switch (TrFuncs.MidX(sTask.sItem.cMainCompnCd, 6, 1))
                     {
                         case "1": dMulti = 1.5; break;
                         case "2": dMulti = 1; break;
                         case "3": dMulti = 2.5; break;
                         case "4": dMulti = 1.25; break;
+                        default: dMulti = 0.0; break;
                     }
                 }
 
