@@ -46,6 +46,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, sLastSpecimenM, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sLastSpecimenM, sTaskOne.sItem.cSpecSeqNo, 5);
+                    nTotCnt = 0;
 
                     // The 'Y' result is cached in chFlag for every following task of the same
                     // specimen.
@@ -55,8 +56,7 @@ namespace Torvero.BizCheckSpecial
 
                 #region Ruleset_2 '주의'
 
-                // nTotCnt is never reset when the specimen changes, so the total carries across
-                // specimens within this rule run.
+                // nTotCnt restarts when the specimen changes, so the total runs per specimen.
                 nTotCnt = nTotCnt + sTaskOne.sItem.lMdcnExecFreq;
 
                 if (chFlag != 'Y')
@@ -67,8 +67,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 else
                 {
-                    // nTemQty keeps its previous value when the ingredient code matches none of
-                    // the cases. For the first such task it is still 0.
+                    // nTemQty is 0 when the ingredient code matches none of the cases.
                     switch (sTaskOne.sItem.cMainCompnCd.Trim())
                     {
                         case "359501BIJ":
@@ -79,6 +78,9 @@ namespace Torvero.BizCheckSpecial
                             break;
                         case "359503BIJ":
                             nTemQty = 80;
+                            break;
+                        default:
+                            nTemQty = 0;
                             break;
                     }
 
@@ -163,19 +165,6 @@ namespace Torvero.BizCheckSpecial
                 return 0;
             }
 
-            // Diagnosis date and resident number are taken from the first matching s_Mynae entry
-            // for the first task's specimen only. They are reused for the age of every later
-            // group.
-            for (int AV_LOOP1 = 0; AV_LOOP1 < nSujinCnt; AV_LOOP1++)
-            {
-                if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, s_Mynae[AV_LOOP1].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref a560_diag_dt, s_Mynae[AV_LOOP1].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref a560_jumin_no, s_Mynae[AV_LOOP1].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             // Each group is evaluated when it closes, that is when the current task starts a new
             // group. The first task always opens a group, because the saved keys start blank or
             // empty.
@@ -248,8 +237,20 @@ namespace Torvero.BizCheckSpecial
                     chKwamok2 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0002", "I", "X");
                     chKwamok3 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0003", "I", "X");
 
-                    // Age is recalculated per group but from the same diagnosis date and resident
-                    // number, so it gives the same result each time.
+                    // Diagnosis date and resident number are taken from the first matching s_Mynae
+                    // entry for this group's specimen, and the age from them. If none matches, both
+                    // stay empty.
+                    a560_diag_dt = string.Empty;
+                    a560_jumin_no = string.Empty;
+                    for (int AV_LOOP1 = 0; AV_LOOP1 < nSujinCnt; AV_LOOP1++)
+                    {
+                        if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, s_Mynae[AV_LOOP1].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref a560_diag_dt, s_Mynae[AV_LOOP1].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref a560_jumin_no, s_Mynae[AV_LOOP1].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     nAge = tr_Expert_gc_get_age(a560_diag_dt, a560_jumin_no);
                 }
 
@@ -280,12 +281,13 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// Flags tasks where the 0001 diagnosis is found with "O" mode. The first specimen with
-        /// classification '1' and no 10 or 11 kwamok entries ends the whole rule early.
+        /// Flags tasks where the 0001 diagnosis is found with "O" mode. A specimen with
+        /// classification '1' and no 10 or 11 kwamok entries is skipped.
         /// </summary>
         private int tr_expert_check_1401850001(S_TASK[] sPrmTaskArr)
         {
             char chKwamok1 = 'N';
+            bool bClauseSkip = false;
 
             S_TASK sTaskOne;
             int nj, ni = 0;
@@ -307,18 +309,19 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, cr_select_spec_no, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref cr_select_spec_no, sTaskOne.sItem.cSpecSeqNo, 5);
+                    bClauseSkip = false;
                     if (tr_Expert_ge_clause_cls(cr_select_spec_no) == '1'
                             && tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, nj, "10|11", "X", "A") == 0)
                     {
-                        // This return ends processing for all remaining specimens, not just this
-                        // one.
-                        return 0;
+                        // Only this specimen is skipped; the remaining specimens are still
+                        // checked.
+                        bClauseSkip = true;
                     }
 
                     chKwamok1 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0001", "O", "X");
                 }
 
-                if (chKwamok1 == 'Y')
+                if (!bClauseSkip && chKwamok1 == 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "02", "B", "X");
                 }
@@ -516,31 +519,32 @@ namespace Torvero.BizCheckSpecial
             nj = ni;
             sTaskOne = sPrmTaskArr[nj];
 
-            for (int AV_LOOP1 = 0; AV_LOOP1 < nSujinCnt; AV_LOOP1++)
-            {
-                if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, s_Mynae[AV_LOOP1].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref a560_diag_dt, s_Mynae[AV_LOOP1].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref a560_jumin_no, s_Mynae[AV_LOOP1].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             for (nj = ni; nj < sPrmTaskArr.Length; nj++)
             {
                 sTaskOne = sPrmTaskArr[nj];
 
                 if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, cr_select_spec_no, 5) != 0)
                 {
-                    // Unlike nTotCnt in 1401810001, the count here restarts for each specimen.
+                    // As with nTotCnt in 1401810001, the count here restarts for each specimen.
                     nMdcnCnt = 0;
                     TrFuncs.StrNCpy(ref cr_select_spec_no, sTaskOne.sItem.cSpecSeqNo, 5);
 
                     chKwamok1 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0001", "I", "X");
                     chKwamok2 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0002", "I", "X");
                     nSunhaeng1 = tr_expert_sunhaeng_exists(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0002", "X", "Y");
-                    // Age always uses the first specimen's diagnosis date and resident number,
-                    // looked up before the loop.
+                    // Age uses this specimen's diagnosis date and resident number. If no s_Mynae
+                    // entry matches, both stay empty.
+                    a560_diag_dt = string.Empty;
+                    a560_jumin_no = string.Empty;
+                    for (int AV_LOOP1 = 0; AV_LOOP1 < nSujinCnt; AV_LOOP1++)
+                    {
+                        if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, s_Mynae[AV_LOOP1].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref a560_diag_dt, s_Mynae[AV_LOOP1].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref a560_jumin_no, s_Mynae[AV_LOOP1].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     Age = tr_Expert_gc_get_age(a560_diag_dt, a560_jumin_no);   // 주민번호로부터 연령을 산출하여 리턴함.
                     chKwamok3 = tr_expert_special_fetch(sTaskOne, "MT002", "V001|V003", false);
 
@@ -665,8 +669,8 @@ namespace Torvero.BizCheckSpecial
             char chKwamok1 = 'N';
             char chKwamok2 = 'N';
 
-            // fKojum is not reset per task. An ingredient code outside the list reuses the
-            // previous task's amount, or 0 on the first task, which never exceeds a limit.
+            // fKojum is the amount of the task's ingredient code, 0 for a code outside the list,
+            // which never exceeds a limit.
             double fKojum = 0d;
 
             string popArg = "".PadRight(5);
@@ -720,6 +724,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "171705ATB":
                         fKojum = 300;
+                        break;
+                    default:
+                        fKojum = 0;
                         break;
                 }
 
@@ -877,8 +884,7 @@ namespace Torvero.BizCheckSpecial
         }
 
         /// <summary>
-        /// strParam is compared but never updated, so group changes are driven by specimen and by
-        /// any non-blank prescription number.
+        /// The diagnosis is looked up once per specimen and prescription number group.
         /// </summary>
         private int tr_expert_check_1402000001(S_TASK[] sPrmTaskArr)
         {
@@ -904,12 +910,11 @@ namespace Torvero.BizCheckSpecial
                 sTaskOne = sPrmTaskArr[nj];
 
                 #region Ruleset_1
-                // While cMprscGrantNo differs from thirteen blanks, the diagnosis lookup repeats
-                // on every task.
                 if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, cr_select_spec_no, 5) != 0
                     || TrFuncs.StrNCmp(sTaskOne.sItem.cMprscGrantNo, strParam, 13) != 0)
                 {
                     TrFuncs.StrNCpy(ref cr_select_spec_no, sTaskOne.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref strParam, sTaskOne.sItem.cMprscGrantNo, sTaskOne.sItem.cMprscGrantNo.Length);
 
                     chKwamok1 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0001", "O", "X");
                 }
