@@ -59,6 +59,7 @@ namespace Torvero.BizCheckSpecial
                     //특수일련번호가 최초 발생되었을경우의 조건
                     //--------------------------------------------------
                     TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                    lTotalHydrn = 0;
                     // These lookups run once per cSpecSeqNo, on its first item; later items of the
                     // same patient reuse cIsTarget, dIsTarget and lTotalProc. The calls whose
                     // results are dropped are kept in this order before lTotalProc is read.
@@ -72,9 +73,8 @@ namespace Torvero.BizCheckSpecial
 
                 }
 
-                // lTotalHydrn is never reset when cSpecSeqNo changes, so it keeps adding across
-                // every patient in the rule group. For example, one patient with 8 and the next
-                // with 7 gives 15, and the second patient's item passes the "03" cap of 14.
+                // lTotalHydrn restarts when cSpecSeqNo changes, so it adds up one patient's
+                // items. For example, items of 8 and 7 give 15, which passes the "03" cap of 14.
                 lTotalHydrn = lTotalHydrn + pTask.sItem.lMdcnExecFreq;
 
                 //--------------------------------------------------
@@ -151,11 +151,12 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
                       TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
+                      lTotalHydrn = 0;
                 }
 
-                // lTotalHydrn is never reset for a new cSpecSeqNo, so the limit of 21 is applied
-                // to the running total of the whole group. Once it passes 21, every following item
-                // gets a message too.
+                // lTotalHydrn restarts for a new cSpecSeqNo, so the limit of 21 is applied to the
+                // running total of one patient. Once it passes 21, every following item of that
+                // patient gets a message too.
                 lTotalHydrn = lTotalHydrn + pTask.sItem.lMdcnExecFreq;
    
                 if (lTotalHydrn > 21)
@@ -207,28 +208,27 @@ namespace Torvero.BizCheckSpecial
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
 
-            //나이, 생년월일 구하기
             nIdx = 0;
-            // Birth data is looked up only for the first item's cSpecSeqNo. cBirthYear and
-            // cBirthNo stay the same for later patients in the loop, so every patient's age is
-            // worked out from them.
             pTask = sPrmTaskArr[nIdx];
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                     TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                     TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
                      TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     cIsHeight = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
+
+                    //나이, 생년월일 구하기
+                    cBirthYear = string.Empty;
+                    cBirthNo = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     // Ages outside 1 to 12 get the "02" adjustment. An age of 0 also fails here,
                     // which covers a missing s_Mynae match with empty birth strings if
@@ -582,8 +582,7 @@ namespace Torvero.BizCheckSpecial
                     cIsTarget = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
                 }
 
-                // Codes not listed leave dTokExecFreqCntAmt at the last item's value, or 0 before
-                // any match, so an unknown code can be measured with another code's weight.
+                // Codes not listed get a dTokExecFreqCntAmt of 0, so they never pass 320.
                 switch (pTask.sItem.cMainCompnCd.Trim())
                 {
                     case "165601ACS":
@@ -592,6 +591,9 @@ namespace Torvero.BizCheckSpecial
                     case "165602ACS":
                     case "165602ATB":
                         dTokExecFreqCntAmt = 80d;
+                        break;
+                    default:
+                        dTokExecFreqCntAmt = 0d;
                         break;
                 }
 
@@ -650,25 +652,26 @@ namespace Torvero.BizCheckSpecial
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
 
-            //나이, 생년월일 구하기
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                     TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                     TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
                 {
                      TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     cIsTarget = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
+                    //나이, 생년월일 구하기
+                    cBirthYear = string.Empty;
+                    cBirthNo = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     nAge = tr_Expert_gc_get_age(cBirthYear, cBirthNo);
                 }
 
@@ -873,19 +876,8 @@ namespace Torvero.BizCheckSpecial
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
 
-            //나이, 생년월일 구하기
             nIdx = 0;
             pTask = sPrmTaskArr[nIdx];
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                     TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                     TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, cSpecSeqNo, 5) != 0)
@@ -893,11 +885,22 @@ namespace Torvero.BizCheckSpecial
                      TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     cIsCheck = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
                     tr_expert_sang_exists_check(pTask, cCheckRule, "B", "X");
+                    //나이, 생년월일 구하기
+                    cBirthYear = string.Empty;
+                    cBirthNo = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
                     nAge = tr_Expert_gc_get_age(cBirthYear, cBirthNo);
                 }
 
-                // Codes not listed keep nLimitTime from the previous item, or 0, which can never
-                // go over either limit.
+                // Codes not listed get a nLimitTime of 0, which can never go over either limit.
                 switch (pTask.sItem.cMainCompnCd.Trim())
                 {
                     case "133301ATB":
@@ -914,6 +917,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "133305ATR":
                         nLimitTime = 350;
+                        break;
+                    default:
+                        nLimitTime = 0;
                         break;
                 }
                    
