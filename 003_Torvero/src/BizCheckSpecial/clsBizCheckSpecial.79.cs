@@ -151,8 +151,7 @@ namespace Torvero.BizCheckSpecial {
 
         #region TR_EXPERT_ROLE_CHECK_1402360001 페싸리 소독 재사용 본인부담 50% 산정 규칙
         /// <summary>
-        /// Rule 14023600 check. Counts the medication frequency cumulatively across the whole run
-        /// of tasks, not per statement.
+        /// Rule 14023600 check. Counts the medication frequency cumulatively per statement.
         /// </summary>
         private int tr_expert_check_1402360001(S_TASK[] sPrmTaskArr) {
             char cSpeRuleExist = 'N';
@@ -175,13 +174,13 @@ namespace Torvero.BizCheckSpecial {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cTmpSpc, 5) != 0) {
                     TrFuncs.StrNCpy(ref cTmpSpc, sTask.sItem.cSpecSeqNo, 5);
                     cSpeRuleExist = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
+                    cMdcnExecFreq = 0;
                 }
-                // cMdcnExecFreq is never reset when the statement changes, so frequencies from
-                // earlier statements carry forward. Example: 15 followed by 10 reaches 25, which
-                // is over 21, so the second line gets "02".
+                // cMdcnExecFreq restarts when the statement changes. Example: 15 followed by 10 in
+                // one statement reaches 25, which is over 21, so the second line gets "02".
                 cMdcnExecFreq += sTask.sItem.lMdcnExecFreq;
 
-                // Once the running total passes 21, every later line in the run also gets "02".
+                // Once the running total passes 21, every later line of the statement gets "02".
                 // The missing-diagnosis adjustment is then no longer reached.
                 if (cMdcnExecFreq > 21) {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
