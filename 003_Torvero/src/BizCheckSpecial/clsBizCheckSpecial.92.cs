@@ -280,18 +280,16 @@ namespace Torvero.BizCheckSpecial
             {
                 if (TrFuncs.StrNCmp(SpecTask.cRuleNo, last_task_no, 10) != 0 || TrFuncs.StrNCmp(SpecTask.sItem.cSpecSeqNo, a_spec, 5) != 0)
                 {
-                    // Only the specification number is saved here and last_task_no is never
-                    // updated. As a result, its compare differs on every pass as long as rule
-                    // numbers do not equal the blank-filled value, and the diagnosis checks run
-                    // again for each line.
+                    // Both keys are saved, so the diagnosis checks run once per specification and
+                    // rule group.
                     TrFuncs.StrNCpy(ref a_spec, SpecTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref last_task_no, SpecTask.cRuleNo, 10);
                     r1check = tr_expert_sang_exists_check(SpecTask, TrFuncs.MidX(SpecTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     r2check = tr_expert_sang_exists_check(SpecTask, TrFuncs.MidX(SpecTask.cRuleNo, 1, 6) + "0002", "I", "X");
                 }
 
-                // qty1 is the amount per unit for each main ingredient code. An unknown code keeps
-                // the value from the previous line, or 0 on the first line, which makes the
-                // daily-amount tests below pass.
+                // qty1 is the amount per unit for each main ingredient code. An unknown code gets
+                // 0, which makes the daily-amount tests below pass.
                 switch (SpecTask.sItem.cMainCompnCd)
                 {
                     case "201407ACS":
@@ -311,6 +309,7 @@ namespace Torvero.BizCheckSpecial
                         qty1 = 60;
                         break;
                     default:
+                        qty1 = 0;
                         break;
                 }
 
@@ -546,11 +545,10 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                // LastRuleCode is never assigned, so the rule-number part of this test depends
-                // only on the current rule number differing from the blank-filled value.
                 if (TrFuncs.StrNCmp(SpecTask.cRuleNo, LastRuleCode, 10) != 0 || TrFuncs.StrNCmp(SpecTask.sItem.cSpecSeqNo, lastspec, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref lastspec, SpecTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref LastRuleCode, SpecTask.cRuleNo, 10);
                     CheckR = tr_expert_sang_exists_check(SpecTask, sRuleNo, "I", "X");
                 }
 
@@ -604,6 +602,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(SpecTask.cRuleNo, LastRuleCode, 10) != 0 || TrFuncs.StrNCmp(SpecTask.sItem.cSpecSeqNo, lastspec, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref lastspec, SpecTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref LastRuleCode, SpecTask.cRuleNo, 10);
                     CheckR1 = tr_expert_sang_exists_check(SpecTask, sRevRuleNo, "I", "X");
                     // The earlier-prescription count for the first rule lets a line pass without
                     // the current diagnosis or patient group.
@@ -857,9 +856,8 @@ namespace Torvero.BizCheckSpecial
                     CheckR2 = tr_expert_sang_exists_check(TaskCom, sRule2No, "I", "X");
                 }
 
-                // iTrans is the amount per unit for each ingredient code. An unknown code keeps
-                // the value from the previous line, or 0 at the start, which makes the 320 ceiling
-                // pass.
+                // iTrans is the amount per unit for each ingredient code. An unknown code gets 0,
+                // which makes the 320 ceiling pass.
                 switch (TaskCom.sItem.cMainCompnCd)
                 {
                     case "635000ATB":
@@ -871,6 +869,7 @@ namespace Torvero.BizCheckSpecial
                         iTrans = CONST_LEN_KWA_SPEC;
                         break;
                     default:
+                        iTrans = 0;
                         break;
                 }
 
