@@ -33,8 +33,8 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strSpecSeqNo, s_task.sItem.cSpecSeqNo, 5);
                     chSangYn = this.tr_expert_sang_exists_check(s_task, "3821030001", "I", "X");
                 }
-                // Factor stays at its previous value when the ingredient code is not listed, and
-                // stays 0 if no listed code has been seen yet, so such a row's dose product is 0.
+                // Factor is 0 when the ingredient code is not listed, so such a row's dose product
+                // is 0.
                 switch (s_task.sItem.cMainCompnCd)
                 {
                     case "517100ATR":
@@ -51,6 +51,10 @@ namespace Torvero.BizCheckSpecial
 
                     case "564100ATR":
                         nFactor = 20;
+                        break;
+
+                    default:
+                        nFactor = 0;
                         break;
                 }
                 // With the diagnosis the dose limit is 80, otherwise 40. Example: factor 10 with 5
@@ -193,6 +197,10 @@ namespace Torvero.BizCheckSpecial
 
                     case "628406ATB":
                         nFactor = 75;
+                        break;
+
+                    default:
+                        nFactor = 0;
                         break;
                 }
                 // With neither diagnosis and no surgery every row gets "38210901", whatever its
@@ -436,8 +444,7 @@ namespace Torvero.BizCheckSpecial
                         dLimit = 6.0;
                         break;
                 }
-                // An ingredient not listed keeps the previous unit. Its starting value is 0, so
-                // such a row adds nothing until a listed code is seen.
+                // An ingredient not listed gets a unit of 0, so such a row adds nothing.
                 switch (s_task.sItem.cMainCompnCd)
                 {
                     case "454003ATB":
@@ -485,6 +492,7 @@ namespace Torvero.BizCheckSpecial
                         break;
 
                     case "126202ATB":
+                    default:
                         dUnit = 0.0;
                         break;
 
