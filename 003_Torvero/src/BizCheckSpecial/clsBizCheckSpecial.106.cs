@@ -217,10 +217,11 @@ namespace Torvero.BizCheckSpecial
                     dSum0215 = tr_expert_sunhaeng_exists(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0001", "X", "T");
                     dSum0770 = tr_expert_sunhaeng_exists(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0002", "X", "T");
                     dSum0213 = tr_expert_sunhaeng_exists(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0003", "X", "T");
+                    lTot_Max_Days = 0;
                 }
 
-                // The day total is never reset at a group change, so it grows over every task in
-                // this walk. For example, lines of 7 and 10 days give 17 on the second line.
+                // The day total restarts at each group change and grows over the group's tasks.
+                // For example, lines of 7 and 10 days give 17 on the second line.
                 lTot_Max_Days += tmpTask.sItem.lMdcnExecFreq;
 
                 if ('Y' != cSangExists)
@@ -365,10 +366,11 @@ namespace Torvero.BizCheckSpecial
 
                     cSangExists_01 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     cSangExists_02 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0002", "I", "X");
+                    dTot_Qty = 0;
                 }
 
-                // The quantity is the daily amount times days, summed over every task in the walk
-                // and never reset. For example, 0.5 × 2 gives 1, which does not exceed the limit.
+                // The quantity is the daily amount times days, summed over the tasks of the group.
+                // For example, 0.5 × 2 gives 1, which does not exceed the limit.
                 // Adding 0.5 × 2 again gives 2, which does.
                 dTot_Qty += tmpTask.sItem.fDdMqtyExecFreq * tmpTask.sItem.lMdcnExecFreq;
 
@@ -605,10 +607,11 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref sOldSpecNo, tmpTask.sItem.cSpecSeqNo, 5);
                     cSangExists = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0001", "I", "X");
+                    lMdcnExecFreqSum = 0;
                 }
 
-                // The day count is summed over the whole walk and never reset per group. From the
-                // point where it exceeds 1, every later line gets code 02, whatever its diagnosis.
+                // The day count is summed per group. From the point where it exceeds 1, every
+                // later line of the group gets code 02, whatever its diagnosis.
                 lMdcnExecFreqSum += tmpTask.sItem.lMdcnExecFreq;
                 
                 // The order sets priority: day count first, then a daily amount above 2, then a
@@ -798,9 +801,10 @@ namespace Torvero.BizCheckSpecial
                     cSangExists_01 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     cSangExists_02 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0002", "I", "X");
                     cSangExists_03 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0003", "I", "X");
+                    dMdcnExecFreqSum = 0;
                 }
 
-                // The day total accumulates over the whole walk without a reset at a group change.
+                // The day total restarts at each group change and accumulates over the group.
                 dMdcnExecFreqSum += tmpTask.sItem.lMdcnExecFreq;
 
                 if ('Y' != cSangExists_01 && 'Y' != cSangExists_02 && 'Y' != cSangExists_03)
@@ -880,9 +884,10 @@ namespace Torvero.BizCheckSpecial
 
                     cSangExists_01 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     cSangExists_02 = tr_expert_sang_exists_check(tmpTask, TrFuncs.MidX(tmpTask.cRuleNo, 1, 6) + "0002", "I", "X");
+                    dMdcnExecFreqSum = 0;
                 }
 
-                // The sum covers every task in the walk, so the 14-day limit can be passed by
+                // The sum covers every task of the group, so the 14-day limit can be passed by
                 // several short lines. For example, 7 + 8 gives 15.
                 dMdcnExecFreqSum += tmpTask.sItem.lMdcnExecFreq;
 
