@@ -46,11 +46,11 @@ namespace Torvero.BizCheckSpecial
                     cYN2 = this.tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0002", "I", "X");
 
                     cYN3 = this.tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0003", "I", "X");
+                    dSum = 0;
                 }
 
                 // The sixth character (index 5) of the main component code picks the unit amount.
-                // Any other character leaves dUnitY at its previous value, or 0 on the first line,
-                // so the product below is then 0.
+                // Any other character sets dUnitY to 0, so the product below is then 0.
                 switch (s_Task.sItem.cMainCompnCd[5])
                 {
                     case '1':
@@ -71,10 +71,12 @@ namespace Torvero.BizCheckSpecial
                     case '6':
                         dUnitY = 9500;
                         break;
+                    default:
+                        dUnitY = 0;
+                        break;
                 }
 
-                // Adds this line's execution count to a running total. The total is declared
-                // outside the loop and covers every line handled in this call.
+                // Adds this line's execution count to the running total of the claim.
                 dSum = dSum + s_Task.sItem.lMdcnExecFreq;
 
                 //온다론, 온다론서방정 YN1 Y, YN2 Y YN3 Y값이 모두 N일때 
@@ -406,24 +408,24 @@ namespace Torvero.BizCheckSpecial
                 s_Task = sPrmTaskArr[nCnt];
             }
 
-            // Diagnosis date and ID come only from the claim of the first task. Later claims in
-            // the loop reuse them.
-            for (int i = 0; i < nSujinCnt; i++)
-            {
-                if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                {
-                    TrFuncs.StrNCpy(ref sDiagDate, s_Mynae[i].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref sPatID, s_Mynae[i].cPatJuminNo, 13);
-                    break;
-                }
-            }
-
             do
             {
                 //동일 처방번호에 대해
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, sPresSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sPresSeqNo, s_Task.sItem.cSpecSeqNo, 5);
+                    // Diagnosis date and ID come from this claim.
+                    sDiagDate = string.Empty;
+                    sPatID = string.Empty;
+                    for (int i = 0; i < nSujinCnt; i++)
+                    {
+                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
+                        {
+                            TrFuncs.StrNCpy(ref sDiagDate, s_Mynae[i].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref sPatID, s_Mynae[i].cPatJuminNo, 13);
+                            break;
+                        }
+                    }
 
                     //아트반트니 존재여부확인
                     //아트반트니와 룰영역이 선후가 바뀌면 소견을 조회하지 못함
@@ -506,6 +508,7 @@ namespace Torvero.BizCheckSpecial
 
                     //라노린필름레이트OD 존재여부확인
                     cYN2 = this.tr_expert_sang_exists_check(s_Task, sSangRuleNo2, "I", "X");
+                    lMaxCount = 0;
                 }
 
                 //모티리톤 M
@@ -843,10 +846,11 @@ namespace Torvero.BizCheckSpecial
                     nProcDay = tr_Expert_gc_get_age(sDiagDt, sPatID);
 
                     cDansagainYN = this.tr_Expert_ge_clause_cls(s_Task.sItem.cSpecSeqNo);
+                    dSum = 0;
                 }
 
                 // Each line adds the 0003 amount weighted by 4 plus the 0002 amount. For example,
-                // 1 and 2 give 6 per line, and the total is never reset.
+                // 1 and 2 give 6 per line, and the total restarts for each claim.
                 dSum = dSum + (dSunHwanjaCnt * 4 + dSunHangbwaCnt);
 
                 // Classification '2' is flagged only when both capsule amounts are zero. Other
@@ -960,8 +964,8 @@ namespace Torvero.BizCheckSpecial
             int nAge = 0;
             int nWeight = 0;
             char cYN1 = 'N';
-            // Never reset inside the loop, so once any line trips the dose limit, later lines skip
-            // the presence and weight rules.
+            // Reset for each claim, so once a line trips the dose limit, later lines of that claim
+            // skip the presence and weight rules.
             bool bActionCheck = false;
             string sPresSeqNo = "".PadRight(5);
             string sAccuRuleNo1, sAccuRuleNo2, sAccuRuleNo3, sAccuRuleNo4, sSangRuleNo_LentusBijecta;
@@ -1007,12 +1011,12 @@ namespace Torvero.BizCheckSpecial
                     }
                     cYN1 = this.tr_expert_sang_exists_check(s_Task, sSangRuleNo_LentusBijecta, "I", "X");
                     nAge = tr_Expert_gc_get_age(sDiagDt, sPatID);
+                    bActionCheck = false;
                 }
 
                 dSum = tr_expert_iltu_sum(s_Task, ref arrProgJoongbok1, ref arrProgJoongbok2, '2');
 
-                // The full main component code selects the weight. An unlisted code keeps the
-                // previous value, or 0 on the first line.
+                // The full main component code selects the weight. An unlisted code gets 0.
                 switch (s_Task.sItem.cMainCompnCd)
                 {
                     case "229701BIJ":
@@ -1027,6 +1031,7 @@ namespace Torvero.BizCheckSpecial
                         nWeight = 400;
                         break;
                     case "229706BIJ":
+                    default:
                         nWeight = 0;
                         break;
                 }
