@@ -461,8 +461,7 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref strOneRow, swkTask.sItem.cSpecSeqNo, 5);
 				}
 
-				// nFactor keeps its last value for components not listed; before any match it is
-				// 0, so neither check can fire.
+				// nFactor is 0 for components not listed, so neither check can fire.
 				switch(swkTask.sItem.cMainCompnCd.Trim())
 				{
 					case "198901BIJ": 
@@ -470,6 +469,9 @@ namespace Torvero.BizCheckSpecial
 						break;
 					case "198902BIJ": 
 						nFactor = CONST_LEN_KWA_DENT;
+						break;
+					default:
+						nFactor = 0;
 						break;
 				}
 
@@ -858,8 +860,8 @@ namespace Torvero.BizCheckSpecial
 				// Rows with zero dose or zero days add nothing and skip the factor lookup.
 				if (swkTask.sItem.fDdMqtyExecFreq * swkTask.sItem.lMdcnExecFreq > 0)
 				{
-					// The first matching key wins; with no key matched, nFactor keeps the previous
-					// row's value.
+					// The first matching key wins; with no key matched, nFactor is 0.
+					nFactor = 0;
 					if (swkTask.sItem.cPrecId.ContainsKey(CONST_STR_COMCERN_01))
 						nFactor = CONST_LEN_COMCERN_DANWI_01;
 					else if (swkTask.sItem.cPrecId.ContainsKey(CONST_STR_COMCERN_02))
