@@ -122,6 +122,7 @@ namespace Torvero.BizCheckSpecial
                     nBongWeight = tr_expert_special_fetch(sTask, 'I', "JT001", "B", true).Equals("Y") ? 2 : 1;
 
                     tr_Expert_ge_get_from_end_date(sTask.sItem, ref strFromDate, ref strEndDate);
+                    dRep = 0;
                 }
 
                 //필터링 추가('2007-02-19')
@@ -133,8 +134,8 @@ namespace Torvero.BizCheckSpecial
                 }
 
 
-                // dRep is never reset when the spec changes, so repetitions accumulate over every
-                // task this call processes; for example 2 per day over 3 days adds 6.
+                // dRep is reset when the spec changes, so repetitions accumulate over the tasks
+                // of one spec; for example 2 per day over 3 days adds 6.
                 dRep += sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq;
 
                 // The branches are ordered so a missing diagnosis wins over any count limit, and
@@ -632,14 +633,14 @@ namespace Torvero.BizCheckSpecial
 
                     dRepTreat1 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");
                     dRepTreat2 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "X", "Y");
+                    nRepTreat = 0;
                 }
 
-                // nRepTreat is never reset when the spec changes, so the limits of 5 and 14 apply
-                // to the running total over the whole call.
+                // nRepTreat is reset when the spec changes, so the limits of 5 and 14 apply to
+                // the running total of each spec.
                 nRepTreat += sTask.sItem.lMdcnExecFreq;
 
-                // iLimit keeps its previous value for item codes other than the two listed, and
-                // stays 0 if neither has appeared yet.
+                // iLimit is 0 for item codes other than the two listed.
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "222802BIJ":
@@ -647,6 +648,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "222804BIJ":
                         iLimit = 50;
+                        break;
+                    default:
+                        iLimit = 0;
                         break;
                 }
 
@@ -886,25 +890,25 @@ namespace Torvero.BizCheckSpecial
             i = 0;
             sTask = sPrmTaskArr[i];
 
-            // The resident number comes only from the first task's spec and is reused for every
-            // task.
-            for (int j = 0; j < nSujinCnt; j++)
-            {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
-                {
-                    // 구버전에서 sPatJuminNo 환자주민번호
-                    TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[j].cPatJuminNo, 13);
-
-                    break;
-                }
-            }
-
             do
             {
 
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strSpecCd, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strSpecCd, sTask.sItem.cSpecSeqNo, 5);
+
+                    // The resident number comes from this task's spec.
+                    strJuminNo = string.Empty;
+                    for (int j = 0; j < nSujinCnt; j++)
+                    {
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
+                        {
+                            // 구버전에서 sPatJuminNo 환자주민번호
+                            TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[j].cPatJuminNo, 13);
+
+                            break;
+                        }
+                    }
 
                     // 목표상병 특정 
                     cSangExists1 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");       //'대상상병
@@ -966,6 +970,7 @@ namespace Torvero.BizCheckSpecial
                     tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     gv_check_01 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");
                     gv_check_02 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "X", "Y");
+                    gv_check_10 = 0;
                 }
 
                 // Item 324100BIS counts three times its executions toward gv_check_10, and
