@@ -324,8 +324,7 @@ namespace Torvero.BizCheckSpecial
         {
             S_TASK sTaskTemp;
             int i;
-            // fTranRate is set only in the switch cases and is never reset. An unlisted code keeps
-            // the weight of the item before it, or 0 if no listed code has been seen yet, and 0
+            // fTranRate is set in the switch cases. An unlisted code gets a weight of 0, and 0
             // never produces a message.
             double fTranRate = 0;
             string strPrevSeqNo = "".PadRight(5);
@@ -359,6 +358,7 @@ namespace Torvero.BizCheckSpecial
                         fTranRate = 2;
                         break;
                     default:
+                        fTranRate = 0;
                         break;
                 }
 
@@ -646,9 +646,8 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strPrevGcId, sTaskTemp.sItem.cMprscGrantNo, 13);
                 }
 
-                // fSunSum is set only for the two listed codes and otherwise keeps its previous
-                // value. For 159904BIJ it is 200 × the daily count, so a daily count of 3 gives
-                // 600, which is above 400.
+                // fSunSum is set for the two listed codes and is 0 otherwise. For 159904BIJ it is
+                // 200 × the daily count, so a daily count of 3 gives 600, which is above 400.
                 switch (sTaskTemp.sItem.cMainCompnCd)
                 {
                     case "159902BIJ":
@@ -656,6 +655,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "159904BIJ":
                         fSunSum = 200 * sTaskTemp.sItem.fDdMqtyExecFreq;
+                        break;
+                    default:
+                        fSunSum = 0;
                         break;
                 }
 
@@ -746,6 +748,7 @@ namespace Torvero.BizCheckSpecial
                     cCompn1008 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "I", "X");
                     cCompn1009 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0002", "I", "X");
                     cCompn1010 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0003", "I", "X");
+                    lDdSum = 0;
                 }
 
                 lDdSum += sTaskTemp.sItem.lMdcnExecFreq;
