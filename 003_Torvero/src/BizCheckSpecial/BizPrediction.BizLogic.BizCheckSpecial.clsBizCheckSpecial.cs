@@ -307,8 +307,7 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
                 string mainCompnCd = s_task.sItem.cMainCompnCd;
-                // There is no default case, so nUnitQty keeps the value from the previous item
-                // when the code is not listed. It stays 0 only until a listed code has been seen.
+                // A code that is not listed gets nUnitQty 0.
                 switch (mainCompnCd)
                 {
                     case "120205CPC":
@@ -319,6 +318,9 @@ namespace Torvero.BizCheckSpecial
                         break;
                     case "120204CPC":
                         nUnitQty = CONST_LEN_KWA_DENT;
+                        break;
+                    default:
+                        nUnitQty = 0;
                         break;
                 }
                 lExecFreqSum += s_task.sItem.lMdcnExecFreq;
@@ -596,8 +598,8 @@ namespace Torvero.BizCheckSpecial
                     nAge = this.tr_Expert_gc_get_age(s_task);
                 }
                 string mainCompnCd = s_task.sItem.cMainCompnCd;
-                // There is no default case. Unlisted compounds keep the previous item's
-                // quantities, or 0 before any match, and with 0 they can never exceed the limit.
+                // Unlisted compounds get quantities of 0, and with 0 they can never exceed the
+                // limit.
                 switch (mainCompnCd)
                 {
                     case "451401ATE":
@@ -607,6 +609,10 @@ namespace Torvero.BizCheckSpecial
                     case "451402ATE":
                         dDayQty = 360.0;
                         dMaxQty = 1440.0;
+                        break;
+                    default:
+                        dDayQty = 0.0;
+                        dMaxQty = 0.0;
                         break;
                 }
                 // Example: a daily dose of 5 at 360 gives 1800, which is over 1440 and flagged.
