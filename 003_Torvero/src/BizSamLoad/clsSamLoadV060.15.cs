@@ -262,8 +262,8 @@ namespace Torvero.BizSamLoad
             cSL.cZJinList[nJinCnt].cdChangeday = TrFuncs.ValidASCIIStr(cSL.cZJinList[nJinCnt].cdChangeday);
 
             // A negative mAmount is kept only when the type starts with 'C'. Every other type is
-            // clamped to zero. An empty cGubun throws IndexOutOfRange on [0].
-            if (cSL.cZJinList[nJinCnt].mAmount < 0 && cSL.cZJinList[nJinCnt].cGubun[0] != 'C')
+            // clamped to zero, an empty cGubun included.
+            if (cSL.cZJinList[nJinCnt].mAmount < 0 && (cSL.cZJinList[nJinCnt].cGubun.Length == 0 || cSL.cZJinList[nJinCnt].cGubun[0] != 'C'))
             {
                 cSL.cZJinList[nJinCnt].mAmount = 0;
             }
