@@ -782,8 +782,6 @@ namespace Torvero.BizCheckSpecial
             int nProcDay = 0;
             string sPresSeqNo = "".PadRight(5);
             string sAccuRuleNo1, sAccuRuleNo2, sAccuRuleNo3, sSangRuleNo1;
-            string sDiagDt = string.Empty;
-            string sPatID = string.Empty;
 
             //독세핀교 총 투여 횟수 최다투여기간
             double dSunMaxCnt = 0.0;
@@ -816,18 +814,6 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, sPresSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sPresSeqNo, s_Task.sItem.cSpecSeqNo, 5);
-                    //청구정보로부터 진단일과 주민번호를 등록한다.
-                    sDiagDt = string.Empty;
-                    sPatID = string.Empty;
-                    for (int i = 0; i < nSujinCnt; i++)
-                    {
-                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref sDiagDt, s_Mynae[i].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref sPatID, s_Mynae[i].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
 
                     //독세핀교 존재여부확인
                     cYN1 = this.tr_expert_sang_exists_check(s_Task, sSangRuleNo1, "I", "X");
@@ -843,7 +829,7 @@ namespace Torvero.BizCheckSpecial
                     dSunHwanjaCnt = tr_expert_sunhaeng_exists(s_Task, sSunRuleNo3, "X", "A");
 
                     // Age is computed from the diagnosis date and the ID, once per claim.
-                    nProcDay = tr_Expert_gc_get_age(sDiagDt, sPatID);
+                    nProcDay = tr_Expert_gc_get_age(s_Task);
 
                     cDansagainYN = this.tr_Expert_ge_clause_cls(s_Task.sItem.cSpecSeqNo);
                     dSum = 0;
@@ -969,8 +955,6 @@ namespace Torvero.BizCheckSpecial
             bool bActionCheck = false;
             string sPresSeqNo = "".PadRight(5);
             string sAccuRuleNo1, sAccuRuleNo2, sAccuRuleNo3, sAccuRuleNo4, sSangRuleNo_LentusBijecta;
-            string sDiagDt = string.Empty;
-            string sPatID = string.Empty;
             double dSum;
             System.Collections.ArrayList arrProgJoongbok1 = new System.Collections.ArrayList();
             System.Collections.ArrayList arrProgJoongbok2 = new System.Collections.ArrayList();
@@ -997,20 +981,8 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, sPresSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sPresSeqNo, s_Task.sItem.cSpecSeqNo, 5);
-                    //청구정보로부터 진단일과 주민번호를 등록한다.
-                    sDiagDt = string.Empty;
-                    sPatID = string.Empty;
-                    for (int i = 0; i < nSujinCnt; i++)
-                    {
-                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref sDiagDt, s_Mynae[i].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref sPatID, s_Mynae[i].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
                     cYN1 = this.tr_expert_sang_exists_check(s_Task, sSangRuleNo_LentusBijecta, "I", "X");
-                    nAge = tr_Expert_gc_get_age(sDiagDt, sPatID);
+                    nAge = tr_Expert_gc_get_age(s_Task);
                     bActionCheck = false;
                 }
 

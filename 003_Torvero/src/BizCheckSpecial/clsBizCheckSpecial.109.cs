@@ -149,8 +149,6 @@ namespace Torvero.BizCheckSpecial
 			int nI; // 인덱스
 			double dSumIltu = 0; // 일투여량 합계
 			int nAge = 0; // 나이
-			string strDiagFrDt = string.Empty;  // 진료 시작일
-			string strJuminNo  = string.Empty;  // 주민번호
 			string strOneRow = "".PadRight(5);			
 			System.Collections.ArrayList vecCompnCd  =  new System.Collections.ArrayList(); //처방코드
 			System.Collections.ArrayList vecSunhang  =  new System.Collections.ArrayList();
@@ -169,18 +167,7 @@ namespace Torvero.BizCheckSpecial
 				if (TrFuncs.StrNCmp(swkTask.sItem.cSpecSeqNo, strOneRow, 5) != 0)
 				{
 					TrFuncs.StrNCpy(ref strOneRow, swkTask.sItem.cSpecSeqNo, 5);			
-					// Age is recomputed on each new sequence number from that patient's start date
-					// and resident number.
-					for(int nJ=0; nJ<nSujinCnt; ++nJ)
-					{
-						if (TrFuncs.StrNCmp(swkTask.sItem.cSpecSeqNo, s_Mynae[nJ].cSpecSeqNo, 5) == 0)
-						{
-							TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[nJ].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[nJ].cPatJuminNo, 13);
-							break;
-						}
-					}
-					nAge = tr_Expert_gc_get_age(strDiagFrDt, strJuminNo);
+					nAge = tr_Expert_gc_get_age(swkTask);
 					
 				}
 

@@ -266,8 +266,6 @@ namespace Torvero.BizCheckSpecial
             string strSpecCd = "".PadRight(5);
             string strRuleNo = "".PadRight(10);
             int nAge = 0;
-            string strFromDate = string.Empty;
-            string strJuminNo = string.Empty;
 
 
             i = 0;
@@ -290,28 +288,11 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref strSpecCd, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strRuleNo, sTask.cRuleNo, 10);
-                    // Start date and resident number come from the first s_Mynae entry whose spec
-                    // matches this group's task.
-                    strFromDate = string.Empty;
-                    strJuminNo = string.Empty;
-                    for (int j = 0; j < nSujinCnt; j++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
-                        {
-                            // 구버전에서 sDiagFr_dt 요양개시일
-                            TrFuncs.StrNCpy(ref strFromDate, s_Mynae[j].cDiagFrDt, 8);
-
-                            // 구버전에서 sPatJuminNo 환자주민번호 
-                            TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[j].cPatJuminNo, 13);
-
-                            break;
-                        }
-                    }
 
                     cSangExists = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
 
-                    // The age is recomputed per group from the date and resident number read above.
-                    nAge = tr_Expert_gc_get_age(strFromDate, strJuminNo);           //환자나이
+                    // The age is recomputed per group from that statement's patient record.
+                    nAge = tr_Expert_gc_get_age(sTask);           //환자나이
                 }
 
                 // Tasks without the required diagnosis get neither a reduction nor a message under

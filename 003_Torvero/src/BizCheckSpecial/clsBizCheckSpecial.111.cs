@@ -258,8 +258,6 @@ namespace Torvero.BizCheckSpecial
             int nAge = 0;
             double fSunBi = 0;
             string strPrevSeqNo = "".PadRight(5);
-            string strDiagFrDt = string.Empty;
-            string strPatJuminNo = string.Empty;
 
             i = 0;
             sTaskTemp = sPrmTaskArr[i];
@@ -277,18 +275,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, strPrevSeqNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strPrevSeqNo, sTaskTemp.sItem.cSpecSeqNo, 5);
-                    strDiagFrDt = string.Empty;
-                    strPatJuminNo = string.Empty;
-                    for (int cnt = 0; cnt < nSujinCnt; cnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, s_Mynae[cnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[cnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[cnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    nAge = tr_Expert_gc_get_age(strDiagFrDt, strPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTaskTemp);
                     fSunBi = tr_expert_sunhaeng_exists(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "X", "Y");
                 }
 
@@ -457,8 +444,6 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTaskTemp;
             int i;
             int nAge = 0;               // Age계산 
-            string strDiagFrDt = string.Empty;
-            string strPatJuminNo = string.Empty;
             char cWholeBodyYn = 'N';   // variable cWholeBodyYn
             char cCompn1004 = 'N';
             char cCompn1005 = 'N';
@@ -484,18 +469,7 @@ namespace Torvero.BizCheckSpecial
                     cWholeBodyYn = tr_Expert_ge_clause_cls(sTaskTemp.sItem.cSpecSeqNo);
                     cCompn1004 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0001", "I", "X");
                     cCompn1005 = tr_expert_sang_exists_check(sTaskTemp, TrFuncs.MidX(sTaskTemp.cRuleNo, 1, 6) + "0002", "I", "X");
-                    strDiagFrDt = string.Empty;
-                    strPatJuminNo = string.Empty;
-                    for (int cnt = 0; cnt < nSujinCnt; cnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTaskTemp.sItem.cSpecSeqNo, s_Mynae[cnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[cnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[cnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    nAge = tr_Expert_gc_get_age(strDiagFrDt, strPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTaskTemp);
                 }
 
                 lDdSum += sTaskTemp.sItem.lMdcnExecFreq;

@@ -559,8 +559,6 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTaskArr;
             int nTaskCnt;
             int nAge = 0;
-            string sDiagFrDt = string.Empty;
-            string sJuminNo = string.Empty;
             string sSpecSeqNo = "".PadRight(5);
             string sRuleNo = "".PadRight(10);
 
@@ -584,19 +582,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref sSpecSeqNo, sTaskArr.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref sRuleNo, sTaskArr.cRuleNo, 10);
 
-                    sDiagFrDt = string.Empty;
-                    sJuminNo = string.Empty;
-                    for (int j = 0; j < nSujinCnt; j++)
-                    {
-                        if (TrFuncs.StrNCmp(sTaskArr.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref sDiagFrDt, s_Mynae[j].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref sJuminNo, s_Mynae[j].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
-                    nAge = this.tr_Expert_gc_get_age(sDiagFrDt, sJuminNo);
+                    nAge = this.tr_Expert_gc_get_age(sTaskArr);
                 }
 
                 // Each code is tied to one side of the age 6 boundary. Age 6 exactly counts as the

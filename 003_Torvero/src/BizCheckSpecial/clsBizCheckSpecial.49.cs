@@ -523,8 +523,6 @@ namespace Torvero.BizCheckSpecial
 			string strExp05;
 			string strExp06;
 			string strExp07;
-			string strTmpNum = string.Empty;			//접수번호
-			string strJuminNo = string.Empty;			//주민번호
 			string strKeepExec = string.Empty;
 
 			ctskidx = 0;
@@ -548,19 +546,6 @@ namespace Torvero.BizCheckSpecial
 				{
 					TrFunction.StrNCpy(ref strKeepcls, sSCT.sItem.cSpecSeqNo, 5);
 					TrFunction.StrNCpy(ref strKeepExec, sSCT.cRuleNo, 10);
-					// The date and resident number come from this case's s_Mynae entry. If none
-					// matches, both stay empty.
-					strTmpNum = string.Empty;
-					strJuminNo = string.Empty;
-					for(int a = 0;a < this.nSujinCnt;a++)
-					{
-						if(TrFunction.StrNCmp(sSCT.sItem.cSpecSeqNo, s_Mynae[a].cSpecSeqNo, 5) == 0)
-						{
-							TrFunction.StrNCpy(ref strTmpNum, s_Mynae[a].cDiagFrDt, 8);
-							TrFunction.StrNCpy(ref strJuminNo, s_Mynae[a].cPatJuminNo, 13);
-							break;
-						}
-					}
 					TrFunction.StrNCpy(ref strExp06, this.strRuleNum, 10);
 					TrFunction.StrNCpy(ref strExp07, "0704020006", 10);
 					cyn = tr_expert_sang_exists_check(sSCT, strExp06, "B", "X");		//검색자료 Key 로 마스터 조회 및 취소자 조회
@@ -571,7 +556,7 @@ namespace Torvero.BizCheckSpecial
 						cyn2 = tr_expert_sang_exists_check(sSCT, strExp07, "B", "X");		//검색자료 Key 로 마스터 조회 및 취소자 조회
 						cyn3 = tr_expert_sang_exists_check(sSCT, CONST_STR_BI07_1, "I", "X");		//검색자료 Key 로 마스터 조회 및 취소자 조회
 						cyn4 = tr_expert_sang_exists_check(sSCT, CONST_STR_BI07_2, "I", "X");		//검색자료 Key 로 마스터 조회 및 취소자 조회
-						nmunchk = tr_Expert_gc_get_age(strTmpNum, strJuminNo);
+						nmunchk = tr_Expert_gc_get_age(sSCT);
 					}
 				}
 				if(TrFunction.StrNCmp(sSCT.sItem.cDivCd, strDivCheck, 5) == 0)

@@ -20,8 +20,6 @@ namespace Torvero.BizCheckSpecial
 			S_TASK  Task;
 			double  d_nTotDay = 0;
 			double  d_nChkDay = 0;
-			string  strDiagFr = string.Empty;
-			string  strPatJumin = string.Empty;
 			string  cExistSpecNo = "".PadRight(5);
 
 			if(cIsSort == 'Y') {
@@ -49,21 +47,7 @@ namespace Torvero.BizCheckSpecial
 					d_nChkDay         =  tr_expert_sunhaeng_exists(Task, "0925020002", "X", "Y");
 					cProfCheck        =  tr_Expert_ge_clause_cls(Task.sItem.cSpecSeqNo);
 
-					// Diagnosis date and patient id come from this specimen; if no match is found
-					// both stay empty.
-					strDiagFr = string.Empty;
-					strPatJumin = string.Empty;
-					for(int cSunjinIdx = 0; cSunjinIdx < nSujinCnt; cSunjinIdx++)
-					{
-						if(TrFuncs.StrNCmp(Task.sItem.cSpecSeqNo, s_Mynae[cSunjinIdx].cSpecSeqNo, 5) == 0)
-						{
-							TrFuncs.StrNCpy(ref strDiagFr, s_Mynae[cSunjinIdx].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref strPatJumin, s_Mynae[cSunjinIdx].cPatJuminNo, 13);
-							break;
-						}
-					}
-
-					nMAge             =  tr_Expert_gc_get_age(strDiagFr, strPatJumin);         // 나이
+					nMAge             =  tr_Expert_gc_get_age(Task);         // 나이
 				}
 			
 				// The branches are exclusive and ordered: a facility class '2' with daily quantity

@@ -489,8 +489,6 @@ namespace Torvero.BizCheckSpecial
             double cThan_Cnt2 = 0;
             double cThan_Cnt3 = 0;
             double cThan_Cnt4 = 0;
-            string cPatBirthDay = string.Empty;
-            string cPatJuminNo = string.Empty;
             int i = 0;
 
             if (cIsSort == 'Y')
@@ -528,21 +526,7 @@ namespace Torvero.BizCheckSpecial
                     nPara[1] = 2;
                     F10 = tr_expert_week_chk(cHangPrec, nPara);
 
-                    // The birth date and ID are taken from this visit. If no visit matches, both
-                    // stay empty.
-                    cPatBirthDay = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (int t = 0; t < nSujinCnt; t++)
-                    {
-                        if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, s_Mynae[t].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cPatBirthDay, s_Mynae[t].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[t].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
-                    nWon_Code = tr_Expert_gc_get_age(cPatBirthDay, cPatJuminNo);
+                    nWon_Code = tr_Expert_gc_get_age(ioSvTask);
 
                     cYNNN = tr_expert_sang_exists_check(ioSvTask, TrFuncs.MidX(ioSvTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     cThan_Cnt = tr_expert_sunhaeng_exists(ioSvTask, TrFuncs.MidX(ioSvTask.cRuleNo, 1, 6) + "0001", "X", "Y");
@@ -607,8 +591,6 @@ namespace Torvero.BizCheckSpecial
             int i;
 
             int age = 0;
-            string cPatBirthDay = string.Empty;
-            string cPatJuminNo = string.Empty;
             string cOldSpecSeqNo = "".PadRight(5);
 
             if (cIsSort == 'Y')
@@ -625,19 +607,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref cOldSpecSeqNo, ioSvTask.sItem.cSpecSeqNo, 5);
 
-                    // The birth data comes from this visit; if no visit matches, both stay empty.
-                    cPatBirthDay = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (int t = 0; t < nSujinCnt; t++)
-                    {
-                        if (TrFuncs.StrNCmp(ioSvTask.sItem.cSpecSeqNo, s_Mynae[t].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cPatBirthDay, s_Mynae[t].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[t].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    age = tr_Expert_gc_get_age(cPatBirthDay, cPatJuminNo);
+                    age = tr_Expert_gc_get_age(ioSvTask);
                     // The result of this lookup is discarded, so it has no effect on the flags.
                     tr_expert_sunhaeng_exists(ioSvTask, TrFuncs.MidX(ioSvTask.cRuleNo, 1, 6) + "0001", "X", "Y");
                 }

@@ -153,8 +153,6 @@ namespace Torvero.BizCheckSpecial
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string strNum3 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002";
             string text = "".PadRight(5);
-            string text2 = string.Empty;
-            string text3 = string.Empty;
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -169,18 +167,7 @@ namespace Torvero.BizCheckSpecial
                     c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
                     num3 = tr_expert_sunhaeng_exists(sTask, strNum2, "X", "Y");
                     num4 = tr_expert_sunhaeng_exists(sTask, strNum3, "X", "Y");
-                    text2 = string.Empty;
-                    text3 = string.Empty;
-                    for (int num2 = 0; num2 < nSujinCnt; num2++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num2].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref text2, s_Mynae[num2].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref text3, s_Mynae[num2].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    num = tr_Expert_gc_get_age(text2, text3);
+                    num = tr_Expert_gc_get_age(sTask);
                 }
                 if (c != 'Y')
                 {
@@ -478,8 +465,6 @@ namespace Torvero.BizCheckSpecial
             string strNum3 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03";
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string text = "".PadRight(5);
-            string text2 = string.Empty;
-            string text3 = string.Empty;
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -492,18 +477,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
                     c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
-                    text2 = string.Empty;
-                    text3 = string.Empty;
-                    for (int num4 = 0; num4 < nSujinCnt; num4++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num4].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref text2, s_Mynae[num4].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref text3, s_Mynae[num4].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    num2 = tr_Expert_gc_get_age(text2, text3);
+                    num2 = tr_Expert_gc_get_age(sTask);
                 }
                 if (c != 'Y')
                 {

@@ -184,10 +184,8 @@ namespace Torvero.BizCheckSpecial
             int			_nTaskCnt, _nSujinCnt;
             int         _nSujinLevel   = 0;
             string      _strCurSpecNo  = "".PadRight(5);
-            string      _strDiagDt     = "";
             string      _strSangNo01, _strSangNo02, _strSangNo03, _strSangNo04, _strSangNo05, _strSangNo06;
             string      _strRuleCond01, _strRuleCond02, _strRuleCond03, _strRuleCond04;
-            string      _strJumin      = "";
             double      _fDdQty;
             ArrayList   _lstDose1 = new ArrayList(), _lstDose2 = new ArrayList();
 
@@ -224,21 +222,8 @@ namespace Torvero.BizCheckSpecial
                     _bKeite   = this.tr_expert_sang_exists_check(_xProc, _strRuleCond02, "I", "X"); // 정형 
                     _bKek     = this.tr_expert_sang_exists_check(_xProc, _strRuleCond03, "I", "X"); // 비뇨기계  
                     _bKang    = this.tr_expert_sang_exists_check(_xProc, _strRuleCond04, "I", "X"); // 항생제
-                    // Diagnosis date and resident number come from the first s_Mynae entry whose
-                    // specification number matches this item. They stay empty when none matches.
-                    _strDiagDt = "";
-                    _strJumin = "";
-                    for (_nSujinCnt = 0; _nSujinCnt < nSujinCnt; _nSujinCnt ++)
-                    {
-                        if (TrFuncs.StrNCmp(_xProc.sItem.cSpecSeqNo, s_Mynae[_nSujinCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref _strDiagDt, s_Mynae[_nSujinCnt].cDiagFrDt, 8);		            // 진단일
-                            TrFuncs.StrNCpy(ref _strJumin, s_Mynae[_nSujinCnt].cPatJuminNo, 13);	            // 주민번호
-                            break;
-                        }
-                    }
                     // 환자 나이 계산 
-                    _nSujinLevel = tr_Expert_gc_get_age(_strDiagDt, _strJumin);
+                    _nSujinLevel = tr_Expert_gc_get_age(_xProc);
                 }
 
                 // Both lists are passed by reference and live for the whole loop, so the sum can
@@ -309,10 +294,8 @@ namespace Torvero.BizCheckSpecial
             int			_nTaskCnt, _nSujinCnt;
             int         _nSujinLevel    = 0;
             string      _strCurSpecNo   = "".PadRight(5);
-            string      _strDiagDt      = "";
             string      _strSangNo01, _strSangNo02, _strSangNo03, _strSangNo04, _strSangNo05, _strSangNo06, _strSangNo07;
             string      _strRuleCond01, _strRuleCond02, _strRuleCond03, _strRuleCond04;
-            string      _strJumin       = "";
             double      _fDdQty;
             ArrayList   _lstDose1 = new ArrayList(), _lstDose2 = new ArrayList();
 
@@ -348,20 +331,7 @@ namespace Torvero.BizCheckSpecial
                     _bKeite   = this.tr_expert_sang_exists_check(_xProc, _strRuleCond02, "I", "X");   // 정형 
                     _bKek     = this.tr_expert_sang_exists_check(_xProc, _strRuleCond03, "I", "X");   // 비뇨기계  
                     _bKang    = this.tr_expert_sang_exists_check(_xProc, _strRuleCond04, "I", "X");   // 항생제
-                    // Each specification number is matched. Date and resident number stay empty
-                    // when no entry matches.
-                    _strDiagDt = "";
-                    _strJumin = "";
-                    for (_nSujinCnt = 0; _nSujinCnt < nSujinCnt; _nSujinCnt ++)
-                    {
-                        if (TrFuncs.StrNCmp(_xProc.sItem.cSpecSeqNo, s_Mynae[_nSujinCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref _strDiagDt, s_Mynae[_nSujinCnt].cDiagFrDt, 8);		            // 진단일
-                            TrFuncs.StrNCpy(ref _strJumin,  s_Mynae[_nSujinCnt].cPatJuminNo, 13);	            // 주민번호
-                            break;
-                        }
-                    }
-                    _nSujinLevel = tr_Expert_gc_get_age(_strDiagDt, _strJumin);
+                    _nSujinLevel = tr_Expert_gc_get_age(_xProc);
                 }
 
                 // The accumulated lists persist across items, as in the check above.

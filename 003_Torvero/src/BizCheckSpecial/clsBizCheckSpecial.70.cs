@@ -490,8 +490,6 @@ namespace Torvero.BizCheckSpecial
             string sIdjd = "".PadRight(5);
 
             int age = 0;
-            string Birth = string.Empty;
-            string Pat_Regno = string.Empty;
 
             i = 0;
             temp = sPrmTaskArr[i];
@@ -505,19 +503,8 @@ namespace Torvero.BizCheckSpecial
                     tr_expert_sang_exists_check(temp, TrFuncs.MidX(temp.cRuleNo, 1, 6) + "0001", "I", "X");
 
                     // 환자생년월일
-                    Birth = string.Empty;
-                    Pat_Regno = string.Empty;
-                    for (int n = 0; n < nSujinCnt; n++)
-                    {
-                        if (TrFuncs.StrNCmp(temp.sItem.cSpecSeqNo, s_Mynae[n].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref Birth, s_Mynae[n].cDiagFrDt, 8);              // 진단일자
-                            TrFuncs.StrNCpy(ref Pat_Regno, s_Mynae[n].cPatJuminNo, 13);           // 주민번호
-                            break;
-                        }
-                    }
 
-                    age = tr_Expert_gc_get_age(Birth, Pat_Regno);
+                    age = tr_Expert_gc_get_age(temp);
                 }
 
                 // Per-dose limits by age: under 7 the limit is 2.5, from 7 to 14 it is 5.0, above

@@ -137,8 +137,6 @@ namespace Torvero.BizCheckSpecial
             double nMdcnDay = 0d;
 
             string strSpecno = string.Empty;
-            string a560_diag_dt = string.Empty;
-            string a560_jumin_no = string.Empty;
 
             System.Collections.Specialized.StringDictionary av_dup_check = new System.Collections.Specialized.StringDictionary();
 
@@ -237,21 +235,7 @@ namespace Torvero.BizCheckSpecial
                     chKwamok2 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0002", "I", "X");
                     chKwamok3 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0003", "I", "X");
 
-                    // Diagnosis date and resident number are taken from the first matching s_Mynae
-                    // entry for this group's specimen, and the age from them. If none matches, both
-                    // stay empty.
-                    a560_diag_dt = string.Empty;
-                    a560_jumin_no = string.Empty;
-                    for (int AV_LOOP1 = 0; AV_LOOP1 < nSujinCnt; AV_LOOP1++)
-                    {
-                        if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, s_Mynae[AV_LOOP1].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref a560_diag_dt, s_Mynae[AV_LOOP1].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref a560_jumin_no, s_Mynae[AV_LOOP1].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    nAge = tr_Expert_gc_get_age(a560_diag_dt, a560_jumin_no);
+                    nAge = tr_Expert_gc_get_age(sTaskOne);
                 }
 
                 // Counting is by distinct efficacy class plus main ingredient. Duplicate drugs in
@@ -499,8 +483,6 @@ namespace Torvero.BizCheckSpecial
             long nMdcnCnt = 0;
             long cr_record_susul_cnt = 0;
 
-            string a560_diag_dt = string.Empty;
-            string a560_jumin_no = string.Empty;
 
             S_TASK sTaskOne;
             int nj, ni = 0;
@@ -532,20 +514,7 @@ namespace Torvero.BizCheckSpecial
                     chKwamok1 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0001", "I", "X");
                     chKwamok2 = tr_expert_sang_exists_check(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0002", "I", "X");
                     nSunhaeng1 = tr_expert_sunhaeng_exists(sTaskOne, TrFuncs.MidX(sTaskOne.cRuleNo, 1, 6) + "0002", "X", "Y");
-                    // Age uses this specimen's diagnosis date and resident number. If no s_Mynae
-                    // entry matches, both stay empty.
-                    a560_diag_dt = string.Empty;
-                    a560_jumin_no = string.Empty;
-                    for (int AV_LOOP1 = 0; AV_LOOP1 < nSujinCnt; AV_LOOP1++)
-                    {
-                        if (TrFuncs.StrNCmp(sTaskOne.sItem.cSpecSeqNo, s_Mynae[AV_LOOP1].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref a560_diag_dt, s_Mynae[AV_LOOP1].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref a560_jumin_no, s_Mynae[AV_LOOP1].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    Age = tr_Expert_gc_get_age(a560_diag_dt, a560_jumin_no);   // 주민번호로부터 연령을 산출하여 리턴함.
+                    Age = tr_Expert_gc_get_age(sTaskOne);   // 주민번호로부터 연령을 산출하여 리턴함.
                     chKwamok3 = tr_expert_special_fetch(sTaskOne, "MT002", "V001|V003", false);
 
                     cr_record_susul_cnt = tr_expert_susul_exists(cr_select_spec_no, "");

@@ -194,8 +194,6 @@ namespace Torvero.BizCheckSpecial
             int nIdx = 0;
             int nAge = 0;
             S_TASK pTask;
-            string cBirthYear = string.Empty;
-            string cBirthNo = string.Empty;
             string cSpecSeqNo = "".PadRight(5);
             string cCheckRule = String.Empty;
 
@@ -218,22 +216,11 @@ namespace Torvero.BizCheckSpecial
                     cIsHeight = tr_expert_sang_exists_check(pTask, TrFuncs.MidX((pTask.cRuleNo), 1, 6) + "0001", "I", "X");
 
                     //나이, 생년월일 구하기
-                    cBirthYear = string.Empty;
-                    cBirthNo = string.Empty;
-                    for (int i = 0; i < nSujinCnt; i++)
-                    {
-                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
 
                     // Ages outside 1 to 12 get the "02" adjustment. An age of 0 also fails here,
                     // which covers a missing s_Mynae match with empty birth strings if
                     // tr_Expert_gc_get_age returns 0 for them.
-                    nAge = tr_Expert_gc_get_age(cBirthYear, cBirthNo);
+                    nAge = tr_Expert_gc_get_age(pTask);
                 }
 
                 // The counselling check comes first, so a patient with no 'I' record under "0001"
@@ -638,8 +625,6 @@ namespace Torvero.BizCheckSpecial
             int nIdx = 0;
             int nAge = 0;
             S_TASK pTask;
-            string cBirthYear   = string.Empty;
-            string cBirthNo     = string.Empty;
             string cSpecSeqNo   = "".PadRight(5);
             string cCheckRule   = String.Empty;
 
@@ -661,18 +646,7 @@ namespace Torvero.BizCheckSpecial
                      TrFuncs.StrNCpy(ref cSpecSeqNo, pTask.sItem.cSpecSeqNo, 5);
                     cIsTarget = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
                     //나이, 생년월일 구하기
-                    cBirthYear = string.Empty;
-                    cBirthNo = string.Empty;
-                    for (int i = 0; i < nSujinCnt; i++)
-                    {
-                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    nAge = tr_Expert_gc_get_age(cBirthYear, cBirthNo);
+                    nAge = tr_Expert_gc_get_age(pTask);
                 }
 
                 // Age is checked before quantity, so patients under 2 always get "02". Items over
@@ -862,8 +836,6 @@ namespace Torvero.BizCheckSpecial
             int nLimitTime = 0;
             int nAge = 0;
             S_TASK pTask;
-            string cBirthYear = string.Empty;
-            string cBirthNo = string.Empty;
             string cSpecSeqNo = "".PadRight(5);
             string cCheckRule = String.Empty;
             
@@ -886,18 +858,7 @@ namespace Torvero.BizCheckSpecial
                     cIsCheck = tr_expert_sang_exists_check(pTask, cCheckRule, "I", "X");
                     tr_expert_sang_exists_check(pTask, cCheckRule, "B", "X");
                     //나이, 생년월일 구하기
-                    cBirthYear = string.Empty;
-                    cBirthNo = string.Empty;
-                    for (int i = 0; i < nSujinCnt; i++)
-                    {
-                        if (TrFuncs.StrNCmp(pTask.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cBirthYear, s_Mynae[i].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cBirthNo, s_Mynae[i].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    nAge = tr_Expert_gc_get_age(cBirthYear, cBirthNo);
+                    nAge = tr_Expert_gc_get_age(pTask);
                 }
 
                 // Codes not listed get a nLimitTime of 0, which can never go over either limit.

@@ -412,10 +412,8 @@ namespace Torvero.BizCheckSpecial {
             double cUquery3 = 0;
             double cChkDurgPrd1 = 0;
 
-            string cTmpFrom = string.Empty;
             string cTmpSju = string.Empty;
             double cBirthDate = 0;
-            string cTmpMyenum = string.Empty;
             string cTmpCompCodeDs = string.Empty;
 
             int i = 0;
@@ -434,21 +432,9 @@ namespace Torvero.BizCheckSpecial {
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cTmpSpc, 5) != 0) {
                     TrFuncs.StrNCpy(ref cTmpSpc, sTask.sItem.cSpecSeqNo, 5);
 
-                    // Treatment start date and resident number come from the first s_Mynae entry
-                    // matching this statement. If none matches, both stay empty.
-                    cTmpFrom = string.Empty;
-                    cTmpMyenum = string.Empty;
-                    for (int j = 0; j < nSujinCnt; j++) {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0) {
-                            TrFuncs.StrNCpy(ref cTmpFrom, s_Mynae[j].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cTmpMyenum, s_Mynae[j].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
-                    // Age is computed from the start date and resident number found above. If no
-                    // match was found, it is computed from empty strings.
-                    cBirthDate = tr_Expert_gc_get_age(cTmpFrom, cTmpMyenum);
+                    // Age is computed from this statement's start date and resident number. If no
+                    // record matches, it is -1.
+                    cBirthDate = tr_Expert_gc_get_age(sTask);
 
                     //상병명(D360 or D361)
                     cSpeRuleExist = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "X");

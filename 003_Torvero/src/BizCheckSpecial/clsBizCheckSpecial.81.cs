@@ -270,8 +270,6 @@ namespace Torvero.BizCheckSpecial
 			Char cErrFlag = 'N';
 			S_TASK wTask;
 			int nCnt,i;
-			string sGrademanDt3 = string.Empty;
-			string sPatJuminNo = string.Empty;
 			
 			string sSpecSeqNo ="".PadRight(5);
 
@@ -289,24 +287,9 @@ namespace Torvero.BizCheckSpecial
 				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,sSpecSeqNo,5) != 0)
 				{
 					TrFuncs.StrNCpy(ref sSpecSeqNo,wTask.sItem.cSpecSeqNo, 5);
-					// The diagnosis start date and the patient identifier come from the first
-					// s_Mynae entry that matches this statement's key. If none matches, both stay
-					// empty.
-					sGrademanDt3 = string.Empty;
-					sPatJuminNo = string.Empty;
-					for(i=0;i<nSujinCnt;i++)
-					{
-						if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
-						{
-							TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
-							break;
-						}
-					}
 
-					// The age is taken from the date and identifier found above, not from the task
-					// itself.
-					nErrAge = tr_Expert_gc_get_age(sGrademanDt3, sPatJuminNo);
+					// The age is taken from the date and identifier of this statement's record.
+					nErrAge = tr_Expert_gc_get_age(wTask);
 
 					cErrFlag = (char)tr_expert_sang_exists_check(wTask,
 						TrFuncs.MidX(wTask.cRuleNo,1,6) + "0001", "I");
@@ -536,8 +519,6 @@ namespace Torvero.BizCheckSpecial
 			Char cErrFlag = 'N';
 			S_TASK wTask;
 			int nCnt;
-			string sGrademanDt3 = string.Empty;
-			string sPatJuminNo = string.Empty;
 			string sSpecSeqNo ="".PadRight(5);
 			int nErrAge = 0;
 			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
@@ -554,21 +535,8 @@ namespace Torvero.BizCheckSpecial
 				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,sSpecSeqNo,5) != 0)
 				{
 					TrFuncs.StrNCpy(ref sSpecSeqNo,wTask.sItem.cSpecSeqNo, 5);
-					// Each statement's diagnosis start date and patient identifier are looked up
-					// here.
-					sGrademanDt3 = string.Empty;
-					sPatJuminNo = string.Empty;
-					for(int i=0;i<nSujinCnt;i++)
-					{
-						if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
-						{
-							TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
-							break;
-						}
-					}
 
-					nErrAge = tr_Expert_gc_get_age(sGrademanDt3, sPatJuminNo);
+					nErrAge = tr_Expert_gc_get_age(wTask);
 
 					cErrFlag = (char)tr_expert_sang_exists_check(wTask,
 						TrFuncs.MidX(wTask.cRuleNo,1,6) + "0001", "I");
@@ -602,8 +570,6 @@ namespace Torvero.BizCheckSpecial
 			Char cErrFlag1 = 'N', cErrFlag2 = 'N';
 			S_TASK wTask;
 			int nCnt;
-			string sPatJuminNo = string.Empty;
-			string sGrademanDt3 = string.Empty;
 			string sSpecSeqNo ="".PadRight(5);
 			int nErrAge = 0;
 			
@@ -620,21 +586,8 @@ namespace Torvero.BizCheckSpecial
 				if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,sSpecSeqNo,5) != 0)
 				{
 					TrFuncs.StrNCpy(ref sSpecSeqNo,wTask.sItem.cSpecSeqNo, 5);
-					// Each statement's diagnosis start date and patient identifier are looked up
-					// here.
-					sGrademanDt3 = string.Empty;
-					sPatJuminNo = string.Empty;
-					for(int i=0;i<nSujinCnt;i++)
-					{
-						if(TrFuncs.StrNCmp(wTask.sItem.cSpecSeqNo,s_Mynae[i].cSpecSeqNo,5) == 0)
-						{
-							TrFuncs.StrNCpy(ref sGrademanDt3,s_Mynae[i].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref sPatJuminNo,s_Mynae[i].cPatJuminNo, 13);
-							break;
-						}
-					}
 
-					nErrAge = tr_Expert_gc_get_age(sGrademanDt3, sPatJuminNo);
+					nErrAge = tr_Expert_gc_get_age(wTask);
 					cErrFlag1 = (char)tr_expert_sang_exists_check(wTask,
 						TrFuncs.MidX(wTask.cRuleNo,1,6) + "0001", "I");
 					// The second diagnosis set is checked only when the rule number starts with

@@ -810,8 +810,6 @@ namespace Torvero.BizCheckSpecial
 			// 진료 구분값
 			string cJinryoGubun = "".PadRight(5);
 			
-			string cDiagDt = string.Empty;
-			string cJuminNo = string.Empty;
 
 			i = 0;			
 			sTask = sPrmTaskArr[i];
@@ -833,20 +831,7 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref cJinryoGubun, sTask.sItem.cSpecSeqNo, 5);					
 					TrFuncs.StrNCpy(ref cRuleCode, sTask.cRuleNo, 10);
 
-					// The date and resident number come from the first s_Mynae entry that matches
-					// this statement. If none matches, both stay empty.
-					cDiagDt = string.Empty;
-					cJuminNo = string.Empty;
-					for (int ii = 0; ii < nSujinCnt; ii++) {
-						if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, 
-							s_Mynae[ii].cSpecSeqNo, 5) == 0) {
-							TrFuncs.StrNCpy(ref cDiagDt, s_Mynae[ii].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref  cJuminNo, s_Mynae[ii].cPatJuminNo, 13);
-							break;
-						}
-					}
-
-					nPainLen = tr_Expert_gc_get_age(cDiagDt, cJuminNo);
+					nPainLen = tr_Expert_gc_get_age(sTask);
 				}
 
 				// Age 6 through 12 allows 4 per day, and over 12 allows 8. Under 6 nothing is

@@ -884,9 +884,7 @@ using Torvero;
 
 			string cRuleNoTmp = "".PadRight(5);
 
-			string sPatJuminNoTmp = string.Empty;
 			
-			string sDiagFrDtTmp = string.Empty;
 			
 			ix = 0;
 
@@ -921,19 +919,7 @@ using Torvero;
 					cInsurFlag = tr_expert_sang_exists_check( z,
 						TrFuncs.MidX(z.cRuleNo,1,6)+"0002","I","X");
 					
-					// Age for this rule is taken from the patient record matched to this statement.
-					sDiagFrDtTmp = string.Empty;
-					sPatJuminNoTmp = string.Empty;
-					for ( int j=0 ; j<nSujinCnt ; j++ ) 
-					{
-						if ( TrFuncs.StrNCmp( z.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5 ) == 0 ) 
-						{
-							TrFuncs.StrNCpy( ref sDiagFrDtTmp, s_Mynae[j].cDiagFrDt, 8 );
-							TrFuncs.StrNCpy( ref sPatJuminNoTmp, s_Mynae[j].cPatJuminNo, 13 );
-							break;
-						}
-					}
-					nPatAge = tr_Expert_gc_get_age(sDiagFrDtTmp, sPatJuminNoTmp);
+					nPatAge = tr_Expert_gc_get_age(z);
 				}
 
 				// The code is trimmed here but compared untrimmed further down. Any code not
@@ -1054,9 +1040,7 @@ using Torvero;
 
 			string cRuleNoTmp = "".PadRight(10);
 
-			string sPatJuminNoTmp = string.Empty;
 			
-			string sDiagFrDtTmp = string.Empty;
 			
 			int nAge = 0;
 
@@ -1087,18 +1071,7 @@ using Torvero;
 
 					TrFuncs.StrNCpy( ref cRuleNoTmp, z.cRuleNo, 10 );
 
-					sDiagFrDtTmp = string.Empty;
-					sPatJuminNoTmp = string.Empty;
-					for ( int j=0 ; j<nSujinCnt ; j++ ) 
-					{
-						if ( TrFuncs.StrNCmp( z.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5 ) == 0 ) 
-						{
-							TrFuncs.StrNCpy( ref sDiagFrDtTmp, s_Mynae[j].cDiagFrDt, 8 );
-							TrFuncs.StrNCpy( ref sPatJuminNoTmp, s_Mynae[j].cPatJuminNo, 13 );
-							break;
-						}
-					}
-					nAge = tr_Expert_gc_get_age(sDiagFrDtTmp, sPatJuminNoTmp);
+					nAge = tr_Expert_gc_get_age(z);
 
 					cSangExist = tr_expert_sang_exists_check( z, 
 						TrFuncs.MidX(z.cRuleNo,1,6)+"0001","I","X" );	

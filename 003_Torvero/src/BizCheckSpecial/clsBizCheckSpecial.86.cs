@@ -388,8 +388,6 @@ namespace Torvero.BizCheckSpecial
 
 			int nAge = 0;					// 연령	
 			double nDdMqtyExecFreq = 0;		// 투여일수
-			string strDiagFrDt = string.Empty;
-			string strPatJuminNo = string.Empty;
 
 			if (cIsSort == 'Y') tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
@@ -408,17 +406,6 @@ namespace Torvero.BizCheckSpecial
 					cCheck3 = tr_expert_sang_exists_check(s_Task, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0003", "I", "X");
 
 					// 2019.05.07 : 시스템 연령 가져오도록 변경
-					strDiagFrDt = string.Empty;
-					strPatJuminNo = string.Empty;
-					for (int j = 0; j < nSujinCnt; j++)
-					{
-						if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
-						{
-							TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[j].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[j].cPatJuminNo, 13);
-							break;
-						}
-					}
 
 				}
 
@@ -429,7 +416,7 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref strMprscGrantNo, s_Task.sItem.cMprscGrantNo, 13);
 					tr_expert_precb_fetch(sPrmTaskArr, i, TrFuncs.MidX(s_Task.cRuleNo, 1, 6) + "0001", "X", "T", TrFuncs.MidX(s_Task.sItem.cMprscGrantNo, 1, 8));
 					tr_expert_check_trt_day(strSpecSeqNo, strMprscGrantNo);
-					nAge = tr_Expert_gc_get_age(strDiagFrDt, strPatJuminNo);
+					nAge = tr_Expert_gc_get_age(s_Task);
 				}
 
 				// Each code converts the daily quantity to a common unit; e.g. 105504ATB with

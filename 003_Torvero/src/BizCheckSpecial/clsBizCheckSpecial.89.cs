@@ -14,8 +14,6 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTask;
             int nAge = 0;
 
-            string cDiagFrDt = string.Empty;
-            string cPatJuminNo = string.Empty;
             // Padding with spaces means no real rule or SPEC number matches on the first pass, so
             // the first task always fills the caches.
             string cRuleNum = " ".PadRight(10);   //이전 룰번호
@@ -44,19 +42,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRuleNum, sTask.cRuleNo, 10);
 
-                    cDiagFrDt = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
-                    nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTask);
 
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "B", "X");
                 } /* end if */
@@ -97,8 +83,6 @@ namespace Torvero.BizCheckSpecial
             int nAge = 0;
             char cRtn = 'N';
 
-            string cDiagFrDt = string.Empty;
-            string cPatJuminNo = string.Empty;
             S_TASK sTask;
             int nIdx;
             string cSpecSeqNo = " ".PadRight(5);  //이전과의 구분
@@ -122,19 +106,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
-                    cDiagFrDt = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (int nCnt = 0; nCnt < nSujinCnt; nCnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
-                    nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTask);
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
 
@@ -395,8 +367,6 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTask;
             int nAge = 0;
 
-            string cDiagFrDt = string.Empty;
-            string cPatJuminNo = string.Empty;
             string cSpecSeqNo = " ".PadRight(5);  //이전과의 구분
 
             nIdx = 0;
@@ -416,20 +386,8 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
-                    cDiagFrDt = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
-                    nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTask);
                 } 
 
                 // Same as the rule above: no diagnosis gives the base adjustment, and age under 2
@@ -529,8 +487,6 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTask;
             int nAge = 0;
 
-            string cDiagFrDt = string.Empty;
-            string cPatJuminNo = string.Empty;
             string cSpecSeqNo = " ".PadRight(5);  //이전과의 구분
 
             nIdx = 0;
@@ -550,19 +506,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
-                    cDiagFrDt = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
-                    nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTask);
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
 
@@ -714,8 +658,6 @@ namespace Torvero.BizCheckSpecial
 
             string cRule = " ".PadRight(10); //룰디테일 코드관련
             string cSpecSeqNo = " ".PadRight(5);  //이전과의 구분
-            string cDiagFrDt = string.Empty;
-            string cPatJuminNo = string.Empty;
 
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
@@ -736,23 +678,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRule, sTask.cRuleNo, 10);
 
-                    cDiagFrDt = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
                     // nFreq restarts with each new patient or rule, so the "> 10" test counts
                     // execution times within one patient and rule only.
                     nFreq = 0;
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
-                    nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTask);
                 }
 
                 nFreq += sTask.sItem.lMdcnExecFreq;
@@ -805,8 +735,6 @@ namespace Torvero.BizCheckSpecial
 
             string cSpecSeqNo = " ".PadRight(5);  //이전과의 구분
             string cRule = " ".PadRight(10); //룰디테일 코드관련
-            string cDiagFrDt = string.Empty;
-            string cPatJuminNo = string.Empty;
 
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
@@ -826,20 +754,8 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRule, sTask.cRuleNo, 10);
 
-                    cDiagFrDt = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
                     cRtn = tr_expert_sang_exists_check(sTask,TrFuncs.MidX(sTask.cRuleNo,1,6) +"0001", "I", "X");
-                    nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTask);
                 }
 
                 if (cRtn != 'Y')
@@ -880,8 +796,6 @@ namespace Torvero.BizCheckSpecial
             int nAge = 0;
             string cSpecSeqNo = " ".PadRight(5);  //이전과의 구분
             string cRule = " ".PadRight(10); //룰디테일 코드관련
-            string cDiagFrDt = string.Empty;
-            string cPatJuminNo = string.Empty;
 
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
@@ -901,20 +815,8 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRule, sTask.cRuleNo, 10);
 
-                    cDiagFrDt = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
-                    nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTask);
                 }
 
                 if (cRtn != 'Y')
@@ -1003,8 +905,6 @@ namespace Torvero.BizCheckSpecial
 
             string cSpecSeqNo = " ".PadRight(5);  //이전과의 구분
             string cRule = " ".PadRight(10);      //룰디테일 코드관련
-            string cDiagFrDt = string.Empty;
-            string cPatJuminNo = string.Empty;
 
             nIdx = 0;
             sTask = sPrmTaskArr[nIdx];
@@ -1024,19 +924,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref cSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cRule, sTask.cRuleNo, 10);
 
-                    cDiagFrDt = string.Empty;
-                    cPatJuminNo = string.Empty;
-                    for (nCnt = 0; nCnt < nSujinCnt; nCnt++)
-                    {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[nCnt].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref cDiagFrDt, s_Mynae[nCnt].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref cPatJuminNo, s_Mynae[nCnt].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-
-                    nAge = tr_Expert_gc_get_age(cDiagFrDt, cPatJuminNo);
+                    nAge = tr_Expert_gc_get_age(sTask);
                     cRtn = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
 

@@ -294,13 +294,9 @@ namespace Torvero.BizCheckSpecial
             S_TASK curr;
 			string prevRule;
 			string prevSpecNo;
-			string _sFrDt;
-			string _sPID;
 
 			prevRule			= "".PadRight(10);
 			prevSpecNo			= "".PadRight(5);
-			_sFrDt				= String.Empty;
-			_sPID				= String.Empty;
 
 			index		= 0;
 			curr	    = sPrmTaskArr[index];
@@ -319,18 +315,7 @@ namespace Torvero.BizCheckSpecial
 					TrFuncs.StrNCpy(ref prevSpecNo,curr.sItem.cSpecSeqNo,5); 
 					TrFuncs.StrNCpy(ref prevRule,curr.cRuleNo,10); 
 
-					// Start date and ID are looked up again for each spec.
-					_sFrDt = String.Empty;
-					_sPID = String.Empty;
-					for ( int i=0; i<nSujinCnt; i++) {
-						if (TrFuncs.StrNCmp(curr.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5)==0) {
-							TrFuncs.StrNCpy(ref _sFrDt, s_Mynae[i].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref _sPID, s_Mynae[i].cPatJuminNo, 13);
-							break;
-						}
-					}
-
-					nAge = tr_Expert_gc_get_age(_sFrDt, _sPID); 
+					nAge = tr_Expert_gc_get_age(curr); 
 					// 생성된 상병 조회 
 					b_sang =  tr_expert_sang_exists_check(curr,TrFuncs.MidX(curr.cRuleNo,1,6)+"0001" ,"I","X"); 
 				}
@@ -444,8 +429,6 @@ namespace Torvero.BizCheckSpecial
 		//-------------------------------------------------------
 		private int tr_expert_check_3211040001(S_TASK[] sPrmTaskArr){
 			int nAge = 0; //4,9X
-			string _sFrDt = string.Empty;
-			string _sPID = string.Empty;
 
             S_TASK curr;
 
@@ -468,18 +451,8 @@ namespace Torvero.BizCheckSpecial
 				{ 
 					TrFuncs.StrNCpy(ref prevSpecNo,curr.sItem.cSpecSeqNo,5); 
 
-					_sFrDt = string.Empty;
-					_sPID = string.Empty;
-					for ( int i=0; i<nSujinCnt; i++) {
-						if (TrFuncs.StrNCmp(curr.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5)==0) {
-							TrFuncs.StrNCpy(ref _sFrDt, s_Mynae[i].cDiagFrDt, 8);
-							TrFuncs.StrNCpy(ref _sPID, s_Mynae[i].cPatJuminNo, 13);
-							break;
-						}
-					}
-
 					// Korean AGE 계산 
-					nAge = tr_Expert_gc_get_age(_sFrDt, _sPID); 
+					nAge = tr_Expert_gc_get_age(curr); 
 				}
  
 				// Ages outside 4–12 get a message only. Ages 4–7 allow up to 2 per day, and 8–12

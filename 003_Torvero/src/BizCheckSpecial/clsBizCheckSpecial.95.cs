@@ -1078,8 +1078,6 @@ namespace Torvero.BizCheckSpecial
             int nTaskIdx;
 
             int nBirthDay = 0;
-            string strDiagFrDt = string.Empty;
-            string strPatJuminNo = string.Empty;
 
 
             string strPreSpecNo = "".PadRight(5);
@@ -1100,20 +1098,9 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, strPreSpecNo, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref strPreSpecNo, s_Task.sItem.cSpecSeqNo, 5);
-                    strDiagFrDt = string.Empty;
-                    strPatJuminNo = string.Empty;
-                    for (int i = 0; i < nSujinCnt; i++)
-                    {
-                        if (TrFuncs.StrNCmp(s_Task.sItem.cSpecSeqNo, s_Mynae[i].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[i].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref strPatJuminNo, s_Mynae[i].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
                     // nBirthDay holds an age in years, not a date. It is recomputed per group from
                     // that group's date and resident number.
-                    nBirthDay = tr_Expert_gc_get_age(strDiagFrDt, strPatJuminNo);
+                    nBirthDay = tr_Expert_gc_get_age(s_Task);
                 }
 
                 if (nBirthDay < 12)

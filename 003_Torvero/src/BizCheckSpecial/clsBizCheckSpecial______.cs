@@ -590,8 +590,6 @@ namespace Torvero.BizCheckSpecial
             int i, k;
             char cRtn1 = 'N', cRtn2 = 'N';
             int nDiag_Age = 0;
-            string sDiagFrDt = string.Empty;
-            string sPatJuminNo = string.Empty;
             
             #endregion
             strOldSpecSeqNo = "".PadRight(5);
@@ -617,18 +615,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strOldSpecSeqNo, sBifArr.sItem.cSpecSeqNo, 5);
                     cRtn1 = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0001", "I", "X");
                     cRtn2 = tr_expert_sang_exists_check(sBifArr, TrFuncs.MidX(sBifArr.cRuleNo, 1, 6) + "0002", "B", "X");
-                    sDiagFrDt = string.Empty;
-                    sPatJuminNo = string.Empty;
-                    for (int m = 0; m < nSujinCnt; m++)
-                    {
-                        if (TrFuncs.StrNCmp(sBifArr.sItem.cSpecSeqNo, s_Mynae[m].cSpecSeqNo, 5) == 0)
-                        {
-                            TrFuncs.StrNCpy(ref sDiagFrDt, s_Mynae[m].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref sPatJuminNo, s_Mynae[m].cPatJuminNo, 13);
-                            break;
-                        }
-                    }
-                    nDiag_Age = tr_Expert_gc_get_age(sDiagFrDt, sPatJuminNo);
+                    nDiag_Age = tr_Expert_gc_get_age(sBifArr);
 
                 }
 
