@@ -49,7 +49,7 @@ namespace SmartCheck.Tests
             nPort = ((System.Net.IPEndPoint)l.LocalEndpoint).Port; l.Stop();
             File.Copy(Path.Combine(sBin, "SmartUpdate.exe"), Path.Combine(sApp, "SmartUpdate.exe"));
             File.WriteAllText(Path.Combine(sApp, "SmartUpdate.exe.config"),
-                File.ReadAllText(Path.Combine(sRoot, "008_SmartCheck", "App.config")).Replace("127.0.0.1:8000", "127.0.0.1:" + nPort));
+                File.ReadAllText(Path.Combine(sRoot, "SmartUpdate", "App.config")).Replace("127.0.0.1:8000", "127.0.0.1:" + nPort));
             File.WriteAllText(Path.Combine(sApp, "dest.sh"), "#!/bin/sh\necho \"$@\" > \"$(dirname \"$0\")/started\"\n");
             Process.Start("chmod", "+x " + Path.Combine(sApp, "dest.sh")).WaitForExit();
             return sApp;

@@ -1,6 +1,6 @@
 // Stand-in for the SQL Server 2000 DTS data pump task and its transformations (DTS object library:
 // CustomTask, DataPumpTask2, Transformation/Transformation2, Column, Properties), which can't be had
-// here. Only the members that 006_TankDTS calls. Executing the pump opens its source flat file and
+// here. Only the members that TankDTS calls. Executing the pump opens its source flat file and
 // then its destination through the connection's OLE DB provider (SQLOLEDB, Jet); no OLE DB provider
 // exists on this machine, so the destination can't be opened and the task fails with that error.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the enumerations of the SQL Server 2000 DTS object library; only the members that
-// 006_TankDTS uses, with the library's values.
+// TankDTS uses, with the library's values.
 namespace DTS
 {
     public enum DTSPackagePriorityClass { DTSPriorityClass_Normal = 2 }

@@ -1,6 +1,6 @@
 // Stand-in for the SQL Server 2000 DTS package runtime (DTS object library: Package/Package2,
 // Connections, Steps, Tasks, Connection, Step, Task), which can't be had here. Only the members
-// that 006_TankDTS calls. Execute() runs each enabled step's task; see DataPumpTask.cs for why the
+// that TankDTS calls. Execute() runs each enabled step's task; see DataPumpTask.cs for why the
 // data pump fails on this machine.
 using System;
 using System.Collections.Generic;

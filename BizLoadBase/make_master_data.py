@@ -1,4 +1,4 @@
-# Writes the shipped master files (Resource Data/, Environment/) of 001_BizLoadBase: python3 make_master_data.py
+# Writes the shipped master files (Resource Data/, Environment/) of BizLoadBase: python3 make_master_data.py
 # IDX lengths are byte counts in Encoding.Default (UTF-8 on Mono), so they are computed here, never by hand.
 import os
 base=os.path.dirname(os.path.abspath(__file__))
