@@ -13,9 +13,9 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3399040001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
+            char cSangExists = 'N';
             int i;
-            double num4 = 0.0;
+            double dSunhaeng = 0.0;
             S_TASK sTask = sPrmTaskArr[0];
             int num = 0;
             sTask = sPrmTaskArr[0];
@@ -24,7 +24,7 @@ namespace Torvero.BizCheckSpecial
             string strNum = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02";
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string strNum3 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
-            string text = "".PadRight(5);
+            string strPrevSpecSeqNo = "".PadRight(5);
             // Sorting first matters: the change detection on cSpecSeqNo below only works when
             // items of one claim are adjacent.
             if (cIsSort == 'Y')
@@ -38,20 +38,20 @@ namespace Torvero.BizCheckSpecial
             {
                 // The text buffer starts as five spaces, so the first item always differs from it
                 // and triggers the lookups before any item is judged.
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     // The diagnosis flag and the earlier-treatment amount are computed once per
                     // spec sequence number; later items with the same number reuse them, which
                     // relies on the sort keeping items of one claim together.
-                    c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
-                    num4 = tr_expert_sunhaeng_exists(sTask, strNum3, "X", "Y");
+                    cSangExists = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
+                    dSunhaeng = tr_expert_sunhaeng_exists(sTask, strNum3, "X", "Y");
                 }
-                if (c != 'Y')
+                if (cSangExists != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
-                else if (num4 == 0.0)
+                else if (dSunhaeng == 0.0)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strNum, "B", "X");
                 }
@@ -72,16 +72,16 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3399060001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
-            char c2 = 'N';
+            char cSex = 'N';
+            char cSangExists = 'N';
             int i = 0;
             S_TASK sTask = sPrmTaskArr[0];
             string strPrec = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             string strNum = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02";
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
-            string text = "".PadRight(5);
-            string text2 = string.Empty;
-            string text3 = string.Empty;
+            string strPrevSpecSeqNo = "".PadRight(5);
+            string strDiagFrDt = string.Empty;
+            string strJuminNo = string.Empty;
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -90,34 +90,34 @@ namespace Torvero.BizCheckSpecial
             sTask = sPrmTaskArr[0];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     // Diagnosis and sex lookups run only when the spec sequence number changes, so
                     // items of one claim reuse the same result and the lookups are not repeated
                     // per item.
-                    c2 = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
+                    cSangExists = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
                     // The patient's registration number and diagnosis start date are taken from
                     // the first s_Mynae entry matching this spec sequence number; they stay empty
                     // when no entry matches.
-                    text2 = string.Empty;
-                    text3 = string.Empty;
-                    for (int num = 0; num < nSujinCnt; num++)
+                    strDiagFrDt = string.Empty;
+                    strJuminNo = string.Empty;
+                    for (int j = 0; j < nSujinCnt; j++)
                     {
-                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num].cSpecSeqNo, 5) == 0)
+                        if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
                         {
-                            TrFuncs.StrNCpy(ref text2, s_Mynae[num].cDiagFrDt, 8);
-                            TrFuncs.StrNCpy(ref text3, s_Mynae[num].cPatJuminNo, 13);
+                            TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[j].cDiagFrDt, 8);
+                            TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[j].cPatJuminNo, 13);
                             break;
                         }
                     }
-                    c = tr_Expert_gc_get_sex(text3);
+                    cSex = tr_Expert_gc_get_sex(strJuminNo);
                 }
-                if (c2 != 'Y')
+                if (cSangExists != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
-                else if (c == 'M')
+                else if (cSex == 'M')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strNum, "B", "X");
                 }
@@ -142,17 +142,17 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3399070001(S_TASK[] sPrmTaskArr)
         {
-            int num = 0;
-            char c = 'N';
+            int nAge = 0;
+            char cSangExists = 'N';
             int i = 0;
-            double num3 = 0.0;
-            double num4 = 0.0;
+            double dSunhaeng1 = 0.0;
+            double dSunhaeng2 = 0.0;
             S_TASK sTask = sPrmTaskArr[0];
             string strPrec = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             string strNum = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02";
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string strNum3 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002";
-            string text = "".PadRight(5);
+            string strPrevSpecSeqNo = "".PadRight(5);
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -161,23 +161,23 @@ namespace Torvero.BizCheckSpecial
             sTask = sPrmTaskArr[0];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
-                    num3 = tr_expert_sunhaeng_exists(sTask, strNum2, "X", "Y");
-                    num4 = tr_expert_sunhaeng_exists(sTask, strNum3, "X", "Y");
-                    num = tr_Expert_gc_get_age(sTask);
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    cSangExists = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
+                    dSunhaeng1 = tr_expert_sunhaeng_exists(sTask, strNum2, "X", "Y");
+                    dSunhaeng2 = tr_expert_sunhaeng_exists(sTask, strNum3, "X", "Y");
+                    nAge = tr_Expert_gc_get_age(sTask);
                 }
-                if (c != 'Y')
+                if (cSangExists != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
-                else if (num < 18 || num > 70)
+                else if (nAge < 18 || nAge > 70)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strNum, "B", "X");
                 }
-                else if (num3 == 0.0 || num4 == 0.0)
+                else if (dSunhaeng1 == 0.0 || dSunhaeng2 == 0.0)
                 {
                     tr_expert_jrnae_msg(sTask, strNum, "X", '1');
                 }
@@ -202,7 +202,7 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3399140001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
+            char cSangExists = 'N';
             int i = 0;
             S_TASK sTask = sPrmTaskArr[0];
             string strPrec = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
@@ -211,10 +211,10 @@ namespace Torvero.BizCheckSpecial
             string strNum3 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string strNum4 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string strNum5 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002";
-            string text = "".PadRight(5);
-            string text2 = string.Empty;
-            double num = 0.0;
-            double num2 = 0.0;
+            string strPrevSpecSeqNo = "".PadRight(5);
+            string strPrevGrantNo = string.Empty;
+            double dSunhaeng1 = 0.0;
+            double dSunhaeng2 = 0.0;
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -223,20 +223,20 @@ namespace Torvero.BizCheckSpecial
             sTask = sPrmTaskArr[0];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    c = tr_expert_sang_exists_check(sTask, strNum3, "I", "X");
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    cSangExists = tr_expert_sang_exists_check(sTask, strNum3, "I", "X");
                 }
                 // The grant number is padded to 13 so a shorter value compares in full against the
                 // 13-character buffer.
-                if (TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo.PadRight(13), text2, 13) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo.PadRight(13), strPrevGrantNo, 13) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text2, sTask.sItem.cMprscGrantNo, 13);
-                    num = tr_expert_sunhaeng_exists(sTask, strNum4, "X", "T");
-                    num2 = tr_expert_sunhaeng_exists(sTask, strNum5, "X", "T");
+                    TrFuncs.StrNCpy(ref strPrevGrantNo, sTask.sItem.cMprscGrantNo, 13);
+                    dSunhaeng1 = tr_expert_sunhaeng_exists(sTask, strNum4, "X", "T");
+                    dSunhaeng2 = tr_expert_sunhaeng_exists(sTask, strNum5, "X", "T");
                 }
-                if (c != 'Y')
+                if (cSangExists != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
@@ -246,7 +246,7 @@ namespace Torvero.BizCheckSpecial
                     {
                         tr_expert_jrnae_jojung_insert(sTask, strNum, "B", "X");
                     }
-                    else if (num > 0.0)
+                    else if (dSunhaeng1 > 0.0)
                     {
                         tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                     }
@@ -255,7 +255,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strNum2, "B", "X");
                 }
-                else if (num2 > 0.0)
+                else if (dSunhaeng2 > 0.0)
                 {
                     tr_expert_jrnae_msg(sTask, strNum, "N", '1');
                 }
@@ -276,16 +276,16 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3399190001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
-            char c2 = 'N';
+            char cSangExists1 = 'N';
+            char cSangExists2 = 'N';
             int i = 0;
             S_TASK sTask = sPrmTaskArr[0];
-            string value = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
+            string strPrec = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             _ = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02";
             _ = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03";
             string strNum = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002";
-            string text = "".PadRight(5);
+            string strPrevSpecSeqNo = "".PadRight(5);
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -294,17 +294,17 @@ namespace Torvero.BizCheckSpecial
             sTask = sPrmTaskArr[0];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    c = tr_expert_sang_exists_check(sTask, strNum, "I", "X");
-                    c2 = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    cSangExists1 = tr_expert_sang_exists_check(sTask, strNum, "I", "X");
+                    cSangExists2 = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
                 }
-                if (c != 'Y')
+                if (cSangExists1 != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(sTask, value, "B", "X");
+                    tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
-                else if (c2 != 'Y')
+                else if (cSangExists2 != 'Y')
                 {
                     tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
@@ -330,11 +330,11 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3429010001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
-            double num = 0.0;
+            char cSangExists = 'N';
+            double dSunhaeng = 0.0;
             int i = 0;
             S_TASK sTask = sPrmTaskArr[0];
-            string text = "".PadRight(5);
+            string strPrevSpecSeqNo = "".PadRight(5);
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -343,13 +343,13 @@ namespace Torvero.BizCheckSpecial
             sTask = sPrmTaskArr[0];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    c = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
-                    num = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    cSangExists = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
+                    dSunhaeng = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");
                 }
-                if (c != 'Y')
+                if (cSangExists != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -357,7 +357,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
                 }
-                else if (num == 0.0)
+                else if (dSunhaeng == 0.0)
                 {
                     tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '2');
                 }
@@ -382,12 +382,12 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3113020001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
-            char c2 = 'N';
-            char c3 = 'N';
-            char c4 = 'N';
-            int num = 0;
-            int num2 = 0;
+            char cSangExists1 = 'N';
+            char cSangExists2 = 'N';
+            char cSangExists3 = 'N';
+            char cSangExists4 = 'N';
+            int nStrength = 0;
+            int nKwamokCnt = 0;
             int i = 0;
             S_TASK sTask = sPrmTaskArr[0];
             string strPrec = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
@@ -398,21 +398,21 @@ namespace Torvero.BizCheckSpecial
             string strNum3 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002";
             string strNum4 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0003";
             string strNum5 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0004";
-            string text = "".PadRight(5);
+            string strPrevSpecSeqNo = "".PadRight(5);
             new ArrayList();
             new ArrayList();
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
-                    c2 = tr_expert_sang_exists_check(sTask, strNum3, "I", "X");
-                    c3 = tr_expert_sang_exists_check(sTask, strNum4, "I", "X");
-                    c4 = tr_expert_sang_exists_check(sTask, strNum5, "I", "X");
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    cSangExists1 = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
+                    cSangExists2 = tr_expert_sang_exists_check(sTask, strNum3, "I", "X");
+                    cSangExists3 = tr_expert_sang_exists_check(sTask, strNum4, "I", "X");
+                    cSangExists4 = tr_expert_sang_exists_check(sTask, strNum5, "I", "X");
                     // The department count is taken from the whole array starting at the current
                     // index, not only from the current item.
-                    num2 = tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, i, "03", "X", "A");
+                    nKwamokCnt = tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, i, "03", "X", "A");
                 }
                 // The strength per unit is set only for the listed components; any other component
                 // gets 0.
@@ -420,22 +420,22 @@ namespace Torvero.BizCheckSpecial
                 {
                     case "123102ATB":
                     case "123102ATR":
-                        num = 200;
+                        nStrength = 200;
                         break;
                     case "123104ATR":
-                        num = 300;
+                        nStrength = 300;
                         break;
                     default:
-                        num = 0;
+                        nStrength = 0;
                         break;
                 }
                 // An item is adjusted only when none of the four diagnoses, no item from the
                 // counted department and no special fetch match is present.
-                if (c != 'Y' && c2 != 'Y' && c3 != 'Y' && c4 != 'Y' && num2 == 0 && tr_expert_special_fetch(sTask, 'I', "JT001", "PSYC", true) != 'Y')
+                if (cSangExists1 != 'Y' && cSangExists2 != 'Y' && cSangExists3 != 'Y' && cSangExists4 != 'Y' && nKwamokCnt == 0 && tr_expert_special_fetch(sTask, 'I', "JT001", "PSYC", true) != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
-                else if (TrFuncs.StrNCmp(sTask.sItem.cMainCompnCd, "123103ASY", 9) != 0 && sTask.sItem.fDdMqtyExecFreq * num > 1200.0)
+                else if (TrFuncs.StrNCmp(sTask.sItem.cMainCompnCd, "123103ASY", 9) != 0 && sTask.sItem.fDdMqtyExecFreq * nStrength > 1200.0)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strNum, "B", "X");
                 }
@@ -456,36 +456,36 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3217040001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
-            int num2 = 0;
-            int num3 = 0;
+            char cSangExists = 'N';
+            int nAge = 0;
+            int i = 0;
             S_TASK sTask = sPrmTaskArr[0];
-            string value = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
+            string strPrec = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             string strNum = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02";
             string strNum3 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03";
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
-            string text = "".PadRight(5);
+            string strPrevSpecSeqNo = "".PadRight(5);
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
-            num3 = 0;
+            i = 0;
             sTask = sPrmTaskArr[0];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
-                    num2 = tr_Expert_gc_get_age(sTask);
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    cSangExists = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
+                    nAge = tr_Expert_gc_get_age(sTask);
                 }
-                if (c != 'Y')
+                if (cSangExists != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(sTask, value, "B", "X");
+                    tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
                 // Patients aged 65 and over are allowed 1.0 per day and younger patients 2.0, each
                 // with its own adjustment code.
-                if (num2 >= 65)
+                if (nAge >= 65)
                 {
                     if (sTask.sItem.fDdMqtyExecFreq > 1.0)
                     {
@@ -496,34 +496,34 @@ namespace Torvero.BizCheckSpecial
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strNum3, "B", "X");
                 }
-                num3++;
-                if (num3 >= sPrmTaskArr.Length)
+                i++;
+                if (i >= sPrmTaskArr.Length)
                 {
                     break;
                 }
-                sTask = sPrmTaskArr[num3];
+                sTask = sPrmTaskArr[i];
             }
             while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, 10) == 0);
             return 0;
         }
 
         /// <summary>
-        /// num holds the daily amount in the component's unit, e.g. 150 × 4 = 600; an unlisted
+        /// dDailyAmt holds the daily amount in the component's unit, e.g. 150 × 4 = 600; an unlisted
         /// component gets 0.0.
         /// </summary>
         private int tr_expert_check_3232040001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
-            char c2 = 'N';
-            char c3 = 'N';
-            char c4 = 'N';
-            char c5 = 'N';
-            char c6 = 'N';
-            double num = 0.0;
+            char cSangExists1 = 'N';
+            char cSangExists2 = 'N';
+            char cSangExists3 = 'N';
+            char cSangExists4 = 'N';
+            char cSangExists5 = 'N';
+            char cClauseCls = 'N';
+            double dDailyAmt = 0.0;
             S_TASK sTask = sPrmTaskArr[0];
-            int num2 = 0;
+            int i = 0;
             sTask = sPrmTaskArr[0];
-            _ = sPrmTaskArr[num2];
+            _ = sPrmTaskArr[i];
             string strPrec = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             string strNum = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02";
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03";
@@ -534,78 +534,78 @@ namespace Torvero.BizCheckSpecial
             string strNum7 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0003";
             string strNum8 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0004";
             string strNum9 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0005";
-            string text = "".PadRight(5);
+            string strPrevSpecSeqNo = "".PadRight(5);
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
-            num2 = 0;
+            i = 0;
             sTask = sPrmTaskArr[0];
-            _ = sPrmTaskArr[num2];
+            _ = sPrmTaskArr[i];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    c = tr_expert_sang_exists_check(sTask, strNum5, "I", "X");
-                    c2 = tr_expert_sang_exists_check(sTask, strNum6, "I", "X");
-                    c3 = tr_expert_sang_exists_check(sTask, strNum7, "I", "X");
-                    c4 = tr_expert_sang_exists_check(sTask, strNum8, "I", "X");
-                    c5 = tr_expert_sang_exists_check(sTask, strNum9, "I", "X");
-                    c6 = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    cSangExists1 = tr_expert_sang_exists_check(sTask, strNum5, "I", "X");
+                    cSangExists2 = tr_expert_sang_exists_check(sTask, strNum6, "I", "X");
+                    cSangExists3 = tr_expert_sang_exists_check(sTask, strNum7, "I", "X");
+                    cSangExists4 = tr_expert_sang_exists_check(sTask, strNum8, "I", "X");
+                    cSangExists5 = tr_expert_sang_exists_check(sTask, strNum9, "I", "X");
+                    cClauseCls = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
                 }
                 switch (sTask.sItem.cMainCompnCd.Trim())
                 {
                     case "222801ATB":
-                        num = 150.0 * sTask.sItem.fDdMqtyExecFreq;
+                        dDailyAmt = 150.0 * sTask.sItem.fDdMqtyExecFreq;
                         break;
                     case "222803ATB":
-                        num = 300.0 * sTask.sItem.fDdMqtyExecFreq;
+                        dDailyAmt = 300.0 * sTask.sItem.fDdMqtyExecFreq;
                         break;
                     case "222805ATB":
-                        num = 75.0 * sTask.sItem.fDdMqtyExecFreq;
+                        dDailyAmt = 75.0 * sTask.sItem.fDdMqtyExecFreq;
                         break;
                     default:
-                        num = 0.0;
+                        dDailyAmt = 0.0;
                         break;
                 }
                 // An adjustment is made only when all five diagnoses are missing and the clause
                 // class is '2'; with any other class nothing is recorded for that item.
-                if (c != 'Y' && c2 != 'Y' && c5 != 'Y' && c3 != 'Y' && c4 != 'Y' && c6 == '2')
+                if (cSangExists1 != 'Y' && cSangExists2 != 'Y' && cSangExists5 != 'Y' && cSangExists3 != 'Y' && cSangExists4 != 'Y' && cClauseCls == '2')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
-                else if (c == 'Y')
+                else if (cSangExists1 == 'Y')
                 {
-                    if (num > 6000.0)
+                    if (dDailyAmt > 6000.0)
                     {
                         tr_expert_jrnae_msg(sTask, strNum, "X", '1');
                     }
                 }
-                else if (c2 == 'Y')
+                else if (cSangExists2 == 'Y')
                 {
-                    if (num > 1200.0)
+                    if (dDailyAmt > 1200.0)
                     {
                         tr_expert_jrnae_msg(sTask, strNum3, "X", '1');
                     }
                 }
-                else if (c4 == 'Y')
+                else if (cSangExists4 == 'Y')
                 {
-                    if (num > 600.0)
+                    if (dDailyAmt > 600.0)
                     {
                         tr_expert_jrnae_msg(sTask, strNum2, "X", '1');
                     }
                 }
-                else if (c3 == 'Y' && num > 300.0)
+                else if (cSangExists3 == 'Y' && dDailyAmt > 300.0)
                 {
                     tr_expert_jrnae_msg(sTask, strNum4, "X", '1');
                 }
-                num2++;
-                if (num2 >= sPrmTaskArr.Length)
+                i++;
+                if (i >= sPrmTaskArr.Length)
                 {
                     break;
                 }
-                sTask = sPrmTaskArr[num2];
+                sTask = sPrmTaskArr[i];
             }
             while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, 10) == 0);
             return 0;
@@ -617,13 +617,13 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3219050001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
-            char c2 = 'N';
-            char c3 = 'N';
+            char cClauseCls = 'N';
+            char cSangExistsI = 'N';
+            char cSangExistsB = 'N';
             int i = 0;
             S_TASK sTask = sPrmTaskArr[0];
-            string text = "".PadRight(10);
-            string text2 = "".PadRight(5);
+            string strPrevRuleNo = "".PadRight(10);
+            string strPrevSpecSeqNo = "".PadRight(5);
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
@@ -632,20 +632,20 @@ namespace Torvero.BizCheckSpecial
             sTask = sPrmTaskArr[0];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text2, 5) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, text, 10) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, strPrevRuleNo, 10) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text2, sTask.sItem.cSpecSeqNo, 5);
-                    TrFuncs.StrNCpy(ref text, sTask.cRuleNo, 10);
-                    c = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
-                    c2 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
-                    c3 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "B", "X");
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref strPrevRuleNo, sTask.cRuleNo, 10);
+                    cClauseCls = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
+                    cSangExistsI = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
+                    cSangExistsB = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "B", "X");
                 }
-                if (c2 != 'Y')
+                if (cSangExistsI != 'Y')
                 {
                     // A claim without the inpatient diagnosis but with it under the "B" search
                     // gets the "02" code when the clause class is '2' or for that one rule; every
                     // other case gets the first code.
-                    if (c3 == 'Y' && (c == '2' || TrFuncs.StrNCmp(sTask.cRuleNo, "3131250001", 10) == 0))
+                    if (cSangExistsB == 'Y' && (cClauseCls == '2' || TrFuncs.StrNCmp(sTask.cRuleNo, "3131250001", 10) == 0))
                     {
                         tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
                     }
@@ -671,44 +671,44 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3219060001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
-            char c2 = 'N';
-            int num = 0;
+            char cSangExistsI = 'N';
+            char cSangExistsB = 'N';
+            int i = 0;
             int num2 = 0;
             S_TASK sTask = sPrmTaskArr[0];
-            string text = "".PadRight(5);
-            string text2 = "".PadRight(10);
-            num2 = (num = 0);
+            string strPrevSpecSeqNo = "".PadRight(5);
+            string strPrevRuleNo = "".PadRight(10);
+            num2 = (i = 0);
             sTask = sPrmTaskArr[0];
             _ = sPrmTaskArr[num2];
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
-            num2 = (num = 0);
+            num2 = (i = 0);
             sTask = sPrmTaskArr[0];
             _ = sPrmTaskArr[num2];
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, text2, 10) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0 || TrFuncs.StrNCmp(sTask.cRuleNo, strPrevRuleNo, 10) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    TrFuncs.StrNCpy(ref text2, sTask.cRuleNo, 10);
-                    c = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "00" + TrFuncs.RMidX(sTask.cRuleNo.Trim(), 1, 2), "I", "X");
-                    c2 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "00" + TrFuncs.RMidX(sTask.cRuleNo.Trim(), 1, 2), "B", "X", '1');
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref strPrevRuleNo, sTask.cRuleNo, 10);
+                    cSangExistsI = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "00" + TrFuncs.RMidX(sTask.cRuleNo.Trim(), 1, 2), "I", "X");
+                    cSangExistsB = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "00" + TrFuncs.RMidX(sTask.cRuleNo.Trim(), 1, 2), "B", "X", '1');
                 }
                 // Adjusted only when the diagnosis is missing under the "I" search but found under
                 // the "B" search.
-                if (c != 'Y' && c2 == 'Y')
+                if (cSangExistsI != 'Y' && cSangExistsB == 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
-                num++;
-                if (num >= sPrmTaskArr.Length)
+                i++;
+                if (i >= sPrmTaskArr.Length)
                 {
                     break;
                 }
-                sTask = sPrmTaskArr[num];
+                sTask = sPrmTaskArr[i];
             }
             while (TrFuncs.StrNCmp(sTask.cRuleNo, strRuleNum, 10) == 0);
             return 0;
@@ -720,49 +720,49 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_3219090001(S_TASK[] sPrmTaskArr)
         {
-            char c = 'N';
+            char cSangExists = 'N';
             int i = 0;
-            double num2 = 0.0;
+            double dSunhaeng = 0.0;
             S_TASK sTask = sPrmTaskArr[0];
-            string value = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
+            string strPrec = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             string strNum = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02";
             _ = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03";
             string strNum2 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
             string strNum3 = TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001";
-            string text = "".PadRight(5);
-            string text2 = string.Empty;
-            string text3 = string.Empty;
+            string strPrevSpecSeqNo = "".PadRight(5);
+            string strDiagFrDt = string.Empty;
+            string strJuminNo = string.Empty;
             if (cIsSort == 'Y')
             {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
             i = 0;
             sTask = sPrmTaskArr[0];
-            for (int num = 0; num < nSujinCnt; num++)
+            for (int j = 0; j < nSujinCnt; j++)
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[num].cSpecSeqNo, 5) == 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, s_Mynae[j].cSpecSeqNo, 5) == 0)
                 {
-                    TrFuncs.StrNCpy(ref text2, s_Mynae[num].cDiagFrDt, 8);
-                    TrFuncs.StrNCpy(ref text3, s_Mynae[num].cPatJuminNo, 13);
+                    TrFuncs.StrNCpy(ref strDiagFrDt, s_Mynae[j].cDiagFrDt, 8);
+                    TrFuncs.StrNCpy(ref strJuminNo, s_Mynae[j].cPatJuminNo, 13);
                     break;
                 }
             }
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, text, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref text, sTask.sItem.cSpecSeqNo, 5);
-                    c = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
-                    num2 = tr_expert_sunhaeng_exists(sTask, strNum3, "X", "Y");
-                    tr_Expert_gc_get_age_7(text2, text3, 2);
+                    TrFuncs.StrNCpy(ref strPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
+                    cSangExists = tr_expert_sang_exists_check(sTask, strNum2, "I", "X");
+                    dSunhaeng = tr_expert_sunhaeng_exists(sTask, strNum3, "X", "Y");
+                    tr_Expert_gc_get_age_7(strDiagFrDt, strJuminNo, 2);
                 }
-                if (c != 'Y')
+                if (cSangExists != 'Y')
                 {
-                    tr_expert_jrnae_jojung_insert(sTask, value, "B", "X");
+                    tr_expert_jrnae_jojung_insert(sTask, strPrec, "B", "X");
                 }
                 // A daily dose above 30.0 is adjusted only when no earlier treatment was found;
                 // with a prior treatment any dose passes.
-                if (num2 == 0.0 && sTask.sItem.fDdMqtyExecFreq > 30.0)
+                if (dSunhaeng == 0.0 && sTask.sItem.fDdMqtyExecFreq > 30.0)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, strNum, "B", "X");
                 }
