@@ -34,7 +34,7 @@ namespace Torvero.BizCheckSpecial
 			int			nRet				=-1	;
 			int			i					=	0;
 			string		cIsSpclYn			= string.Empty;
-			string [] array;
+			string [] cSpclFields;
 
 			// Starts as five spaces so the first task normally counts as a new prescription group.
 			// Only the first 5 characters are compared and copied.
@@ -142,25 +142,25 @@ namespace Torvero.BizCheckSpecial
 						// range and also used as iAgreeAge, 1 is the base date, 2 and 4 are coded
 						// values, and 3 and 5 are optional dates. For example, "12/20150101/1.5/
 						// /4/ " gives age 12, height 1.5 and calc 4.
-						array = cIsSpclYn.Split("/".ToCharArray());
+						cSpclFields = cIsSpclYn.Split("/".ToCharArray());
 						// Records with fewer than 6 fields are skipped and record nothing.
-						if(array.Length >= 6)
+						if(cSpclFields.Length >= 6)
 						{
-							iAgreeAge		= TrFuncs.StrToLong(array[0], true);
+							iAgreeAge		= TrFuncs.StrToLong(cSpclFields[0], true);
 							// A blank field 2 or 4 becomes 0. The checks below test the raw text
 							// for blank so that 0 is not mistaken for an entered value.
-							fAgreeHgt		= (array[2].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToDouble(array[2], true));
-							iCalAge			= (array[4].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToLong(array[4], true) );
-							cAgreeYmd		= array[1].Trim();
+							fAgreeHgt		= (cSpclFields[2].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToDouble(cSpclFields[2], true));
+							iCalAge			= (cSpclFields[4].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToLong(cSpclFields[4], true) );
+							cAgreeYmd		= cSpclFields[1].Trim();
 
 							// Runs after fAgreeHgt is parsed, so this only changes the blank tests
 							// below, not fAgreeHgt.
-							if(array[2] == ".") array[2] = string.Empty;
+							if(cSpclFields[2] == ".") cSpclFields[2] = string.Empty;
 
 							if(TrFuncs.StrNCmp(sTaks.cRuleNo, "140033", 6) == 0)  //당뇨병치료제
 							{
 								//135575ACH - 헤모글로빈A1c 10이상 26이하, 체중 1-2% 증가, 11-15세/6개월이상,16-18세/3개월이상,19-21세/1개월이상
-								if(TrFuncs.StrToInt(array[0], true) < 10 || TrFuncs.StrToInt(array[0], true) > 26)
+								if(TrFuncs.StrToInt(cSpclFields[0], true) < 10 || TrFuncs.StrToInt(cSpclFields[0], true) > 26)
 								{
 									if( fSunhaeng == 0)
 									{
@@ -173,7 +173,7 @@ namespace Torvero.BizCheckSpecial
 								// field is handled by the combined check below.
 								if(fAgreeHgt < 1 || fAgreeHgt > 2) 
 								{
-									if(array[2].Trim() != string.Empty && fSunhaeng == 0)
+									if(cSpclFields[2].Trim() != string.Empty && fSunhaeng == 0)
 									{
 										tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6)+"03", "B", "X");
 										continue;
@@ -183,7 +183,7 @@ namespace Torvero.BizCheckSpecial
 								// Only 3 to 5 passes when field 4 holds text.
 								if(iCalAge < 3 || iCalAge > 5)
 								{
-									if(array[4].Trim() != string.Empty && fSunhaeng == 0)
+									if(cSpclFields[4].Trim() != string.Empty && fSunhaeng == 0)
 									{
 										tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6)+"03", "B", "X");
 										continue;
@@ -191,7 +191,7 @@ namespace Torvero.BizCheckSpecial
 								}
 
 								// 세가지 의결주요항목의 값이 하나도 들어있지 않은경우
-								if (array[2].Trim() == string.Empty && array[4].Trim() == string.Empty && fSunhaeng == 0)
+								if (cSpclFields[2].Trim() == string.Empty && cSpclFields[4].Trim() == string.Empty && fSunhaeng == 0)
 								{
 									tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6) + "03", "B", "X");
 								}
@@ -203,9 +203,9 @@ namespace Torvero.BizCheckSpecial
 										//증량기준일<=1095
 										if(TrFuncs.GetDayCnt(cAgreeYmd, cDosageFromYmd) <= 1095
 											//원료의결일
-											&& (!TrFuncs.IsValidDateTime(array[3]) || TrFuncs.GetDayCnt( array[3], cDosageFromYmd) <= 1095 )
+											&& (!TrFuncs.IsValidDateTime(cSpclFields[3]) || TrFuncs.GetDayCnt( cSpclFields[3], cDosageFromYmd) <= 1095 )
 											//완제의결일
-											&& (!TrFuncs.IsValidDateTime(array[5]) || TrFuncs.GetDayCnt( array[5], cDosageFromYmd) <= 1095 )
+											&& (!TrFuncs.IsValidDateTime(cSpclFields[5]) || TrFuncs.GetDayCnt( cSpclFields[5], cDosageFromYmd) <= 1095 )
 											)
 										{
 												// All dates are within the window, so no result is
@@ -223,8 +223,8 @@ namespace Torvero.BizCheckSpecial
 
 									//증량기준일 or 원료의결일 or 완제의결일
 									if(TrFuncs.GetDayCnt(cAgreeYmd, cDosageFromYmd) > 365
-										|| (TrFuncs.IsValidDateTime(array[3]) && TrFuncs.GetDayCnt( array[3], cDosageFromYmd) > 365 )
-										|| (TrFuncs.IsValidDateTime(array[5]) && TrFuncs.GetDayCnt( array[5], cDosageFromYmd) > 365 )
+										|| (TrFuncs.IsValidDateTime(cSpclFields[3]) && TrFuncs.GetDayCnt( cSpclFields[3], cDosageFromYmd) > 365 )
+										|| (TrFuncs.IsValidDateTime(cSpclFields[5]) && TrFuncs.GetDayCnt( cSpclFields[5], cDosageFromYmd) > 365 )
 										)
 									{
 										tr_expert_jrnae_jojung_insert(sTaks, "14003304", "B", "X");
@@ -244,7 +244,7 @@ namespace Torvero.BizCheckSpecial
 
 									//135575ACH - 헤모글로빈A1c 10이상 26이하, 체중 1-2% 증가, 11-15세/6개월이상,16-18세/3개월이상,19-21세/1개월이상
 
-									if(TrFuncs.StrToInt(array[0], true) < 10 || TrFuncs.StrToInt(array[0], true) > 26)
+									if(TrFuncs.StrToInt(cSpclFields[0], true) < 10 || TrFuncs.StrToInt(cSpclFields[0], true) > 26)
 									{
 										if( fSunhaeng == 0)
 										{
@@ -255,7 +255,7 @@ namespace Torvero.BizCheckSpecial
 
 									if(fAgreeHgt < 1 || fAgreeHgt > 2) 
 									{
-										if(array[2].Trim() != string.Empty && fSunhaeng == 0)
+										if(cSpclFields[2].Trim() != string.Empty && fSunhaeng == 0)
 										{
 											tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6)+"03", "B", "X");
 											continue;
@@ -264,7 +264,7 @@ namespace Torvero.BizCheckSpecial
 
 									if(iCalAge < 3 || iCalAge > 5)
 									{
-										if(array[4].Trim() != string.Empty && fSunhaeng == 0)
+										if(cSpclFields[4].Trim() != string.Empty && fSunhaeng == 0)
 										{
 											tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6)+"03", "B", "X");
 											continue;
@@ -272,7 +272,7 @@ namespace Torvero.BizCheckSpecial
 									}
 
 									// 세가지 의결주요항목의 값이 하나도 들어있지 않은경우
-									if (array[2].Trim() == string.Empty && array[4].Trim() == string.Empty && fSunhaeng == 0)
+									if (cSpclFields[2].Trim() == string.Empty && cSpclFields[4].Trim() == string.Empty && fSunhaeng == 0)
 									{
 										tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6) + "03", "B", "X");
 									}
@@ -284,9 +284,9 @@ namespace Torvero.BizCheckSpecial
 											//증량기준일<=1095
 											if(TrFuncs.GetDayCnt(cAgreeYmd, cDosageFromYmd) <= 1095
 												//원료의결일
-												&& (!TrFuncs.IsValidDateTime(array[3]) || TrFuncs.GetDayCnt( array[3], cDosageFromYmd) <= 1095 )
+												&& (!TrFuncs.IsValidDateTime(cSpclFields[3]) || TrFuncs.GetDayCnt( cSpclFields[3], cDosageFromYmd) <= 1095 )
 												//완제의결일
-												&& (!TrFuncs.IsValidDateTime(array[5]) || TrFuncs.GetDayCnt( array[5], cDosageFromYmd) <= 1095 )
+												&& (!TrFuncs.IsValidDateTime(cSpclFields[5]) || TrFuncs.GetDayCnt( cSpclFields[5], cDosageFromYmd) <= 1095 )
 												)
 											{
 													continue;
@@ -304,8 +304,8 @@ namespace Torvero.BizCheckSpecial
 
 										//증량기준일 or 원료의결일 or 완제의결일
 										if(TrFuncs.GetDayCnt(cAgreeYmd, cDosageFromYmd) > 365
-											|| (TrFuncs.IsValidDateTime(array[3]) && TrFuncs.GetDayCnt( array[3], cDosageFromYmd) > 365 )
-											|| (TrFuncs.IsValidDateTime(array[5]) && TrFuncs.GetDayCnt( array[5], cDosageFromYmd) > 365 )
+											|| (TrFuncs.IsValidDateTime(cSpclFields[3]) && TrFuncs.GetDayCnt( cSpclFields[3], cDosageFromYmd) > 365 )
+											|| (TrFuncs.IsValidDateTime(cSpclFields[5]) && TrFuncs.GetDayCnt( cSpclFields[5], cDosageFromYmd) > 365 )
 											)
 										{
 											tr_expert_jrnae_jojung_insert(sTaks, "14003304", "B", "X");
@@ -332,7 +332,7 @@ namespace Torvero.BizCheckSpecial
 			int			nRet				=-1	;
 			int			i					=	0;
 			string		cIsSpclYn			= string.Empty;
-			string [] array;
+			string [] cSpclFields;
 
 			string		cNextSpecSeqNo		= "".PadRight(5);
 			string		cNextMprscGrantNo	= "".PadRight(13);
@@ -424,20 +424,20 @@ namespace Torvero.BizCheckSpecial
 					}
 					else
 					{
-						array = cIsSpclYn.Split("/".ToCharArray());
-						if(array.Length >= 6)
+						cSpclFields = cIsSpclYn.Split("/".ToCharArray());
+						if(cSpclFields.Length >= 6)
 						{
-							iAgreeAge		= TrFuncs.StrToLong(array[0], true);
-							fAgreeHgt		= (array[2].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToDouble(array[2], true));
-							iCalAge			= (array[4].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToLong(array[4], true) );
-							cAgreeYmd		= array[1].Trim();
+							iAgreeAge		= TrFuncs.StrToLong(cSpclFields[0], true);
+							fAgreeHgt		= (cSpclFields[2].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToDouble(cSpclFields[2], true));
+							iCalAge			= (cSpclFields[4].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToLong(cSpclFields[4], true) );
+							cAgreeYmd		= cSpclFields[1].Trim();
 
-							if(array[2] == ".") array[2] = string.Empty;
+							if(cSpclFields[2] == ".") cSpclFields[2] = string.Empty;
 
 							if(TrFuncs.StrNCmp(sTaks.cRuleNo, "140033", 6) == 0)  //당뇨병치료제
 							{
 								//135575ACH - 헤모글로빈A1c 10이상 26이하, 체중 1-2% 증가, 11-15세/6개월이상,16-18세/3개월이상,19-21세/1개월이상
-								if(TrFuncs.StrToInt(array[0], true) < 10 || TrFuncs.StrToInt(array[0], true) > 26)
+								if(TrFuncs.StrToInt(cSpclFields[0], true) < 10 || TrFuncs.StrToInt(cSpclFields[0], true) > 26)
 								{
 									if( fSunhaeng == 0)
 									{
@@ -448,7 +448,7 @@ namespace Torvero.BizCheckSpecial
 
 								if(fAgreeHgt < 1 || fAgreeHgt > 2) 
 								{
-									if(array[2].Trim() != string.Empty && fSunhaeng == 0)
+									if(cSpclFields[2].Trim() != string.Empty && fSunhaeng == 0)
 									{
 										tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6)+"03", "B", "X");
 										continue;
@@ -457,7 +457,7 @@ namespace Torvero.BizCheckSpecial
 
 								if(iCalAge < 3 || iCalAge > 5)
 								{
-									if(array[4].Trim() != string.Empty && fSunhaeng == 0)
+									if(cSpclFields[4].Trim() != string.Empty && fSunhaeng == 0)
 									{
 										tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6)+"03", "B", "X");
 										continue;
@@ -465,7 +465,7 @@ namespace Torvero.BizCheckSpecial
 								}
 
 								// 세가지 의결주요항목의 값이 하나도 들어있지 않은경우
-								if (array[2].Trim() == string.Empty && array[4].Trim() == string.Empty && fSunhaeng == 0)
+								if (cSpclFields[2].Trim() == string.Empty && cSpclFields[4].Trim() == string.Empty && fSunhaeng == 0)
 								{
 									tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6) + "03", "B", "X");
 								}
@@ -477,9 +477,9 @@ namespace Torvero.BizCheckSpecial
 										//증량기준일<=1095
 										if(TrFuncs.GetDayCnt(cAgreeYmd, cDosageFromYmd) <= 1095
 											//원료의결일
-											&& (!TrFuncs.IsValidDateTime(array[3]) || TrFuncs.GetDayCnt( array[3], cDosageFromYmd) <= 1095 )
+											&& (!TrFuncs.IsValidDateTime(cSpclFields[3]) || TrFuncs.GetDayCnt( cSpclFields[3], cDosageFromYmd) <= 1095 )
 											//완제의결일
-											&& (!TrFuncs.IsValidDateTime(array[5]) || TrFuncs.GetDayCnt( array[5], cDosageFromYmd) <= 1095 )
+											&& (!TrFuncs.IsValidDateTime(cSpclFields[5]) || TrFuncs.GetDayCnt( cSpclFields[5], cDosageFromYmd) <= 1095 )
 											)
 										{
 												continue;
@@ -496,8 +496,8 @@ namespace Torvero.BizCheckSpecial
 
 									//증량기준일 or 원료의결일 or 완제의결일
 									if(TrFuncs.GetDayCnt(cAgreeYmd, cDosageFromYmd) > 365
-										|| (TrFuncs.IsValidDateTime(array[3]) && TrFuncs.GetDayCnt( array[3], cDosageFromYmd) > 365 )
-										|| (TrFuncs.IsValidDateTime(array[5]) && TrFuncs.GetDayCnt( array[5], cDosageFromYmd) > 365 )
+										|| (TrFuncs.IsValidDateTime(cSpclFields[3]) && TrFuncs.GetDayCnt( cSpclFields[3], cDosageFromYmd) > 365 )
+										|| (TrFuncs.IsValidDateTime(cSpclFields[5]) && TrFuncs.GetDayCnt( cSpclFields[5], cDosageFromYmd) > 365 )
 										)
 									{
 										tr_expert_jrnae_jojung_insert(sTaks, "14003404", "B", "X");
@@ -514,7 +514,7 @@ namespace Torvero.BizCheckSpecial
 
 									//135575ACH - 헤모글로빈A1c 10이상 26이하, 체중 1-2% 증가, 11-15세/6개월이상,16-18세/3개월이상,19-21세/1개월이상
 
-									if(TrFuncs.StrToInt(array[0], true) < 10 || TrFuncs.StrToInt(array[0], true) > 26)
+									if(TrFuncs.StrToInt(cSpclFields[0], true) < 10 || TrFuncs.StrToInt(cSpclFields[0], true) > 26)
 									{
 										if( fSunhaeng == 0)
 										{
@@ -525,7 +525,7 @@ namespace Torvero.BizCheckSpecial
 
 									if(fAgreeHgt < 1 || fAgreeHgt > 2) 
 									{
-										if(array[2].Trim() != string.Empty && fSunhaeng == 0)
+										if(cSpclFields[2].Trim() != string.Empty && fSunhaeng == 0)
 										{
 											tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6)+"03", "B", "X");
 											continue;
@@ -534,7 +534,7 @@ namespace Torvero.BizCheckSpecial
 
 									if(iCalAge < 3 || iCalAge > 5)
 									{
-										if(array[4].Trim() != string.Empty && fSunhaeng == 0)
+										if(cSpclFields[4].Trim() != string.Empty && fSunhaeng == 0)
 										{
 											tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6)+"03", "B", "X");
 											continue;
@@ -542,7 +542,7 @@ namespace Torvero.BizCheckSpecial
 									}
 
 									// 세가지 의결주요항목의 값이 하나도 들어있지 않은경우
-									if (array[2].Trim() == string.Empty && array[4].Trim() == string.Empty && fSunhaeng == 0)
+									if (cSpclFields[2].Trim() == string.Empty && cSpclFields[4].Trim() == string.Empty && fSunhaeng == 0)
 									{
 										tr_expert_jrnae_jojung_insert(sTaks, TrFuncs.MidX(sTaks.cRuleNo, 1, 6) + "03", "B", "X");
 									}
@@ -554,9 +554,9 @@ namespace Torvero.BizCheckSpecial
 											//증량기준일<=1095
 											if(TrFuncs.GetDayCnt(cAgreeYmd, cDosageFromYmd) <= 1095
 												//원료의결일
-												&& (!TrFuncs.IsValidDateTime(array[3]) || TrFuncs.GetDayCnt( array[3], cDosageFromYmd) <= 1095 )
+												&& (!TrFuncs.IsValidDateTime(cSpclFields[3]) || TrFuncs.GetDayCnt( cSpclFields[3], cDosageFromYmd) <= 1095 )
 												//완제의결일
-												&& (!TrFuncs.IsValidDateTime(array[5]) || TrFuncs.GetDayCnt( array[5], cDosageFromYmd) <= 1095 )
+												&& (!TrFuncs.IsValidDateTime(cSpclFields[5]) || TrFuncs.GetDayCnt( cSpclFields[5], cDosageFromYmd) <= 1095 )
 												)
 											{
 													continue;
@@ -571,8 +571,8 @@ namespace Torvero.BizCheckSpecial
 
 										//증량기준일 or 원료의결일 or 완제의결일
 										if(TrFuncs.GetDayCnt(cAgreeYmd, cDosageFromYmd) > 365
-											|| (TrFuncs.IsValidDateTime(array[3]) && TrFuncs.GetDayCnt( array[3], cDosageFromYmd) > 365 )
-											|| (TrFuncs.IsValidDateTime(array[5]) && TrFuncs.GetDayCnt( array[5], cDosageFromYmd) > 365 )
+											|| (TrFuncs.IsValidDateTime(cSpclFields[3]) && TrFuncs.GetDayCnt( cSpclFields[3], cDosageFromYmd) > 365 )
+											|| (TrFuncs.IsValidDateTime(cSpclFields[5]) && TrFuncs.GetDayCnt( cSpclFields[5], cDosageFromYmd) > 365 )
 											)
 										{
 											tr_expert_jrnae_jojung_insert(sTaks, "14003404", "B", "X");
