@@ -27,7 +27,7 @@ namespace Torvero.BizCheckSpecial
 
 			string strPreSpecNo = "".PadRight(5);
 			System.Collections.ArrayList arlDivCode = new ArrayList();
-			bool flag = true;
+			bool bNewDivCd = true;
 
 			nOldTaskIndex = nTaskIndex = 0;
 			sTask = sPrmTaskArr[nTaskIndex];
@@ -65,7 +65,7 @@ namespace Torvero.BizCheckSpecial
 					foreach(string str1 in arlDivCode)
 					{
 						if(str1==sTask.sItem.cDivCd)
-							flag = false;
+							bNewDivCd = false;
 					}
 					
 					arlDivCode.Add(sTask.sItem.cDivCd);
@@ -90,7 +90,7 @@ namespace Torvero.BizCheckSpecial
 				// result then chooses between code 02 and the base code.
 				if(cRtnSang!=YES)
 				{
-					if(flag)
+					if(bNewDivCd)
 					{
 						if(cRtnBohun==YES)
 						{
@@ -107,7 +107,7 @@ namespace Torvero.BizCheckSpecial
 				// independent of the diagnosis result above.
 				if(dRtndosu>0)
 				{
-					if(flag)
+					if(bNewDivCd)
 					{
 						this.tr_expert_jrnae_jojung_insert(sTask, 
 							strRuleNum05,
@@ -115,7 +115,7 @@ namespace Torvero.BizCheckSpecial
 							"X");
 					}
 				}
-				flag = true;
+				bNewDivCd = true;
 				// The loop stops at the end of the array or at the first line whose rule number
 				// differs from the current rule.
 				if(++nTaskIndex >= sPrmTaskArr.Length) 
@@ -144,7 +144,7 @@ namespace Torvero.BizCheckSpecial
 
 			string strPreSpecNo = "".PadRight(5);
 			System.Collections.ArrayList arlDivCode = new ArrayList();
-			bool flag = true;
+			bool bNewDivCd = true;
 
 			nOldTaskIndex = nTaskIndex = 0;
 			sTask = sPrmTaskArr[nTaskIndex];
@@ -171,7 +171,7 @@ namespace Torvero.BizCheckSpecial
 					foreach(string str1 in arlDivCode)
 					{
 						if(str1==sTask.sItem.cDivCd)
-							flag = false;
+							bNewDivCd = false;
 					}
 
 					arlDivCode.Add(sTask.sItem.cDivCd);
@@ -193,12 +193,12 @@ namespace Torvero.BizCheckSpecial
 				{
 					if(dRtndosu==0)
 					{
-						if(flag )
+						if(bNewDivCd )
 							this.tr_expert_jrnae_msg(sTask, strRuleNum03,"N", '1');
 					}
 				}
 
-				flag = true;
+				bNewDivCd = true;
 				if(++nTaskIndex >= sPrmTaskArr.Length) 
 					break;
 				
@@ -222,7 +222,7 @@ namespace Torvero.BizCheckSpecial
 
 			string strPreSpecNo = "".PadRight(5);
 			System.Collections.ArrayList arlDivCode = new ArrayList();
-			bool flag = true;
+			bool bNewDivCd = true;
 
 			nOldTaskIndex = nTaskIndex = 0;
 			sTask = sPrmTaskArr[nTaskIndex];
@@ -250,7 +250,7 @@ namespace Torvero.BizCheckSpecial
 					foreach(string str1 in arlDivCode)
 					{
 						if(str1==sTask.sItem.cDivCd)
-							flag = false;
+							bNewDivCd = false;
 					}
 					
 					arlDivCode.Add(sTask.sItem.cDivCd);
@@ -273,7 +273,7 @@ namespace Torvero.BizCheckSpecial
 
 				// Code 03 takes precedence. The code 04 message is considered only when code 03
 				// was not written for this line.
-				if(cRtnSang!=YES && dRtndosu==0 && flag != false )
+				if(cRtnSang!=YES && dRtndosu==0 && bNewDivCd != false )
 				{
 					this.tr_expert_jrnae_msg(sTask,
                         strRuleNum03,
@@ -281,14 +281,14 @@ namespace Torvero.BizCheckSpecial
 				}
 				else if(cRtnBohun==YES)
 				{
-					if(flag)
+					if(bNewDivCd)
 					{
 						this.tr_expert_jrnae_msg(sTask,
 							strRuleNum04,
 							"N", '1');
 					}
 				}
-				flag = true;
+				bNewDivCd = true;
 				if(++nTaskIndex >= sPrmTaskArr.Length) 
 					break;
 				
@@ -313,7 +313,7 @@ namespace Torvero.BizCheckSpecial
 
 			string strPreSpecNo = "".PadRight(5);
 			System.Collections.ArrayList arlDivCode = new ArrayList();
-			bool flag = true;
+			bool bNewDivCd = true;
 
 			nOldTaskIndex = nTaskIndex = 0;
 			sTask = sPrmTaskArr[nTaskIndex];
@@ -343,7 +343,7 @@ namespace Torvero.BizCheckSpecial
 					foreach(string str1 in arlDivCode)
 					{
 						if(str1==sTask.sItem.cDivCd)
-							flag = false;
+							bNewDivCd = false;
 					}
 					
 					arlDivCode.Add(sTask.sItem.cDivCd);
@@ -372,14 +372,14 @@ namespace Torvero.BizCheckSpecial
 				// The branches are exclusive and checked in priority order: code 03 (no diagnosis
 				// and no first treatment), then 02 (prior-treatment match), then 05 (second
 				// treatment count positive). A line receives at most one adjustment.
-				if(cRtnSang!=YES && dRtndosu1==0 &&flag !=false)
+				if(cRtnSang!=YES && dRtndosu1==0 &&bNewDivCd !=false)
 				{
 					this.tr_expert_jrnae_jojung_insert(sTask,
 						strRuleNum03,
 						"B",
 						"X");
 				}
-				else if(cRtnBohun==YES && flag !=false)
+				else if(cRtnBohun==YES && bNewDivCd !=false)
 				{
 					this.tr_expert_jrnae_jojung_insert(sTask,
 						strRuleNum02,
@@ -388,7 +388,7 @@ namespace Torvero.BizCheckSpecial
 				}
 				else if(dRtndosu2>0)
 				{
-					if(flag)
+					if(bNewDivCd)
 					{
 						this.tr_expert_jrnae_jojung_insert(sTask, 
 							strRuleNum05,
@@ -396,7 +396,7 @@ namespace Torvero.BizCheckSpecial
 							"X");
 					}
 				}
-				flag = true;
+				bNewDivCd = true;
 				if(++nTaskIndex >= sPrmTaskArr.Length) 
 					break;
 				
