@@ -18,16 +18,16 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         public event pridiction_asp_yoyang_fetche yoyang_data
         {
-            add { c += value; }
-            remove { c -= value; }
+            add { dlgYoyangData += value; }
+            remove { dlgYoyangData -= value; }
         }
         /// <summary>
         /// 작업 진행상황을 알려줍니다
         /// </summary>
         public event progress_delegate ProgressChange
         {
-            add { d += value; }
-            remove { d -= value; }
+            add { dlgProgressChange += value; }
+            remove { dlgProgressChange -= value; }
         }
 
         /// <summary>
@@ -120,9 +120,9 @@ namespace Torvero.BizCheckSpecial
             nCurRowPos = nProgressMaximum = 0;
             try
             {
-                if (d != null)
+                if (dlgProgressChange != null)
                 {
-                    d(nProgressMaximum, "", "", 0, true, false, false, false);
+                    dlgProgressChange(nProgressMaximum, "", "", 0, true, false, false, false);
                 }
 
                 strYkiho = cYkiho;
@@ -188,7 +188,7 @@ namespace Torvero.BizCheckSpecial
 
             s_Mynae.Add(new CLS_JG_MYNAE());
 
-            if (d != null)
+            if (dlgProgressChange != null)
             {
                 nCurRowPos = dtMynae.Rows.Count + 1;
             }
@@ -214,9 +214,9 @@ namespace Torvero.BizCheckSpecial
                 strRule_Yak_Result = regInfo.GetValue("Rule_Yak_Result_OK", "Y").ToString();
                 regInfo.Close();
 
-                if (d != null)
+                if (dlgProgressChange != null)
                 {
-                    d(nProgressMaximum,
+                    dlgProgressChange(nProgressMaximum,
                     "점검 단계 2 : 심사점검 진행중입니다.", "", nCurRowPos, false, true, false, true);
                 }
 
@@ -244,9 +244,9 @@ namespace Torvero.BizCheckSpecial
                     tr_Expert_mynae_data_space(); 
                 }
 
-                if (d != null)
+                if (dlgProgressChange != null)
                 {
-                    d(nProgressMaximum = nProgressMaximum + 1
+                    dlgProgressChange(nProgressMaximum = nProgressMaximum + 1
                         , "", cntMynae + "/" + nCurRowPos, nCurRowPos, true, false, true, true);
                 }
 

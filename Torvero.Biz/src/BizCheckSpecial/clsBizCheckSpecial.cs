@@ -478,8 +478,8 @@ namespace Torvero.BizCheckSpecial
         //==============================================
         S_FUNC[]    mdtable;
 
-        pridiction_asp_yoyang_fetche    c;
-        progress_delegate               d;
+        pridiction_asp_yoyang_fetche    dlgYoyangData;
+        progress_delegate               dlgProgressChange;
 
         #endregion
 
