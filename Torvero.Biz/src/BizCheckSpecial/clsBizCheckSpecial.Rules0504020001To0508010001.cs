@@ -233,7 +233,7 @@ namespace Torvero.BizCheckSpecial
 			double fKK158_res = 0;		// KK158 예외 처리
 			string szFrDt;
 			string szToDt;
-			int num;
+			int nInOutDays;
 			int nCutAmt = 0;
 			int nKk58Cnt = 0;
 			int nAge = 0;
@@ -262,7 +262,7 @@ namespace Torvero.BizCheckSpecial
 			fKK158_res = bKK158_AMT = 0;
 			szFrDt = "";
 			szToDt = "";
-			num = 0;
+			nInOutDays = 0;
 			while(true)
 			{
 				if (TrFuncs.StrNCmp(pt_task.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(pt_task.sItem.cSpecSeqNo, szPreDivCd, 5) != 0)
@@ -303,7 +303,7 @@ namespace Torvero.BizCheckSpecial
 						fKk58Freq = tr_expert_sunhaeng_exists(pt_task, "0505010003" , "X" , "Y");
 						fKk158Freq = tr_expert_sunhaeng_exists(pt_task, "0505010004" , "X" , "Y");
 
-						num = tr_Expert_ge_inoutday(szPreDivCd);
+						nInOutDays = tr_Expert_ge_inoutday(szPreDivCd);
 						tr_Expert_ge_clause_cls(szPreDivCd);
 						nKk58Cnt = tr_expert_injung_uninjung_age_cnt(pt_task, 1, "I");
 						nAge = tr_Expert_gc_get_age(pt_task);
@@ -336,12 +336,12 @@ namespace Torvero.BizCheckSpecial
 							bKK058_AMT += (int)pt_task.sItem.lMdcnExecFreq;
 							fKK058_res += pt_task.sItem.fDdMqtyExecFreq * pt_task.sItem.lMdcnExecFreq;
 
-							// Cuts the excess above the day count (num) from this row. The cut is
-							// capped at what the row holds. For example, num 5, earlier rows 4,
+							// Cuts the excess above the day count (nInOutDays) from this row. The cut is
+							// capped at what the row holds. For example, nInOutDays 5, earlier rows 4,
 							// this row 3: total 7, cut 2, row left with 1.
-							if (bKK058_AMT > num)
+							if (bKK058_AMT > nInOutDays)
 							{
-								nCutAmt = bKK058_AMT - num;
+								nCutAmt = bKK058_AMT - nInOutDays;
 								// If the excess exceeds this row's doses, the row is zeroed
 								// instead of going negative.
 								if (nCutAmt > pt_task.sItem.lMdcnExecFreq)
@@ -362,9 +362,9 @@ namespace Torvero.BizCheckSpecial
 							bKK158_AMT += (int)pt_task.sItem.lMdcnExecFreq;
 							fKK158_res += pt_task.sItem.fDdMqtyExecFreq * pt_task.sItem.lMdcnExecFreq;
 
-							if (bKK158_AMT > num)
+							if (bKK158_AMT > nInOutDays)
 							{
-								nCutAmt = bKK158_AMT - num;
+								nCutAmt = bKK158_AMT - nInOutDays;
 								if (nCutAmt > pt_task.sItem.lMdcnExecFreq)
 								{
 									pt_task.sItem.lMdcnExecFreq = 0;
