@@ -1070,12 +1070,12 @@ namespace Torvero.BizCheckSpecial
 			S_TASK sTask;
 			int i;
 			
-			// Despite the name, this buffer holds the statement key. Flags are looked up again
+			// The buffer holds the statement key. Flags are looked up again
 			// only when the statement changes, not when the rule changes.
-			string cMprscGrantNo = "".PadRight(5);
+			string cPrevSpecSeqNo = "".PadRight(5);
 
-			char flag1 = 'N';
-			char flag2 = 'N';
+			char cSangExistsI = 'N';
+			char cSangExistsO = 'N';
 			
 			i = 0;			
 			sTask = sPrmTaskArr[i];
@@ -1090,20 +1090,20 @@ namespace Torvero.BizCheckSpecial
 
 			do {
 				// 청구내역 서고형태			
-				if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo,cMprscGrantNo, 5) != 0) {
+				if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo,cPrevSpecSeqNo, 5) != 0) {
 				
 					// 버퍼 셋팅
-					TrFuncs.StrNCpy(ref cMprscGrantNo, sTask.sItem.cSpecSeqNo, 5);					
-					flag1 = tr_expert_sang_exists_check(sTask,
+					TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);					
+					cSangExistsI = tr_expert_sang_exists_check(sTask,
 						TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001",	"I", "X");					
 					
-					flag2 = tr_expert_sang_exists_check(sTask, 
+					cSangExistsO = tr_expert_sang_exists_check(sTask, 
 						TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001",	"O", "X");
 				}
 	
 				// Code 02 takes priority over the missing-diagnosis branch. Rule 0242390001 only
 				// gets a message; every other rule gets a hold.
-				if (flag2 == 'Y') {
+				if (cSangExistsO == 'Y') {
 					if (TrFuncs.StrNCmp(sTask.cRuleNo, "0242390001", 10) == 0) {
 						tr_expert_jrnae_msg(sTask,
 							TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "X", '1');
@@ -1111,7 +1111,7 @@ namespace Torvero.BizCheckSpecial
 						tr_expert_jrnae_jojung_insert(sTask,
 							TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
 					}
-				} else if (flag1 != 'Y') {
+				} else if (cSangExistsI != 'Y') {
 					if (TrFuncs.StrNCmp(sTask.cRuleNo, "0242390001", 10) == 0) {
 						tr_expert_jrnae_msg(sTask,
 							TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "X", '1');
