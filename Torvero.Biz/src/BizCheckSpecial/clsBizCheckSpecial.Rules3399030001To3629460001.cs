@@ -23,7 +23,7 @@ namespace Torvero.BizCheckSpecial
 
             // This is five blanks, so the first task's date always differs and triggers the
             // lookups.
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
             int a         = 0;
             // Rule and code strings take the first 6 characters of the rule number plus a suffix.
@@ -47,9 +47,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
                     cSANG21132 = tr_expert_sang_exists_check(sTask, cSangCode, "I", "X");
                     fTotalCnt = tr_expert_sunhaeng_exists(sTask, cSunCode1, "X", "Y");
@@ -101,7 +101,7 @@ namespace Torvero.BizCheckSpecial
 
             int i = 0;
             int a = 0;
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
             // This is thirteen blanks, so the first grant number always counts as a change.
             string cSaveGrantNo = "".PadRight(13);
 
@@ -118,9 +118,9 @@ namespace Torvero.BizCheckSpecial
                 // The lookups are refreshed when either the claim date or the prescription grant
                 // number changes. Lines of a different grant on the same date therefore get their
                 // own diagnosis and department counts.
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0 || TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo, cSaveGrantNo, 13) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0 || TrFuncs.StrNCmp(sTask.sItem.cMprscGrantNo, cSaveGrantNo, 13) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cSaveGrantNo, sTask.sItem.cMprscGrantNo, 13);
 
                     cSANG11010 = tr_expert_sang_exists_check(sTask, "3218000001", "I", "X");
@@ -161,7 +161,7 @@ namespace Torvero.BizCheckSpecial
 
             int a = 0;
             int i = 0;
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
             string cStartDate = string.Empty;
             string cEndDate = string.Empty;
@@ -183,9 +183,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     cSANG44001 = tr_expert_sang_exists_check(sTask, cSangCode, "I", "X");
                     cSANG11010 = tr_expert_sang_exists_check(sTask, cSunCode1, "I", "X");
                     cSANG551303 = 'N';
@@ -196,7 +196,7 @@ namespace Torvero.BizCheckSpecial
                     // Task 에서 기산상병 찾기
                     for (i = 0; i < nSangCnt; i++)
                     {
-                        if (TrFuncs.StrNCmp(cSaveDate, s_SANG[i].cSpecSeqNo, 5) == 0)
+                        if (TrFuncs.StrNCmp(cPrevSpecSeqNo, s_SANG[i].cSpecSeqNo, 5) == 0)
                         {
                             if (s_SANG[i].cSangGbn == '1'.ToString() && s_SANG[i].cDsbjtCd.Trim() == "10")
                             {
@@ -237,7 +237,7 @@ namespace Torvero.BizCheckSpecial
             TASK sTask;
 
             int a = 0;
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
             sTask = sPrmTaskArr[a];
 
@@ -253,9 +253,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     cSANG42041 = tr_expert_sang_exists_check(sTask, cSangCode, "I", "X");
                 }
 
@@ -284,7 +284,7 @@ namespace Torvero.BizCheckSpecial
             double fTotalCnt2 = 0;
             TASK sTask;
 
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
             a = 0;
             sTask = sPrmTaskArr[a];
@@ -303,9 +303,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     fTotalCnt = tr_expert_sunhaeng_exists(sTask, cSunCode1, "X", "Y");
                     fTotalCnt2 = tr_expert_sunhaeng_exists(sTask, cSunCode2, "X", "Y");
                 }
@@ -347,11 +347,11 @@ namespace Torvero.BizCheckSpecial
             TASK sTask;
 
             long lOccult = 0;
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
             string cRule001;
             string cRule002;
             string cSangCode;
-            int iKwamokCnt = 0;
+            int iDailyLimit = 0;
 
             sTask = sPrmTaskArr[a];
             cRule001 = TrFuncs.MidX(sPrmTaskArr[a].cRuleNo, 1, 6) + CONST_STR_PREC_01;   // 3122020001
@@ -365,13 +365,13 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
                     // The occult total is reset only when the claim date changes. Lines with the
                     // same date keep adding to it, so later lines on a day see the sum of all ACR
                     // lines before them.
                     lOccult = 0;
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     cSANG44001 = tr_expert_sang_exists_check(sTask, cSangCode, "I", "X");
 
                 }
@@ -379,11 +379,11 @@ namespace Torvero.BizCheckSpecial
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "138701ATB":
-                        iKwamokCnt = 6;
+                        iDailyLimit = 6;
                         cRule002 = TrFuncs.MidX(sPrmTaskArr[a].cRuleNo, 1, 6) + "02";              // 3122020002
                         break;
                     case "138702ACR":
-                        iKwamokCnt = 2;
+                        iDailyLimit = 2;
                         cRule002 = TrFuncs.MidX(sPrmTaskArr[a].cRuleNo, 1, 6) + "03";              // 3122020003
                         // Only the two ACR components feed the occult total, and only they use
                         // rule 03. The "04" branch further down can therefore be reached only for
@@ -391,19 +391,19 @@ namespace Torvero.BizCheckSpecial
                         lOccult += sTask.sItem.lMdcnExecFreq;
                         break;
                     case "138703ACR":
-                        iKwamokCnt = 1;
+                        iDailyLimit = 1;
                         cRule002 = TrFuncs.MidX(sPrmTaskArr[a].cRuleNo, 1, 6) + "03";              // 3122020003
                         lOccult += sTask.sItem.lMdcnExecFreq;
                         break;
                     default:
-                        iKwamokCnt = 0;
+                        iDailyLimit = 0;
                         cRule002 = TrFuncs.MidX(sPrmTaskArr[a].cRuleNo, 1, 6) + "02";              // 3122020002
                         break;
                 }
 
                 if (cSANG44001 != 'Y')
                     tr_expert_jrnae_jojung_insert(sTask, cRule001, "B", "X");
-                else if (sTask.sItem.fDdMqtyExecFreq > iKwamokCnt)
+                else if (sTask.sItem.fDdMqtyExecFreq > iDailyLimit)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, cRule002, "B", "X");
                 }
@@ -431,7 +431,7 @@ namespace Torvero.BizCheckSpecial
             char cSANG422101 = 'N';
             TASK sTask;
 
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
             a = 0;
             sTask = sPrmTaskArr[a];
@@ -448,9 +448,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     cSANG551303 = tr_expert_sang_exists_check(sTask, cSangCode, "I", "X");
                     cSANG422101 = tr_expert_sang_exists_check(sTask, cSangCode2, "I", "X");
                 }
@@ -479,13 +479,13 @@ namespace Torvero.BizCheckSpecial
         {
             int a = 0;
             TASK sTask;
-            int cAge = 0;
-            long cKwamokCnt = 0;
+            int iAge = 0;
+            long lExecFreqSum = 0;
 
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
             string cSTD02Code;
 
-            int iKwamokCnt = 0;
+            int iDailyLimit = 0;
 
             a = 0;
             sTask = sPrmTaskArr[a];
@@ -499,20 +499,20 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    cKwamokCnt = 0;
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    lExecFreqSum = 0;
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     // The diagnosis result is not kept. Only age and the counts decide the
                     // adjustments in this rule.
                     tr_expert_sang_exists_check(sTask, cSTD02Code, "I", "X");
-                    cAge = tr_Expert_gc_get_age(sTask);
+                    iAge = tr_Expert_gc_get_age(sTask);
                 }
 
                 // The count adds execution frequencies of all lines on the same claim date. The
                 // "03" rule fires once that running sum passes 7. Example: frequencies 3, 3 and 2
                 // trigger it on the third line.
-                cKwamokCnt += sTask.sItem.lMdcnExecFreq;
+                lExecFreqSum += sTask.sItem.lMdcnExecFreq;
 
                 // Only component 237701ACH has a daily cap, of 4. For any other code, 9999 makes
                 // the quantity branch effectively never fire, so those lines fall through to the
@@ -520,21 +520,21 @@ namespace Torvero.BizCheckSpecial
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "237701ACH":
-                        iKwamokCnt = 4;
+                        iDailyLimit = 4;
                         break;
 
                     default:
-                        iKwamokCnt = 9999;
+                        iDailyLimit = 9999;
                         break;
                 }
 
                 // Age is checked first, so a patient under 16 gets only the 01 adjustment,
                 // whatever the quantities are.
-                if (cAge < 16)
+                if (iAge < 16)
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
-                else if (sTask.sItem.fDdMqtyExecFreq > iKwamokCnt)
+                else if (sTask.sItem.fDdMqtyExecFreq > iDailyLimit)
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
-                else if (cKwamokCnt > 7)
+                else if (lExecFreqSum > 7)
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03", "B", "X");
                 else if (sTask.sItem.dHwetu > 2)
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "04", "B", "X");
@@ -556,10 +556,10 @@ namespace Torvero.BizCheckSpecial
         {
             int a = 0;
             TASK sTask;
-            int cAge = 0;
-            long cKwamokCnt = 0;
+            int iAge = 0;
+            long lExecFreqSum = 0;
             char cSANG44001 = 'N';
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
             a = 0;
             sTask = sPrmTaskArr[a];
@@ -573,25 +573,25 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    cKwamokCnt = 0;
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    lExecFreqSum = 0;
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     cSANG44001 = tr_expert_sang_exists_check(sTask, cSTD02Code, "I", "X");
-                    cAge = tr_Expert_gc_get_age(sTask);
+                    iAge = tr_Expert_gc_get_age(sTask);
                 }
 
-                cKwamokCnt += sTask.sItem.lMdcnExecFreq;
+                lExecFreqSum += sTask.sItem.lMdcnExecFreq;
 
                 // In this rule, age under 16 maps to 02 and a missing diagnosis to 01, the reverse
                 // of the numbering order. Age still takes priority.
-                if (cAge < 16)
+                if (iAge < 16)
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "B", "X");
                 else if (cSANG44001 != 'Y')
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 else if (sTask.sItem.fDdMqtyExecFreq > 4)
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03", "B", "X");
-                else if (cKwamokCnt > 7)
+                else if (lExecFreqSum > 7)
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "04", "B", "X");
 
                 a++;
@@ -610,15 +610,15 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_3123020001(TASK[] sPrmTaskArr)
         {
             int a = 0;
-            int c = 0;
+            int i = 0;
             char cSANG447001 = 'N';
             char cSANG422001 = 'N';
             TASK sTask;
             ArrayList sInputSunCodeVector = new ArrayList();
             ArrayList sInputSunHeInfoVector = new ArrayList();
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
-            int iKwamokCnt = 0;
+            int iUnitWeight = 0;
 
             a = 0;
             sTask = sPrmTaskArr[a];
@@ -632,14 +632,14 @@ namespace Torvero.BizCheckSpecial
             if (this.cIsSort == 'Y')
                 tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
 
-            c = a = 0;
+            i = a = 0;
             sTask = sPrmTaskArr[a];
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     cSANG447001 = tr_expert_sang_exists_check(sTask, cSTD02Code, "I", "X");
                     cSANG422001 = tr_expert_sang_exists_check(sTask, cSTD42Code, "I", "X");
                 }
@@ -650,16 +650,16 @@ namespace Torvero.BizCheckSpecial
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "116901ATB":
-                        iKwamokCnt = 5;
+                        iUnitWeight = 5;
                         break;
                     case "116902ATB":
-                        iKwamokCnt = 25;
+                        iUnitWeight = 25;
                         break;
                     case "116904ATB":
-                        iKwamokCnt = 10;
+                        iUnitWeight = 10;
                         break;
                     default:
-                        iKwamokCnt = 0;
+                        iUnitWeight = 0;
                         break;
                 }
 
@@ -675,18 +675,18 @@ namespace Torvero.BizCheckSpecial
                 // The 100 limit applies when the second diagnosis is absent. The 120 limit applies
                 // only when it is present and the first is also present, so at most one of 02 or
                 // 03 is recorded per line.
-                if (sTask.sItem.fDdMqtyExecFreq * iKwamokCnt > 100 && cSANG422001 != 'Y')
+                if (sTask.sItem.fDdMqtyExecFreq * iUnitWeight > 100 && cSANG422001 != 'Y')
                     tr_expert_jrnae_jojung_insert(sTask, cRule002, "B", "X");
-                else if (sTask.sItem.fDdMqtyExecFreq * iKwamokCnt > 120 && cSANG447001 == 'Y')
+                else if (sTask.sItem.fDdMqtyExecFreq * iUnitWeight > 120 && cSANG447001 == 'Y')
                     tr_expert_jrnae_jojung_insert(sTask, cRule003, "B", "X");
 
 
-                c++;
-                if (c >= sPrmTaskArr.Length) break;
+                i++;
+                if (i >= sPrmTaskArr.Length) break;
                 // The loop index advances here while the a used in the day-change lookup stays at
                 // zero, so the rule codes built before the loop come from the first task only and
                 // stay fixed for the whole group.
-                sTask = sPrmTaskArr[c];
+                sTask = sPrmTaskArr[i];
             } while (TrFuncs.StrNCmp(sTask.cRuleNo, this.strRuleNum, 10) == 0);
 
             return 0;
@@ -704,10 +704,10 @@ namespace Torvero.BizCheckSpecial
             char cSANG440181 = 'N';
             char cSANG44050 = 'N';
             TASK sTask;
-            int cace = 0;
+            int iAge = 0;
             int iInoutDay = 0;
 
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
             string cSaveGrantNo = string.Empty;
             string cRule001;
 
@@ -763,9 +763,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref cSaveGrantNo, sTask.sItem.cMprscGrantNo, 13);
                     fSTD2303 = 0;
 
@@ -795,7 +795,7 @@ namespace Torvero.BizCheckSpecial
 
 
                     //  내원나이
-                    cace = tr_Expert_gc_get_age(sTask);
+                    iAge = tr_Expert_gc_get_age(sTask);
 
                     // The from-date returned here is what the dated age rule below compares
                     // against.
@@ -833,7 +833,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     tr_expert_jrnae_jojung_insert(sTask, cRule003, "B", "X");
                 }
-                else if (TrFuncs.StrNCmp(cFromDate, "20140601", 8) >= 0 && cace < 18)
+                else if (TrFuncs.StrNCmp(cFromDate, "20140601", 8) >= 0 && iAge < 18)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, cRule004, "B", "X");
                 }
@@ -876,7 +876,7 @@ namespace Torvero.BizCheckSpecial
             char cSANG446301 = 'N';
             TASK sTask;
 
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
             sTask = sPrmTaskArr[a];
 
@@ -889,9 +889,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
                     cSANG446301 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "O", "X");
                     cSANG446101 = tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
@@ -933,7 +933,7 @@ namespace Torvero.BizCheckSpecial
             TASK sTask;
 
             int iInoutDay = 0;
-            string cSaveDate = "".PadRight(5);
+            string cPrevSpecSeqNo = "".PadRight(5);
 
             double fSangCode = 0;
             double fSTD2305 = 0;
@@ -957,9 +957,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cSaveDate, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, cPrevSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref cSaveDate, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cPrevSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
                     // 입내원년월일
                     iInoutDay = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);
