@@ -765,7 +765,7 @@ namespace Torvero.BizCheckSpecial
             // '1') in nJung and medication days in nYak, and checks them against holiday and
             // hospital-type limits.
             int nChkYak, nHoliCnt, nBalFreq, nNumOfDays, n_s_task, i;
-            char c, chkHoli, cHospType;
+            char cClauseCls, chkHoli, cHospType;
             int cHospJang;
 
             double nJung, nYak;
@@ -881,14 +881,14 @@ namespace Torvero.BizCheckSpecial
                     // branch below sets them again.
                     nJung = 0; nYak = 0;
 
-                    c = tr_Expert_ge_clause_cls(sWkTask.sItem.cSpecSeqNo);	// 약품 종류
+                    cClauseCls = tr_Expert_ge_clause_cls(sWkTask.sItem.cSpecSeqNo);	// 약품 종류
                     nHoliCnt = tr_expert_holi_cnt(sWkTask, ref chkHoli);		// 약조제 중 공휴일이 몇번 있는지
                     tr_Expert_ge_get_from_end_date(sWkTask.sItem, ref strFrom, ref strEnd);	// 투약 시작/종료일자
 
                     // Kind '1' and groups without holidays get per-item recoding of position 7 to
                     // "00". nChkYak 2 does not match any item branch, so it falls to the default
                     // accumulation.
-                    if (c == '1')
+                    if (cClauseCls == '1')
                     {
                         if (chkHoli != 'Y')
                             nChkYak = 1;
