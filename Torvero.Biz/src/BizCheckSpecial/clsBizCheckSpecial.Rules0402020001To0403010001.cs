@@ -854,7 +854,7 @@ namespace Torvero.BizCheckSpecial
             char cSunInput = ' ';
             int lineCnt = 0;
             int nMinExec = 0;
-            string str971 = string.Empty;
+            string sSpclVal = string.Empty;
             string[] arVals;
             S_TASK sPrmTaskItem;
             int i = 0, j = 0;
@@ -894,9 +894,9 @@ namespace Torvero.BizCheckSpecial
                         FFP쎌 = 0;
                         TrFuncs.StrNCpy(ref sSpecSeqNo, sPrmTaskItem.sItem.cSpecSeqNo, 5);
 
-                        if (tr_expert_special_fetch(sPrmTaskItem, "MT998", 'M', ref str971) == 'Y')
+                        if (tr_expert_special_fetch(sPrmTaskItem, "MT998", 'M', ref sSpclVal) == 'Y')
                         {
-                            arVals = str971.Split("/".ToCharArray());
+                            arVals = sSpclVal.Split("/".ToCharArray());
                             if (arVals.Length >= 4 && arVals[0].Trim() == "3")
                                 FFP쎌 = TrFuncs.StrToDouble(arVals[3], true);
                         }
