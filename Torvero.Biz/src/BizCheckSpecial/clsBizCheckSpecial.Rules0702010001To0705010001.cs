@@ -731,7 +731,7 @@ namespace Torvero.BizCheckSpecial
 			int ctskidx;
 			string strtmp1 = "".PadRight(5);
 			string strKey,strKey2;
-			SortAscSort obj = new SortAscSort( );
+			SortAscSort oAscSort = new SortAscSort( );
 
 			ctskidx = 0;
 			sTSK		= sPrmTaskArr[ctskidx];
@@ -744,7 +744,7 @@ namespace Torvero.BizCheckSpecial
 			strKey2 = TrFunction.MidX(sTSK.cRuleNo, 1, 6) + "0001";
 
 			// Sorts only the first nTaskCnt entries, always and without checking cIsSort.
-			Array.Sort(sPrmTaskArr, 0, this.nTaskCnt ,	obj);
+			Array.Sort(sPrmTaskArr, 0, this.nTaskCnt ,	oAscSort);
 			ctskidx = 0;
 			sTSK	= sPrmTaskArr[ctskidx];
 			sTMP_SEQ = sTSK;
