@@ -32,7 +32,7 @@ namespace Torvero.BizCheckSpecial
 		int IComparer.Compare(Object x, Object y)
 		{
 			int	   value;
-			double  val;
+			double  dQtyDiff;
 			S_TASK zbx = (S_TASK)x;
 			S_TASK zby = (S_TASK)y;
 
@@ -55,8 +55,8 @@ namespace Torvero.BizCheckSpecial
 						{
 							// y minus x puts the larger daily quantity first; for 3.0 against 1.5
 							// the result is 1, so the 3.0 item comes first.
-							val   = zby.sItem.fDdMqtyExecFreq - zbx.sItem.fDdMqtyExecFreq;
-							value = val > 0d ? 1 : (val < 0d ? -1 : 0);
+							dQtyDiff = zby.sItem.fDdMqtyExecFreq - zbx.sItem.fDdMqtyExecFreq;
+							value = dQtyDiff > 0d ? 1 : (dQtyDiff < 0d ? -1 : 0);
 						}
 					}
 				}
@@ -117,7 +117,7 @@ namespace Torvero.BizCheckSpecial
         int IComparer.Compare(Object x, Object y)
         {
 			int	   value;
-			double  val;
+			double  dQtyDiff;
 			S_TASK zbx = (S_TASK)x;
 			S_TASK zby = (S_TASK)y;
 
@@ -141,8 +141,8 @@ namespace Torvero.BizCheckSpecial
 							{
 								// The tie on cost falls through to daily quantity, larger first,
 								// with only the sign kept.
-								val = zby.sItem.fDdMqtyExecFreq - zbx.sItem.fDdMqtyExecFreq;
-								value = val > 0d ? 1 : (val < 0d ? -1 : 0);
+								dQtyDiff = zby.sItem.fDdMqtyExecFreq - zbx.sItem.fDdMqtyExecFreq;
+								value = dQtyDiff > 0d ? 1 : (dQtyDiff < 0d ? -1 : 0);
 							}
 						}
 					}
