@@ -920,9 +920,9 @@ namespace Torvero.BizCheckSpecial
                         if (fetched == 'Y')
                         {
                             fetched = 'N';
-                            foreach (string value in sPrmType.Split(new char[] { '/' }))
+                            foreach (string sTypeItem in sPrmType.Split(new char[] { '/' }))
                             {
-                                if (Convert.ToString(value).Trim() == "B")
+                                if (sTypeItem.Trim() == "B")
                                 {
                                     hasB = 'Y';
                                 }
