@@ -50,21 +50,21 @@ namespace Torvero.BizCheckSpecial {
 
             for ( i = 0; i < nSujinCnt_2; i++ ) { 
 				// 1. TASK 정리 
-				foreach ( string value in s_JRNAE[i].cTaskId.TrimEnd().Split('|') ) {
-					if ( value == string.Empty ) break;
+				foreach ( string sRuleId in s_JRNAE[i].cTaskId.TrimEnd().Split('|') ) {
+					if ( sRuleId == string.Empty ) break;
                     // Ids whose first eight characters equal FIXD_ID are not turned into tasks.
                     // Every id reaching this check must be at least eight characters long, or
                     // Substring throws.
-                    if ( value.Substring(0,8) !=  FIXD_ID ) {
+                    if ( sRuleId.Substring(0,8) !=  FIXD_ID ) {
 						// sRule_Name collects each distinct rule id once, with "|" after each.
 						// Because the test is IndexOf, an id that appears inside one already
 						// stored counts as present.
-						if ( sRule_Name.IndexOf (value) == -1 ){
-							TrFuncs.StrCat  (ref sRule_Name, value);
+						if ( sRule_Name.IndexOf (sRuleId) == -1 ){
+							TrFuncs.StrCat  (ref sRule_Name, sRuleId);
 							TrFuncs.StrCat  (ref sRule_Name, "|");
 						}
-						p_sTask[p_task].cRuleNo      = value        ; 
-						s_TmpId = clsLB.get_master_brulr_taskilyun(value);
+						p_sTask[p_task].cRuleNo      = sRuleId        ; 
+						s_TmpId = clsLB.get_master_brulr_taskilyun(sRuleId);
 						// A rule with no sequence number from the master lookup gets 9999, so
 						// after sorting it falls behind rules that have one, assuming SortTASK
 						// orders by lSubtaskSeqNo.
