@@ -686,7 +686,7 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_1401320001(S_TASK[] sPrmTaskArr)
         {
-            int nAge = 0;
+            int nInOutDays = 0;
 
             double dSunhaengMaxCnt_001 = 0.0;
             double dSunhaengMaxCnt_002 = 0.0;
@@ -717,9 +717,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref c_drug_cls_no_bf, sTask.sItem.cSpecSeqNo, 5);
 
                     dSunhaengMaxCnt_001 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "Y");        // 수행기준 체크(입원)
-                    // Despite its name, nAge holds the in/out-patient day count returned by
-                    // tr_Expert_ge_inoutday.
-                    nAge = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);        /* 입외원일수 */
+                    nInOutDays = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);        /* 입외원일수 */
                     bSpecChanged = true;
                 }
 
@@ -747,7 +745,7 @@ namespace Torvero.BizCheckSpecial
                 l_real_qty += sTask.sItem.lMdcnExecFreq;
 
                 // Example: running total 3 plus prior 6 is 9, which exceeds 8 days and gives 03.
-                if (c_adm_no_bf == "1" && l_real_qty + dSunhaengMaxCnt_002 > nAge && dSunhaengMaxCnt_002 > 0.0)
+                if (c_adm_no_bf == "1" && l_real_qty + dSunhaengMaxCnt_002 > nInOutDays && dSunhaengMaxCnt_002 > 0.0)
                 {
                     tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "03", "B", "X");
                 }
@@ -803,7 +801,7 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_1401340001(S_TASK[] sPrmTaskArr)
         {
-            int nAge = 0;
+            int nInOutDays = 0;
 
             double dSunhaengMaxCnt_001 = 0.0;
             double n_cnt_2 = 0;
@@ -831,14 +829,14 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref c_drug_cls_no_bf, sTask.sItem.cSpecSeqNo, 5);
 
                     dSunhaengMaxCnt_001 = tr_expert_sunhaeng_exists(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "X", "T");        // 수행기준 체크
-                    nAge = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);        /* 입외원일수 */
+                    nInOutDays = tr_Expert_ge_inoutday(sTask.sItem.cSpecSeqNo);        /* 입외원일수 */
                     l_real_qty = 0;
                 }
 
                 l_real_qty += sTask.sItem.lMdcnExecFreq;
 
                 // Example: total 4 plus prior 5 is 9, which exceeds 8 days and raises message 02.
-                if(l_real_qty + dSunhaengMaxCnt_001 > nAge && dSunhaengMaxCnt_001 > 0.0)
+                if(l_real_qty + dSunhaengMaxCnt_001 > nInOutDays && dSunhaengMaxCnt_001 > 0.0)
                 {
                     tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "02", "X", '1');     // 기준체크 2
                 }
