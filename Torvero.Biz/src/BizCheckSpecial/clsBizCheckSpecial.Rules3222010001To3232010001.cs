@@ -220,7 +220,7 @@ namespace Torvero.BizCheckSpecial
             char cFlag = 'N';			/// 해당 조건
             S_TASK Task;
             int nTaskArrIndex;			/// 에러테이블을 뒤지기 위하여 recordset 상에서 이동	
-            int nIltu=0;
+            int nAge=0;
             double nExecFreq=0;
             string szBeforeSpecSeq = "".PadRight(5);		// 변수 : 이전 명세서 일련번호
 
@@ -257,13 +257,12 @@ namespace Torvero.BizCheckSpecial
                     // the current rule prefix.
                     nExecFreq = tr_expert_sunhaeng_exists(Task, "3222040001", "X", "Y");
 
-                    // Despite the name nIltu, this holds the value from the age helper.
-                    nIltu = tr_Expert_gc_get_age(Task);
+                    nAge = tr_Expert_gc_get_age(Task);
                 }
               
                 // A notice is written only for ages 16 to 64 with no diagnosis match and nothing
                 // performed. Ages 15 and 65 are outside the range.
-                if (cFlag != 'Y' && nIltu > 15 && nIltu < 65 && nExecFreq == 0)
+                if (cFlag != 'Y' && nAge > 15 && nAge < 65 && nExecFreq == 0)
                 {
                     tr_expert_jrnae_msg(Task, TrFuncs.MidX(Task.cRuleNo, 1, 6) + CONST_STR_PREC_01, "N", '1');
                 }
