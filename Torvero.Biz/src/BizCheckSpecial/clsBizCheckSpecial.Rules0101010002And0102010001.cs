@@ -20,9 +20,9 @@ namespace Torvero.BizCheckSpecial
             // and imaging counts are summed, then items over the allowed count are adjusted or
             // moved to another code.
             int i, k, j;
-            // nFreq is the allowed count for the group, nAge the stay-derived count from
+            // nFreq is the allowed count for the group, nInOutDays the stay-derived count from
             // tr_Expert_ge_inoutday, and nTotFreq the running total of lMdcnExecFreq.
-            int nRtn = 0, nFreq = 0, nAge = 0, nTotFreq;
+            int nRtn = 0, nFreq = 0, nInOutDays = 0, nTotFreq;
             // The plain counters hold items whose third code character is '1'; the nRtn* counters
             // hold items where it is '2'. Sixth character '1' is consultation, '7' specimen, '6'
             // imaging.
@@ -41,7 +41,7 @@ namespace Torvero.BizCheckSpecial
             if ( cBohoAge == 'Y' )
                 return 0;
 
-            // Starts empty so that the first item always opens a new group and loads nAge, nFreq
+            // Starts empty so that the first item always opens a new group and loads nInOutDays, nFreq
             // and nRtn.
             sDiv2 = "";
             // 검체 1 + 2를 검체 소분류코드순으로 정렬.
@@ -76,7 +76,7 @@ namespace Torvero.BizCheckSpecial
                 if (TrFuncs.StrNCmp(sWkTask.sItem.cSpecSeqNo, sDiv2, 5) != 0)
                 {
                     TrFuncs.StrNCpy(ref sDiv2, sWkTask.sItem.cSpecSeqNo, 5);
-                    nAge = tr_Expert_ge_inoutday(sWkTask.sItem.cSpecSeqNo);
+                    nInOutDays = tr_Expert_ge_inoutday(sWkTask.sItem.cSpecSeqNo);
 
                     // nRtn picks both the allowed count and the action branch below. For 2, 4 and
                     // 6 the allowed count comes from tr_expert_injung_uninjung_age_cnt with 1, 3
@@ -96,13 +96,13 @@ namespace Torvero.BizCheckSpecial
                     }
                     else
                     {
-                        nFreq = nAge;
+                        nFreq = nInOutDays;
                     }
 
                     // If the count lookup fails, the stay-derived count is used instead, so later
                     // comparisons still have a bound.
                     if (nFreq == EXIT_ERR)
-                        nFreq = nAge;
+                        nFreq = nInOutDays;
 
                     cChkBa = 'Y';
                     cChkJung = 'Y';
@@ -160,7 +160,7 @@ namespace Torvero.BizCheckSpecial
                     }
 
                     // nTotFreq is reset per group but not per kind, so it holds the group's total
-                    // and is compared with that group's nAge.
+                    // and is compared with that group's nInOutDays.
                     nTotFreq += (int)sWkTask.sItem.lMdcnExecFreq;
 
                     i++;
@@ -206,7 +206,7 @@ namespace Torvero.BizCheckSpecial
                         {
                             // Once the running total goes past the stay count, each consultation
                             // item is flagged. This takes priority over the per-kind limit.
-                            if (nTotFreq > nAge)
+                            if (nTotFreq > nInOutDays)
                             {
                                 tr_expert_jrnae_jojung_insert(sWkTask, "01010104", "B", "X");
                             }
@@ -333,7 +333,7 @@ namespace Torvero.BizCheckSpecial
                         }
                         else if (nRtn == 2)
                         {
-                            if (nTotFreq > nAge)
+                            if (nTotFreq > nInOutDays)
                             {
                                 tr_expert_jrnae_jojung_insert(sWkTask, "01010102", "B", "X");
                             }
@@ -435,7 +435,7 @@ namespace Torvero.BizCheckSpecial
                         }
                         else if (nRtn == 4)
                         {
-                            if (nTotFreq > nAge)
+                            if (nTotFreq > nInOutDays)
                             {
                                 tr_expert_jrnae_jojung_insert(sWkTask, "01010102", "B", "X");
                             }
@@ -557,7 +557,7 @@ namespace Torvero.BizCheckSpecial
                         }
                         else if (nRtn == 4)
                         {
-                            if (nTotFreq > nAge)
+                            if (nTotFreq > nInOutDays)
                             {
                                 tr_expert_jrnae_jojung_insert(sWkTask, "01010102", "B", "X");
                             }
@@ -649,7 +649,7 @@ namespace Torvero.BizCheckSpecial
                         }
                         else if (nRtn == 6)
                         {
-                            if (nTotFreq > nAge)
+                            if (nTotFreq > nInOutDays)
                             {
                                 // Only here does exceeding the stay count give a message instead
                                 // of an adjustment entry.
