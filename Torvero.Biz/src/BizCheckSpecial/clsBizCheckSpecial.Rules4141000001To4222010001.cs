@@ -466,7 +466,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref hb_spec_seq_no, idx.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref hb_rule_no, idx.cRuleNo, 10);
                     lMdcnExecCnt = 0;
-                    // Remembers where this group starts, for the check on line 427 once the group
+                    // Remembers where this group starts, for the group check above once the group
                     // closes.
                     nRow1 = nRow;
                     // Number of days of the stay for the statement, compared with the group total
@@ -499,8 +499,8 @@ namespace Torvero.BizCheckSpecial
                 }
                 nRow++;
                 // Past the last row, a default S_TASK takes the place of the current row so that
-                // the rule compare on line 425 starts the close-out. That way the last group still
-                // gets its line 427 check before the loop ends.
+                // the loop's first rule compare starts the close-out. That way the last group still
+                // gets its group check before the loop ends.
                 if ((nRow >= sPrmTaskArr.Length)) idx = new S_TASK();
                 else idx = (S_TASK)sPrmTaskArr[nRow];
             }
@@ -526,8 +526,8 @@ namespace Torvero.BizCheckSpecial
             {
                 if ((TrFuncs.StrNCmp(idx.cRuleNo, hb_rule_no, 10) != 0) || (TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
                 {
-                    // Leaves at the first row of another rule. The end of the array is handled on
-                    // line 503.
+                    // Leaves at the first row of another rule. The end of the array is handled at
+                    // the bottom of the loop.
                     if ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) != 0)) break;
                     TrFuncs.StrNCpy(ref hb_spec_seq_no, idx.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref hb_rule_no, idx.cRuleNo, 10);
