@@ -114,7 +114,7 @@ namespace Torvero.BizCheckSpecial
                         lineCnt = tr_Expert_ge_inoutday(sSpecSeqNo);    //입원일수
                         // n수액총량 is the group's allowed quantity for this rule and drives almost
                         // every cap below. Zero means no allowance, and such rows get the flat
-                        // codes at line 180.
+                        // codes further down.
                         n수액총량 = tr_expert_medi_cnt(sPrmTaskArr, i, "0402020001", "T");
 
                         if (tr_expert_sunhaeng_exists(sPreTaskPrmItem, "0402010001", "X", "Y") != 0) c알부민유지 = 'Y';
@@ -246,7 +246,7 @@ namespace Torvero.BizCheckSpecial
                     }
                     else
                     {
-                        // This mirrors the early exit at line 149 and again ends the whole method,
+                        // This mirrors the early exit above and again ends the whole method,
                         // not the row.
                         if ((TrFuncs.StrNCmp(sEndDt2, "20000701", 8) >= 0) && nJusaFirstDay >= 2) return 0;
 
@@ -677,7 +677,7 @@ namespace Torvero.BizCheckSpecial
 
                 i++;
                 // Past the end, a default S_TASK stands in. Its rule number should not match, so
-                // the next loop ends at line 75.
+                // the next pass leaves at the rule check at the top of the loop.
                 if (i >= sPrmTaskArr.Length)
                     sPreTaskPrmItem = new S_TASK();
                 else
@@ -735,7 +735,7 @@ namespace Torvero.BizCheckSpecial
                         cTmp1 = cTmp2 = 로제트수혈 = c신생아Bili사용 = c동시입원 = 'X';
                         n신생아Bili2 = 0;
                         nLineCnt = tr_Expert_ge_inoutday(sSpecSeqNo);
-                        // The return values of this call and of the jikgoon_cnt call at line 635
+                        // The return values of this call and of the jikgoon_cnt call below
                         // are ignored here.
                         tr_Expert_ge_trt_day(sSpecSeqNo);
                         nMdcnCnt = tr_Expert_get_Mprsc_cnt(sSpecSeqNo);
