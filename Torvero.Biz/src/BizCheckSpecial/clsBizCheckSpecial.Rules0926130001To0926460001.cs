@@ -83,7 +83,7 @@ namespace Torvero.BizCheckSpecial
             string CONST_CC = "".PadRight(5), CONST_DD = "".PadRight(10);
 
             i = 0;
-            // This read happens before sorting and is overwritten at line 73, so only the
+            // This read happens before sorting and is overwritten after the sort, so only the
             // post-sort first item is used.
             mTASK = sPrmTaskArr[i];
 
