@@ -57,8 +57,8 @@ namespace Torvero.BizCheckSpecial
 			// task must belong to strRuleNum.
 			sTaks = sPrmTaskArr[nRet];
 
-			// Sorting runs in place before the loop, so the element read at line 58 may no longer
-			// be the first task. It is read again at line 66.
+			// Sorting runs in place before the loop, so the element read above may no longer
+			// be the first task. It is read again below.
 			if ( cIsSort == 'Y' )
 			{
 				this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt,  1 );
