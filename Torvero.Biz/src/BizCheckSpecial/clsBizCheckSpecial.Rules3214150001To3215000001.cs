@@ -73,8 +73,8 @@ namespace Torvero.BizCheckSpecial
             string sMsgCode = string.Empty;
             int index = 0;
             sTask = sPrmTaskArr[index];
-            // Items are sorted before the first element is read again at line 63. The element
-            // picked up at line 61 is not used.
+            // Items are sorted before the first element is read again below. The element
+            // picked up above is not used.
             this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 7);
             sTask = sPrmTaskArr[index];
             do
