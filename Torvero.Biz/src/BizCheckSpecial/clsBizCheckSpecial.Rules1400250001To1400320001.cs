@@ -662,14 +662,14 @@ namespace Torvero.BizCheckSpecial
             string cPrevmprscGrantNo = "".PadRight(10);
 
             string cStrgDt = string.Empty, cStrgDt_1 = string.Empty, effectiveStrgDt = string.Empty;
-            string ztksS, itkTy;
+            string sSpclVal, sAgreeYmd;
 
 
-            string[] sa;
+            string[] sSpclFields;
 
-            long lkwa;
-            long itkAg;
-            double itkTm;
+            long lAgreeAge;
+            long lCalAge;
+            double fAgreeHgt;
 
             i = 0;
             sTask = sPrmTaskArr[i];
@@ -726,22 +726,22 @@ namespace Torvero.BizCheckSpecial
                     else if ((TrFuncs.MidX(strYkiho, 4, 1) == "8")
                           || (TrFuncs.MidX(strYkiho, 4, 1) != "8" && TrFuncs.StrNCmp(System.DateTime.Now.ToString("yyyyMMdd"), "20111001", 8) >= 0))
                     {
-                        ztksS = string.Empty;
-                        if (tr_expert_special_fetch(sTask, "JT007", 'L', ref ztksS) != YES && nSunhaeng_exam_0001 == 0)
+                        sSpclVal = string.Empty;
+                        if (tr_expert_special_fetch(sTask, "JT007", 'L', ref sSpclVal) != YES && nSunhaeng_exam_0001 == 0)
                         {
                             tr_expert_jrnae_msg(sTask, "14003202", "N", CONST_CHAR_MSGGUBUN);
                         }
                         else
                         {
-                            sa = ztksS.Split('/');
-                            if (sa.Length >= 6)
+                            sSpclFields = sSpclVal.Split('/');
+                            if (sSpclFields.Length >= 6)
                             {
-                                lkwa = TrFuncs.StrToLong(sa[0], true);
-                                itkTm = sa[2].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToDouble(sa[2], true);
-                                itkAg = sa[4].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToLong(sa[4], true);
-                                itkTy = sa[1].Trim();
-                                if (sa[2] == ".")
-                                    sa[2] = string.Empty;
+                                lAgreeAge = TrFuncs.StrToLong(sSpclFields[0], true);
+                                fAgreeHgt = sSpclFields[2].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToDouble(sSpclFields[2], true);
+                                lCalAge = sSpclFields[4].Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToLong(sSpclFields[4], true);
+                                sAgreeYmd = sSpclFields[1].Trim();
+                                if (sSpclFields[2] == ".")
+                                    sSpclFields[2] = string.Empty;
 
                                 // Before the cutoff the limits are field 0 from 10 to 26, field 2
                                 // from 1 to 2 and field 4 from 3 to 5. On or after it, the limits
@@ -749,20 +749,20 @@ namespace Torvero.BizCheckSpecial
                                 // 7.
                                 if (TrFuncs.StrNCmp(cStrgDt, "20081217", 8) < 0)
                                 {
-                                    if (!((TrFuncs.StrToInt(sa[0], true) >= 10 && TrFuncs.StrToInt(sa[0], true) <= 26) ||
-                                               (TrFuncs.StrToInt(sa[0], true) >= 10 && TrFuncs.StrToInt(sa[0], true) <= 26)) && nSunhaeng_exam_0001 == 0)
+                                    if (!((TrFuncs.StrToInt(sSpclFields[0], true) >= 10 && TrFuncs.StrToInt(sSpclFields[0], true) <= 26) ||
+                                               (TrFuncs.StrToInt(sSpclFields[0], true) >= 10 && TrFuncs.StrToInt(sSpclFields[0], true) <= 26)) && nSunhaeng_exam_0001 == 0)
                                     {
                                         tr_expert_jrnae_jojung_insert(sTask, "14003204", "B", "X");
                                     }
-                                    else if (!(itkTm >= 1 && itkTm <= 2 || sa[2].Trim() == string.Empty) && nSunhaeng_exam_0001 == 0)
+                                    else if (!(fAgreeHgt >= 1 && fAgreeHgt <= 2 || sSpclFields[2].Trim() == string.Empty) && nSunhaeng_exam_0001 == 0)
                                     {
                                         tr_expert_jrnae_jojung_insert(sTask, "14003204", "B", "X");
                                     }
-                                    else if (!(itkAg >= 3 && itkAg <= 5 || sa[4].Trim() == string.Empty) && nSunhaeng_exam_0001 == 0)
+                                    else if (!(lCalAge >= 3 && lCalAge <= 5 || sSpclFields[4].Trim() == string.Empty) && nSunhaeng_exam_0001 == 0)
                                     {
                                         tr_expert_jrnae_jojung_insert(sTask, "14003204", "B", "X");
                                     }
-                                    else if (sa[2].Trim() == string.Empty && sa[4].Trim() == string.Empty && nSunhaeng_exam_0001 == 0)
+                                    else if (sSpclFields[2].Trim() == string.Empty && sSpclFields[4].Trim() == string.Empty && nSunhaeng_exam_0001 == 0)
                                     {
                                         tr_expert_jrnae_jojung_insert(sTask, "14003204", "B", "X");
                                     }
@@ -772,18 +772,18 @@ namespace Torvero.BizCheckSpecial
                                         // 6 or 7, the window is 1095 days (3 × 365) instead of
                                         // 365. Fields 3 and 5 count only when they hold valid
                                         // dates.
-                                        if (lkwa < 10 && (((itkTm == 3)) || (itkAg >= 6 && itkAg <= 7)))
+                                        if (lAgreeAge < 10 && (((fAgreeHgt == 3)) || (lCalAge >= 6 && lCalAge <= 7)))
                                         {
                                             if (!
-                                                (TrFuncs.GetDayCnt(itkTy, effectiveStrgDt) <= 1095 &&
-                                                 (!(TrFuncs.IsValidDateTime(sa[3])) || (TrFuncs.GetDayCnt(sa[3], effectiveStrgDt) <= 1095)) &&
-                                                 (!(TrFuncs.IsValidDateTime(sa[5])) || (TrFuncs.GetDayCnt(sa[5], effectiveStrgDt) <= 1095))))
+                                                (TrFuncs.GetDayCnt(sAgreeYmd, effectiveStrgDt) <= 1095 &&
+                                                 (!(TrFuncs.IsValidDateTime(sSpclFields[3])) || (TrFuncs.GetDayCnt(sSpclFields[3], effectiveStrgDt) <= 1095)) &&
+                                                 (!(TrFuncs.IsValidDateTime(sSpclFields[5])) || (TrFuncs.GetDayCnt(sSpclFields[5], effectiveStrgDt) <= 1095))))
                                             {
                                                 tr_expert_jrnae_jojung_insert(sTask, "14003206", "B", "X");
                                             }
                                         }
-                                        else if (TrFuncs.GetDayCnt(itkTy, effectiveStrgDt) > 365 || (TrFuncs.IsValidDateTime(sa[3]) && TrFuncs.GetDayCnt(sa[3], effectiveStrgDt) > 365) ||
-                                             (TrFuncs.IsValidDateTime(sa[5]) && TrFuncs.GetDayCnt(sa[5], effectiveStrgDt) > 365))
+                                        else if (TrFuncs.GetDayCnt(sAgreeYmd, effectiveStrgDt) > 365 || (TrFuncs.IsValidDateTime(sSpclFields[3]) && TrFuncs.GetDayCnt(sSpclFields[3], effectiveStrgDt) > 365) ||
+                                             (TrFuncs.IsValidDateTime(sSpclFields[5]) && TrFuncs.GetDayCnt(sSpclFields[5], effectiveStrgDt) > 365))
                                         {
                                             tr_expert_jrnae_jojung_insert(sTask, "14003205", "B", "X");
                                         }
@@ -791,19 +791,19 @@ namespace Torvero.BizCheckSpecial
                                 }
                                 else
                                 {
-                                    if (TrFuncs.StrToInt(sa[0], true) > 26 && nSunhaeng_exam_0001 == 0)
+                                    if (TrFuncs.StrToInt(sSpclFields[0], true) > 26 && nSunhaeng_exam_0001 == 0)
                                     {
                                         tr_expert_jrnae_jojung_insert(sTask, "14003204", "B", "X");
                                     }
-                                    else if (!(itkTm >= 1 && itkTm <= 3 || sa[2].Trim() == string.Empty) && nSunhaeng_exam_0001 == 0)
+                                    else if (!(fAgreeHgt >= 1 && fAgreeHgt <= 3 || sSpclFields[2].Trim() == string.Empty) && nSunhaeng_exam_0001 == 0)
                                     {
                                         tr_expert_jrnae_jojung_insert(sTask, "14003204", "B", "X");
                                     }
-                                    else if (!(itkAg >= 3 && itkAg <= 7 || sa[4].Trim() == string.Empty) && nSunhaeng_exam_0001 == 0)
+                                    else if (!(lCalAge >= 3 && lCalAge <= 7 || sSpclFields[4].Trim() == string.Empty) && nSunhaeng_exam_0001 == 0)
                                     {
                                         tr_expert_jrnae_jojung_insert(sTask, "14003204", "B", "X");
                                     }
-                                    else if (sa[2].Trim() == string.Empty && sa[4].Trim() == string.Empty && nSunhaeng_exam_0001 == 0)
+                                    else if (sSpclFields[2].Trim() == string.Empty && sSpclFields[4].Trim() == string.Empty && nSunhaeng_exam_0001 == 0)
                                     {
                                         tr_expert_jrnae_jojung_insert(sTask, "14003204", "B", "X");
                                     }
@@ -812,18 +812,18 @@ namespace Torvero.BizCheckSpecial
                                         // Same window rule as the earlier branch: 1095 days for
                                         // this case and 365 days otherwise. Day counts are taken
                                         // against the reference date chosen above.
-                                        if (lkwa < 10 && (((itkTm == 3)) || (itkAg >= 6 && itkAg <= 7)))
+                                        if (lAgreeAge < 10 && (((fAgreeHgt == 3)) || (lCalAge >= 6 && lCalAge <= 7)))
                                         {
                                             if (!
-                                                (TrFuncs.GetDayCnt(itkTy, effectiveStrgDt) <= 1095 &&
-                                                 (!(TrFuncs.IsValidDateTime(sa[3])) || (TrFuncs.GetDayCnt(sa[3], effectiveStrgDt) <= 1095)) &&
-                                                 (!(TrFuncs.IsValidDateTime(sa[5])) || (TrFuncs.GetDayCnt(sa[5], effectiveStrgDt) <= 1095))))
+                                                (TrFuncs.GetDayCnt(sAgreeYmd, effectiveStrgDt) <= 1095 &&
+                                                 (!(TrFuncs.IsValidDateTime(sSpclFields[3])) || (TrFuncs.GetDayCnt(sSpclFields[3], effectiveStrgDt) <= 1095)) &&
+                                                 (!(TrFuncs.IsValidDateTime(sSpclFields[5])) || (TrFuncs.GetDayCnt(sSpclFields[5], effectiveStrgDt) <= 1095))))
                                             {
                                                 tr_expert_jrnae_jojung_insert(sTask, "14003206", "B", "X");
                                             }
                                         }
-                                        else if (TrFuncs.GetDayCnt(itkTy, effectiveStrgDt) > 365 || (TrFuncs.IsValidDateTime(sa[3]) && TrFuncs.GetDayCnt(sa[3], effectiveStrgDt) > 365) ||
-                                             (TrFuncs.IsValidDateTime(sa[5]) && TrFuncs.GetDayCnt(sa[5], effectiveStrgDt) > 365))
+                                        else if (TrFuncs.GetDayCnt(sAgreeYmd, effectiveStrgDt) > 365 || (TrFuncs.IsValidDateTime(sSpclFields[3]) && TrFuncs.GetDayCnt(sSpclFields[3], effectiveStrgDt) > 365) ||
+                                             (TrFuncs.IsValidDateTime(sSpclFields[5]) && TrFuncs.GetDayCnt(sSpclFields[5], effectiveStrgDt) > 365))
                                         {
                                             tr_expert_jrnae_jojung_insert(sTask, "14003205", "B", "X");
                                         }
