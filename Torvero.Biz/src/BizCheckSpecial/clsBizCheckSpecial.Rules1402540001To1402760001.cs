@@ -20,7 +20,7 @@ namespace Torvero.BizCheckSpecial
             // This holds five spaces, so it differs from the first real spec sequence number and
             // the per-claim lookups run on the first pass. It then tracks the current claim so
             // those lookups run once per run of equal cSpecSeqNo.
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
 
             ii = 0;
             sTask = sPrmTaskArr[ii];
@@ -41,9 +41,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     // The diagnosis rule code is the leading six characters of the rule number
                     // plus a four-digit suffix, e.g. 140254 + 0001. Type "I" and type "B" are
                     // looked up separately for the same code.
@@ -90,7 +90,7 @@ namespace Torvero.BizCheckSpecial
             char chSangExistYn2 = 'N';
             S_TASK sTask;
             int ii;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
 
             ii = 0;
             sTask = sPrmTaskArr[ii];
@@ -105,9 +105,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     chSangExistYn = 'N';
                     if (TrFuncs.StrNCmp(sTask.cRuleNo, "1402560001", 10) == 0)
                     {
@@ -170,7 +170,7 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTask;
             int ii;
             int nKwamokCnt = 0;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
 
             ii = 0;
             sTask = sPrmTaskArr[ii];
@@ -185,9 +185,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     chSangExistYn = tr_expert_sang_exists_check(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
                     chSangExistYn2 = tr_expert_sang_exists_check(sTask,
@@ -246,7 +246,7 @@ namespace Torvero.BizCheckSpecial
             double dSunhaengExecFreq = 78d;
             S_TASK sTask;
             int ii;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
 
             ii = 0;
             sTask = sPrmTaskArr[ii];
@@ -262,9 +262,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     chSangExistYn = tr_expert_sang_exists_check(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
 
@@ -317,7 +317,7 @@ namespace Torvero.BizCheckSpecial
         {
             S_TASK sTask;
             int ii;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
 
             if (cIsSort == 'Y')
             {
@@ -329,9 +329,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                 }
                 // This checks the daily quantity of each item on its own, not a sum. A value above
                 // 4 gives an adjustment, so exactly 4 passes.
@@ -363,7 +363,7 @@ namespace Torvero.BizCheckSpecial
             long lSumSunhaengExecFreq = 0;
             S_TASK sTask;
             int ii;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
 
             ii = 0;
             sTask = sPrmTaskArr[ii];
@@ -378,9 +378,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
                     //수행횟수
                     dSunhaengExecFreq = tr_expert_sunhaeng_exists(sTask,
@@ -391,7 +391,7 @@ namespace Torvero.BizCheckSpecial
                     dTmpSunhaengExecFreq = tr_expert_sunhaeng_exists(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "X", "Y"); //특수병실 수행횟수
 
-                    tr_Expert_ge_inoutday(agTmpChar);
+                    tr_Expert_ge_inoutday(agTmpSpecSeqNo);
 
                 }
 
@@ -447,7 +447,7 @@ namespace Torvero.BizCheckSpecial
             S_TASK sTask;
             int lAdmDay = 0;
             int ii;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
             string sFromDate = string.Empty;
             string sToDate = string.Empty;
 
@@ -464,9 +464,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     chSangExistYn = tr_expert_sang_exists_check(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
 
@@ -478,7 +478,7 @@ namespace Torvero.BizCheckSpecial
 
                     // The stay day count is read and floored at 3 just below, but it feeds none of
                     // the later checks.
-                    lAdmDay = tr_Expert_ge_trt_day(agTmpChar);
+                    lAdmDay = tr_Expert_ge_trt_day(agTmpSpecSeqNo);
 
                     chClauseCls = tr_Expert_ge_clause_cls(sTask.sItem.cSpecSeqNo);
 
@@ -537,7 +537,7 @@ namespace Torvero.BizCheckSpecial
             char chSangExistYn2 = 'N';
             S_TASK sTask;
             int ii;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
             string currentRuleNo = string.Empty;
             string compareRuleNo = string.Empty;
 
@@ -559,9 +559,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
 
                     chSangExistYn = tr_expert_sang_exists_check(sTask,
                        compareRuleNo, "I", "X");
@@ -1170,7 +1170,7 @@ namespace Torvero.BizCheckSpecial
             char chSangExistYn2 = 'N';
             S_TASK sTask;
             int ii;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
 
             ii = 0;
             sTask = sPrmTaskArr[ii];
@@ -1185,9 +1185,9 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     chSangExistYn = tr_expert_sang_exists_check(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
 
@@ -1239,7 +1239,7 @@ namespace Torvero.BizCheckSpecial
             int ilNalsu = 0;
             long lMaxExecFreq = 0;
             long lOfferDay = 0;
-            string agTmpChar = "".PadRight(5);
+            string agTmpSpecSeqNo = "".PadRight(5);
             double fExceed12TotAmt = 0d;
 
             ii = 0;
@@ -1255,16 +1255,16 @@ namespace Torvero.BizCheckSpecial
 
             do
             {
-                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpChar, 5) != 0)
+                if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, agTmpSpecSeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref agTmpChar, sTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref agTmpSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
                     chSangExistYn = tr_expert_sang_exists_check(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
 
                     // The limit is reset to 20 for each claim and raised to 40 for long stays.
                     lMaxExecFreq = 20;
 
-                    ilNalsu = tr_Expert_ge_inoutday(agTmpChar);
+                    ilNalsu = tr_Expert_ge_inoutday(agTmpSpecSeqNo);
 
                     // This is integer division, so the limit rises only from 49 days upward. For
                     // example, 48 / 7 = 6 keeps 20, and 49 / 7 = 7 gives 40.
