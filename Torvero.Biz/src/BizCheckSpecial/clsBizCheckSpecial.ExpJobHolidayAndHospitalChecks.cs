@@ -252,12 +252,12 @@ namespace Torvero.BizCheckSpecial
 			// Both work arrays hold at most CONST_LEN_HWAKIN (50) distinct entries.
 			string[] sHangmok = new string[CONST_LEN_HWAKIN];
 			string[] sDate = new string[CONST_LEN_HWAKIN];
-			string cTtt;
+			string cSummedDepts;
 
 			iPrmHoliSum = 0;
 
 
-			cTtt = "";
+			cSummedDepts = "";
 			for (y = 0; y < nSujinCnt; y++)
 			{
 				if (TrFuncs.StrNCmp(sPrmTask.sItem.cSpecSeqNo,
@@ -326,12 +326,12 @@ namespace Torvero.BizCheckSpecial
 
 				for (x = 0; x < iEaseCnt; x++)
 				{
-					// cTtt collects department codes already summed, separated by '|', so that
+					// cSummedDepts collects department codes already summed, separated by '|', so that
 					// each department adds to iPrmHoliSum only once.
-					if (cTtt.IndexOf(sHangmok[x]) == -1)
+					if (cSummedDepts.IndexOf(sHangmok[x]) == -1)
 					{
-						TrFuncs.StrCat(ref cTtt, sHangmok[x]);
-						TrFuncs.StrCat(ref cTtt, "|");
+						TrFuncs.StrCat(ref cSummedDepts, sHangmok[x]);
+						TrFuncs.StrCat(ref cSummedDepts, "|");
 						string sYyyymmdd = "";
 						// "99999999" is larger than any real yyyymmdd date, so the first matching
 						// date always replaces it and the smallest date is kept.
