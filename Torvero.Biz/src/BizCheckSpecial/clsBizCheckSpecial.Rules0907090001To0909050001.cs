@@ -714,7 +714,7 @@ namespace Torvero.BizCheckSpecial
         /// </summary>
         private int tr_expert_check_0907140001(S_TASK[] sPropTaskArr)
         {
-            char cP2tt                  = 'N';
+            char cSangExists            = 'N';
             double fPwstTcntpy_02                 = 0;
             double fPwst1_pwsttgokpy_03                 = 0;
             double fPwst2_pwsttgokpy_04                 = 0;
@@ -766,7 +766,7 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref strSpecNo, sTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref strDivCd_Pre, sTask.sItem.cDivCd, 5);
 
-                    cP2tt = tr_expert_sang_exists_check(sTask, "0907140001", "I", "X");
+                    cSangExists = tr_expert_sang_exists_check(sTask, "0907140001", "I", "X");
                     fPwstTcntpy_02 = tr_expert_sunhaeng_exists(sTask, "0907140001", "X", "A");
                     fPwst1_pwsttgokpy_03 = tr_expert_sunhaeng_exists(sTask, "0907140002", "X", "A");
                     fPwst2_pwsttgokpy_04 = tr_expert_sunhaeng_exists(sTask, "0907140003", "X", "A");
@@ -777,7 +777,7 @@ namespace Torvero.BizCheckSpecial
                 }
 
                 // Every item runs these checks, whatever its quantity.
-                if (cP2tt != 'Y')
+                if (cSangExists != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, "09071403", "B", "X");
                 }
