@@ -599,7 +599,7 @@ namespace Torvero.BizCheckSpecial
 			char ctable01;		//참조정보체크
 			char icnt;
 
-			double nyesu = 0;
+			double dSunhaeng = 0;
 
 			int ctskidx;
 			string strKeepcls = "".PadRight(5);		//심사번호를 보관한다.
@@ -654,10 +654,10 @@ namespace Torvero.BizCheckSpecial
 
 				if(cCk == '2')		//6세이하와 65 세이상도 사용여부 따로 체크
 				{
-					nyesu = tr_expert_sunhaeng_exists(sSPR, strOldKey2, "2", "Y");
+					dSunhaeng = tr_expert_sunhaeng_exists(sSPR, strOldKey2, "2", "Y");
 				}
 				else
-					nyesu = 0;
+					dSunhaeng = 0;
 
 				nEtcbefcnt = 0;
 				int nchk = ctskidx;		//카운트 저장
@@ -699,7 +699,7 @@ namespace Torvero.BizCheckSpecial
 					}
 					else
 					{
-						if(nyesu > 0)
+						if(dSunhaeng > 0)
 						{	
 							if(nEtcbefcnt > 28)						//nch보다 클 경우 
 								tr_expert_jrnae_apit_rtn(sPrmTaskArr, nchk, (cCk == '1' ? "1" : "2"), strKeepDiv, "T", 28, 
@@ -724,7 +724,7 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_0705010001(S_TASK[] sPrmTaskArr)
 		{
 			double n011,ntime;
-			int hcrebuf;
+			int nOnceDose;
 			string strtmp2;
 			string strtmp3;
 			S_TASK sTSK,sTMP_SEQ;
@@ -738,7 +738,7 @@ namespace Torvero.BizCheckSpecial
 			strtmp2     = "";
 			strtmp3     = "";
 			ntime = n011 = 0;
-			hcrebuf		= 0;
+			nOnceDose		= 0;
 
 			strKey  = TrFunction.MidX(sTSK.cRuleNo, 1, 6) + "04";
 			strKey2 = TrFunction.MidX(sTSK.cRuleNo, 1, 6) + "0001";
@@ -783,14 +783,14 @@ namespace Torvero.BizCheckSpecial
 						}
 						sTMP_SEQ = sPrmTaskArr[n];
 					} 
-					hcrebuf = tr_Expert_lm_adm_exclusive_cnt(sTSK, strtmp2);//Cnt	1회 투약량
+					nOnceDose = tr_Expert_lm_adm_exclusive_cnt(sTSK, strtmp2);//Cnt	1회 투약량
 							// The return value of this call is discarded.
 							tr_Expert_lm_adm_exclusive_cnt(sTSK, strtmp3);//Cnt	1회 투약량
 					sTMP_SEQ = sTSK;
 					n = ctskidx;
 				}
 				// When n011 is 0, no recalculation is done however large the total is.
-				if (ntime + n011 > hcrebuf && n011 != 0)		// 실제투약량 + 본검사약품량 > 1회 투약량
+				if (ntime + n011 > nOnceDose && n011 != 0)		// 실제투약량 + 본검사약품량 > 1회 투약량
 				{
 					tr_expert_jrnae_apit_rtn(sPrmTaskArr, n, strtmp1, "ALL","A", 0,
 						strKey, "B", "X");		// 재계산 Parameter(청구 = “T”), SETO Array  Pointer
