@@ -21,7 +21,7 @@ namespace Torvero.BizCheckSpecial
             // The sort may reorder sPrmTaskArr, so row 0 is read only after it. An empty array
             // fails here with an index exception, so callers must pass at least one row.
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 // Lookups are cached per statement: the first 5 characters of cSpecSeqNo form the
@@ -42,7 +42,7 @@ namespace Torvero.BizCheckSpecial
                 // The loop stops at the end of the array or at the first row whose rule number
                 // differs from strRuleNum, so the rows for this rule must be contiguous.
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
@@ -57,9 +57,9 @@ namespace Torvero.BizCheckSpecial
             string sRuleNo = "".PadRight(10);
             string sSpecno = "".PadRight(5);
             // This read is overwritten below once the sort has run.
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 // The cache key here is statement plus rule number, so a new rule number inside
@@ -75,7 +75,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + CONST_STR_PREC_01), "B", "X");
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
@@ -89,11 +89,11 @@ namespace Torvero.BizCheckSpecial
             int nRow;
             string hb_spec_seq_no = "".PadRight(5);
             string hb_rule_no = "".PadRight(10);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             // For these login modes the check produces no findings at all.
             if (TrPublic.loginInfo.iUseGubun == 3 || TrPublic.loginInfo.iUseGubun == 5 || TrPublic.loginInfo.iUseGubun == 6 || TrPublic.loginInfo.iAllCheck == 1 || TrPublic.loginInfo.iAllCheck == 2) return 0;
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0) || (TrFuncs.StrNCmp(idx.cRuleNo, hb_rule_no, 10) != 0))
@@ -109,7 +109,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + CONST_STR_PREC_01), "B", "X");
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
@@ -129,9 +129,9 @@ namespace Torvero.BizCheckSpecial
             double dSunhaeng3 = 0.0;
             string hb_spec_seq_no = "".PadRight(5);
             string hb_rule_no = "".PadRight(10);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             if (this.cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0) || (TrFuncs.StrNCmp(idx.cRuleNo, hb_rule_no, 10) != 0))
@@ -161,7 +161,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 nRow++;
                 if (((nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
@@ -176,9 +176,9 @@ namespace Torvero.BizCheckSpecial
             char cBonkv = 'N';
             string hb_spec_seq_no = "".PadRight(5);
             double dSunhaeng = 0.0;
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; S_TASK idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; S_TASK idx2 = sPrmTaskArr[nRow2];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; idx2 = sPrmTaskArr[nRow2];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
@@ -195,7 +195,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.sItem.cTaskId, 1, 6) + CONST_STR_PREC_01), "B", "X");
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while (true);
             return (0);
@@ -209,9 +209,9 @@ namespace Torvero.BizCheckSpecial
             char cSangExists = 'N';
             char cBonkv = 'N';
             string hb_spec_seq_no = "".PadRight(5);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; S_TASK idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; S_TASK idx2 = sPrmTaskArr[nRow2];
             if (this.cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; idx2 = sPrmTaskArr[nRow2];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
@@ -225,7 +225,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.sItem.cTaskId, 1, 6) + CONST_STR_PREC_01), "B", "X");
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while (true);
             return (0);
@@ -239,9 +239,9 @@ namespace Torvero.BizCheckSpecial
             int nSbpAge = 0;
             char cSangExists = 'N';
             string hb_spec_seq_no = "".PadRight(5);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; S_TASK idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; S_TASK idx2 = sPrmTaskArr[nRow2];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; idx2 = sPrmTaskArr[nRow2];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
@@ -266,7 +266,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_msg(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + CONST_STR_PREC_01), "N", '1');
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
 
             }
             while (true);
@@ -282,9 +282,9 @@ namespace Torvero.BizCheckSpecial
             char cSangExists1 = 'N';
             char cSangExists2 = 'N';
             string hb_spec_seq_no = "".PadRight(5);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; S_TASK idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; S_TASK idx2 = sPrmTaskArr[nRow2];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; idx2 = sPrmTaskArr[nRow2];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
@@ -307,7 +307,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_msg(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + CONST_STR_PREC_01), "N", '1');
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
 
             }
             while (true);
@@ -322,11 +322,11 @@ namespace Torvero.BizCheckSpecial
             int nRow, nRow2;
             string hb_spec_seq_no = "".PadRight(5);
             double dIlYakRyang = 0.0;
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; S_TASK idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; S_TASK idx2 = sPrmTaskArr[nRow2];
             System.Collections.ArrayList arg_fDdMqtyExecFreq = new System.Collections.ArrayList();
             System.Collections.ArrayList arg_lMdcnExecFreq = new System.Collections.ArrayList();
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; idx2 = sPrmTaskArr[nRow2];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
@@ -346,7 +346,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "02"), "B", "X");
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
@@ -361,9 +361,9 @@ namespace Torvero.BizCheckSpecial
             string hb_spec_seq_no = "".PadRight(5);
             string hb_rule_no = "".PadRight(10);
             double dIlYakRyang = 0.0;
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0) || (TrFuncs.StrNCmp(idx.cRuleNo, hb_rule_no, 10) != 0))
@@ -382,7 +382,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "02"), "B", "X");
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
@@ -397,9 +397,9 @@ namespace Torvero.BizCheckSpecial
             int nRow;
             string hb_spec_seq_no = "".PadRight(5);
             string hb_rule_no = "".PadRight(10);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0) || (TrFuncs.StrNCmp(idx.cRuleNo, hb_rule_no, 10) != 0))
@@ -423,7 +423,7 @@ namespace Torvero.BizCheckSpecial
                     }
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
@@ -443,9 +443,9 @@ namespace Torvero.BizCheckSpecial
             int nRow1;
             string hb_spec_seq_no = "".PadRight(5);
             string hb_rule_no = "".PadRight(10);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = nRow1 = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = nRow1 = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 // This block also runs as each group closes. It first settles the group just
@@ -458,7 +458,7 @@ namespace Torvero.BizCheckSpecial
                     if (cSangExists2 == 'Y' && dSunhaeng + lMdcnExecCnt > nPreditIO && dSunhaeng > 0)
                     {
                         //■■■ Rule 변환
-                        this.tr_expert_jrnae_apit_rtn((S_TASK[])sPrmTaskArr, nRow1, hb_spec_seq_no, "ALL", "A", 0d, "42190101", "B", "X");
+                        this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nRow1, hb_spec_seq_no, "ALL", "A", 0d, "42190101", "B", "X");
                     }
                     // This is the only exit from the loop. Processing stops at the first row that
                     // belongs to another rule.
@@ -502,7 +502,7 @@ namespace Torvero.BizCheckSpecial
                 // the loop's first rule compare starts the close-out. That way the last group still
                 // gets its group check before the loop ends.
                 if ((nRow >= sPrmTaskArr.Length)) idx = new S_TASK();
-                else idx = (S_TASK)sPrmTaskArr[nRow];
+                else idx = sPrmTaskArr[nRow];
             }
             while (true);
             return (0);
@@ -519,9 +519,9 @@ namespace Torvero.BizCheckSpecial
             long lMdcnExecCnt = 0;
             string hb_spec_seq_no = "".PadRight(5);
             string hb_rule_no = "".PadRight(10);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.cRuleNo, hb_rule_no, 10) != 0) || (TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
@@ -546,7 +546,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "02"), "B", "X");
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while (true);
             return (0);
@@ -561,9 +561,9 @@ namespace Torvero.BizCheckSpecial
             long lMdcnExecCnt = 0;
             string hb_spec_seq_no = "".PadRight(5);
             string hb_rule_no = "".PadRight(10);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.cRuleNo, hb_rule_no, 10) != 0) || (TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
@@ -584,7 +584,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + "02"), "B", "X");
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while (true);
             return (0);
@@ -599,13 +599,13 @@ namespace Torvero.BizCheckSpecial
             string sRuleNo;
             double dSunhaeng = 0.0;
             bool bPass = false;
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             System.Collections.ArrayList arg_fDdMqtyExecFreq = new System.Collections.ArrayList();
             System.Collections.ArrayList arg_lMdcnExecFreq = new System.Collections.ArrayList();
             // Fixed from row 0 before the sort. Every notice below uses this same rule code.
             sRuleNo = TrFuncs.MidX(idx.cRuleNo, 1, 6) + CONST_STR_PREC_01;
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow];
+            nRow = 0; idx = sPrmTaskArr[nRow];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0))
@@ -656,7 +656,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_msg(idx, sRuleNo, "N", '1');
                 }
                 if (((++nRow) >= sPrmTaskArr.Length)) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
@@ -671,9 +671,9 @@ namespace Torvero.BizCheckSpecial
             long lBonkv = 0;
             string hb_spec_seq_no = "".PadRight(5);
             string hb_rule_no = "".PadRight(10);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; S_TASK idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; S_TASK idx2 = sPrmTaskArr[nRow2];
             if (cIsSort == 'Y') this.tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
-            nRow2 = nRow = 0; idx = (S_TASK)sPrmTaskArr[nRow]; idx2 = (S_TASK)sPrmTaskArr[nRow2];
+            nRow2 = nRow = 0; idx = sPrmTaskArr[nRow]; idx2 = sPrmTaskArr[nRow2];
             do
             {
                 if ((TrFuncs.StrNCmp(idx.sItem.cSpecSeqNo, hb_spec_seq_no, 5) != 0) || (TrFuncs.StrNCmp(idx.cRuleNo, hb_rule_no, 10) != 0))
@@ -692,7 +692,7 @@ namespace Torvero.BizCheckSpecial
                     this.tr_expert_jrnae_jojung_insert(idx, (TrFuncs.MidX(idx.cRuleNo, 1, 6) + CONST_STR_PREC_01), "B", "X");
                 }
                 if ((++nRow) >= sPrmTaskArr.Length) break;
-                idx = (S_TASK)sPrmTaskArr[nRow];
+                idx = sPrmTaskArr[nRow];
             }
             while ((TrFuncs.StrNCmp(idx.cRuleNo, this.strRuleNum, 10) == 0));
             return (0);
