@@ -195,7 +195,7 @@ namespace Torvero.BizCheckSpecial
                     // count only the special-selection rows.
                     fSugaruleCount = fSugaruleCount + (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
                     //2013.12.20 임시 처치1 특수선별금 제외 로직 수정 => 초음파,예약진료 포함된 처방일 경우 
-                    if (isIntPrev == (char)'Y')
+                    if (isIntPrev == 'Y')
                     {
                         nSugaruleCount = nSugaruleCount + 1;
                     }
@@ -211,7 +211,7 @@ namespace Torvero.BizCheckSpecial
                     // five.
                     fScheduleCount = fScheduleCount + (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
                     //2013.12.20 임시 처치5 특수선별금 제외 로직 수정 => 초음파,예약진료 포함된 처방일 경우
-                    if (isIntPrev == (char)'Y')
+                    if (isIntPrev == 'Y')
                     {
                         nScheduleCount = nScheduleCount + 1;
                     }
@@ -226,7 +226,7 @@ namespace Torvero.BizCheckSpecial
                     // same thresholds.
                     fSpinalTapeCount = fSpinalTapeCount + (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
                     //2013.12.20 임시 처치3 특수선별금 제외 로직 수정
-                    if (isIntPrev == (char)'Y')
+                    if (isIntPrev == 'Y')
                     {
                         nSpinalTapeCount = nSpinalTapeCount + 1;
                     }
@@ -240,7 +240,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     fEtcCount = fEtcCount + (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
                     //2013.12.20 임시 처치4 특수선별금 제외 로직 수정
-                    if (isIntPrev == (char)'Y')
+                    if (isIntPrev == 'Y')
                     {
                         nEtcCount = nEtcCount + 1;
                     }
@@ -322,7 +322,7 @@ namespace Torvero.BizCheckSpecial
                                 {
                                     tr_expert_jrnae_msg(sTask2, "02130109", strSugaExist, '1');
                                 }
-                                else if (cImom[0] == (char)'1' && strSugaExist[0] == 'Y' || cImom[1] == (char)'1' && strChubaexistence[0] == 'Y' || cImom[2] == (char)'1' && strTapeExist[0] == 'Y' || cImom[3] == (char)'1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
+                                else if (cImom[0] == '1' && strSugaExist[0] == 'Y' || cImom[1] == '1' && strChubaexistence[0] == 'Y' || cImom[2] == '1' && strTapeExist[0] == 'Y' || cImom[3] == '1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
                                 {
                                     // The flag sent with the message is "Y" or "X", depending on
                                     // the prior visit count for this row.
@@ -377,7 +377,7 @@ namespace Torvero.BizCheckSpecial
                             {
                                 tr_expert_jrnae_msg(sTask2, "02130109", strChubaexistence, '1');
                             }
-                            else if (cImom[0] == (char)'1' && strSugaExist[0] == 'Y' || cImom[1] == (char)'1' && strChubaexistence[0] == 'Y' || cImom[2] == (char)'1' && strTapeExist[0] == 'Y' || cImom[3] == (char)'1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
+                            else if (cImom[0] == '1' && strSugaExist[0] == 'Y' || cImom[1] == '1' && strChubaexistence[0] == 'Y' || cImom[2] == '1' && strTapeExist[0] == 'Y' || cImom[3] == '1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
                             {
                                 tr_expert_jrnae_msg(sTask2, "02130113", tr_expert_prec_sujin_count(sTask2.sItem.cSpecSeqNo, "9999990101", "A") == 'Y' ? "Y" : "X", '1');
                             }
@@ -448,7 +448,7 @@ namespace Torvero.BizCheckSpecial
                                     // slots 0 and 2 give 02130109. Adjustments here use 02130102.
                                     tr_expert_jrnae_msg(sTask2, "02130110", strSugaExist, '1');
                                 }
-                                else if (cImom[0] == (char)'1' && strSugaExist[0] == 'Y' || cImom[1] == (char)'1' && strChubaexistence[0] == 'Y' || cImom[2] == (char)'1' && strTapeExist[0] == 'Y' || cImom[3] == (char)'1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
+                                else if (cImom[0] == '1' && strSugaExist[0] == 'Y' || cImom[1] == '1' && strChubaexistence[0] == 'Y' || cImom[2] == '1' && strTapeExist[0] == 'Y' || cImom[3] == '1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
                                 {
                                     tr_expert_jrnae_msg(sTask2, "02130113", tr_expert_prec_sujin_count(sTask2.sItem.cSpecSeqNo, "9999990101", "A") == 'Y' ? "Y" : "X", '1');
                                 }
@@ -499,7 +499,7 @@ namespace Torvero.BizCheckSpecial
                             {
                                 tr_expert_jrnae_msg(sTask2, "02130110", strChubaexistence, '1');
                             }
-                            else if (cImom[0] == (char)'1' && strSugaExist[0] == 'Y' || cImom[1] == (char)'1' && strChubaexistence[0] == 'Y' || cImom[2] == (char)'1' && strTapeExist[0] == 'Y' || cImom[3] == (char)'1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
+                            else if (cImom[0] == '1' && strSugaExist[0] == 'Y' || cImom[1] == '1' && strChubaexistence[0] == 'Y' || cImom[2] == '1' && strTapeExist[0] == 'Y' || cImom[3] == '1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
                             {
                                 tr_expert_jrnae_msg(sTask2, "02130113", tr_expert_prec_sujin_count(sTask2.sItem.cSpecSeqNo, "9999990101", "A") == 'Y' ? "Y" : "X", '1');
                             }
@@ -561,7 +561,7 @@ namespace Torvero.BizCheckSpecial
                                 {
                                     tr_expert_jrnae_msg(sTask2, "02130109", strSugaExist, '1');
                                 }
-                                else if (cImom[0] == (char)'1' && strSugaExist[0] == 'Y' || cImom[1] == (char)'1' && strChubaexistence[0] == 'Y' || cImom[2] == (char)'1' && strTapeExist[0] == 'Y' || cImom[3] == (char)'1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
+                                else if (cImom[0] == '1' && strSugaExist[0] == 'Y' || cImom[1] == '1' && strChubaexistence[0] == 'Y' || cImom[2] == '1' && strTapeExist[0] == 'Y' || cImom[3] == '1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
                                 {
                                     tr_expert_jrnae_msg(sTask2, "02130113", tr_expert_prec_sujin_count(sTask2.sItem.cSpecSeqNo, "9999990101", "A") == 'Y' ? "Y" : "X", '1');
                                 }
@@ -612,7 +612,7 @@ namespace Torvero.BizCheckSpecial
                             {
                                 tr_expert_jrnae_msg(sTask2, "02130109", strChubaexistence, '1');
                             }
-                            else if (cImom[0] == (char)'1' && strSugaExist[0] == 'Y' || cImom[1] == (char)'1' && strChubaexistence[0] == 'Y' || cImom[2] == (char)'1' && strTapeExist[0] == 'Y' || cImom[3] == (char)'1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
+                            else if (cImom[0] == '1' && strSugaExist[0] == 'Y' || cImom[1] == '1' && strChubaexistence[0] == 'Y' || cImom[2] == '1' && strTapeExist[0] == 'Y' || cImom[3] == '1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
                             {
                                 tr_expert_jrnae_msg(sTask2, "02130113", tr_expert_prec_sujin_count(sTask2.sItem.cSpecSeqNo, "9999990101", "A") == 'Y' ? "Y" : "X", '1');
                             }
@@ -670,7 +670,7 @@ namespace Torvero.BizCheckSpecial
                             {
                                 tr_expert_jrnae_msg(sTask2, "02130110", strSugaExist, '1');
                             }
-                            else if (cImom[0] == (char)'1' && strSugaExist[0] == 'Y' || cImom[1] == (char)'1' && strChubaexistence[0] == 'Y' || cImom[2] == (char)'1' && strTapeExist[0] == 'Y' || cImom[3] == (char)'1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
+                            else if (cImom[0] == '1' && strSugaExist[0] == 'Y' || cImom[1] == '1' && strChubaexistence[0] == 'Y' || cImom[2] == '1' && strTapeExist[0] == 'Y' || cImom[3] == '1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
                             {
                                 tr_expert_jrnae_msg(sTask2, "02130113", tr_expert_prec_sujin_count(sTask2.sItem.cSpecSeqNo, "9999990101", "A") == 'Y' ? "Y" : "X", '1');
                             }
@@ -721,7 +721,7 @@ namespace Torvero.BizCheckSpecial
                         {
                             tr_expert_jrnae_msg(sTask2, "02130110", strChubaexistence, '1');
                         }
-                        else if (cImom[0] == (char)'1' && strSugaExist[0] == 'Y' || cImom[1] == (char)'1' && strChubaexistence[0] == 'Y' || cImom[2] == (char)'1' && strTapeExist[0] == 'Y' || cImom[3] == (char)'1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
+                        else if (cImom[0] == '1' && strSugaExist[0] == 'Y' || cImom[1] == '1' && strChubaexistence[0] == 'Y' || cImom[2] == '1' && strTapeExist[0] == 'Y' || cImom[3] == '1' && strScheduleExist[0] == 'Y' || nPrecSugCount > 0)
                         {
                             tr_expert_jrnae_msg(sTask2, "02130113", tr_expert_prec_sujin_count(sTask2.sItem.cSpecSeqNo, "9999990101", "A") == 'Y' ? "Y" : "X", '1');
                         }
@@ -804,7 +804,7 @@ namespace Torvero.BizCheckSpecial
 
                         if (nChk < 0)
                         {
-                            tr_expert_jrnae_msg(sTask, "02160101", "X", (char)'1');
+                            tr_expert_jrnae_msg(sTask, "02160101", "X", '1');
                         }
                         else if (sTask.sItem.cDivCd[0] != 'B')
                         {
@@ -812,7 +812,7 @@ namespace Torvero.BizCheckSpecial
                             {
                                 if (sTask.sItem.cDivCd[0] != 'D')
                                 {
-                                    tr_expert_jrnae_msg(sTask, "02160101", "X", (char)'1');
+                                    tr_expert_jrnae_msg(sTask, "02160101", "X", '1');
                                 }
                             }
                         }
