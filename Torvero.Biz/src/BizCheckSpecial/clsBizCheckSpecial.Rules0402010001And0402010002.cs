@@ -16,7 +16,7 @@ namespace Torvero.BizCheckSpecial
             char cR9Gb = 'X', cR6Pass = 'X', cR9Pass = 'X';
             // Starts as five spaces, so the first task whose spec sequence differs opens a group
             // and loads its settings.
-            string cPreSpec = ((string)"").PadRight(5);
+            string cPreSpec = "".PadRight(5);
             int nInOutDay = 0, nInOutDay_R6 = 0;
             int nDayMqty = 0;
             double fMedCnt = 0;
@@ -603,7 +603,7 @@ namespace Torvero.BizCheckSpecial
             char cR9Pass = 'X', cR9Lic = 'X';
             char cR6Lic = 'X', cR6Gb = 'X', cR6Pass = 'X';
             char cOP = 'X';
-            string cPreSpec = ((string)"").PadRight(5);
+            string cPreSpec = "".PadRight(5);
             int nInOutDay = 0, nInOutDay_R6 = 0;
             int nDayMqty = 0;
             double fMedCnt = 0;
