@@ -50,7 +50,7 @@ namespace Torvero.BizCheckSpecial
 			strjkey		= TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "04";
 			strJKey		= TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "05";
 
-			if(this.cIsSort == (char)'Y')	tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);  //Key 순으로 정렬
+			if(this.cIsSort == 'Y')	tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);  //Key 순으로 정렬
 		
 			ctskidx				= 0;
 			sSCT				= sPrmTaskArr[ctskidx];
@@ -72,16 +72,16 @@ namespace Torvero.BizCheckSpecial
 					// group that is closing. It must run before nChCnt is moved to the current
 					// line.
 					if(nJunCnt < nclscnt  && TrFunction.StrToInt(strKeepcls) > 0  && sCheckDoctor == "Y")				//□★◆개원의는 건너뜀
-						tr_expert_jrnae_msg_all(sPrmTaskArr, nChCnt, strKeepcls, strDiv, strJKey, "N", (char)'1');
+						tr_expert_jrnae_msg_all(sPrmTaskArr, nChCnt, strKeepcls, strDiv, strJKey, "N", '1');
 					if(TrFunction.StrNCmp(sSCT.cRuleNo,this.strRuleNum,10) != 0 || TrFunction.StrNCmp(sSCT.sItem.cSpecSeqNo, strKeepcls, 5) != 0)
 					{
 						// At a case break the substitute-prescription message takes priority over
 						// the missing prior-month message. Only one of the two is recorded per
 						// case.
 						if(naltncnt > nMujinCnt && TrFunction.StrToInt(strKeepcls) > 0)
-							tr_expert_jrnae_msg_all(sPrmTaskArr, nal, strKeepcls, "ALL", strAlnKey, "N", (char)'1');
+							tr_expert_jrnae_msg_all(sPrmTaskArr, nal, strKeepcls, "ALL", strAlnKey, "N", '1');
 						else if (nJunmoon <= 0 && sCheckDoctor == "Y")						//□★◆개원의는 건너뜀
-							tr_expert_jrnae_msg_all(sPrmTaskArr, nal, strKeepcls, "ALL", strjkey, "N", (char)'1');
+							tr_expert_jrnae_msg_all(sPrmTaskArr, nal, strKeepcls, "ALL", strjkey, "N", '1');
 						// The loop ends only here, once a line with a different rule number
 						// appears. Past the array end that line is a fresh S_TASK, which never
 						// matches the rule. Breaking here and not earlier lets the last group
@@ -127,11 +127,11 @@ namespace Torvero.BizCheckSpecial
 
 				// The first failing check wins. A missing test and diagnosis come first, then a
 				// diagnosis without the special exception, and only after those the count limit.
-				if(cdocexist != (char)'Y' && cdiagexist != (char)'Y')		//환축,비송축 다없을때 
+				if(cdocexist != 'Y' && cdiagexist != 'Y')		//환축,비송축 다없을때 
 				{
 					tr_expert_jrnae_jojung_insert(sSCT, TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "02", "B", "X");	// BJ80
 				}
-				else if(cdocexist != (char)'Y' && cdiagexist == (char)'Y' && cdocspexit != (char)'Y')		//환축,비송축 다없을때 
+				else if(cdocexist != 'Y' && cdiagexist == 'Y' && cdocspexit != 'Y')		//환축,비송축 다없을때 
 				{
 					tr_expert_jrnae_jojung_insert(sSCT, TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "03", "B", "X");	// BJ80
 				}
@@ -149,7 +149,7 @@ namespace Torvero.BizCheckSpecial
 				}
 				else
 				{
-					sSCT = (S_TASK)sPrmTaskArr[ctskidx];
+					sSCT = sPrmTaskArr[ctskidx];
 				}
 			}
 
@@ -185,7 +185,7 @@ namespace Torvero.BizCheckSpecial
 			strKey		= TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "04";
 			strJKey		= TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "05";
 
-			if(this.cIsSort == (char)'Y')	tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);  //Key 순으로 정렬
+			if(this.cIsSort == 'Y')	tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);  //Key 순으로 정렬
 		
 			ctskidx				= 0;
 			sSCT				= sPrmTaskArr[ctskidx];
@@ -201,14 +201,14 @@ namespace Torvero.BizCheckSpecial
 					// message fires when this group's count exceeds nJunCnt, which
 					// tr_expert_junmoon_cnt sets by reference.
 					if(nclscnt > nJunCnt  && TrFunction.StrToInt(strKeepcls) > 0  && sCheckDoctor == "Y")				//□★◆개원의는 건너뜀
-						tr_expert_jrnae_msg_all(sPrmTaskArr, nChCnt, strKeepcls, strDiv, strJKey, "N", (char)'1');
+						tr_expert_jrnae_msg_all(sPrmTaskArr, nChCnt, strKeepcls, strDiv, strJKey, "N", '1');
 					if(TrFunction.StrNCmp(sSCT.cRuleNo,this.strRuleNum,10) != 0 || TrFunction.StrNCmp(sSCT.sItem.cSpecSeqNo, strKeepcls, 5) != 0)
 					{
 
 						if(naltncnt > nMujinCnt && TrFunction.StrToInt(strKeepcls) > 0)
-							tr_expert_jrnae_msg_all(sPrmTaskArr, nal, strKeepcls, "ALL", strAlnKey, "N", (char)'1');
+							tr_expert_jrnae_msg_all(sPrmTaskArr, nal, strKeepcls, "ALL", strAlnKey, "N", '1');
 						else if (nJunmoon <= 0 && sCheckDoctor == "Y")						//□★◆개원의는 건너뜀
-							tr_expert_jrnae_msg_all(sPrmTaskArr, nal, strKeepcls, "ALL", strKey, "N", (char)'1');
+							tr_expert_jrnae_msg_all(sPrmTaskArr, nal, strKeepcls, "ALL", strKey, "N", '1');
 						if(TrFunction.StrNCmp(sSCT.cRuleNo,this.strRuleNum,10) != 0)
 							break;
 						TrFunction.StrNCpy(ref strKeepcls,sSCT.sItem.cSpecSeqNo, 5);
@@ -224,9 +224,9 @@ namespace Torvero.BizCheckSpecial
 				}
 					// This runs for every line, including the first line of a new case, because
 					// cdocexist is refreshed in the break block above.
-					if(cdocexist == (char)'N')			//환축불일치할때 
+					if(cdocexist == 'N')			//환축불일치할때 
 					{
-						tr_expert_jrnae_msg(sSCT, TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "06", "N",(char)'1');
+						tr_expert_jrnae_msg(sSCT, TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "06", "N",'1');
 					}
 				nclscnt += (int)sSCT.sItem.lMdcnExecFreq;
 				naltncnt += (int)sSCT.sItem.lMdcnExecFreq;
@@ -237,7 +237,7 @@ namespace Torvero.BizCheckSpecial
 				}
 				else
 				{
-					sSCT = (S_TASK)sPrmTaskArr[ctskidx];
+					sSCT = sPrmTaskArr[ctskidx];
 				}
 			}
 
@@ -250,7 +250,7 @@ namespace Torvero.BizCheckSpecial
 		/// </summary>
 		private int tr_expert_check_0702030001(S_TASK[] sPrmTaskArr)
 		{ //산정 체크
-			char cyn  =(char)'N'; //정상여부
+			char cyn  ='N'; //정상여부
 			S_TASK sSCT;
 			int    ctskidx;
 			int nAge = 0;	// 나이
@@ -263,7 +263,7 @@ namespace Torvero.BizCheckSpecial
 			sSCT = sPrmTaskArr[ctskidx];
 			strExp01 = TrFunction.MidX(sSCT.cRuleNo, 1, 6) + CONST_STR_PREC_01;
 			strExp02 = TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "0001";
-			if(this.cIsSort == (char)'Y')
+			if(this.cIsSort == 'Y')
 				this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);	//정렬Key
 			ctskidx = 0;
 			sSCT = sPrmTaskArr[ctskidx];
@@ -294,14 +294,14 @@ namespace Torvero.BizCheckSpecial
 				// these differ, the outer loop runs again after every single line.
 				do
 				{
-					if (cyn != (char)'Y')			//필수체크
-						tr_expert_jrnae_msg(sSCT, strExp01, "N", (char)'1');
+					if (cyn != 'Y')			//필수체크
+						tr_expert_jrnae_msg(sSCT, strExp01, "N", '1');
 					ctskidx++;
 					if (ctskidx >= sPrmTaskArr.Length)
 					{
 						break;
 					}
-					sSCT = (S_TASK)sPrmTaskArr[ctskidx];
+					sSCT = sPrmTaskArr[ctskidx];
 				} while (TrFunction.StrNCmp(sSCT.cRuleNo, this.strRuleNum, 10) == 0 &&  TrFunction.StrNCmp(sSCT.sItem.cDivCd, strKeepcls, 5) == 0);
 			}while(ctskidx < sPrmTaskArr.Length && TrFunction.StrNCmp(sSCT.cRuleNo, this.strRuleNum, 10) == 0);
 			return 0;
@@ -316,8 +316,8 @@ namespace Torvero.BizCheckSpecial
 		{
 			int				nTrmtDay	= 0;
 			int				nDfcndInHsptlDayCnt	= 0;
-			char			cDfcndInHsptlDayCntExist	= (char)'N';
-			char			cDfcndValtPrscOcrrExist		= (char)'N';
+			char			cDfcndInHsptlDayCntExist	= 'N';
+			char			cDfcndValtPrscOcrrExist		= 'N';
 			S_TASK			sTemp;
 			int				nCopyTask = 0;
 			string			strKeepcls	= "".PadRight(5);
@@ -328,7 +328,7 @@ namespace Torvero.BizCheckSpecial
 			string			strOldKey	= TrFunction.MidX(sTemp.cRuleNo, 1, 6) + CONST_STR_PREC_01;										//기종약품 Key
 			string			strNewKey	= TrFunction.MidX(sTemp.cRuleNo, 1, 6) + "02";															//신규약품 Key
 			
-			if(this.cIsSort == (char)'Y')
+			if(this.cIsSort == 'Y')
 				tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);	//정렬Key 
 			nTrmtDay		= 0;		
 			nCopyTask		= 0;
@@ -340,7 +340,7 @@ namespace Torvero.BizCheckSpecial
 				if(TrFunction.StrNCmp(sTemp.sItem.cSpecSeqNo, strKeepcls, 5) != 0 || TrFunction.StrNCmp(sTemp.sItem.cDivCd, strKeepDiv, 5) != 0)
 				{
 					nTrmtDay = 0;	
-					cDfcndValtPrscOcrrExist = (char)'N';
+					cDfcndValtPrscOcrrExist = 'N';
 					TrFunction.StrNCpy(ref strKeepDiv, sTemp.sItem.cDivCd, 5);								//진료과보관
 					if(TrFunction.StrNCmp(sTemp.sItem.cSpecSeqNo, strKeepcls, 5) != 0)
 					{	
@@ -362,9 +362,9 @@ namespace Torvero.BizCheckSpecial
 				
 				nTrmtDay += (int)sTemp.sItem.lMdcnExecFreq;
 				//특례제한 Check( 30일까지 인정되는 본인부담률에서 장기요양 보호기관, 거동불편KEY
-				if(cDfcndValtPrscOcrrExist == (char)'Y')
+				if(cDfcndValtPrscOcrrExist == 'Y')
 				{
-					if(cDfcndInHsptlDayCntExist != (char)'Y' || nDfcndInHsptlDayCnt > 0)
+					if(cDfcndInHsptlDayCntExist != 'Y' || nDfcndInHsptlDayCnt > 0)
 					{  
 						sTemp.sItem.fDdMqtyExecFreq = 0;
 						sTemp.sItem.lMdcnExecFreq = 0;
@@ -377,13 +377,13 @@ namespace Torvero.BizCheckSpecial
 					// and this one is kept whole.
 					if(nTrmtDay == nDfcndInHsptlDayCnt)
 					{
-						cDfcndValtPrscOcrrExist = (char)'Y';
+						cDfcndValtPrscOcrrExist = 'Y';
 					}
 					else if(nTrmtDay > nDfcndInHsptlDayCnt)
 					{
-						if(cDfcndInHsptlDayCntExist != (char)'Y' || nDfcndInHsptlDayCnt > 0)
+						if(cDfcndInHsptlDayCntExist != 'Y' || nDfcndInHsptlDayCnt > 0)
 						{
-							cDfcndValtPrscOcrrExist = (char)'Y';
+							cDfcndValtPrscOcrrExist = 'Y';
 							// An overshoot trims this line by the excess. For example, with a
 							// limit of 30, a running total of 34 and a line frequency of 10, the
 							// line becomes 6.
@@ -395,7 +395,7 @@ namespace Torvero.BizCheckSpecial
 				nCopyTask++;
 				if(nCopyTask >= sPrmTaskArr.Length)
 					break;
-				sTemp = (S_TASK)sPrmTaskArr[nCopyTask];
+				sTemp = sPrmTaskArr[nCopyTask];
 			}while(TrFunction.StrNCmp(sTemp.cRuleNo, this.strRuleNum, 10) == 0);
 			return 0;
 		}
@@ -405,7 +405,7 @@ namespace Torvero.BizCheckSpecial
 		/// </summary>
 		private int tr_expert_check_0703020001(S_TASK[] sPrmTaskArr)
 		{
-			char			cDfcndInHsptlDayCntExist	= (char)' ';
+			char			cDfcndInHsptlDayCntExist	= ' ';
 			S_TASK			sTemp;
 			int				nCopyTask = 0;
 			string			strKeepcls	= "".PadRight(5);
@@ -415,7 +415,7 @@ namespace Torvero.BizCheckSpecial
 			string			strOldKey	= TrFunction.MidX(sTemp.cRuleNo, 1, 6) + CONST_STR_PREC_01;										//기종약품 Key
 			string			strNewKey	= TrFunction.MidX(sTemp.cRuleNo, 1, 6) + "02";															//신규약품 Key
 
-			if(this.cIsSort == (char)'Y')
+			if(this.cIsSort == 'Y')
 				tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);	//정렬Key 
 
 			// The first element is read again after sorting.
@@ -443,7 +443,7 @@ namespace Torvero.BizCheckSpecial
 				nCopyTask++;
 				if(nCopyTask >= sPrmTaskArr.Length)
 					break;
-				sTemp = (S_TASK)sPrmTaskArr[nCopyTask];
+				sTemp = sPrmTaskArr[nCopyTask];
 			}while(TrFunction.StrNCmp(sTemp.cRuleNo, this.strRuleNum, 10) == 0);
 			return 0;
 		}
@@ -465,7 +465,7 @@ namespace Torvero.BizCheckSpecial
 			sSCT	= sPrmTaskArr[ctskidx];
 			strNewkey	= TrFunction.MidX(sSCT.cRuleNo, 1, 6) + CONST_STR_PREC_01;    //중복처방 Key
 			strChkkey	= TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "00" + TrFunction.MidX(sSCT.cRuleNo, 9, 2);	//중복처방 Key
-			if(this.cIsSort == (char)'Y')
+			if(this.cIsSort == 'Y')
 				tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);	//정렬Key
 
 			ctskidx = 0;
@@ -487,16 +487,16 @@ namespace Torvero.BizCheckSpecial
 				}
 				// The adjustment applies only to rule suffix "05" with the coexisting check found
 				// and class '2'. Otherwise a missing required diagnosis gives a message.
-				if(diex == (char)'Y' && TrFunction.RMidX(sSCT.cRuleNo.Trim(), 1, 2) == "05" && cCh == '2')			//임신부가 6세 아래 또는 병존이 아닐경우
+				if(diex == 'Y' && TrFunction.RMidX(sSCT.cRuleNo.Trim(), 1, 2) == "05" && cCh == '2')			//임신부가 6세 아래 또는 병존이 아닐경우
 					tr_expert_jrnae_jojung_insert(sSCT, TrFunction.MidX(sSCT.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
-				else if (docex != (char)'Y')										//필수체크
-					tr_expert_jrnae_msg(sSCT, strNewkey, "N", (char)'1');
+				else if (docex != 'Y')										//필수체크
+					tr_expert_jrnae_msg(sSCT, strNewkey, "N", '1');
 				ctskidx++;
 				if (ctskidx >= sPrmTaskArr.Length)
 				{
 					break;
 				}
-				sSCT = (S_TASK)sPrmTaskArr[ctskidx];
+				sSCT = sPrmTaskArr[ctskidx];
 			} while(TrFunction.StrNCmp(sSCT.cRuleNo, this.strRuleNum, 10) == 0);
 			return 0;
 		}
@@ -534,7 +534,7 @@ namespace Torvero.BizCheckSpecial
 			strExp05 = TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "05";
 			strExp06 = TrFunction.MidX(sSCT.cRuleNo, 1, 6) + "0001";
 			strExp07 = string.Empty;
-			if(this.cIsSort == (char)'Y')
+			if(this.cIsSort == 'Y')
 				this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);	//정렬Key
 
 			ctskidx = 0;
@@ -581,7 +581,7 @@ namespace Torvero.BizCheckSpecial
 				{
 					break;
 				}
-				sSCT = (S_TASK)sPrmTaskArr[ctskidx];
+				sSCT = sPrmTaskArr[ctskidx];
 			}while(TrFunction.StrNCmp(sSCT.cRuleNo, this.strRuleNum, 10) == 0);
 			return 0;
 		}
@@ -594,8 +594,8 @@ namespace Torvero.BizCheckSpecial
 		{
 			S_TASK sSPR;					//S_ETO 구조체
 			char cproc, cproc2;			//항목별 기준참조값 존재여부
-			char cCk = (char)' ';		//예외처리 체크
-			char cCkCur = (char)' ';
+			char cCk = ' ';		//예외처리 체크
+			char cCkCur = ' ';
 			char ctable01;		//참조정보체크
 			char icnt;
 
@@ -610,8 +610,8 @@ namespace Torvero.BizCheckSpecial
 
 			ctskidx = 0;
 			sSPR = sPrmTaskArr[ctskidx];
-			cproc = (char)' ';
-			cproc2 = (char)' ';
+			cproc = ' ';
+			cproc2 = ' ';
             
 			
 			string strkey;
@@ -680,14 +680,14 @@ namespace Torvero.BizCheckSpecial
 					{
 						break;
 					}
-					sSPR = (S_TASK)sPrmTaskArr[ctskidx];
+					sSPR = sPrmTaskArr[ctskidx];
 				} while(TrFunction.StrNCmp(sSPR.cRuleNo, this.strRuleNum, 10) == 0);
 				// The && operators bind tighter than ||. The middle branch fires for MM051 without
 				// cproc, or for MM052 without cproc2.
-				if(ctable01 == (char)'Y' && cproc != (char)'Y' && cproc2 != 'Y' )			//검사가 존재하고 65세 이상이 존재하지 않는 건이 있다면 해당건에 대해Check
-					tr_expert_jrnae_msg_all(sPrmTaskArr, nchk, cCk == '1' ? "1" : "2", strKeepDiv, strNewKey, icnt.ToString(), (char)'1');
+				if(ctable01 == 'Y' && cproc != 'Y' && cproc2 != 'Y' )			//검사가 존재하고 65세 이상이 존재하지 않는 건이 있다면 해당건에 대해Check
+					tr_expert_jrnae_msg_all(sPrmTaskArr, nchk, cCk == '1' ? "1" : "2", strKeepDiv, strNewKey, icnt.ToString(), '1');
 				else if(TrFunction.StrNCmp(strKeepDiv,"MM051",5) == 0 && cproc != 'Y' || TrFunction.StrNCmp(strKeepDiv,"MM052",5) == 0 && cproc2 != 'Y')
-					tr_expert_jrnae_msg_all(sPrmTaskArr, nchk, cCk == '1' ? "1" : "2", strKeepDiv, strAlnKey, icnt.ToString(), (char)'1');
+					tr_expert_jrnae_msg_all(sPrmTaskArr, nchk, cCk == '1' ? "1" : "2", strKeepDiv, strAlnKey, icnt.ToString(), '1');
 				else
 				{
 
@@ -802,7 +802,7 @@ namespace Torvero.BizCheckSpecial
 						{
 							break;
 						}
-						sTSK = (S_TASK)sPrmTaskArr[ctskidx];
+						sTSK = sPrmTaskArr[ctskidx];
 					} 
 					if( ctskidx >= sPrmTaskArr.Length)
 					{
@@ -815,7 +815,7 @@ namespace Torvero.BizCheckSpecial
 				{
 					break;
 				}
-				sTSK = (S_TASK)sPrmTaskArr[ctskidx];
+				sTSK = sPrmTaskArr[ctskidx];
 			}while(TrFunction.StrNCmp(sTSK.cRuleNo, this.strRuleNum, 10) == 0);
 
 			return 0;
