@@ -35,8 +35,8 @@ namespace Torvero.BizCheckSpecial
             // row.
             pos_row = n = 0;
 
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
-            sTaskPos = (S_TASK)sPrmTaskArr[pos_row];
+            sTaskPre = sPrmTaskArr[n];
+            sTaskPos = sPrmTaskArr[pos_row];
 
 	        /*스파이날 케인*/
 	        do 
@@ -114,7 +114,7 @@ namespace Torvero.BizCheckSpecial
 				        break;
 			        }
 
-			        sTaskPos = (S_TASK)sPrmTaskArr[pos_row];
+			        sTaskPos = sPrmTaskArr[pos_row];
 		        } while ( TrFuncs.StrNCmp( sTaskPos.cRuleNo, strRuleNum, 10)==0 );
 
 		        // The tests run from the most specific pair to the broadest. The first pair that
@@ -165,7 +165,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 
 	        } while ( TrFuncs.StrNCmp( sTaskPre.cRuleNo, strRuleNum, 10)==0 );
 
@@ -196,7 +196,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
 	        /*로헤퍼삼*/
 	        do 
@@ -243,7 +243,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 
 	        } while ( TrFuncs.StrNCmp( sTaskPre.cRuleNo, strRuleNum, 10)==0 );
 
@@ -265,7 +265,7 @@ ExamSaveEscape:
 
             n = 0;
             // This read happens before the sort and is overwritten right after it.
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
             if (cIsSort == 'Y')
             {
@@ -273,7 +273,7 @@ ExamSaveEscape:
             }
 
             n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
             do
             {
@@ -303,7 +303,7 @@ ExamSaveEscape:
                     break;
                 }
 
-                sTaskPre = (S_TASK)sPrmTaskArr[n];
+                sTaskPre = sPrmTaskArr[n];
 
             } while (TrFuncs.StrNCmp(sTaskPre.cRuleNo, strRuleNum, 10) == 0);
 
@@ -331,7 +331,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
 	        /*que-trm*/
 	        do 
@@ -365,7 +365,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 
 	        } while ( TrFuncs.StrNCmp( sTaskPre.cRuleNo, strRuleNum, 10)==0 );
 
@@ -386,14 +386,14 @@ ExamSaveEscape:
 	        string         gstr_rule_num = "".PadRight(10);
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
 	        if ( cIsSort == 'Y' ) {
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
 	        /*위내시경류약*/
 	        do 
@@ -418,7 +418,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 
 	        } while ( TrFuncs.StrNCmp( sTaskPre.cRuleNo, strRuleNum, 10)==0 );
 
@@ -447,7 +447,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
 	        /*내시경시 통증약제*/
 	        do 
@@ -475,7 +475,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 
 	        } while ( TrFuncs.StrNCmp( sTaskPre.cRuleNo, strRuleNum, 10)==0 );
 
@@ -501,7 +501,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
             do 
             {
                 if (TrFuncs.StrNCmp(sTaskPre.cRuleNo, strRuleNum, 10) != 0 ||
@@ -566,8 +566,8 @@ ExamSaveEscape:
             }
 
             pos = n  = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
-            sTaskPos = (S_TASK)sPrmTaskArr[pos];
+            sTaskPre = sPrmTaskArr[n];
+            sTaskPos = sPrmTaskArr[pos];
 
             o_yn = 'N';
 		
@@ -584,7 +584,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 	        do 
             {
 		        if ( TrFuncs.StrNCmp(sTaskPre.sItem.cSpecSeqNo, gstr_spec_seqno, 5) != 0 ) 
@@ -624,7 +624,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
             } while (TrFuncs.StrNCmp(sTaskPre.cRuleNo, strRuleNum, 10) == 0);
 
             return 0;
@@ -649,7 +649,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
 	        /*물리치료 실시시 외래진료대상*/
 	        do 
@@ -682,7 +682,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 	        } while ( TrFuncs.StrNCmp( sTaskPre.cRuleNo, strRuleNum, 10)==0); 
 
             return 0;
@@ -708,7 +708,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
 	        /*고주파수술급*/
 	        do 
@@ -737,7 +737,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 	        } while ( TrFuncs.StrNCmp( sTaskPre.cRuleNo, strRuleNum, 10)==0 );
 
             return 0;
@@ -777,7 +777,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
             /*도수치료 10회*/
 
@@ -858,7 +858,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 	        } while ( TrFuncs.StrNCmp(sTaskPre.cRuleNo, strRuleNum, 10) == 0);
 
             return 0;
@@ -892,7 +892,7 @@ ExamSaveEscape:
             }
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
             ln_ft_weekly = new int[31];
             ln_fa_weekly = new int[31];
@@ -944,7 +944,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 	        } while ( TrFuncs.StrNCmp(sTaskPre.cRuleNo, strRuleNum, 10) == 0);
 
             return 0;
@@ -969,7 +969,7 @@ ExamSaveEscape:
                 tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
             }
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 
 
 	        /*통증주사*/
@@ -1001,7 +1001,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 	        } while ( TrFuncs.StrNCmp(sTaskPre.cRuleNo, strRuleNum, 10) == 0);
 
             return 0;
@@ -1022,7 +1022,7 @@ ExamSaveEscape:
 	        string         gstr_spec_seqno = "".PadRight(5);
 
             n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
             string sRuleNo = TrFuncs.MidX(sTaskPre.cRuleNo, 1, 6) + CONST_STR_PREC_01;
 
 	        if ( cIsSort == 'Y' ) 
@@ -1032,7 +1032,7 @@ ExamSaveEscape:
 
 	        /*잔시테스트*/
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 	        do 
             {
 		        if ( TrFuncs.StrNCmp(sTaskPre.sItem.cSpecSeqNo, gstr_spec_seqno, 5) != 0 ) 
@@ -1053,7 +1053,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
 	        } while ( TrFuncs.StrNCmp(sTaskPre.cRuleNo, strRuleNum, 10) == 0);
 
             return 0;
@@ -1074,7 +1074,7 @@ ExamSaveEscape:
 	        string         gstr_spec_seqno = "".PadRight(5);
 
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
             string sRuleNo = TrFuncs.MidX(sTaskPre.cRuleNo, 1, 6) + CONST_STR_PREC_01;
 
 	        if ( cIsSort == 'Y' ) 
@@ -1085,7 +1085,7 @@ ExamSaveEscape:
 
 	        /*함번잠복히스*/
 	        n = 0;
-            sTaskPre = (S_TASK)sPrmTaskArr[n];
+            sTaskPre = sPrmTaskArr[n];
 	        do 
             {
 		        if ( TrFuncs.StrNCmp(sTaskPre.sItem.cSpecSeqNo, gstr_spec_seqno, 5) != 0 ) 
@@ -1116,7 +1116,7 @@ ExamSaveEscape:
 			        break;
 		        }
 
-		        sTaskPre = (S_TASK)sPrmTaskArr[n];
+		        sTaskPre = sPrmTaskArr[n];
             } while (TrFuncs.StrNCmp(sTaskPre.cRuleNo, strRuleNum, 10) == 0);
 
             return 0;
