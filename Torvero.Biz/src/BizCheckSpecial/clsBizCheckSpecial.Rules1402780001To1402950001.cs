@@ -25,13 +25,13 @@ namespace Torvero.BizCheckSpecial
 			
 			// Unused assignment: the sort below may reorder the array in place, so the first task
 			// is read again after it.
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			// Walks the tasks of the current rule. It stops at the array end or at the first task
 			// whose first 10 characters of cRuleNo differ from strRuleNum. The array must hold at
@@ -73,7 +73,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -93,7 +93,7 @@ namespace Torvero.BizCheckSpecial
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -130,7 +130,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -148,13 +148,13 @@ namespace Torvero.BizCheckSpecial
 			string sSpecSeqNo ="".PadRight(5);
 			string sMprscGrantno ="".PadRight(13);
 
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -258,7 +258,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -273,13 +273,13 @@ namespace Torvero.BizCheckSpecial
 			
 			string sSpecSeqNo ="".PadRight(5);
 
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -315,7 +315,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -328,14 +328,14 @@ namespace Torvero.BizCheckSpecial
 			int nCnt;
 			double fWeight = 0.0;
 			string sSpecSeqNo ="".PadRight(5);
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
 			nCnt = 0; 
-			wTask = (S_TASK)sPrmTaskArr[nCnt];
+			wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -394,7 +394,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -406,14 +406,14 @@ namespace Torvero.BizCheckSpecial
 			S_TASK wTask;
 			int nCnt;
 			string sSpecSeqNo ="".PadRight(5);
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
 			nCnt = 0; 
-			wTask = (S_TASK)sPrmTaskArr[nCnt];
+			wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -438,7 +438,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -451,14 +451,14 @@ namespace Torvero.BizCheckSpecial
 			int nCnt, nAge = 0;
 			double fSunHaeng = 0.0;
 			string sSpecSeqNo ="".PadRight(5);
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
 			nCnt = 0;
-			wTask = (S_TASK)sPrmTaskArr[nCnt];
+			wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -508,7 +508,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -521,13 +521,13 @@ namespace Torvero.BizCheckSpecial
 			int nCnt;
 			string sSpecSeqNo ="".PadRight(5);
 			int nErrAge = 0;
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -559,7 +559,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -573,13 +573,13 @@ namespace Torvero.BizCheckSpecial
 			string sSpecSeqNo ="".PadRight(5);
 			int nErrAge = 0;
 			
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -612,7 +612,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -627,14 +627,14 @@ namespace Torvero.BizCheckSpecial
 			double lExecTotCnt = 0;
 			string sSpecSeqNo ="".PadRight(5); 
 			string sRuleNo = "".PadRight(10);
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
 			i = nCnt = 0; 
-			wTask = (S_TASK)sPrmTaskArr[nCnt];
+			wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -671,7 +671,7 @@ namespace Torvero.BizCheckSpecial
 				if (i >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[i];
+				wTask = sPrmTaskArr[i];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -683,14 +683,14 @@ namespace Torvero.BizCheckSpecial
 			S_TASK wTask;
 			int nCnt;
 			string sSpecSeqNo ="".PadRight(5);
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
 			nCnt = 0; 
-			wTask = (S_TASK)sPrmTaskArr[nCnt];
+			wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -715,7 +715,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -727,14 +727,14 @@ namespace Torvero.BizCheckSpecial
 			S_TASK wTask;
 			int nCnt;
 			string sSpecSeqNo ="".PadRight(5);
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 
 			nCnt = 0; 
-			wTask = (S_TASK)sPrmTaskArr[nCnt];
+			wTask = sPrmTaskArr[nCnt];
 
 			do
 			{
@@ -767,7 +767,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
@@ -783,14 +783,14 @@ namespace Torvero.BizCheckSpecial
 			string sSpecSeqNo ="".PadRight(5);
 			int [] iWeekDayArr;
 			string []strWeekDayArr;
-			nCnt = 0; wTask = (S_TASK)sPrmTaskArr[nCnt];
+			nCnt = 0; wTask = sPrmTaskArr[nCnt];
 
 			//정렬처리
 			if ( cIsSort == 'Y' )
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 			
 			nCnt = 0; 
-			wTask = (S_TASK)sPrmTaskArr[nCnt];
+			wTask = sPrmTaskArr[nCnt];
 
 			// Slot 0 of iWeekDayArr holds the number of patient keys collected and slot 1 is fixed
 			// at 2. strWeekDayArr receives one key per new patient, with room for at least 31
@@ -841,7 +841,7 @@ namespace Torvero.BizCheckSpecial
 				if (nCnt >= sPrmTaskArr.Length) 
 					break;
 
-				wTask = (S_TASK)sPrmTaskArr[nCnt];
+				wTask = sPrmTaskArr[nCnt];
 
 			} while(TrFuncs.StrNCmp(wTask.cRuleNo,strRuleNum,10) == 0);
 
