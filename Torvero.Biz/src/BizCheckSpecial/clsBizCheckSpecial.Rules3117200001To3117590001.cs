@@ -17,7 +17,7 @@ namespace Torvero.BizCheckSpecial
 		/// </summary>
 		private int tr_expert_check_3117200001(S_TASK[] sPrmTaskArr)
 		{
-			char cSangExist	= (char)'N'; 
+			char cSangExist	= 'N'; 
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			Int32 nDayPerUnitCnt 	= 0;
@@ -34,7 +34,7 @@ namespace Torvero.BizCheckSpecial
 			}
 		
 			// Setting the flag makes the next check that reads it sort again before it runs.
-			cIsSort	= (char)'Y';
+			cIsSort	= 'Y';
 			nTaskIdx	= 0;
 			sTask	= (S_TASK)(sPrmTaskArr[nTaskIdx]);
 
@@ -69,9 +69,9 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 
-				if(cSangExist != (char)'Y')
+				if(cSangExist != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
 				else 
 				{
@@ -79,7 +79,7 @@ namespace Torvero.BizCheckSpecial
 					// message is written. 15 units a day gives exactly 150 and passes.
 					if(((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 150.0d))
 					{
-						tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'N').ToString(), (char)'1');
+						tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('N').ToString(), '1');
 					}
 				}
 				
@@ -113,7 +113,7 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_3117210001(S_TASK[] sPrmTaskArr)
 		{
 
-			char cSangExist	= (char)'N'; 
+			char cSangExist	= 'N'; 
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			Int32 nDayPerUnitCnt 	= 0;
@@ -127,7 +127,7 @@ namespace Torvero.BizCheckSpecial
 				  tr_expert_process_sort(sPrmTaskArr,ref nTaskCnt, 1);
 			}
 		
-			cIsSort	= (char)'Y';
+			cIsSort	= 'Y';
 
 			nTaskIdx	= 0;
 			sTask	= (S_TASK)(sPrmTaskArr[nTaskIdx]);
@@ -157,15 +157,15 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 
-				if(cSangExist != (char)'Y')
+				if(cSangExist != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
 				else 
 				{
 					if(((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 300.0d))
 					{
-						tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'N').ToString(), (char)'1');
+						tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('N').ToString(), '1');
 					}
 				}
 
@@ -195,8 +195,8 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_3117220001(S_TASK[] sPrmTaskArr)
 		{
 
-			char cSangExist	= (char)'N'; 
-			char cClauseCls	= (char)'N';
+			char cSangExist	= 'N'; 
+			char cClauseCls	= 'N';
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			Int32 nDayPerUnitCnt 	= 0;
@@ -210,7 +210,7 @@ namespace Torvero.BizCheckSpecial
 				tr_expert_process_sort(sPrmTaskArr,ref nTaskCnt, 1);
 			}
 		
-			cIsSort	= (char)'Y';
+			cIsSort	= 'Y';
 			nTaskIdx	= 0;
 			sTask	= (S_TASK)(sPrmTaskArr[nTaskIdx]);
 
@@ -244,24 +244,24 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 
-				if(cSangExist != (char)'Y')
+				if(cSangExist != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
-				else if(cClauseCls == (char)'1')
+				else if(cClauseCls == '1')
 				{
 					// Example: strength 75 with 9 units a day gives 675, which is over 600 even
 					// under the looser class.
 					if((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 600.0d)
 					{
-						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"03", ((char)'B').ToString(), ((char)'X').ToString()); 
+						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"03", ('B').ToString(), ('X').ToString()); 
 					}
 				}
 				else 
 				{
 					if(((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 400.0d))
 					{
-						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 					}
 				}
 
@@ -291,7 +291,7 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_3117230001(S_TASK[] sPrmTaskArr)
 		{
 
-			char cSangExist	= (char)'N'; 
+			char cSangExist	= 'N'; 
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			Int32 nDayPerUnitCnt 	= 0;
@@ -305,7 +305,7 @@ namespace Torvero.BizCheckSpecial
 				tr_expert_process_sort(sPrmTaskArr,ref nTaskCnt, 1);
 			}
 		
-			cIsSort	= (char)'Y';
+			cIsSort	= 'Y';
 			nTaskIdx	= 0;
 			sTask	= (S_TASK)(sPrmTaskArr[nTaskIdx]);
 
@@ -331,15 +331,15 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 
-				if(cSangExist != (char)'Y')
+				if(cSangExist != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
 				else 
 				{
 					if(((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 600.0d))
 					{
-						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 					}
 				}
 
@@ -369,7 +369,7 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_3117260001(S_TASK[] sPrmTaskArr)
 		{
 
-			char cSangExist	= (char)'N'; 
+			char cSangExist	= 'N'; 
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			Int32 nDayPerUnitCnt 	= 0;
@@ -383,7 +383,7 @@ namespace Torvero.BizCheckSpecial
 				tr_expert_process_sort(sPrmTaskArr,ref nTaskCnt, 1);
 			}
 		
-			cIsSort	= (char)'Y';
+			cIsSort	= 'Y';
 			nTaskIdx	= 0;
 			sTask	= (S_TASK)(sPrmTaskArr[nTaskIdx]);
 			do
@@ -408,15 +408,15 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 
-				if(cSangExist != (char)'Y')
+				if(cSangExist != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
 				else 
 				{
 					if(((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 100.0d))
 					{
-						tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'N').ToString(), (char)'1');
+						tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('N').ToString(), '1');
 					}
 				}
 
@@ -446,7 +446,7 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_3117330001(S_TASK[] sPrmTaskArr)
 		{
 
-			char cSangExist	= (char)'N'; 
+			char cSangExist	= 'N'; 
 			S_TASK sTask; 
 			int nTaskIdx;
 			double nDayCnt 		= 0;
@@ -496,13 +496,13 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 
-				if(cSangExist != (char)'Y')
+				if(cSangExist != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
 				else if((double)(sTask.sItem.fDdMqtyExecFreq * nDayCnt) > nDayCntkey)
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 				}
 				
 				nTaskIdx += 1;
@@ -530,8 +530,8 @@ namespace Torvero.BizCheckSpecial
 		{
 
 
-			char cSangExist1	= (char)'N'; 
-			char cSangExist2	= (char)'N';
+			char cSangExist1	= 'N'; 
+			char cSangExist2	= 'N';
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			Int32 nDayPerUnitCnt 	= 0;
@@ -569,23 +569,23 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 				
-				if(cSangExist1 != (char)'Y' && cSangExist2 != (char)'Y')
+				if(cSangExist1 != 'Y' && cSangExist2 != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
-				else if(cSangExist1 == (char)'Y')
+				else if(cSangExist1 == 'Y')
 				{
 					// Example: strength 200 with 7 units a day gives 1400, which is over 1200.
 					if((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 1200.0d)
 					{
-						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 					}
 				}
 				else 
 				{
 					if((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 600.0d)
 					{
-						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"03", ((char)'B').ToString(), ((char)'X').ToString()); 
+						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"03", ('B').ToString(), ('X').ToString()); 
 					}
 				}
 
@@ -613,7 +613,7 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_3117350001(S_TASK[] sPrmTaskArr)
 
 		{
-			char cSangExist	= (char)'N'; 
+			char cSangExist	= 'N'; 
 			S_TASK sTask; 
 			int nTaskIdx;			
 			int nDayCnt 		= 0;
@@ -668,17 +668,17 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 				
-				if(cSangExist != (char)'Y')
+				if(cSangExist != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
 				else if((double)(sTask.sItem.fDdMqtyExecFreq * nDayCnt) > 1200.0d)
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"03", ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"03", ('B').ToString(), ('X').ToString()); 
 				}
 				else if(nVisitAge < 15) 
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 				}
 
 				nTaskIdx += 1;
@@ -704,8 +704,8 @@ namespace Torvero.BizCheckSpecial
 		/// </summary>
 		private int tr_expert_check_3117440001(S_TASK[] sPrmTaskArr)
 		{
-			char cSangExist1	= (char)'N'; 
-			char cSangExist2	= (char)'N';
+			char cSangExist1	= 'N'; 
+			char cSangExist2	= 'N';
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			// A double, because one strength is 12.5.
@@ -728,8 +728,8 @@ namespace Torvero.BizCheckSpecial
 				if((TrFuncs.StrNCmp(sTask.cRuleNo,strRuleNum,10) != 0) || (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, sCurSpecSeqNo,5) != 0))
 				{
 					TrFuncs.StrNCpy(ref sCurSpecSeqNo, sTask.sItem.cSpecSeqNo, 5);
-					cSangExist1	= tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"0001", ((char)'I').ToString(), ((char)'X').ToString());
-					cSangExist2	= tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"0002", ((char)'I').ToString(), ((char)'X').ToString());
+					cSangExist1	= tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"0001", ('I').ToString(), ('X').ToString());
+					cSangExist2	= tr_expert_sang_exists_check(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"0002", ('I').ToString(), ('X').ToString());
 				}
 
 				switch(sTask.sItem.cMainCompnCd)
@@ -750,22 +750,22 @@ namespace Torvero.BizCheckSpecial
 						break;
 				}
 				
-				if(cSangExist1 != (char)'Y' && cSangExist2 != (char)'Y')
+				if(cSangExist1 != 'Y' && cSangExist2 != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
-				else if(cSangExist2 == (char)'Y')
+				else if(cSangExist2 == 'Y')
 				{
 					if((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 200.0d)
 					{
-						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"03", ((char)'B').ToString(), ((char)'X').ToString()); 
+						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"03", ('B').ToString(), ('X').ToString()); 
 					}
 				}
 				else 
 				{
 					if((double)(sTask.sItem.fDdMqtyExecFreq * nDayPerUnitCnt) > 100.0d)
 					{
-						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+						tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 					}
 				}
 
@@ -793,8 +793,8 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_3117460001(S_TASK[] sPrmTaskArr)
 		{
 
-			char cSangExist1	= (char)'N'; 
-			char cSangExist2	= (char)'N';
+			char cSangExist1	= 'N'; 
+			char cSangExist2	= 'N';
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			Int32 nAge 		= 0;
@@ -839,27 +839,27 @@ namespace Torvero.BizCheckSpecial
 				
 				lTotCnt += sTask.sItem.lMdcnExecFreq;
 				
-				if(cSangExist1 != (char)'Y')
+				if(cSangExist1 != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
 				else if((double)(sTask.sItem.fDdMqtyExecFreq * nPerDayUnitCnt) > 20.00d)
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 				}
 				else 
 				{
-					if(cSangExist1 == (char)'Y' && cSangExist2 != (char)'Y')
+					if(cSangExist1 == 'Y' && cSangExist2 != 'Y')
 					{
 						// An age under 24 takes precedence. The total-quantity message is written
 						// only for older patients.
 						if(nAge < 24)
 						{
-							tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'N').ToString(), (char)'1');
+							tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('N').ToString(), '1');
 						}
 						else if(lTotCnt > 60)
 						{
-							tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, ((char)'N').ToString(),(char)'1');
+							tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, ('N').ToString(),'1');
 						}
 					}
 				}
@@ -890,7 +890,7 @@ namespace Torvero.BizCheckSpecial
 			S_TASK sTask; 
 			int nTaskIdx;
 			int nAge 		= 0;
-			char cSangExist = (char)'N';
+			char cSangExist = 'N';
 			String sCurSpecSeqNo	= "".PadRight(5);
 			String sCurRuleNo		= "".PadRight(10);
 			nTaskIdx	= 0;
@@ -917,16 +917,16 @@ namespace Torvero.BizCheckSpecial
 				// Order decides which suffix an item gets.
 				if(sTask.sItem.fDdMqtyExecFreq > 4.5)
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString());
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, ('B').ToString(), ('X').ToString());
 				}
-				else if(cSangExist != (char)'Y')
+				else if(cSangExist != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 				}
 				else if(nAge < 24)
 				{
 					// This message passes 'X' where the other checks pass 'N'.
-					tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'X').ToString(), (char)'1');
+					tr_expert_jrnae_msg(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('X').ToString(), '1');
 				}
 
 				nTaskIdx += 1;
@@ -979,7 +979,7 @@ namespace Torvero.BizCheckSpecial
 				// are still checked.
 				if(nAge >= 65 && sTask.sItem.fDdMqtyExecFreq > 3)
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"01", ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"01", ('B').ToString(), ('X').ToString()); 
 				}
 				
 				nTaskIdx += 1;
@@ -1005,7 +1005,7 @@ namespace Torvero.BizCheckSpecial
 		/// </summary>
 		private int tr_expert_check_3117580001(S_TASK[] sPrmTaskArr)
 		{
-				char cSangExist	= (char)'N'; 
+				char cSangExist	= 'N'; 
 			S_TASK sTask; 
 			int nTaskIdx;
 			String sCurSpecSeqNo	= "".PadRight(5);
@@ -1028,9 +1028,9 @@ namespace Torvero.BizCheckSpecial
 				{
 					if(TrFuncs.StrNCmp(sTask.sItem.cDivCd,"649900360",9) == 0)
 					{
-						if(cSangExist != (char)'Y')
+						if(cSangExist != 'Y')
 						{
-							tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+							tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 						}
 					}					
 				}
@@ -1059,8 +1059,8 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_3117590001(S_TASK[] sPrmTaskArr)
 		{
 
-			char cSangExist1	= (char)'N'; 
-			char cSangExist2	= (char)'N';
+			char cSangExist1	= 'N'; 
+			char cSangExist2	= 'N';
 			S_TASK sTask; 
 			Int32 nTaskIdx;					
 			String sCurRuleNo		= "".PadRight(10);
@@ -1090,13 +1090,13 @@ namespace Torvero.BizCheckSpecial
 
 				// Running total over the current group, reset when a new claim starts.
 				lTotalCnt += sTask.sItem.lMdcnExecFreq;
-				if(cSangExist1 != (char)'Y')
+				if(cSangExist1 != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+CONST_STR_PREC_01, ('B').ToString(), ('X').ToString()); 
 				}
-				else if(nExistCnt == 0 && lTotalCnt > 60 && tr_expert_special_fetch(sTask, 'I', "JT001", "PSYC", true) != 'Y' && cSangExist2 != (char)'Y')
+				else if(nExistCnt == 0 && lTotalCnt > 60 && tr_expert_special_fetch(sTask, 'I', "JT001", "PSYC", true) != 'Y' && cSangExist2 != 'Y')
 				{
-					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ((char)'B').ToString(), ((char)'X').ToString()); 
+					tr_expert_jrnae_jojung_insert(sTask, TrFuncs.MidX(sTask.cRuleNo,1,6)+"02", ('B').ToString(), ('X').ToString()); 
 				}
 				
 				nTaskIdx += 1;
