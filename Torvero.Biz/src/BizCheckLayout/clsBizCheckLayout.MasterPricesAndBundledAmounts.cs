@@ -14,9 +14,9 @@ namespace Torvero.BizCheckLayout
         /// </summary>
         private int tr_auto_get_master_un_cost_tbjbd40(BizLoadBase.clsLoadBase clsPBT, string cYkiho, string cp_code, string cp_adpt_dt, ref double dp_master_un_cost, string cp_excep_type_cd, ref string cp_eadj_reason_cd, string cp_offc_inj_type)
         {
-            double num3;
+            double dBuyCost;
             int index = 0;
-            int num2 = 0;
+            int nPayRow = 0;
             this.strMaxAge = string.Empty;
             if (this.tr_auto_select_tbjbd40(clsPBT, cp_code) == -1)
             {
@@ -77,26 +77,26 @@ namespace Torvero.BizCheckLayout
                                 // purchase applies.
                                 if (this.dt_YYaka_stack.Rows[index]["cdApplyStart"].ToString().CompareTo(cp_adpt_dt) <= 0)
                                 {
-                                    num2 = i;
-                                    // For purchase kind 'C' in October 2001, num2 is re-pointed to
-                                    // the master row covering 20010930. If no row covers it, num2
+                                    nPayRow = i;
+                                    // For purchase kind 'C' in October 2001, nPayRow is re-pointed to
+                                    // the master row covering 20010930. If no row covers it, nPayRow
                                     // ends at st_BYaka.Count and the next index throws.
                                     if ((this.dt_YYaka_stack.Rows[index]["cFstBuyGubun"].ToString()[0] == 'C') && string.Compare(cp_adpt_dt, 0, "200110", 0, 6) == 0)
                                     {
-                                        num2 = 0;
-                                        while (num2 < this.st_BYaka.Count)
+                                        nPayRow = 0;
+                                        while (nPayRow < this.st_BYaka.Count)
                                         {
-                                            if ((this.st_BYaka[num2].cdApplyStart.CompareTo("20010930") <= 0) && (this.st_BYaka[num2].cdApplyEnd.CompareTo("20010930") >= 0))
+                                            if ((this.st_BYaka[nPayRow].cdApplyStart.CompareTo("20010930") <= 0) && (this.st_BYaka[nPayRow].cdApplyEnd.CompareTo("20010930") >= 0))
                                             {
                                                 break;
                                             }
-                                            num2++;
+                                            nPayRow++;
                                         }
                                     }
                                     // Pay type '8' with '1' as the first character of
                                     // cp_offc_inj_type takes the purchase average as is, with no
                                     // cap.
-                                    if ((this.st_BYaka[num2].cPayGubun[0] == '8') && (TrFuncs.MidX(cp_offc_inj_type, 1, 1).CompareTo("1") == 0))
+                                    if ((this.st_BYaka[nPayRow].cPayGubun[0] == '8') && (TrFuncs.MidX(cp_offc_inj_type, 1, 1).CompareTo("1") == 0))
                                     {
                                         dp_master_un_cost = TrFuncs.StrToDouble(this.dt_YYaka_stack.Rows[index]["mInExceAvr"].ToString(), false);
                                     }
@@ -104,13 +104,13 @@ namespace Torvero.BizCheckLayout
                                     {
                                         if (this.st_BYaka[i].cLowCostGbn[0] != '0')
                                         {
-                                            num3 = TrFuncs.StrToDouble(this.dt_YYaka_stack.Rows[index]["mInExceAvr"].ToString(), false) + this.st_BYaka[i].mLowAddCost;
+                                            dBuyCost = TrFuncs.StrToDouble(this.dt_YYaka_stack.Rows[index]["mInExceAvr"].ToString(), false) + this.st_BYaka[i].mLowAddCost;
                                         }
                                         else
                                         {
-                                            num3 = TrFuncs.StrToDouble(this.dt_YYaka_stack.Rows[index]["mInExceAvr"].ToString(), false);
+                                            dBuyCost = TrFuncs.StrToDouble(this.dt_YYaka_stack.Rows[index]["mInExceAvr"].ToString(), false);
                                         }
-                                        dp_master_un_cost = num3;
+                                        dp_master_un_cost = dBuyCost;
                                         // The cap is skipped when cPayGubun is exactly "8". The
                                         // check above only tests the first character, so values
                                         // such as "8 " still reach this cap.
@@ -120,9 +120,9 @@ namespace Torvero.BizCheckLayout
                                             // cost plus the low-cost add-on. For example, a
                                             // purchase average of 120 against a cost of 100 plus
                                             // an add-on of 10 gives 110.
-                                            if (num3 < (this.st_BYaka[i].mCost + this.st_BYaka[i].mLowAddCost))
+                                            if (dBuyCost < (this.st_BYaka[i].mCost + this.st_BYaka[i].mLowAddCost))
                                             {
-                                                dp_master_un_cost = num3;
+                                                dp_master_un_cost = dBuyCost;
                                             }
                                             else
                                             {
@@ -188,19 +188,19 @@ namespace Torvero.BizCheckLayout
         private int tr_auto_get_master_un_cost_tbjbe20(BizLoadBase.clsLoadBase clsPBT, string cYkiho, string cp_code, string cp_adpt_dt, ref double dp_master_un_cost)
         {
             int index = 0;
-            bool flag = false;
-            bool flag2 = false;
+            bool bBuyFound = false;
+            bool bListFound = false;
             if (this.tr_auto_select_tbjbe20(clsPBT, cp_code) == -1)
             {
                 return -1;
             }
-            // If no list row covers the date, index ends at st_BWonrs.Count. flag2 records whether
+            // If no list row covers the date, index ends at st_BWonrs.Count. bListFound records whether
             // a covering row was found.
             for (index = 0; index < this.st_BWonrs.Count; index++)
             {
                 if ((this.st_BWonrs[index].cdApplyStart.CompareTo(cp_adpt_dt) <= 0) && (this.st_BWonrs[index].cdApplyEnd.CompareTo(cp_adpt_dt) >= 0))
                 {
-                    flag2 = true;
+                    bListFound = true;
                     break;
                 }
             }
@@ -208,7 +208,7 @@ namespace Torvero.BizCheckLayout
             // row exists, the price is left as the caller passed it.
             if (TrFuncs.LenX(cYkiho) == 0)
             {
-                if (flag2)
+                if (bListFound)
                 {
                     dp_master_un_cost = this.st_BWonrs[index].mCost;
                 }
@@ -218,30 +218,30 @@ namespace Torvero.BizCheckLayout
             {
                 return -1;
             }
-            char ch = 'N';
-            int num3 = 0;
+            char cPriceMatch = 'N';
+            int nBuyRow = 0;
             // First looks for a purchase row valid on the date whose price already equals the
             // current price. If one is found, no change is needed.
-            while (num3 < this.dt_BSuip_stack.Rows.Count)
+            while (nBuyRow < this.dt_BSuip_stack.Rows.Count)
             {
-                if (((this.dt_BSuip_stack.Rows[num3]["cdBuy"].ToString().CompareTo(cp_adpt_dt) <= 0) && (this.dt_BSuip_stack.Rows[num3]["cdInTerm"].ToString().CompareTo(cp_adpt_dt) >= 0)) && (TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[num3]["mAnalCost_1"].ToString(), false) == dp_master_un_cost))
+                if (((this.dt_BSuip_stack.Rows[nBuyRow]["cdBuy"].ToString().CompareTo(cp_adpt_dt) <= 0) && (this.dt_BSuip_stack.Rows[nBuyRow]["cdInTerm"].ToString().CompareTo(cp_adpt_dt) >= 0)) && (TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[nBuyRow]["mAnalCost_1"].ToString(), false) == dp_master_un_cost))
                 {
-                    ch = 'Y';
+                    cPriceMatch = 'Y';
                     return 1;
                 }
-                num3++;
+                nBuyRow++;
             }
-            if (ch == 'N')
+            if (cPriceMatch == 'N')
             {
-                num3 = 0;
-                while (num3 < this.dt_BSuip_stack.Rows.Count)
+                nBuyRow = 0;
+                while (nBuyRow < this.dt_BSuip_stack.Rows.Count)
                 {
-                    if ((this.dt_BSuip_stack.Rows[num3]["cdBuy"].ToString().CompareTo(cp_adpt_dt) <= 0) && (this.dt_BSuip_stack.Rows[num3]["cdInTerm"].ToString().CompareTo(cp_adpt_dt) >= 0))
+                    if ((this.dt_BSuip_stack.Rows[nBuyRow]["cdBuy"].ToString().CompareTo(cp_adpt_dt) <= 0) && (this.dt_BSuip_stack.Rows[nBuyRow]["cdInTerm"].ToString().CompareTo(cp_adpt_dt) >= 0))
                     {
-                        flag = true;
+                        bBuyFound = true;
                         break;
                     }
-                    num3++;
+                    nBuyRow++;
                 }
             }
             // Returns with the price unchanged when there are no purchase rows or when st_BSuga is
@@ -253,13 +253,13 @@ namespace Torvero.BizCheckLayout
             // Needs both a valid purchase row and a valid list row. The purchase price replaces
             // the list cost only when it is not higher, so the list cost acts as a ceiling. Codes
             // starting with 'G' always take the purchase price.
-            if (flag && (flag2 != false))
+            if (bBuyFound && (bListFound != false))
             {
-                if (TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[num3]["mAnalCost_1"].ToString(), false) <= this.st_BWonrs[index].mCost)
+                if (TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[nBuyRow]["mAnalCost_1"].ToString(), false) <= this.st_BWonrs[index].mCost)
                 {
-                    if (TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[num3]["mAnalCost_1"].ToString(), false) != dp_master_un_cost)
+                    if (TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[nBuyRow]["mAnalCost_1"].ToString(), false) != dp_master_un_cost)
                     {
-                        dp_master_un_cost = TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[num3]["mAnalCost_1"].ToString(), false);
+                        dp_master_un_cost = TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[nBuyRow]["mAnalCost_1"].ToString(), false);
                     }
                 }
                 else
@@ -268,10 +268,10 @@ namespace Torvero.BizCheckLayout
                 }
                 if (cp_code[0] == 'G')
                 {
-                    dp_master_un_cost = TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[num3]["mAnalCost_1"].ToString(), false);
+                    dp_master_un_cost = TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[nBuyRow]["mAnalCost_1"].ToString(), false);
                 }
             }
-            else if (!flag && (this.dt_BSuip_stack.Rows.Count > 0))
+            else if (!bBuyFound && (this.dt_BSuip_stack.Rows.Count > 0))
             {
                 dp_master_un_cost = TrFuncs.StrToDouble(this.dt_BSuip_stack.Rows[this.dt_BSuip_stack.Rows.Count - 1]["mAnalCost_1"].ToString(), false);
             }
@@ -297,7 +297,7 @@ namespace Torvero.BizCheckLayout
                 dp_master_un_cost = 0.0;
                 return 1;
             }
-            char ch = 'N';
+            char cBuyFound = 'N';
             int index = 0;
             while (index < this.st_BJaer.Count)
             {
@@ -312,24 +312,24 @@ namespace Torvero.BizCheckLayout
             // row covered the date, the price is left as it is.
             if ((this.str_Rule_F == "Y") && (index < this.st_BJaer.Count))
             {
-                int num2 = index;
-                if (this.st_BJaer[num2].cPayGubun == "2")
+                int nListRow = index;
+                if (this.st_BJaer[nListRow].cPayGubun == "2")
                 {
-                    dp_master_un_cost = this.st_BJaer[num2].mMaxCost;
+                    dp_master_un_cost = this.st_BJaer[nListRow].mMaxCost;
                     return 1;
                 }
                 // Pay types "6" and "7" keep the maximum for institution kinds '3' or '5', or for
                 // '9' unless the fourth character is '2'.
-                if (((this.st_BJaer[num2].cPayGubun == "6") || (this.st_BJaer[num2].cPayGubun == "7")) && (((cYkiho[2] == '3') || (cYkiho[2] == '5')) || ((cYkiho[2] == '9') && (cYkiho[3] != '2'))))
+                if (((this.st_BJaer[nListRow].cPayGubun == "6") || (this.st_BJaer[nListRow].cPayGubun == "7")) && (((cYkiho[2] == '3') || (cYkiho[2] == '5')) || ((cYkiho[2] == '9') && (cYkiho[3] != '2'))))
                 {
-                    dp_master_un_cost = this.st_BJaer[num2].mMaxCost;
+                    dp_master_un_cost = this.st_BJaer[nListRow].mMaxCost;
                     return 1;
                 }
                 if (this.tr_auto_select_tbjbf10(clsPBT, this.strYkiho, cp_code) == -1)
                 {
                     return -1;
                 }
-                ch = 'N';
+                cBuyFound = 'N';
                 index = 0;
                 // The first purchase row valid on the date is chosen. The price-match search below
                 // runs only when no row is valid, so it never finds a match and leaves index at
@@ -338,12 +338,12 @@ namespace Torvero.BizCheckLayout
                 {
                     if ((this.dt_YOjae_stack.Rows[index]["cdBuy"].ToString().CompareTo(cp_adpt_dt) <= 0) && (this.dt_YOjae_stack.Rows[index]["cdInTerm"].ToString().CompareTo(cp_adpt_dt) >= 0))
                     {
-                        ch = 'Y';
+                        cBuyFound = 'Y';
                         break;
                     }
                     index++;
                 }
-                if (ch == 'N')
+                if (cBuyFound == 'N')
                 {
                     index = 0;
                     while (index < this.dt_YOjae_stack.Rows.Count)
@@ -357,7 +357,7 @@ namespace Torvero.BizCheckLayout
                 }
                 // A maximum of zero or less means there is no ceiling, so any different purchase
                 // price is taken. Otherwise the purchase price is capped at mMaxCost.
-                if (this.st_BJaer[num2].mMaxCost <= 0)
+                if (this.st_BJaer[nListRow].mMaxCost <= 0)
                 {
                     if ((this.dt_YOjae_stack.Rows.Count > index) && (TrFuncs.StrToDouble(this.dt_YOjae_stack.Rows[index]["mInCost"].ToString(), false) != dp_master_un_cost))
                     {
@@ -366,7 +366,7 @@ namespace Torvero.BizCheckLayout
                 }
                 else if (this.dt_YOjae_stack.Rows.Count > index)
                 {
-                    if (TrFuncs.StrToDouble(this.dt_YOjae_stack.Rows[index]["mInCost"].ToString(), false) <= this.st_BJaer[num2].mMaxCost)
+                    if (TrFuncs.StrToDouble(this.dt_YOjae_stack.Rows[index]["mInCost"].ToString(), false) <= this.st_BJaer[nListRow].mMaxCost)
                     {
                         if (TrFuncs.StrToDouble(this.dt_YOjae_stack.Rows[index]["mInCost"].ToString(), false) != dp_master_un_cost)
                         {
@@ -375,7 +375,7 @@ namespace Torvero.BizCheckLayout
                     }
                     else
                     {
-                        dp_master_un_cost = this.st_BJaer[num2].mMaxCost;
+                        dp_master_un_cost = this.st_BJaer[nListRow].mMaxCost;
                     }
                 }
             }
@@ -410,23 +410,23 @@ namespace Torvero.BizCheckLayout
         /// </summary>
         private int PoGwalKumAek_Compute(BizLoadBase.clsLoadBase clsPBT, bool bFirst, string sYkiho, Torvero.BizSamLoad.clsZMyung cZMyung, long nSikDae_Total_Kumaek, long nSHang_Total_Kumaek, long nBoninBudamRate, string sGubun, string strIpWonDate, string strJinStart, bool bBohum, string ChungGubun, ref string nHwnaJaBunRyuCode_Check, ref double PoGwalKumAek)
         {
-            double num2 = 0.0;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
-            double num6 = 0.0;
-            double num7 = 0.0;
-            double num8 = 0.0;
-            double num9 = 0.0;
-            double num10 = 0.0;
-            double num12 = 0.0;
-            double num13 = 0.0;
-            double num14 = 0.0;
-            double num15 = 0.0;
-            double num16 = 0.0;
-            double num17 = 0.0;
-            string str = "";
-            bool flag = false;
+            double dAvgDay = 0.0;
+            int nLowDay = 0;
+            int nMaxDay = 0;
+            int nExtraDay = 0;
+            double dDayAmt = 0.0;
+            double dStdAmt = 0.0;
+            double dInDayAmt = 0.0;
+            double dInStdAmt = 0.0;
+            double dBonin = 0.0;
+            double dShareRate = 0.0;
+            double dStdShare = 0.0;
+            double dGroupAmt = 0.0;
+            double dOutAmt = 0.0;
+            double dExtraShare = 0.0;
+            double dIncenRate = 0.0;
+            string sDrgGroup = "";
+            bool bNormalStay = false;
             if (bFirst)
             {
                 this.dt_NewDrg_stack.Rows.Clear();
@@ -442,30 +442,30 @@ namespace Torvero.BizCheckLayout
                     // from zeros.
                     if ((TrFuncs.StrNCmp(this.dt_NewDrg_stack.Rows[index]["cdApplyStart"].ToString(), strIpWonDate, 8) <= 0) && (TrFuncs.StrNCmp(this.dt_NewDrg_stack.Rows[index]["cdApplyEnd"].ToString(), strIpWonDate, 8) >= 0))
                     {
-                        num2 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mAvgDay"].ToString(), true);
-                        num3 = TrFuncs.StrToInt(this.dt_NewDrg_stack.Rows[index]["mLowDay"].ToString(), true);
-                        num4 = TrFuncs.StrToInt(this.dt_NewDrg_stack.Rows[index]["mMaxDay"].ToString(), true);
-                        this.DRGMaxDayilSu = num4;
+                        dAvgDay = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mAvgDay"].ToString(), true);
+                        nLowDay = TrFuncs.StrToInt(this.dt_NewDrg_stack.Rows[index]["mLowDay"].ToString(), true);
+                        nMaxDay = TrFuncs.StrToInt(this.dt_NewDrg_stack.Rows[index]["mMaxDay"].ToString(), true);
+                        this.DRGMaxDayilSu = nMaxDay;
                         if (bBohum)
                         {
-                            num6 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mIldAmount"].ToString(), true);
-                            num7 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mStdAmount"].ToString(), true);
-                            num8 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mInIldAmount"].ToString(), true);
-                            num9 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mInStdAmount"].ToString(), true);
+                            dDayAmt = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mIldAmount"].ToString(), true);
+                            dStdAmt = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mStdAmount"].ToString(), true);
+                            dInDayAmt = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mInIldAmount"].ToString(), true);
+                            dInStdAmt = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mInStdAmount"].ToString(), true);
                         }
                         else
                         {
-                            num6 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mBIldAmount"].ToString(), true);
-                            num7 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mBStdAmount"].ToString(), true);
-                            num8 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mInBIldAmount"].ToString(), true);
-                            num9 = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mInBStdAmount"].ToString(), true);
+                            dDayAmt = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mBIldAmount"].ToString(), true);
+                            dStdAmt = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mBStdAmount"].ToString(), true);
+                            dInDayAmt = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mInBIldAmount"].ToString(), true);
+                            dInStdAmt = TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mInBStdAmount"].ToString(), true);
                         }
                         if (this.dt_NewDrg_stack.Rows[index]["mIncenRate"].ToString().Trim() != "")
                         {
                             // The incentive rate is a percent turned into a multiplier. For
                             // example, a rate of 5 gives 1.05. It stays 0 when the field is blank,
                             // and the post-20150415 formulas then do not apply.
-                            num17 = (TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mIncenRate"].ToString(), true) / 100.0) + 1.0;
+                            dIncenRate = (TrFuncs.StrToDouble(this.dt_NewDrg_stack.Rows[index]["mIncenRate"].ToString(), true) / 100.0) + 1.0;
                         }
                         break;
                     }
@@ -479,48 +479,48 @@ namespace Torvero.BizCheckLayout
                 // Share rate: 20% for insured cases, 10% otherwise.
                 if (bBohum)
                 {
-                    num12 = 0.2;
+                    dShareRate = 0.2;
                 }
                 else
                 {
-                    num12 = 0.1;
+                    dShareRate = 0.1;
                 }
                 if (sGubun == "1")
                 {
-                    str = TrFuncs.MidX(cZMyung.cDrgNum, 1, 4);
+                    sDrgGroup = TrFuncs.MidX(cZMyung.cDrgNum, 1, 4);
                     // Group numbers from U010 to V610 (characters 1-4) are charged as within the
                     // normal stay regardless of the days.
-                    if ((TrFuncs.StrNCmp(str, "U010", 4) >= 0) && (TrFuncs.StrNCmp(str, "V610", 4) <= 0))
+                    if ((TrFuncs.StrNCmp(sDrgGroup, "U010", 4) >= 0) && (TrFuncs.StrNCmp(sDrgGroup, "V610", 4) <= 0))
                     {
-                        flag = true;
+                        bNormalStay = true;
                     }
                     if (ChungGubun == "8")
                     {
                         // Claim type "8" counts the days from admission to the visit start as
                         // extra stay.
-                        num5 = TrFuncs.GetDayCnt(strIpWonDate, strJinStart);
+                        nExtraDay = TrFuncs.GetDayCnt(strIpWonDate, strJinStart);
                     }
                     else
                     {
-                        num5 = 0;
+                        nExtraDay = 0;
                     }
-                    if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (num17 > 0.0))
+                    if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (dIncenRate > 0.0))
                     {
-                        // num14 is first the group amount with incentive, for dates from 20150415,
-                        // or the inpatient amount, for dates from 20140101. num15 is the part of
-                        // the total outside the group, and num14 is then recomputed as the base
+                        // dGroupAmt is first the group amount with incentive, for dates from 20150415,
+                        // or the inpatient amount, for dates from 20140101. dOutAmt is the part of
+                        // the total outside the group, and dGroupAmt is then recomputed as the base
                         // group amount.
-                        num14 = TrFuncs.RoundUp10(TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon - num2) * num6)) * num17);
+                        dGroupAmt = TrFuncs.RoundUp10(TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon - dAvgDay) * dDayAmt)) * dIncenRate);
                     }
                     else if (TrFuncs.StrNCmp(strIpWonDate, "20140101", 8) >= 0)
                     {
-                        num14 = TrFuncs.RoundUp10(num9 + ((cZMyung.nNewon - num2) * num8));
+                        dGroupAmt = TrFuncs.RoundUp10(dInStdAmt + ((cZMyung.nNewon - dAvgDay) * dInDayAmt));
                     }
-                    num15 = cZMyung.mPogwalChong - num14;
-                    // Before 20140101, num15 is never reassigned after this point and stays 0.
+                    dOutAmt = cZMyung.mPogwalChong - dGroupAmt;
+                    // Before 20140101, dOutAmt is never reassigned after this point and stays 0.
                     // Those branches use mPogwalChong instead.
-                    num14 = TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon - num2) * num6));
-                    if (((cZMyung.nNewon + num5) <= num2) || flag)
+                    dGroupAmt = TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon - dAvgDay) * dDayAmt));
+                    if (((cZMyung.nNewon + nExtraDay) <= dAvgDay) || bNormalStay)
                     {
                         if (bBohum)
                         {
@@ -529,74 +529,74 @@ namespace Torvero.BizCheckLayout
                                 // Meal costs are charged at 50% and the other listed items at
                                 // nBoninBudamRate percent. Those two totals are removed first, and
                                 // the rest is charged at the share rate.
-                                num10 = KumAek((((num14 + num15) - (nSHang_Total_Kumaek + nSikDae_Total_Kumaek)) * num12) + (nSikDae_Total_Kumaek * 0.5) + (nSHang_Total_Kumaek * (TrFuncs.StrToDouble(nBoninBudamRate.ToString(), true) / 100.0)), 1.0);
+                                dBonin = KumAek((((dGroupAmt + dOutAmt) - (nSHang_Total_Kumaek + nSikDae_Total_Kumaek)) * dShareRate) + (nSikDae_Total_Kumaek * 0.5) + (nSHang_Total_Kumaek * (TrFuncs.StrToDouble(nBoninBudamRate.ToString(), true) / 100.0)), 1.0);
                             }
                             else
                             {
-                                num10 = KumAek(((cZMyung.mPogwalChong - (nSHang_Total_Kumaek + nSikDae_Total_Kumaek)) * num12) + (nSikDae_Total_Kumaek * 0.5) + (nSHang_Total_Kumaek * (TrFuncs.StrToDouble(nBoninBudamRate.ToString(), true) / 100.0)), 1.0);
+                                dBonin = KumAek(((cZMyung.mPogwalChong - (nSHang_Total_Kumaek + nSikDae_Total_Kumaek)) * dShareRate) + (nSikDae_Total_Kumaek * 0.5) + (nSHang_Total_Kumaek * (TrFuncs.StrToDouble(nBoninBudamRate.ToString(), true) / 100.0)), 1.0);
                             }
                         }
                         else if (TrFuncs.StrNCmp(strIpWonDate, "20140101", 8) >= 0)
                         {
-                            num10 = KumAek(((num14 + num15) - nSikDae_Total_Kumaek) * num12, 1.0);
+                            dBonin = KumAek(((dGroupAmt + dOutAmt) - nSikDae_Total_Kumaek) * dShareRate, 1.0);
                         }
                         else
                         {
-                            num10 = KumAek((cZMyung.mPogwalChong - nSikDae_Total_Kumaek) * num12, 1.0);
+                            dBonin = KumAek((cZMyung.mPogwalChong - nSikDae_Total_Kumaek) * dShareRate, 1.0);
                         }
                         // For patient class "94", any amount over 2,000,000 (0x1e8480) outside the
                         // group is added at 20%. The non-insured branch below adds it at 10%.
                         if (((cZMyung.mHangwiChong - cZMyung.mPogwalChong) > 0x1e8480L) && (cZMyung.cHwanjaBun.Trim() == "94"))
                         {
-                            PoGwalKumAek = KumAek(num10 + ((cZMyung.mHangwiChong - cZMyung.mPogwalChong - 0x1e8480L) * 0.2), 1.0);
+                            PoGwalKumAek = KumAek(dBonin + ((cZMyung.mHangwiChong - cZMyung.mPogwalChong - 0x1e8480L) * 0.2), 1.0);
                         }
                         else
                         {
-                            PoGwalKumAek = num10;
+                            PoGwalKumAek = dBonin;
                         }
                     }
-                    else if ((cZMyung.nNewon + num5) > num2)
+                    else if ((cZMyung.nNewon + nExtraDay) > dAvgDay)
                     {
                         if (bBohum)
                         {
                             // Over the average stay: the base amount is charged at 20% and the
                             // extra-day part at 23%.
-                            num13 = num7 * 0.2;
+                            dStdShare = dStdAmt * 0.2;
                             if (TrFuncs.StrNCmp(strIpWonDate, "20140101", 8) >= 0)
                             {
-                                num16 = (num14 - num7) * 0.23;
+                                dExtraShare = (dGroupAmt - dStdAmt) * 0.23;
                             }
                             else
                             {
-                                num16 = (cZMyung.mPogwal - num7) * 0.23;
+                                dExtraShare = (cZMyung.mPogwal - dStdAmt) * 0.23;
                             }
-                            num10 = KumAek((num13 + num16) + (((cZMyung.mPogwalChong - cZMyung.mPogwal) - (nSHang_Total_Kumaek + nSikDae_Total_Kumaek)) * num12) + (nSikDae_Total_Kumaek * 0.5) + (nSHang_Total_Kumaek * (TrFuncs.StrToDouble(nBoninBudamRate.ToString(), true) / 100.0)), 1.0);
+                            dBonin = KumAek((dStdShare + dExtraShare) + (((cZMyung.mPogwalChong - cZMyung.mPogwal) - (nSHang_Total_Kumaek + nSikDae_Total_Kumaek)) * dShareRate) + (nSikDae_Total_Kumaek * 0.5) + (nSHang_Total_Kumaek * (TrFuncs.StrToDouble(nBoninBudamRate.ToString(), true) / 100.0)), 1.0);
                             if (((cZMyung.mHangwiChong - cZMyung.mPogwalChong) > 0x1e8480L) && (cZMyung.cHwanjaBun.Trim() == "94"))
                             {
-                                PoGwalKumAek = KumAek(num10 + ((cZMyung.mHangwiChong - cZMyung.mPogwalChong - 0x1e8480L) * 0.2), 1.0);
+                                PoGwalKumAek = KumAek(dBonin + ((cZMyung.mHangwiChong - cZMyung.mPogwalChong - 0x1e8480L) * 0.2), 1.0);
                             }
                             else
                             {
-                                PoGwalKumAek = num10;
+                                PoGwalKumAek = dBonin;
                             }
                         }
                         else
                         {
                             if (TrFuncs.StrNCmp(strIpWonDate, "20140101", 8) >= 0)
                             {
-                                num10 = KumAek(((num14 + num15) - nSikDae_Total_Kumaek) * num12, 1.0);
+                                dBonin = KumAek(((dGroupAmt + dOutAmt) - nSikDae_Total_Kumaek) * dShareRate, 1.0);
                             }
                             else
                             {
-                                num10 = KumAek((cZMyung.mPogwalChong - nSikDae_Total_Kumaek) * num12, 1.0);
+                                dBonin = KumAek((cZMyung.mPogwalChong - nSikDae_Total_Kumaek) * dShareRate, 1.0);
                             }
                             if (((cZMyung.mHangwiChong - cZMyung.mPogwalChong) > 0x1e8480L) && (cZMyung.cHwanjaBun.Trim() == "94"))
                             {
-                                PoGwalKumAek = KumAek(num10 + ((cZMyung.mHangwiChong - cZMyung.mPogwalChong - 0x1e8480L) * 0.1), 1.0);
+                                PoGwalKumAek = KumAek(dBonin + ((cZMyung.mHangwiChong - cZMyung.mPogwalChong - 0x1e8480L) * 0.1), 1.0);
                             }
                             else
                             {
-                                PoGwalKumAek = num10;
+                                PoGwalKumAek = dBonin;
                             }
                         }
                     }
@@ -605,45 +605,45 @@ namespace Torvero.BizCheckLayout
                 {
                     if (ChungGubun == "8")
                     {
-                        num5 = TrFuncs.GetDayCnt(strIpWonDate, strJinStart);
-                        if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (num17 > 0.0))
+                        nExtraDay = TrFuncs.GetDayCnt(strIpWonDate, strJinStart);
+                        if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (dIncenRate > 0.0))
                         {
-                            // Here the extra days num5 are multiplied by the per-day amount, but
-                            // the average days num2 are not, because of operator precedence. This
+                            // Here the extra days nExtraDay are multiplied by the per-day amount, but
+                            // the average days dAvgDay are not, because of operator precedence. This
                             // differs from the parenthesized forms below.
-                            PoGwalKumAek = TrFuncs.RoundUp10(TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon + num5) - num2) * num6) * num17);
+                            PoGwalKumAek = TrFuncs.RoundUp10(TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon + nExtraDay) - dAvgDay) * dDayAmt) * dIncenRate);
                         }
                         else if (TrFuncs.StrNCmp(strIpWonDate, "20140101", 8) >= 0)
                         {
-                            PoGwalKumAek = TrFuncs.RoundUp10(num9 + ((cZMyung.nNewon + num5) - num2) * num8);
+                            PoGwalKumAek = TrFuncs.RoundUp10(dInStdAmt + ((cZMyung.nNewon + nExtraDay) - dAvgDay) * dInDayAmt);
                         }
                         else
                         {
-                            PoGwalKumAek = TrFuncs.RoundUp10(num9 + ((cZMyung.nNewon + num5) - num2) * num8);
+                            PoGwalKumAek = TrFuncs.RoundUp10(dInStdAmt + ((cZMyung.nNewon + nExtraDay) - dAvgDay) * dInDayAmt);
                         }
                     }
-                    else if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (num17 > 0.0))
+                    else if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (dIncenRate > 0.0))
                     {
-                        PoGwalKumAek = TrFuncs.RoundUp10(TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon - num2) * num6)) * num17);
+                        PoGwalKumAek = TrFuncs.RoundUp10(TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon - dAvgDay) * dDayAmt)) * dIncenRate);
                     }
                     else if (TrFuncs.StrNCmp(strIpWonDate, "20140101", 8) >= 0)
                     {
-                        PoGwalKumAek = TrFuncs.RoundUp10(num9 + ((cZMyung.nNewon - num2) * num8));
+                        PoGwalKumAek = TrFuncs.RoundUp10(dInStdAmt + ((cZMyung.nNewon - dAvgDay) * dInDayAmt));
                     }
                     else
                     {
-                        PoGwalKumAek = TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon - num2) * num6));
+                        PoGwalKumAek = TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon - dAvgDay) * dDayAmt));
                     }
                 }
                 else if (sGubun == "3")
                 {
                     // The result is "1" below the low-day bound, "2" above the maximum and "0"
                     // within range.
-                    if (num3 > cZMyung.nNewon)
+                    if (nLowDay > cZMyung.nNewon)
                     {
                         nHwnaJaBunRyuCode_Check = "1";
                     }
-                    else if (num4 < cZMyung.nNewon)
+                    else if (nMaxDay < cZMyung.nNewon)
                     {
                         nHwnaJaBunRyuCode_Check = "2";
                     }
@@ -654,55 +654,55 @@ namespace Torvero.BizCheckLayout
                 }
                 else if (sGubun == "4")
                 {
-                    if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (num17 > 0.0))
+                    if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (dIncenRate > 0.0))
                     {
-                        num14 = TrFuncs.RoundUp10(TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon - num2) * num6)) * num17);
+                        dGroupAmt = TrFuncs.RoundUp10(TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon - dAvgDay) * dDayAmt)) * dIncenRate);
                     }
                     else
                     {
-                        num14 = TrFuncs.RoundUp10(num9 + ((cZMyung.nNewon - num2) * num8));
+                        dGroupAmt = TrFuncs.RoundUp10(dInStdAmt + ((cZMyung.nNewon - dAvgDay) * dInDayAmt));
                     }
-                    num15 = cZMyung.mPogwalChong - num14;
-                    num14 = TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon - num2) * num6));
+                    dOutAmt = cZMyung.mPogwalChong - dGroupAmt;
+                    dGroupAmt = TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon - dAvgDay) * dDayAmt));
                     if (cZMyung.cHwanjaBun.Trim() == "94")
                     {
                         // Class "94" adds the amount over 2,000,000 outside the group with no
                         // check that it is positive.
-                        PoGwalKumAek = (num14 + num15) + (cZMyung.mHangwiChong - cZMyung.mPogwalChong - 0x1e8480L);
+                        PoGwalKumAek = (dGroupAmt + dOutAmt) + (cZMyung.mHangwiChong - cZMyung.mPogwalChong - 0x1e8480L);
                     }
                     else
                     {
-                        PoGwalKumAek = num14 + num15;
+                        PoGwalKumAek = dGroupAmt + dOutAmt;
                     }
                 }
                 else if (sGubun == "5")
                 {
                     if (ChungGubun == "8")
                     {
-                        num5 = TrFuncs.GetDayCnt(strIpWonDate, strJinStart);
-                        if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (num17 > 0.0))
+                        nExtraDay = TrFuncs.GetDayCnt(strIpWonDate, strJinStart);
+                        if ((TrFuncs.StrNCmp(strIpWonDate, "20150415", 8) >= 0) && (dIncenRate > 0.0))
                         {
-                            PoGwalKumAek = TrFuncs.RoundUp10(TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon + num5) - num2) * num6) * num17);
+                            PoGwalKumAek = TrFuncs.RoundUp10(TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon + nExtraDay) - dAvgDay) * dDayAmt) * dIncenRate);
                         }
                         else
                         {
-                            PoGwalKumAek = TrFuncs.RoundUp10(num9 + ((cZMyung.nNewon + num5) - num2) * num8);
+                            PoGwalKumAek = TrFuncs.RoundUp10(dInStdAmt + ((cZMyung.nNewon + nExtraDay) - dAvgDay) * dInDayAmt);
                         }
                     }
                     else
                     {
-                        PoGwalKumAek = TrFuncs.RoundUp10(num7 + ((cZMyung.nNewon - num2) * num6));
+                        PoGwalKumAek = TrFuncs.RoundUp10(dStdAmt + ((cZMyung.nNewon - dAvgDay) * dDayAmt));
                     }
                 }
             }
             else
             {
                 // With no group rows, the class result is "-1" and PoGwalKumAek is left unchanged.
-                num2 = 0.0;
-                num3 = 0;
-                num4 = 0;
-                num6 = 0.0;
-                num7 = 0.0;
+                dAvgDay = 0.0;
+                nLowDay = 0;
+                nMaxDay = 0;
+                dDayAmt = 0.0;
+                dStdAmt = 0.0;
                 nHwnaJaBunRyuCode_Check = "-1";
             }
             return 1;
@@ -715,52 +715,52 @@ namespace Torvero.BizCheckLayout
         /// </summary>
         private int Check_ChuBang_Master(BizLoadBase.clsLoadBase clsPBT, ref clsZChubang cZCbSs, Torvero.BizSamLoad.clsZMyung cZMyung, clsZChung cZChung, ref int ip_ln_no_pr_adjst_no, ref bool bTuyeRoute_B, ref bool bTuyeRoute_C)
         {
-            char ch = 'Y';
-            char ch2 = 'Y';
-            string str7 = "", str_cs_buy_mode = "", str3 = "";
-            string str5 = "0";
-            ch2 = 'Y';
+            char cExist = 'Y';
+            char cPayOk = 'Y';
+            string sCodeName = "", str_cs_buy_mode = "", sLowCostAddYn = "";
+            string sPayType = "0";
+            cPayOk = 'Y';
             // The first 8 characters of the prescription number serve as its date. If that date is
             // invalid, 19000101 is used instead.
-            string str8 = TrFuncs.MidX(cZCbSs.cChebangNum, 1, 8);
-            if (!TrFuncs.IsValidDateTime(str8))
+            string sChebangDate = TrFuncs.MidX(cZCbSs.cChebangNum, 1, 8);
+            if (!TrFuncs.IsValidDateTime(sChebangDate))
             {
-                str8 = "19000101";
+                sChebangDate = "19000101";
             }
             switch (cZCbSs.cGubun.ToString()[0])
             {
                 case '3':
-                    if (this.tr_auto_check_tbjbd40(clsPBT, cZCbSs.cCode.Trim(), str8, ref ch, ref str7, ref str_cs_buy_mode, ref str3) == -1)
+                    if (this.tr_auto_check_tbjbd40(clsPBT, cZCbSs.cCode.Trim(), sChebangDate, ref cExist, ref sCodeName, ref str_cs_buy_mode, ref sLowCostAddYn) == -1)
                     {
                         return -1;
                     }
-                    if (this.tr_auto_get_pay_type_tbjbd40(clsPBT, cZCbSs.cCode.Trim(), str8, ref str5) == -1)
+                    if (this.tr_auto_get_pay_type_tbjbd40(clsPBT, cZCbSs.cCode.Trim(), sChebangDate, ref sPayType) == -1)
                     {
                         return -1;
                     }
                     // Every pay type listed here marks the line as not covered. Type "8" counts
                     // only when cGongsang is not "1" and the claim is not bJabo.
-                    if ((str5 == "3") || (str5 == "4"))
+                    if ((sPayType == "3") || (sPayType == "4"))
                     {
-                        ch2 = 'N';
+                        cPayOk = 'N';
                     }
-                    else if ((str5 == "5") || (str5 == "9"))
+                    else if ((sPayType == "5") || (sPayType == "9"))
                     {
-                        ch2 = 'N';
+                        cPayOk = 'N';
                     }
-                    else if (((str5 == "1") || (str5 == "2")) || (str5 == "7"))
+                    else if (((sPayType == "1") || (sPayType == "2")) || (sPayType == "7"))
                     {
-                        ch2 = 'N';
+                        cPayOk = 'N';
                     }
-                    else if (((str5 == "8") && (cZMyung.cGongsang.Trim() != "1")) && !this.bJabo)
+                    else if (((sPayType == "8") && (cZMyung.cGongsang.Trim() != "1")) && !this.bJabo)
                     {
-                        ch2 = 'N';
+                        cPayOk = 'N';
                     }
                     // Depends on st_BYaka having been filled by the check call above for the same
                     // code.
                     for (int i = 0; i < this.st_BYaka.Count; i++)
                     {
-                        if (((this.st_BYaka[i].cCode.Trim() == cZCbSs.cCode.Trim()) && (TrFuncs.StrNCmp(this.st_BYaka[i].cdApplyStart, str8, 8) <= 0)) && (TrFuncs.StrNCmp(this.st_BYaka[i].cdApplyEnd, str8, 8) >= 0))
+                        if (((this.st_BYaka[i].cCode.Trim() == cZCbSs.cCode.Trim()) && (TrFuncs.StrNCmp(this.st_BYaka[i].cdApplyStart, sChebangDate, 8) <= 0)) && (TrFuncs.StrNCmp(this.st_BYaka[i].cdApplyEnd, sChebangDate, 8) >= 0))
                         {
                             cZCbSs.cTuyeRoute = this.st_BYaka[i].cTuyeRoute;
                             cZCbSs.cATCCode = this.st_BYaka[i].cGeCode;
@@ -783,7 +783,7 @@ namespace Torvero.BizCheckLayout
                             break;
                         }
                     }
-                    cZCbSs.vcCodeName = str7;
+                    cZCbSs.vcCodeName = sCodeName;
                     break;
 
                 case '4':
@@ -791,18 +791,18 @@ namespace Torvero.BizCheckLayout
                     // counts as not found.
                     if (((cZCbSs.cCode.Trim()[0] >= 'D') && (cZCbSs.cCode.Trim()[0] <= 'G')) || ((cZCbSs.cCode.Trim()[0] >= 'K') && (cZCbSs.cCode.Trim()[0] <= 'M')))
                     {
-                        if (this.tr_auto_check_tbjbe20(clsPBT, cZCbSs.cCode.Trim(), str8, ref ch, ref str7) == -1)
+                        if (this.tr_auto_check_tbjbe20(clsPBT, cZCbSs.cCode.Trim(), sChebangDate, ref cExist, ref sCodeName) == -1)
                         {
                             return -1;
                         }
                     }
                     else
                     {
-                        ch = 'N';
+                        cExist = 'N';
                     }
                     for (int j = 0; j < this.st_BWonrs.Count; j++)
                     {
-                        if (((this.st_BWonrs[j].cCode.Trim() == cZCbSs.cCode.Trim()) && (TrFuncs.StrNCmp(this.st_BWonrs[j].cdApplyStart, str8, 8) <= 0)) && (TrFuncs.StrNCmp(this.st_BWonrs[j].cdApplyEnd, str8, 8) >= 0))
+                        if (((this.st_BWonrs[j].cCode.Trim() == cZCbSs.cCode.Trim()) && (TrFuncs.StrNCmp(this.st_BWonrs[j].cdApplyStart, sChebangDate, 8) <= 0)) && (TrFuncs.StrNCmp(this.st_BWonrs[j].cdApplyEnd, sChebangDate, 8) >= 0))
                         {
                             cZCbSs.cTuyeRoute = string.Empty;
                             cZCbSs.cATCCode = string.Empty;
@@ -813,42 +813,42 @@ namespace Torvero.BizCheckLayout
                             break;
                         }
                     }
-                    cZCbSs.vcCodeName = str7;
+                    cZCbSs.vcCodeName = sCodeName;
                     if ((cZCbSs.cCode.Trim()[0] >= 'D') && (cZCbSs.cCode.Trim()[0] <= 'G'))
                     {
-                        if (this.tr_auto_get_pay_type_tbjbe20(clsPBT, cZCbSs.cCode.Trim(), str8, ref str5) == -1)
+                        if (this.tr_auto_get_pay_type_tbjbe20(clsPBT, cZCbSs.cCode.Trim(), sChebangDate, ref sPayType) == -1)
                         {
                             return -1;
                         }
-                        if (str5 == "1")
+                        if (sPayType == "1")
                         {
-                            ch2 = 'N';
+                            cPayOk = 'N';
                         }
-                        else if ((str5 == "3") || (str5 == "9"))
+                        else if ((sPayType == "3") || (sPayType == "9"))
                         {
-                            ch2 = 'N';
+                            cPayOk = 'N';
                         }
                     }
                     break;
 
                 case '5':
-                    cZCbSs.vcCodeName = str7;
+                    cZCbSs.vcCodeName = sCodeName;
                     break;
 
                 default:
-                    cZCbSs.vcCodeName = str7;
-                    ch = 'N';
-                    ch2 = 'N';
+                    cZCbSs.vcCodeName = sCodeName;
+                    cExist = 'N';
+                    cPayOk = 'N';
                     break;
             }
             // Not found wins: the coverage error is never written for a code already reported
             // missing.
-            if (ch == 'N')
+            if (cExist == 'N')
             {
                 this.WriteError('6', "WW0021", cZCbSs.cIlyun, 4, (long)cZCbSs.nLine, cZCbSs.cCode, "처방전 표준코드 Not Found", "", cZCbSs.cChebangNum);
                 return 1;
             }
-            if (ch2 == 'N')
+            if (cPayOk == 'N')
             {
                 this.WriteError('6', "WW0023", cZCbSs.cIlyun, 4, (long)cZCbSs.nLine, cZCbSs.cCode, "처방전 급여구분 오류", "", cZCbSs.cChebangNum);
             }
@@ -863,7 +863,7 @@ namespace Torvero.BizCheckLayout
             int pi_age = 0;
             int pi_age_year = 0;
             int index = 0;
-            int num4 = 0;
+            int nJinIdx = 0;
             char pcp_op_flag = 'N';
             char pcp_pay_kind = 'N';
             char pcp_pay_integrated = 'N';
@@ -883,13 +883,13 @@ namespace Torvero.BizCheckLayout
             // Every treatment name is looked up by the first diagnosis's date. This assumes
             // cZSangList is not empty; an empty list throws.
             pcp_gesiil = cZSangList[0].cdGesiil;
-            while (num4 < cZJinList.Count)
+            while (nJinIdx < cZJinList.Count)
             {
                 pcp_pay_integrated = 'N';
                 pcp_jDrug_name = string.Empty;
-                this.tr_auto_check_tbjbd10(clsPBT, cZJinList[num4].cCode, pcp_gesiil, ref pcp_pay_integrated, ref pcp_jDrug_name);
-                cZJinList[num4].vcCodeName = pcp_jDrug_name;
-                num4++;
+                this.tr_auto_check_tbjbd10(clsPBT, cZJinList[nJinIdx].cCode, pcp_gesiil, ref pcp_pay_integrated, ref pcp_jDrug_name);
+                cZJinList[nJinIdx].vcCodeName = pcp_jDrug_name;
+                nJinIdx++;
             }
             return 1;
         }
