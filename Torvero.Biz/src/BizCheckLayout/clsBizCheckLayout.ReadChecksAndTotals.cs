@@ -18,8 +18,8 @@ namespace Torvero.BizCheckLayout
             clsZSangList zSangList = cSL.cZSangList;
             clsZJinList zJinList = cSL.cZJinList;
             clsZSpecialList zSpecialList = cSL.cZSpecialList;
-            bool flag = false;
-            char ch = ' ';
+            bool bExistSangweE = false;
+            char cBohumKind = ' ';
             string date = "";
             string input = "";
             int age = 0;
@@ -37,20 +37,20 @@ namespace Torvero.BizCheckLayout
             // Version "063" is checked as "062". CheckKeumAek later gates some comparisons on
             // cVersion, so this rewrite changes which checks apply to the claim.
             zChung.cVersion = zChung.cVersion.Equals("063") ? "062" : zChung.cVersion;
-            // ch is derived from the insurance type. A blank type gives '4', "1" or "2" gives '2',
+            // cBohumKind is derived from the insurance type. A blank type gives '4', "1" or "2" gives '2',
             // and any other value uses its first character. The age step below only tests for '2'
             // and '9'.
             if (zChung.cBohum == "")
             {
-                ch = '4';
+                cBohumKind = '4';
             }
             else if ((zChung.cBohum == "1") || (zChung.cBohum == "2"))
             {
-                ch = '2';
+                cBohumKind = '2';
             }
             else
             {
-                ch = cSL.cZChung.cBohum[0];
+                cBohumKind = cSL.cZChung.cBohum[0];
             }
             // The start date is validated before a blank one is replaced below. This flag
             // therefore reports the date as it came in the file, not the substituted one.
@@ -97,9 +97,9 @@ namespace Torvero.BizCheckLayout
             }
             else if (((TrFuncs.MidX(zMyung.cJumin, 8, 2) == "00") || (zMyung.cBohoJonggu == "4")) || (((TrFuncs.MidX(zMyung.cJumin, 3, 1) == "3") || (TrFuncs.MidX(zMyung.cJumin, 3, 1) == "4")) || (TrFuncs.MidX(zMyung.cJumin, 3, 1) == "5")))
             {
-                // For these number patterns, the age is computed only when ch is '2' or '9'.
+                // For these number patterns, the age is computed only when cBohumKind is '2' or '9'.
                 // Otherwise the age is fixed at 30.
-                if ((ch == '2') || (ch == '9'))
+                if ((cBohumKind == '2') || (cBohumKind == '9'))
                 {
                     // This rebuilds the number with its third to sixth characters replaced by
                     // "0101". For example, a 13-character value "AB" + "CDEF" + 7 more becomes
@@ -123,10 +123,10 @@ namespace Torvero.BizCheckLayout
             for (int j = 0; j < zJinList.Count; j++)
             {
                 clsZJin jin = zJinList[j];
-                bool flag2 = false;
-                bool flag3 = false;
-                bool flag5 = false;
-                // flag5 marks a line that has a special note on the same serial and line number
+                bool bJT011 = false;
+                bool bSusul = false;
+                bool bJsNote = false;
+                // bJsNote marks a line that has a special note on the same serial and line number
                 // with code JS005, JS006, JS007 or JS008. Such a line keeps cJH "1" instead of
                 // taking the master value.
                 for (int k = 0; k < zSpecialList.Count; k++)
@@ -150,7 +150,7 @@ namespace Torvero.BizCheckLayout
                         {
                             special.vcSpecial.Trim();
                         }
-                        flag5 = true;
+                        bJsNote = true;
                     }
                 }
                 if ((jin.cdChangeday.Trim() != "") && (TrFuncs.IsNumeric(jin.cdChangeday.Trim()) == 0))
@@ -163,14 +163,14 @@ namespace Torvero.BizCheckLayout
                 }
                 // A -1 result stops processing. It returns the current error flag and leaves the
                 // remaining lines without a recomputed mGasanAmt.
-                if (this.Check_JInryo(clsPBT, ref jin, zMyung, zChung, flag, this.dtComCD, flag2) == -1)
+                if (this.Check_JInryo(clsPBT, ref jin, zMyung, zChung, bExistSangweE, this.dtComCD, bJT011) == -1)
                 {
                     return this.bExistError;
                 }
-                string str = jin.cGubun.Trim();
-                if (str != null)
+                string sJinGubun = jin.cGubun.Trim();
+                if (sJinGubun != null)
                 {
-                    if (str == "1")
+                    if (sJinGubun == "1")
                     {
                         // Both the local jin and the list entry are assigned on every change to
                         // cJH, mGasanAmt and similar fields. Keep the two in step when editing.
@@ -192,7 +192,7 @@ namespace Torvero.BizCheckLayout
                             zJinList[j].mGasanAmt = jin.mGasanAmt;
                             continue;
                         }
-                        if (flag5)
+                        if (bJsNote)
                         {
                             jin.cJH = "1";
                             zJinList[j].cJH = "1";
@@ -207,9 +207,9 @@ namespace Torvero.BizCheckLayout
                             // Only the first master row decides the surgery marker. Once "9" is
                             // written to the patient record it is never cleared here, so one
                             // surgery line marks the whole claim.
-                            flag3 = this.st_BSuga[0].cSusul.Trim().Equals("9");
+                            bSusul = this.st_BSuga[0].cSusul.Trim().Equals("9");
                             TrFuncs.StrToInt(this.st_BSuga[0].cJH, true);
-                            if (flag3)
+                            if (bSusul)
                             {
                                 zMyung.cSusul = "9";
                                 jin.cSusul = "9";
@@ -217,7 +217,7 @@ namespace Torvero.BizCheckLayout
                             }
                         }
                     }
-                    else if ((str == "2") || (str == "7") || (str == "8") || (str == "3") || (str == "4"))
+                    else if ((sJinGubun == "2") || (sJinGubun == "7") || (sJinGubun == "8") || (sJinGubun == "3") || (sJinGubun == "4"))
                     {
                         jin.cJH = "1";
                         zJinList[j].cJH = "1";
@@ -253,7 +253,7 @@ namespace Torvero.BizCheckLayout
             clsZJinList zJinList = cSL.cZJinList;
             clsZSpecialList zSpecialList = cSL.cZSpecialList;
 
-            bool flag = false;
+            bool bExistSangweE = false;
             string date = "";
             this.bDRG = true;
             this.strSutakKiho = this.strYkiho;
@@ -272,35 +272,35 @@ namespace Torvero.BizCheckLayout
             {
                 this.lc_valid_yn_recu_fr_dt = 'Y';
             }
-            char ch = ' ';
+            char cBohumKind = ' ';
             // The insurance mapping applies only to forms H010 and H011. Every other form gets
             // '1', which never qualifies for the rebuilt-number age calculation.
             if ((zChung.cSusik == "H010") || (zChung.cSusik == "H011"))
             {
                 if (zChung.cBohum == "4")
                 {
-                    ch = '1';
+                    cBohumKind = '1';
                 }
                 else if (zChung.cBohum == "7")
                 {
-                    ch = '3';
+                    cBohumKind = '3';
                 }
                 else if ((zChung.cBohum == "1") || (zChung.cBohum == "2") || (zChung.cBohum == "5"))
                 {
-                    ch = '2';
+                    cBohumKind = '2';
                 }
                 else if (zChung.cBohum == "9")
                 {
-                    ch = '4';
+                    cBohumKind = '4';
                 }
                 else
                 {
-                    ch = '1';
+                    cBohumKind = '1';
                 }
             }
             else
             {
-                ch = '1';
+                cBohumKind = '1';
             }
 
             zMyung.cdGesiil = (zMyung.cdGesiil.Trim().Equals("") ? (zChung.cJinyymm + "01") : zMyung.cdGesiil);
@@ -334,9 +334,9 @@ namespace Torvero.BizCheckLayout
             }
             else if (((TrFuncs.MidX(zMyung.cJumin, 8, 2) == "00") || (zMyung.cBohoJonggu == "4")) || (((TrFuncs.MidX(zMyung.cJumin, 3, 1) == "3") || (TrFuncs.MidX(zMyung.cJumin, 3, 1) == "4")) || (TrFuncs.MidX(zMyung.cJumin, 3, 1) == "5")))
             {
-                // Here the rebuilt-number age applies when ch is '2' or '4'. The other variant
+                // Here the rebuilt-number age applies when cBohumKind is '2' or '4'. The other variant
                 // uses '2' and '9'.
-                if ((ch == '2') || (ch == '4'))
+                if ((cBohumKind == '2') || (cBohumKind == '4'))
                 {
                     string input = TrFuncs.MidX(zMyung.cJumin, 1, 2) + "0101" + TrFuncs.MidX(zMyung.cJumin, 7, 7);
                     TrFuncs.GetAgeJuminNum(ref input, ref date, ref age);
@@ -363,15 +363,15 @@ namespace Torvero.BizCheckLayout
                     date = zMyung.cdGesiil;
                 }
 
-                // false is always passed here, while the other variant passes its local flag2.
-                if (this.Check_JInryo(clsPBT, ref jin, zMyung, zChung, flag, this.dtComCD, false) == -1)
+                // false is always passed here, while the other variant passes its local bJT011.
+                if (this.Check_JInryo(clsPBT, ref jin, zMyung, zChung, bExistSangweE, this.dtComCD, false) == -1)
                 {
                     return this.bExistError;
                 }
-                string str = jin.cGubun.Trim();
-                if (str != null)
+                string sJinGubun = jin.cGubun.Trim();
+                if (sJinGubun != null)
                 {
-                    if (str == "1")
+                    if (sJinGubun == "1")
                     {
                         jin.cJH = "1";
                         zJinList[j].cJH = "1";
@@ -386,9 +386,9 @@ namespace Torvero.BizCheckLayout
                             }
                             if (this.st_BSuga.Count > 0)
                             {
-                                bool flag3 = this.st_BSuga[0].cSusul.Trim().Equals("9");
+                                bool bSusul = this.st_BSuga[0].cSusul.Trim().Equals("9");
                                 TrFuncs.StrToInt(this.st_BSuga[0].cJH, true);
-                                if (flag3)
+                                if (bSusul)
                                 {
                                     zMyung.cSusul = "9";
                                     jin.cSusul = "9";
@@ -397,7 +397,7 @@ namespace Torvero.BizCheckLayout
                             }
                         }
                     }
-                    else if ((str == "2") || (str == "7") || (str == "8") || (str == "3") || (str == "4"))
+                    else if ((sJinGubun == "2") || (sJinGubun == "7") || (sJinGubun == "8") || (sJinGubun == "3") || (sJinGubun == "4"))
                     {
                         jin.cJH = "1";
                         zJinList[j].cJH = "1";
