@@ -183,7 +183,7 @@ namespace Torvero.BizCheckLayout
                         {
                             if (jin.cJH == "2")
                             {
-                                jin.mGasanAmt = TrFuncs.RoundUp(jin.mAmount * (1.0 + (((double)zMyung.nGasanyul) * 0.01)), 3);
+                                jin.mGasanAmt = TrFuncs.RoundUp(jin.mAmount * (1.0 + (zMyung.nGasanyul * 0.01)), 3);
                             }
                             else
                             {
@@ -228,7 +228,7 @@ namespace Torvero.BizCheckLayout
                 // gives 10000 × 1.2 = 12000 before rounding.
                 if (jin.cJH == "2")
                 {
-                    jin.mGasanAmt = TrFuncs.RoundUp(jin.mAmount * (1.0 + (((double)zMyung.nGasanyul) * 0.01)), 3);
+                    jin.mGasanAmt = TrFuncs.RoundUp(jin.mAmount * (1.0 + (zMyung.nGasanyul * 0.01)), 3);
                 }
                 else
                 {
@@ -405,7 +405,7 @@ namespace Torvero.BizCheckLayout
                 }
                 if (jin.cJH == "2")
                 {
-                    jin.mGasanAmt = TrFuncs.RoundUp(jin.mAmount * (1.0 + (((double)zMyung.nGasanyul) * 0.01)), 3);
+                    jin.mGasanAmt = TrFuncs.RoundUp(jin.mAmount * (1.0 + (zMyung.nGasanyul * 0.01)), 3);
                 }
                 else
                 {
