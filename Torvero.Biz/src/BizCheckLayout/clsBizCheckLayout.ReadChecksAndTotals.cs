@@ -429,113 +429,41 @@ namespace Torvero.BizCheckLayout
                 // tmpSerial holds the statement count the header's nGunsu is checked against.
                 if (cZChung.nGunsu != this.tmpSerial)
                 {
-                    int iType = 0x36;
-                    string cErrCode = "ER0001";
-                    string cDt_Chung = "";
-                    int lLine = 1;
-                    string cVal1 = "";
-                    string cVal2 = "";
-                    string single1 = "청구서와 명세서의 건수가 불일치합니다.";
-                    string msg = "(청구서 건수 : " + TrFuncs.InsertComma(cZChung.nGunsu.ToString()) + "  명세세 건수 : " + TrFuncs.InsertComma(this.tmpSerial.ToString()) + ")";
-                    this.WriteError((char)iType, cErrCode, cDt_Chung, lLine, cVal1, cVal2, single1, msg);
+                    this.WriteError('6', "ER0001", "", 1, "", "", "청구서와 명세서의 건수가 불일치합니다.", "(청구서 건수 : " + TrFuncs.InsertComma(cZChung.nGunsu.ToString()) + "  명세세 건수 : " + TrFuncs.InsertComma(this.tmpSerial.ToString()) + ")");
                 }
                 if (cZChung.mChong != this.app_total_amt)
                 {
-                    int num2 = 0x36;
-                    string str2 = "ER0002";
-                    string str3 = "";
-                    int num3 = 1;
-                    string str4 = "";
-                    string str5 = "";
-                    string str6 = "청구서와 명세서의 총진료비가 불일치합니다.";
-                    string str7 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_total_amt.ToString()) + ")";
-                    this.WriteError((char)num2, str2, str3, num3, str4, str5, str6, str7);
+                    this.WriteError('6', "ER0002", "", 1, "", "", "청구서와 명세서의 총진료비가 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_total_amt.ToString()) + ")");
                 }
                 if (cZChung.mBonin != this.app_himself_amt)
                 {
-                    int num4 = 0x36;
-                    string str8 = "ER0003";
-                    string str9 = "";
-                    int num5 = 1;
-                    string str10 = "";
-                    string str11 = "";
-                    string str12 = "청구서와 명세서의 본인일부부담금이 불일치합니다.";
-                    string str13 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_himself_amt.ToString()) + ")";
-                    this.WriteError((char)num4, str8, str9, num5, str10, str11, str12, str13);
+                    this.WriteError('6', "ER0003", "", 1, "", "", "청구서와 명세서의 본인일부부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_himself_amt.ToString()) + ")");
                 }
                 if (cZChung.mJangae != this.app_caped_amt)
                 {
-                    int num6 = 0x36;
-                    string str14 = "ER0004";
-                    string str15 = "";
-                    int num7 = 1;
-                    string str16 = "";
-                    string str17 = "";
-                    string str18 = "청구서와 명세서의 장애인기금이 불일치합니다.";
-                    string str19 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJangae.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_caped_amt.ToString()) + ")";
-                    this.WriteError((char)num6, str14, str15, num7, str16, str17, str18, str19);
+                    this.WriteError('6', "ER0004", "", 1, "", "", "청구서와 명세서의 장애인기금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJangae.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_caped_amt.ToString()) + ")");
                 }
                 if (cZChung.mChung != this.app_amt)
                 {
-                    int num8 = 0x36;
-                    string str20 = "ER0005";
-                    string str21 = "";
-                    int num9 = 1;
-                    string str22 = "";
-                    string str23 = "";
-                    string str24 = "청구서와 명세서의 청구액이 불일치합니다.";
-                    string str25 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_amt.ToString()) + ")";
-                    this.WriteError((char)num8, str20, str21, num9, str22, str23, str24, str25);
+                    this.WriteError('6', "ER0005", "", 1, "", "", "청구서와 명세서의 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_amt.ToString()) + ")");
                 }
                 if (this.app_himself_amt_max != cZChung.mSelfOver)
                 {
-                    int num10 = 0x36;
-                    string str26 = "ER0006";
-                    string str27 = "";
-                    int num11 = 1;
-                    string str28 = "";
-                    string str29 = "";
-                    string str30 = "청구서와 명세서의 본인부담 상한액 초과금이 불일치합니다.";
-                    string str31 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSelfOver.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_himself_amt_max.ToString()) + ")";
-                    this.WriteError((char)num10, str26, str27, num11, str28, str29, str30, str31);
+                    this.WriteError('6', "ER0006", "", 1, "", "", "청구서와 명세서의 본인부담 상한액 초과금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSelfOver.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_himself_amt_max.ToString()) + ")");
                 }
                 if (this.app_bohoon != cZChung.mBohoonChung)
                 {
-                    int num12 = 0x36;
-                    string str32 = "ER0007";
-                    string str33 = "";
-                    int num13 = 1;
-                    string str34 = "";
-                    string str35 = "";
-                    string str36 = "청구서와 명세서의 보훈청구액이 불일치합니다.";
-                    string str37 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_bohoon.ToString()) + ")";
-                    this.WriteError((char)num12, str32, str33, num13, str34, str35, str36, str37);
+                    this.WriteError('6', "ER0007", "", 1, "", "", "청구서와 명세서의 보훈청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_bohoon.ToString()) + ")");
                 }
                 if (this.app_jinryo != cZChung.mJinChong)
                 {
-                    int num14 = 0x36;
-                    string str38 = "ER0008";
-                    string str39 = "";
-                    int num15 = 1;
-                    string str40 = "";
-                    string str41 = "";
-                    string str42 = "청구서와 명세서의 진료비 청구액이 불일치합니다.";
-                    string str43 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJinChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_jinryo.ToString()) + ")";
-                    this.WriteError((char)num14, str38, str39, num15, str40, str41, str42, str43);
+                    this.WriteError('6', "ER0008", "", 1, "", "", "청구서와 명세서의 진료비 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJinChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_jinryo.ToString()) + ")");
                 }
                 // The support amount is not checked when cJinGu is "9" or when the first three
                 // characters of the version compare below "080".
                 if ((this.app_support != cZChung.mSupport) && ((cZChung.cJinGu != "9") && (TrFuncs.StrNCmp(cZChung.cVersion, "080", 3) >= 0)))
                 {
-                    int num16 = 0x36;
-                    string str44 = "ER0009";
-                    string str45 = "";
-                    int num17 = 1;
-                    string str46 = "";
-                    string str47 = "";
-                    string str48 = "청구서와 명세서의 지원금이 불일치합니다.";
-                    string str49 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSupport.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_support.ToString()) + ")";
-                    this.WriteError((char)num16, str44, str45, num17, str46, str47, str48, str49);
+                    this.WriteError('6', "ER0009", "", 1, "", "", "청구서와 명세서의 지원금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSupport.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_support.ToString()) + ")");
                 }
                 if (this.app_100bonin != cZChung.mBaekBoninChong)
                 {
@@ -543,82 +471,34 @@ namespace Torvero.BizCheckLayout
                     // "074" through "077".
                     if ((TrFuncs.StrNCmp(cZChung.cVersion, "083", 3) >= 0) || ((TrFuncs.StrNCmp(cZChung.cVersion, "074", 3) >= 0) && (TrFuncs.StrNCmp(cZChung.cVersion, "077", 3) <= 0)))
                     {
-                        int num18 = 0x36;
-                        string str50 = "ER0010";
-                        string str51 = "";
-                        int num19 = 1;
-                        string str52 = "";
-                        string str53 = "";
-                        string str54 = "청구서와 명세서의 100/100 본인부담금이 불일치합니다.";
-                        string str55 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekBoninChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100bonin.ToString()) + ")";
-                        this.WriteError((char)num18, str50, str51, num19, str52, str53, str54, str55);
+                        this.WriteError('6', "ER0010", "", 1, "", "", "청구서와 명세서의 100/100 본인부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekBoninChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100bonin.ToString()) + ")");
                     }
                 }
                 // The veterans' self-pay check applies from version "085".
                 if ((this.app_bohoonbonin != cZChung.mBohoonBonin) && (TrFuncs.StrNCmp(cZChung.cVersion, "085", 3) >= 0))
                 {
-                    int num20 = 0x36;
-                    string str56 = "ER0011";
-                    string str57 = "";
-                    int num21 = 1;
-                    string str58 = "";
-                    string str59 = "";
-                    string str60 = "청구서와 명세서의 보훈 본인일부부담금이 불일치합니다.";
-                    string str61 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_bohoonbonin.ToString()) + ")";
-                    this.WriteError((char)num20, str56, str57, num21, str58, str59, str60, str61);
+                    this.WriteError('6', "ER0011", "", 1, "", "", "청구서와 명세서의 보훈 본인일부부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_bohoonbonin.ToString()) + ")");
                 }
                 if (this.app_100underchong != cZChung.mBaekUnderChong)
                 {
                     // This applies from version "087", and also to exactly "078" or "079".
                     if (((TrFuncs.StrNCmp(cZChung.cVersion, "087", 3) >= 0) || (TrFuncs.StrNCmp(cZChung.cVersion, "078", 3) == 0)) || (TrFuncs.StrNCmp(cZChung.cVersion, "079", 3) == 0))
                     {
-                        int num22 = 0x36;
-                        string str62 = "ER0012";
-                        string str63 = "";
-                        int num23 = 1;
-                        string str64 = "";
-                        string str65 = "";
-                        string str66 = "청구서와 명세서의 100/100미만 총액이 불일치합니다.";
-                        string str67 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underchong.ToString()) + ")";
-                        this.WriteError((char)num22, str62, str63, num23, str64, str65, str66, str67);
+                        this.WriteError('6', "ER0012", "", 1, "", "", "청구서와 명세서의 100/100미만 총액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underchong.ToString()) + ")");
                     }
                 }
                 // This and the next two checks apply only from version "087".
                 if ((this.app_100underbonin != cZChung.mBaekUnderBonin) && (TrFuncs.StrNCmp(cZChung.cVersion, "087", 3) >= 0))
                 {
-                    int num24 = 0x36;
-                    string str68 = "ER0013";
-                    string str69 = "";
-                    int num25 = 1;
-                    string str70 = "";
-                    string str71 = "";
-                    string str72 = "청구서와 명세서의 100/100미만 본인부담금이 불일치합니다.";
-                    string str73 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underbonin.ToString()) + ")";
-                    this.WriteError((char)num24, str68, str69, num25, str70, str71, str72, str73);
+                    this.WriteError('6', "ER0013", "", 1, "", "", "청구서와 명세서의 100/100미만 본인부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underbonin.ToString()) + ")");
                 }
                 if ((this.app_100underchung != cZChung.mBaekUnderChung) && (TrFuncs.StrNCmp(cZChung.cVersion, "087", 3) >= 0))
                 {
-                    int num26 = 0x36;
-                    string str74 = "ER0014";
-                    string str75 = "";
-                    int num27 = 1;
-                    string str76 = "";
-                    string str77 = "";
-                    string str78 = "청구서와 명세서의 100/100미만 청구액이 불일치합니다.";
-                    string str79 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underchung.ToString()) + ")";
-                    this.WriteError((char)num26, str74, str75, num27, str76, str77, str78, str79);
+                    this.WriteError('6', "ER0014", "", 1, "", "", "청구서와 명세서의 100/100미만 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underchung.ToString()) + ")");
                 }
                 if ((this.app_100underbchung != cZChung.mBaekUnderBhChung) && (TrFuncs.StrNCmp(cZChung.cVersion, "087", 3) >= 0))
                 {
-                    int num28 = 0x36;
-                    string str80 = "ER0015";
-                    string str81 = "";
-                    int num29 = 1;
-                    string str82 = "";
-                    string str83 = "";
-                    string str84 = "청구서와 명세서의 100/100미만 보훈청구액이 불일치합니다.";
-                    string str85 = "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderBhChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underbchung.ToString()) + ")";
-                    this.WriteError((char)num28, str80, str81, num29, str82, str83, str84, str85);
+                    this.WriteError('6', "ER0015", "", 1, "", "", "청구서와 명세서의 100/100미만 보훈청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderBhChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underbchung.ToString()) + ")");
                 }
             }
             // These are cleared after every call, so duplicate tracking starts fresh for the next
