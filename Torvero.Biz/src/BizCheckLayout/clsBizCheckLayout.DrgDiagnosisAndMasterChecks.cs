@@ -744,7 +744,7 @@ namespace Torvero.BizCheckLayout
         int tr_auto_check_excep_type_cd(clsLoadBase clsPBT, ref int ip_ln_no_pr_adjst_no, ref clsZJin cZJin,
                                         clsZChung cZChung, string cd_adpt_dt, DataTable dtComCD, ref char cp_skip_yn)
         {
-            char ch = 'N';
+            char cExcepExist = 'N';
             cp_skip_yn = 'N';
 
             if ((cZJin.cGubun[0] == '3') || (cZJin.cGubun[0] == '4'))
@@ -774,9 +774,9 @@ namespace Torvero.BizCheckLayout
                         // data for their category.
                         if ((cd_adpt_dt.CompareTo("20011115") >= 0) && (cZJin.cGubun[0] == '3'))
                         {
-                            ch = 'N';
+                            cExcepExist = 'N';
                             if (tr_auto_check_exist_excep_type_cd(clsPBT, cZJin.cCode.Trim(), cd_adpt_dt,
-                                                                  cZJin.out_cls.Trim(), ref ch) == -1)
+                                                                  cZJin.out_cls.Trim(), ref cExcepExist) == -1)
                             {
                                 return -1;
                             }
@@ -825,9 +825,9 @@ namespace Torvero.BizCheckLayout
                                     cZJin.out_cls.Trim().CompareTo("51") == 0 ||
                                     cZJin.out_cls.Trim().CompareTo("53") == 0)
                                 {
-                                    ch = 'N';
+                                    cExcepExist = 'N';
                                     if (tr_auto_check_exist_excep_type_cd(clsPBT, cZJin.cCode.Trim(), cd_adpt_dt,
-                                                                          cZJin.out_cls.Trim(), ref ch) == -1)
+                                                                          cZJin.out_cls.Trim(), ref cExcepExist) == -1)
                                     {
                                         return -1;
                                     }
