@@ -953,7 +953,7 @@ namespace Torvero.BizCheckLayout
                 {
                     dTmpAmount = 0;
                     dTmpAmount2 = 0;
-                    dTmpAmount2 = (double)nGasan / 100 * (double)nCT_2_Kumaek_Hap;
+                    dTmpAmount2 = (double)nGasan / 100 * nCT_2_Kumaek_Hap;
                     dTmpAmount = dTmpAmount2 + nCT_1_Kumaek_Hap + nCT_2_Kumaek_Hap;
                     dTmpAmount = Math.Round(dTmpAmount);
                     nCT_Total_Kumaek = Convert.ToInt64(dTmpAmount);
@@ -967,7 +967,7 @@ namespace Torvero.BizCheckLayout
                 {
                     dTmpAmount = 0;
                     dTmpAmount2 = 0;
-                    dTmpAmount2 = (double)nGasan / 100 * (double)nMRI_2_Kumaek_Hap;
+                    dTmpAmount2 = (double)nGasan / 100 * nMRI_2_Kumaek_Hap;
                     dTmpAmount = dTmpAmount2 + nMRI_1_Kumaek_Hap + nMRI_2_Kumaek_Hap;
                     dTmpAmount = Math.Round(dTmpAmount);
                     nMRI_Total_Kumaek = Convert.ToInt64(dTmpAmount);
@@ -981,8 +981,8 @@ namespace Torvero.BizCheckLayout
                 {
                     dTmpAmount = 0;
                     dTmpAmount2 = 0;
-                    dTmpAmount2 = (double)nGasan / 100 * (double)nPET_2_Kumaek_Hap;
-                    dTmpAmount = dTmpAmount2 + nPET_1_Kumaek_Hap + (double)nPET_2_Kumaek_Hap;
+                    dTmpAmount2 = (double)nGasan / 100 * nPET_2_Kumaek_Hap;
+                    dTmpAmount = dTmpAmount2 + nPET_1_Kumaek_Hap + nPET_2_Kumaek_Hap;
 
                     dTmpAmount = Math.Round(dTmpAmount);
                     nPET_Total_Kumaek =Convert.ToInt64(dTmpAmount);
