@@ -44,11 +44,11 @@ namespace Torvero.BizCheckLayout
             if (gstrSamFileVer == "061" && cZChung.hosp_level[0] != '3')
             {
                 x = "청구서내역의 청구서버젼, 명세서버젼 기재 오류(061 -> 060으로 수정)";
-                WriteError('5', "CGH001", "", 1, "", "", x);
+                WriteError(FORM_CAUTION, "CGH001", "", 1, "", "", x);
             }
             if (cZChung.cBunya.Trim() != "" && cZChung.cBunya.Trim() != "9" && cZChung.hosp_level[0] != '3')
             {
-                WriteError('5', "CGH002", "", 1, "", "", "진료분야구분은 공백으로 입력되어야 합니다.");
+                WriteError(FORM_CAUTION, "CGH002", "", 1, "", "", "진료분야구분은 공백으로 입력되어야 합니다.");
             }
             if (cZChung.cSusik == "H010" || cZChung.cSusik == "H011")
             {
@@ -64,20 +64,20 @@ namespace Torvero.BizCheckLayout
                             // starts with '3'.
                             if (gstrSamFileVer != "062" && cZChung.cVersion != "065" && cZChung.hosp_level[0] != '3')
                             {
-                                WriteError('6', "CGH003", "", 1, "", cZChung.cChungDan, "버젼 060, 061에서는 종별구분 7(보훈)을 사용할 수 없습니다.");
+                                WriteError(FORM_ADJUST, "CGH003", "", 1, "", cZChung.cChungDan, "버젼 060, 061에서는 종별구분 7(보훈)을 사용할 수 없습니다.");
                             }
                         }
                         else
                         {
                             if (gstrSamFileVer != "062" && cZChung.cVersion != "065")
                             {
-                                WriteError('6', "CGH004", "", 1, "", cZChung.cChungDan, "청구서 내역의 종별(진료)구분 오류 (정상 : 4)");
+                                WriteError(FORM_ADJUST, "CGH004", "", 1, "", cZChung.cChungDan, "청구서 내역의 종별(진료)구분 오류 (정상 : 4)");
                             }
                             else
                             {
                                 // On "062" and later rules, any type other than 4 or 7 is an error
                                 // for H010, and the message gives no expected value.
-                                WriteError('6', "CGH005", "", 1, "", cZChung.cChungDan, "청구서 내역의 종별(진료)구분 오류");
+                                WriteError(FORM_ADJUST, "CGH005", "", 1, "", cZChung.cChungDan, "청구서 내역의 종별(진료)구분 오류");
                             }
                         }
                     }
@@ -93,30 +93,30 @@ namespace Torvero.BizCheckLayout
                             // hosp_level starts with '3'.
                             if (gstrSamFileVer != "062" && cZChung.cVersion != "065" && cZChung.hosp_level[0] != '3')
                             {
-                                WriteError('6', "CGH006", "", 1, "", cZChung.cChungDan, "버젼 060, 061에서는 종별구분 9(외국인/노숙자)를 사용할 수 없습니다.");
+                                WriteError(FORM_ADJUST, "CGH006", "", 1, "", cZChung.cChungDan, "버젼 060, 061에서는 종별구분 9(외국인/노숙자)를 사용할 수 없습니다.");
                             }
                         }
                         else
                         {
-                            WriteError('6', "CGH007", "", 1, "", cZChung.cChungDan, "청구서 내역의 의료보호 진료구분 오류");
+                            WriteError(FORM_ADJUST, "CGH007", "", 1, "", cZChung.cChungDan, "청구서 내역의 의료보호 진료구분 오류");
                         }
                     }
                 }
             }
             else
             {
-                WriteError('6', "CGH008", "", 1, "", "", "청구서 내역의 건강보험(의료급여)서식번호 기재 오류");
+                WriteError(FORM_ADJUST, "CGH008", "", 1, "", "", "청구서 내역의 건강보험(의료급여)서식번호 기재 오류");
             }
             // 기재사항 (5)
             if (cZChung.cBohum == "9")
             {
                 if (cZChung.cBunya.Trim() == "" && cZChung.hosp_level[0] != '3')
                 {
-                    WriteError('5', "CGH009", "", 1, "", "", "청구서 내역의 외국인/노숙자관련 진료분야구분 오류기재(급여는 [0], 치과는 [6])");
+                    WriteError(FORM_CAUTION, "CGH009", "", 1, "", "", "청구서 내역의 외국인/노숙자관련 진료분야구분 오류기재(급여는 [0], 치과는 [6])");
                 }
                 if (cZChung.cSusik != "H011")
                 {
-                    WriteError('6', "CGH010", "", 1, "", "", "청구서 내역의 외국인/노숙자관련 서식번호 기재 오류");
+                    WriteError(FORM_ADJUST, "CGH010", "", 1, "", "", "청구서 내역의 외국인/노숙자관련 서식번호 기재 오류");
                 }
             }
             else
@@ -125,7 +125,7 @@ namespace Torvero.BizCheckLayout
                 // trimmed tests instead.
                 if (cZChung.cBunya != "0" && cZChung.cBunya.Trim() != "" && cZChung.cBunya.Trim() != "9" && cZChung.hosp_level[0] != '3')
                 {
-                    WriteError('5', "CGH011", "", 1, "", "", "건강보험, 의료급여, 보훈의 진료분야구분은 space 기재");
+                    WriteError(FORM_CAUTION, "CGH011", "", 1, "", "", "건강보험, 의료급여, 보훈의 진료분야구분은 space 기재");
                 }
             }
             // IsNumeric returning non-zero is treated as "not numeric", so a 13-digit number
@@ -134,28 +134,28 @@ namespace Torvero.BizCheckLayout
             {
                 if (TrPublic.loginInfo.cUserGubun != "1")
                 {
-                    WriteError('6', "CGH013", "", 1, "", "", "작성자주민번호 기재/미기재 오류");
+                    WriteError(FORM_ADJUST, "CGH013", "", 1, "", "", "작성자주민번호 기재/미기재 오류");
                 }
             }
             if (cZChung.cChungName.Trim() == "")
             {
-                WriteError('6', "CGH014", "", 1, "", "", "청구인 미기재");
+                WriteError(FORM_ADJUST, "CGH014", "", 1, "", "", "청구인 미기재");
             }
             if (cZChung.cJobName.Trim() == "")
             {
-                WriteError('6', "CGH015", "", 1, "", "", "작성자 미기재");
+                WriteError(FORM_ADJUST, "CGH015", "", 1, "", "", "작성자 미기재");
             }
             if (cZChung.cdChungday.Trim() == "")
             {
-                WriteError('6', "CGH016", "", 1, "", "", "청구서내역의 청구일자 미기재 오류 ");
+                WriteError(FORM_ADJUST, "CGH016", "", 1, "", "", "청구서내역의 청구일자 미기재 오류 ");
             }
             else if (!TrFuncs.IsValidDateTime(cZChung.cdChungday.Trim()) || TrFuncs.StrNCmp(cZChung.cdChungday.Trim(), TrFuncs.ConvStrYMD(DateTime.Now), 8) > 0)
             {
-                WriteError('6', "CGH017", "", 1, "", "", "청구서내역의 청구일자 기재 오류");
+                WriteError(FORM_ADJUST, "CGH017", "", 1, "", "", "청구서내역의 청구일자 기재 오류");
             }
             if (cZChung.cJinyymm.Trim() == "")
             {
-                WriteError('6', "CGH018", "", 1, "", "", "청구서내역의 진료년월 미기재.");
+                WriteError(FORM_ADJUST, "CGH018", "", 1, "", "", "청구서내역의 진료년월 미기재.");
             }
             else
             {
@@ -165,11 +165,11 @@ namespace Torvero.BizCheckLayout
                 String cJinymChk = TrFuncs.MidX(TrFuncs.ConvStrYMD(DateTime.Today), 1, 6);
                 if (cZChung.cJinyymm.CompareTo(cJinymChk) > 0)
                 {
-                    WriteError('6', "CGH019", "", 1, "", "", "청구서내역의 진료년월이 현재일의 년월보다 큽니다.");
+                    WriteError(FORM_ADJUST, "CGH019", "", 1, "", "", "청구서내역의 진료년월이 현재일의 년월보다 큽니다.");
                 }
                 else if (cZChung.cJinyymm.CompareTo(TrFuncs.MidX(cZChung.cdChungday, 1, 6)) > 0)
                 {
-                    WriteError('6', "CGH020", "", 1, "", "", "청구서내역의 진료년월이 청구일자의 년월보다 큽니다.");
+                    WriteError(FORM_ADJUST, "CGH020", "", 1, "", "", "청구서내역의 진료년월이 청구일자의 년월보다 큽니다.");
                 }
             }
 
@@ -182,24 +182,24 @@ namespace Torvero.BizCheckLayout
                 cZChung.cChungDan != "0" &&
                 cZChung.cChungDan.Trim() != "")
             {
-                WriteError('6', "CGH022", "", 1, "", cZChung.cChungDan, "해당 청구가능한 주(월통합) 표시범위 오류");
+                WriteError(FORM_ADJUST, "CGH022", "", 1, "", cZChung.cChungDan, "해당 청구가능한 주(월통합) 표시범위 오류");
             }
             if (cZChung.cChungGubun.Trim() != "" && cZChung.cChungGubun.Trim() != "1" && cZChung.cChungGubun.Trim() != "2")
             {
                 x = "청구서 내역의 청구구분 기재오류";
-                WriteError('6', "CGH023", "", 1, "", "", x);
+                WriteError(FORM_ADJUST, "CGH023", "", 1, "", "", x);
             }
             // 070 버전 변경사항
             if (cZChung.mSupport > 0 && TrFuncs.StrNCmp(cZChung.cVersion, "080", 3) < 0)
             {
                 x = "한방 청구서에 지원금 발생 ";
-                WriteError('5', "CGH025", "", 1, "", "", x);
+                WriteError(FORM_CAUTION, "CGH025", "", 1, "", "", x);
             }
 
             if (TrFuncs.StrNCmp(cZChung.cJinyymm, "201001", 6) >= 0 && TrFuncs.StrNCmp(cZChung.cVersion, "070", 3) < 0)
             {
                 x = "2010.01월부부터 070버전으로 청구하셔야 합니다.";
-                WriteError('5', "CGH026", "", 1, 0, "", x, cZChung.cVersion);
+                WriteError(FORM_CAUTION, "CGH026", "", 1, 0, "", x, cZChung.cVersion);
             }
 
             //2012-01-01부터 외래 청구단위--> day, old --> month(old는 변경필드에서 제외함)
@@ -211,7 +211,7 @@ namespace Torvero.BizCheckLayout
                 {
                     x = "2012/01/01 청구분부터 외래명세서는 방문일자별 청구해야 합니다.";
 
-                    WriteError('6', "CGH027", "", 1, "", "", x, "");
+                    WriteError(FORM_ADJUST, "CGH027", "", 1, "", "", x, "");
                 }
             }
             //입원인 경우 청구단위구분은 기재하지 않는다.
@@ -219,7 +219,7 @@ namespace Torvero.BizCheckLayout
             {
                 x = "청구단위구분 기재 오류(입원은 청구단위구분 미기재)";
 
-                WriteError('6', "CGH028", "", 1, "", "", x, "");
+                WriteError(FORM_ADJUST, "CGH028", "", 1, "", "", x, "");
             }
         }
     }
