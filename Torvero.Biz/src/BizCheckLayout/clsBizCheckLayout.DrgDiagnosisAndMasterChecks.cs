@@ -428,7 +428,7 @@ namespace Torvero.BizCheckLayout
                     }
                     else
                     {
-                        WriteError('6', "JR0071", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "표준코드 Not Found");
+                        WriteError(FORM_ADJUST, "JR0071", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "표준코드 Not Found");
                         //개별부담 급여 표준코드 미등록
                     }
                 }
@@ -727,7 +727,7 @@ namespace Torvero.BizCheckLayout
                         break;
                 }
 
-                WriteError('6', strErrorCode, cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, strEtcMsg);
+                WriteError(FORM_ADJUST, strErrorCode, cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, strEtcMsg);
 
                 cp_skip_yn = 'Y';
             }
