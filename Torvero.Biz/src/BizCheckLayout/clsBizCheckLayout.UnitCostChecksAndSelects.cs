@@ -148,11 +148,11 @@ namespace Torvero.BizCheckLayout
                 {
                     if (cZJin.cGubun[0] == '3')
                     {
-                        WriteError('6', "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "의약품 신고자료 미제출 발생일자(" + cd_adpt_dt + ")");
+                        WriteError(FORM_ADJUST, "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "의약품 신고자료 미제출 발생일자(" + cd_adpt_dt + ")");
                     }
                     else if (cZJin.cGubun[0] == '4')
                     {
-                        WriteError('6', "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "수입원료약 신고자료 미제출 발생일자(" + cd_adpt_dt + ")");
+                        WriteError(FORM_ADJUST, "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "수입원료약 신고자료 미제출 발생일자(" + cd_adpt_dt + ")");
                     }
                     else if (cZJin.cGubun[0] == '8')
                     {
@@ -166,22 +166,22 @@ namespace Torvero.BizCheckLayout
                                 // no row matches.
                                 if (TrFuncs.StrNCmp(dt_YOjae_stack.Rows[i]["cdBuy"].ToString(), cd_adpt_dt, 8) >= 0)
                                 {
-                                    WriteError('6', "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "치료재료 신고자료 미제출 발생일자(" + cd_adpt_dt + ")");
+                                    WriteError(FORM_ADJUST, "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "치료재료 신고자료 미제출 발생일자(" + cd_adpt_dt + ")");
                                     cp_skip_yn = 'Y';
                                     return 1;
                                 }
                             }
 
-                            WriteError('6', "JR0037", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "2년경과 구입재료대 대상 신고내역 확인");
+                            WriteError(FORM_ADJUST, "JR0037", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "2년경과 구입재료대 대상 신고내역 확인");
                         }
                         else
                         {
-                            WriteError('6', "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "치료재료 신고자료 미제출 발생일자(" + cd_adpt_dt + ")");
+                            WriteError(FORM_ADJUST, "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "치료재료 신고자료 미제출 발생일자(" + cd_adpt_dt + ")");
                         }
                     }
                     else if (bJabo && cZJin.cGubun[0] == '1')
                     {
-                        WriteError('6', "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "비용산정통보서 미제출");
+                        WriteError(FORM_ADJUST, "JR0000", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "비용산정통보서 미제출");
                     }
                     // Every reported line is skipped downstream, including the two-year notice
                     // case.
@@ -585,7 +585,7 @@ namespace Torvero.BizCheckLayout
                         if (cZChung.cSamkiho[2] == '3' || cZChung.cSamkiho[2] == '5' ||
                             (cZChung.cSamkiho[2] == '7' && cZChung.cSamkiho[3] == '7'))
                         {
-                            WriteError('6', "JR0025", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "건강보험의 비급여 약제, 확인요!");
+                            WriteError(FORM_ADJUST, "JR0025", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "건강보험의 비급여 약제, 확인요!");
                             return 1;
 
                         }
@@ -639,13 +639,13 @@ namespace Torvero.BizCheckLayout
                                 {
                                     if (au_max_cost != "")
                                     {
-                                        WriteError('6', "JR0038", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "단가산정 오류(" + cZJin.mCost + " => " + au_max_cost + ")", au_max_cost);
+                                        WriteError(FORM_ADJUST, "JR0038", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "단가산정 오류(" + cZJin.mCost + " => " + au_max_cost + ")", au_max_cost);
                                         return 1;
                                     }
                                 }
                             }
 
-                            WriteError('6', "JR0038", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "단가산정 오류(" + cZJin.mCost + " => " + mCost + ")", TrFuncs.InsertComma(mCost.ToString()));
+                            WriteError(FORM_ADJUST, "JR0038", cZJin.cIlyun, 6, cZJin.nLine, cZJin.cCode, "단가산정 오류(" + cZJin.mCost + " => " + mCost + ")", TrFuncs.InsertComma(mCost.ToString()));
                         }
                     }
                     else
