@@ -845,12 +845,12 @@ namespace Torvero.BizCheckLayout
             // missing.
             if (cExist == 'N')
             {
-                this.WriteError('6', "WW0021", cZCbSs.cIlyun, 4, cZCbSs.nLine, cZCbSs.cCode, "처방전 표준코드 Not Found", "", cZCbSs.cChebangNum);
+                this.WriteError(FORM_ADJUST, "WW0021", cZCbSs.cIlyun, 4, cZCbSs.nLine, cZCbSs.cCode, "처방전 표준코드 Not Found", "", cZCbSs.cChebangNum);
                 return 1;
             }
             if (cPayOk == 'N')
             {
-                this.WriteError('6', "WW0023", cZCbSs.cIlyun, 4, cZCbSs.nLine, cZCbSs.cCode, "처방전 급여구분 오류", "", cZCbSs.cChebangNum);
+                this.WriteError(FORM_ADJUST, "WW0023", cZCbSs.cIlyun, 4, cZCbSs.nLine, cZCbSs.cCode, "처방전 급여구분 오류", "", cZCbSs.cChebangNum);
             }
             return 1;
         }
