@@ -182,7 +182,7 @@ namespace Torvero.BizCheckLayout {
             // skipped.
             if (cZSangList.Count == 0) {
                 szMsg = "상병내역 미존재";
-                WriteError('6', "DI0025", objZMyung.cIlyun, 5, "", "", szMsg);
+                WriteError(FORM_ADJUST, "DI0025", objZMyung.cIlyun, 5, "", "", szMsg);
             } else {
                 for (int npSang = 0; npSang < cZSangList.Count; npSang++) {
                     clsZSang objZSang = cZSangList[npSang];
@@ -270,17 +270,17 @@ namespace Torvero.BizCheckLayout {
                             Jinryo_FirstCk(cZJinList, ref bFirstJinryo, 2);
                             if (!bFirstJinryo) {
                                 szMsg = "급여대상 제외 상병입니다. 확인하세요.";
-                                WriteError('6', "DI0008", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, szMsg);
+                                WriteError(FORM_ADJUST, "DI0008", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, szMsg);
                             }
                         } else {
                             szMsg = "급여대상 제외 상병입니다. 확인하세요.";
-                            WriteError('6', "DI0008", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, szMsg);
+                            WriteError(FORM_ADJUST, "DI0008", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, szMsg);
                         }
                     }
 
                     if (objZSang.cSang.Trim() == "") {
                         szMsg = "상병미기재";
-                        WriteError('6', "DI0010", objZSang.cIlyun, 2, objZSang.nLine.ToString(), "", szMsg);
+                        WriteError(FORM_ADJUST, "DI0010", objZSang.cIlyun, 2, objZSang.nLine.ToString(), "", szMsg);
                     } else {
                         yym = 'N';
                         ggi = 'N';
@@ -294,7 +294,7 @@ namespace Torvero.BizCheckLayout {
                             // A missing code is reported only when yym is not 'Y' and st_BSangs is
                             // empty after the lookup.
                             if (yym != 'Y' && st_BSangs.Count == 0)
-                                WriteError('6', objZChung.cChungnum, "DI0009", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, "상병 코드 미존재");
+                                WriteError(FORM_ADJUST, objZChung.cChungnum, "DI0009", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, "상병 코드 미존재");
 
                             // 연령 비교 상병
                             if (objZMyung.cJumin.Trim().Length == 13) {
@@ -314,7 +314,7 @@ namespace Torvero.BizCheckLayout {
 
                                     if (jookAge < nMinAge || jookAge > nMaxAge) {
                                         szMsg = "연령비교 불확실한 상병입니다. 확인하세요.";
-                                        WriteError('6', "DI0031", objZSang.cIlyun, 2, objZSang.nLine.ToString(), "", szMsg);
+                                        WriteError(FORM_ADJUST, "DI0031", objZSang.cIlyun, 2, objZSang.nLine.ToString(), "", szMsg);
                                     }
                                 }
                             }
@@ -399,13 +399,13 @@ namespace Torvero.BizCheckLayout {
                 if (cBohumType == '2' && TrFuncs.StrNCmp(objZChubang.cChebangNum, "20070428", 8) >= 0) {
                     if (Find_Boho_No_WoiyongYak(objZChubang.cEffectCode.Trim()) && objZChung.hosp_level[0] != '3') {
                         szMsg = "진통,진양,수렴,소염제 의약품 사용. 확인하세요.";
-                        WriteError('5', "WW0044", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
+                        WriteError(FORM_CAUTION, "WW0044", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
                     }
                 } else if (cBohumType == '1' || cBohumType == '3') {
                     if (TrFuncs.StrNCmp(objZChubang.cChebangNum, "20080201", 8) >= 0 && !bChkSang &&
                         Find_Bohum_No_WoiyongYak(objZChubang.cEffectCode.Trim()) && objZChung.hosp_level[0] != '3') {
                         szMsg = "진통,진양,수렴,소염제 의약품 사용. 확인하세요.";
-                        WriteError('5', "WW0044", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
+                        WriteError(FORM_CAUTION, "WW0044", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
                     }
                 }
 
@@ -413,15 +413,15 @@ namespace Torvero.BizCheckLayout {
                 // at least 1.
                 if (objZChubang.nHwetu < 0) {
                     szMsg = "처방전 1회투약량 기재 오류";
-                    WriteError('6', "WW0029", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
+                    WriteError(FORM_ADJUST, "WW0029", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
                 }
                 if (objZChubang.nIltu < 1) {
                     szMsg = "처방전 1일횟수 기재 오류";
-                    WriteError('6', "WW0030", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
+                    WriteError(FORM_ADJUST, "WW0030", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
                 }
                 if (objZChubang.nChongtu < 1) {
                     szMsg = "처방전 총투약일수 기재 오류";
-                    WriteError('6', "WW0031", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
+                    WriteError(FORM_ADJUST, "WW0031", objZChubang.cIlyun, 4, objZChubang.nLine, objZChubang.cCode, szMsg, "", objZChubang.cChebangNum);
                 }
             }
 
@@ -537,14 +537,14 @@ namespace Torvero.BizCheckLayout {
                     // diagnosis to be a main one.
                     if (intCount == 0 && ymd_suchug.CompareTo("20030301") < 0) {
                         szMsg = "만성질환관리료 (AH200) 기재 오류(관련상병 미존재)";
-                        WriteError('6', "JR0153", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                        WriteError(FORM_ADJUST, "JR0153", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                     } else if (objZChung.cSamkiho[2] == '3') {
                         if (intCount == 0 && ymd_suchug.CompareTo("20030301") > 0) {
                             szMsg = "만성질환관리료 (AH200) 기재 오류(관련상병 미존재)";
-                            WriteError('6', "JR0153", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                            WriteError(FORM_ADJUST, "JR0153", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                         } else if (intCount == 2 && ymd_suchug.CompareTo("20030301") > 0) {
                             szMsg = "만성질환관리료 (AH200) 기재 오류(주상병일 경우에만 만성질환 관리료 인정)";
-                            WriteError('6', "JR1007", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                            WriteError(FORM_ADJUST, "JR1007", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                         }
                     }
                 }
@@ -553,14 +553,14 @@ namespace Torvero.BizCheckLayout {
                     #region 신생아, 모유수유 등 코드 관련 체크
                     if (objZChung.cIpGubun == "2") {
                         szMsg = "신생아, 모자동실, 모유수유 관련 코드 산정 오류(외래불인정)";
-                        WriteError('6', "JR0016", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                        WriteError(FORM_ADJUST, "JR0016", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                     }
                     #endregion
                 } else if (TrFuncs.MidX(item.cCode, 1, 2) == "AF") {
                     #region 낮병동 입원료 관련 체크
                     if (objZChung.cIpGubun == "2") {
                         szMsg = "낮병동 입원료 산정 오류(외래불인정)";
-                        WriteError('6', "JR0014", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                        WriteError(FORM_ADJUST, "JR0014", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                     }
                     #endregion
                 } else if (TrFuncs.MidX(item.cCode, 1, 3) == "AA2") {
@@ -579,7 +579,7 @@ namespace Torvero.BizCheckLayout {
 
                 if (item.cCode.Trim() == "") {
                     szMsg = "표준코드 미기재";
-                    WriteError('6', "JR0020", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                    WriteError(FORM_ADJUST, "JR0020", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                 } else if (item.cCode.Trim() != "JJJJJJ" &&
                     item.cCode.Trim() != "BBBBBB" &&
                     item.cCode.Trim() != "HHHHHH") {
@@ -622,7 +622,7 @@ namespace Torvero.BizCheckLayout {
                                         item.cHang != "V" && item.cMok != "W" && item.cMok.Trim() != "U" &&
                                         item.cHang.Trim() != "L" && item.cMok.Trim() == "92") {
                                         szMsg = "의료급여에 진통,진양,수렴,소염제 의약품 사용. 확인하세요.";
-                                        WriteError('5', "JR0308", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                                        WriteError(FORM_CAUTION, "JR0308", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                                     }
                                 } else if ((cBohumType == '1' || cBohumType == '3') && TrFuncs.StrNCmp(ymd_suchug, "20080201", 8) >= 0) {
                                     if (!bChkSang && Find_Bohum_No_WoiyongYak(st_BYaka[npj].cEffectCode.Trim()) &&
@@ -632,13 +632,13 @@ namespace Torvero.BizCheckLayout {
                                          TrFuncs.MidX(st_BYaka[npj].cEffectCode, 8, 2) == "PC" ||
                                          TrFuncs.MidX(st_BYaka[npj].cEffectCode, 8, 2) == "PL")) {
                                         szMsg = "진통,진양,수렴,소염제 의약품 사용. 확인하세요.(비급여)";
-                                        WriteError('5', "JR0308", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                                        WriteError(FORM_CAUTION, "JR0308", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                                     }
                                 } else if (TrFuncs.StrNCmp(ymd_suchug, "20110728", 8) >= 0) {
                                     if (objZMyung.cGongsang == "4" || objZMyung.cGongsang == "7") {
                                         if (item.cHang.Trim() == "V" || item.cMok.Trim() == "W") {
                                             szMsg = "보훈환자 V항, W항에 진통,진양,수렴,소염제등 파스류 외용약제 사용(E 코드 조정대상). 확인하세요.";
-                                            WriteError('6', "JR0421", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                                            WriteError(FORM_ADJUST, "JR0421", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                                         }
                                     }
                                 }
@@ -646,7 +646,7 @@ namespace Torvero.BizCheckLayout {
                         }
                     } else if (item.cGubun.Trim() == "1" && TrFuncs.StrNCmp(item.cCode, "NN040", 5) == 0 && TrFuncs.RoundTrunc(item.nIltu) > 1) {
                         szMsg = "작업 및 오락요법료 1일 1회 초과 투여횟수 확인하세요.";
-                        WriteError('6', "JR0383", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                        WriteError(FORM_ADJUST, "JR0383", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                     }
                     #endregion 의약품 관리료 및 퇴장방지의약품 점검
                 }
@@ -657,19 +657,19 @@ namespace Torvero.BizCheckLayout {
                 if (item.cGubun != "3" && item.cGubun != "4" && item.cGubun != "8" && bSusulCheck == false) {
                     if (TrFuncs.MidX(item.cCode, 1, 5) == "E7130" && item.nIltu * item.nHwetu > 30) {
                         szMsg = "1일 30종목까지 인정";
-                        WriteError('6', "JR0058", item.cIlyun, 6, item.nLine, item.cCode, szMsg, string.Empty);
+                        WriteError(FORM_ADJUST, "JR0058", item.cIlyun, 6, item.nLine, item.cCode, szMsg, string.Empty);
                     } else if (TrFuncs.MidX(item.cCode, 1, 5) == "E7140" && item.nIltu * item.nHwetu > 15) {
                         szMsg = "1일 15종목까지 인정";
-                        WriteError('6', "JR0059", item.cIlyun, 6, item.nLine, item.cCode, szMsg, string.Empty);
+                        WriteError(FORM_ADJUST, "JR0059", item.cIlyun, 6, item.nLine, item.cCode, szMsg, string.Empty);
                     } else if (TrFuncs.MidX(item.cCode, 1, 5) == "E7151" && item.nIltu * item.nHwetu > 55) {
                         szMsg = "1일 55종목까지 인정";
-                        WriteError('6', "JR0060", item.cIlyun, 6, item.nLine, item.cCode, szMsg, string.Empty);
+                        WriteError(FORM_ADJUST, "JR0060", item.cIlyun, 6, item.nLine, item.cCode, szMsg, string.Empty);
                     } else if (TrFuncs.MidX(item.cCode, 1, 5) == "E7152" && item.nIltu * item.nHwetu > 20) {
                         szMsg = "1일 20종목까지 인정";
-                        WriteError('6', "JR0061", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                        WriteError(FORM_ADJUST, "JR0061", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                     } else if (TrFuncs.MidX(item.cCode, 1, 5) == "S5600" && item.nIltu * item.nHwetu > 2) {
                         szMsg = "일투여량 기재여부 확인 (2회이상 초과)";
-                        WriteError('6', "JR0062", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                        WriteError(FORM_ADJUST, "JR0062", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                     }
                 }
 
@@ -685,7 +685,7 @@ namespace Torvero.BizCheckLayout {
                         objZMyung.cBohoJonggu == "9") {
                         if (item.cGubun.Trim() == "1") {
                             szMsg = "건강보험/보호진료자격에  산재코드 사용";
-                            WriteError('6', "JR0079", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                            WriteError(FORM_ADJUST, "JR0079", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                         }
                     }
                 }
@@ -698,7 +698,7 @@ namespace Torvero.BizCheckLayout {
                         // date is exactly 20090101.
                         if ((objZChung.cJinGu.Trim() == "5" && TrFuncs.StrNCmp(objZMyung.cdGesiil, "20090101", 8) == 0) || objZChung.cJinGu.Trim() != "5") {
                             szMsg = "1일당 표준코드  일투(횟수) 산정 초과";
-                            WriteError('6', "JR0080", item.cIlyun, 6, item.nLine, item.cCode, szMsg, string.Empty);
+                            WriteError(FORM_ADJUST, "JR0080", item.cIlyun, 6, item.nLine, item.cCode, szMsg, string.Empty);
                         }
                     }
                     // Option "N" excludes KK051–KK054. KK054 allows 1 per day for outpatients and
@@ -711,10 +711,10 @@ namespace Torvero.BizCheckLayout {
                         if (bSusulCheck == false && TrFuncs.MidX(item.cCode, 1, 5) == "KK054") {
                             if (objZChung.cIpGubun == "2" && item.nIltu * item.nHwetu > 1) {
                                 szMsg = "일투여량 확인하세요.";
-                                WriteError('6', "JR0222", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                                WriteError(FORM_ADJUST, "JR0222", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                             } else if (objZChung.cIpGubun == "1" && item.nIltu * item.nHwetu > 2) {
                                 szMsg = "일투여량 확인하세요.";
-                                WriteError('6', "JR0222", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                                WriteError(FORM_ADJUST, "JR0222", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                             }
                         }
                     }
@@ -734,7 +734,7 @@ namespace Torvero.BizCheckLayout {
                         find_Code_4 == "RA38") {
                         if (strSex == "M") {
                             szMsg = "성별과 다른진료내역 산정(남성수진자에 분만관련 수가 산정)";
-                            WriteError('6', "JR0217", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                            WriteError(FORM_ADJUST, "JR0217", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                         } else {
                             tmpAge = 0;
                             if (TrFuncs.IsValidDateTime("20" + TrFuncs.MidX(objZMyung.cJumin, 1, 6))) {
@@ -745,12 +745,12 @@ namespace Torvero.BizCheckLayout {
 
                             if (tmpAge <= 15 || tmpAge >= 55) {
                                 szMsg = "연령 및 진료내역 비교여부 확인";
-                                WriteError('6', "JR0218", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                                WriteError(FORM_ADJUST, "JR0218", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                             }
                         }
                     } else if (find_Code_5 == "M0151" && strSex == "M") {
                         szMsg = "성별과 다른진료내역 산정";
-                        WriteError('6', "JR0217", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
+                        WriteError(FORM_ADJUST, "JR0217", item.cIlyun, 6, item.nLine, item.cCode, szMsg);
                     }
                 }
                 if (bSusulCheck == false) {
@@ -766,16 +766,16 @@ namespace Torvero.BizCheckLayout {
                 if (TrFuncs.StrNCmp(objZMyung.cdGesiil, "20030301", 8) < 0) {
                     if (!bAA200_AA2) {
                         szMsg = "만성질환관리료 관련 진찰료 확인";
-                        WriteError('6', "JR0154", objZMyung.cIlyun, 5, "", "", szMsg);
+                        WriteError(FORM_ADJUST, "JR0154", objZMyung.cIlyun, 5, "", "", szMsg);
                     }
                 } else if (objZChung.hosp_level == "3" && !bAA200_AA2) {
                     szMsg = "만성질환관리료 관련 진찰료 확인";
-                    WriteError('6', "JR0154", objZMyung.cIlyun, 5, "", "", szMsg);
+                    WriteError(FORM_ADJUST, "JR0154", objZMyung.cIlyun, 5, "", "", szMsg);
                 }
             } else if (intCount == 1 && TrFuncs.StrNCmp(objZMyung.cdGesiil, "20030301", 8) > 0) {
                 if (bAA200_AA2 && objZChung.hosp_level == "3" && objZChung.cIpGubun == "2") {
                     szMsg = "만성질환관리료 산정 및 청구가능  확인요";
-                    WriteError('5', "JR0171", objZMyung.cIlyun, 5, "", "", szMsg);
+                    WriteError(FORM_CAUTION, "JR0171", objZMyung.cIlyun, 5, "", "", szMsg);
                 }
             }
             #endregion 만성질환관리료(AH200) 관련 진찰료 점검
@@ -786,7 +786,7 @@ namespace Torvero.BizCheckLayout {
             if (objZMyung.cdGesiil.CompareTo("20011231") > 0 && objZChung.cIpGubun == "2") {
                 if (bChkSang3 && !bool_AL && objZMyung.cChungGubun.Trim() != "2" && objZMyung.cChungGubun.Trim() != "8") {
                     szMsg = "의약품 관리료 미기재";
-                    WriteError('2', "JR0142", objZMyung.cIlyun, 5, "", "", szMsg);
+                    WriteError(OMISSION, "JR0142", objZMyung.cIlyun, 5, "", "", szMsg);
                 }
             }
             #endregion 의약품 관리료 관련 점검
@@ -796,7 +796,7 @@ namespace Torvero.BizCheckLayout {
             // is reported because of the break.
             foreach (string nlist in OutSource_Count_List.Keys) {
                 szMsg = "퇴장방지 의약품 장려금 산정누락 누락코드 : " + nlist.ToUpper();
-                WriteError('5', "MS0325", objZMyung.cIlyun, 5, "", "", szMsg, "누락코드:" + nlist.ToUpper());
+                WriteError(FORM_CAUTION, "MS0325", objZMyung.cIlyun, 5, "", "", szMsg, "누락코드:" + nlist.ToUpper());
                 break;
             }
             #endregion
