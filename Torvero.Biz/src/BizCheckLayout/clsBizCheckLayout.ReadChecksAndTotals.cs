@@ -429,41 +429,41 @@ namespace Torvero.BizCheckLayout
                 // tmpSerial holds the statement count the header's nGunsu is checked against.
                 if (cZChung.nGunsu != this.tmpSerial)
                 {
-                    this.WriteError('6', "ER0001", "", 1, "", "", "청구서와 명세서의 건수가 불일치합니다.", "(청구서 건수 : " + TrFuncs.InsertComma(cZChung.nGunsu.ToString()) + "  명세세 건수 : " + TrFuncs.InsertComma(this.tmpSerial.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0001", "", 1, "", "", "청구서와 명세서의 건수가 불일치합니다.", "(청구서 건수 : " + TrFuncs.InsertComma(cZChung.nGunsu.ToString()) + "  명세세 건수 : " + TrFuncs.InsertComma(this.tmpSerial.ToString()) + ")");
                 }
                 if (cZChung.mChong != this.app_total_amt)
                 {
-                    this.WriteError('6', "ER0002", "", 1, "", "", "청구서와 명세서의 총진료비가 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_total_amt.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0002", "", 1, "", "", "청구서와 명세서의 총진료비가 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_total_amt.ToString()) + ")");
                 }
                 if (cZChung.mBonin != this.app_himself_amt)
                 {
-                    this.WriteError('6', "ER0003", "", 1, "", "", "청구서와 명세서의 본인일부부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_himself_amt.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0003", "", 1, "", "", "청구서와 명세서의 본인일부부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_himself_amt.ToString()) + ")");
                 }
                 if (cZChung.mJangae != this.app_caped_amt)
                 {
-                    this.WriteError('6', "ER0004", "", 1, "", "", "청구서와 명세서의 장애인기금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJangae.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_caped_amt.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0004", "", 1, "", "", "청구서와 명세서의 장애인기금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJangae.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_caped_amt.ToString()) + ")");
                 }
                 if (cZChung.mChung != this.app_amt)
                 {
-                    this.WriteError('6', "ER0005", "", 1, "", "", "청구서와 명세서의 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_amt.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0005", "", 1, "", "", "청구서와 명세서의 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_amt.ToString()) + ")");
                 }
                 if (this.app_himself_amt_max != cZChung.mSelfOver)
                 {
-                    this.WriteError('6', "ER0006", "", 1, "", "", "청구서와 명세서의 본인부담 상한액 초과금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSelfOver.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_himself_amt_max.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0006", "", 1, "", "", "청구서와 명세서의 본인부담 상한액 초과금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSelfOver.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_himself_amt_max.ToString()) + ")");
                 }
                 if (this.app_bohoon != cZChung.mBohoonChung)
                 {
-                    this.WriteError('6', "ER0007", "", 1, "", "", "청구서와 명세서의 보훈청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_bohoon.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0007", "", 1, "", "", "청구서와 명세서의 보훈청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_bohoon.ToString()) + ")");
                 }
                 if (this.app_jinryo != cZChung.mJinChong)
                 {
-                    this.WriteError('6', "ER0008", "", 1, "", "", "청구서와 명세서의 진료비 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJinChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_jinryo.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0008", "", 1, "", "", "청구서와 명세서의 진료비 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJinChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_jinryo.ToString()) + ")");
                 }
                 // The support amount is not checked when cJinGu is "9" or when the first three
                 // characters of the version compare below "080".
                 if ((this.app_support != cZChung.mSupport) && ((cZChung.cJinGu != "9") && (TrFuncs.StrNCmp(cZChung.cVersion, "080", 3) >= 0)))
                 {
-                    this.WriteError('6', "ER0009", "", 1, "", "", "청구서와 명세서의 지원금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSupport.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_support.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0009", "", 1, "", "", "청구서와 명세서의 지원금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSupport.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_support.ToString()) + ")");
                 }
                 if (this.app_100bonin != cZChung.mBaekBoninChong)
                 {
@@ -471,34 +471,34 @@ namespace Torvero.BizCheckLayout
                     // "074" through "077".
                     if ((TrFuncs.StrNCmp(cZChung.cVersion, "083", 3) >= 0) || ((TrFuncs.StrNCmp(cZChung.cVersion, "074", 3) >= 0) && (TrFuncs.StrNCmp(cZChung.cVersion, "077", 3) <= 0)))
                     {
-                        this.WriteError('6', "ER0010", "", 1, "", "", "청구서와 명세서의 100/100 본인부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekBoninChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100bonin.ToString()) + ")");
+                        this.WriteError(FORM_ADJUST, "ER0010", "", 1, "", "", "청구서와 명세서의 100/100 본인부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekBoninChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100bonin.ToString()) + ")");
                     }
                 }
                 // The veterans' self-pay check applies from version "085".
                 if ((this.app_bohoonbonin != cZChung.mBohoonBonin) && (TrFuncs.StrNCmp(cZChung.cVersion, "085", 3) >= 0))
                 {
-                    this.WriteError('6', "ER0011", "", 1, "", "", "청구서와 명세서의 보훈 본인일부부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_bohoonbonin.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0011", "", 1, "", "", "청구서와 명세서의 보훈 본인일부부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_bohoonbonin.ToString()) + ")");
                 }
                 if (this.app_100underchong != cZChung.mBaekUnderChong)
                 {
                     // This applies from version "087", and also to exactly "078" or "079".
                     if (((TrFuncs.StrNCmp(cZChung.cVersion, "087", 3) >= 0) || (TrFuncs.StrNCmp(cZChung.cVersion, "078", 3) == 0)) || (TrFuncs.StrNCmp(cZChung.cVersion, "079", 3) == 0))
                     {
-                        this.WriteError('6', "ER0012", "", 1, "", "", "청구서와 명세서의 100/100미만 총액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underchong.ToString()) + ")");
+                        this.WriteError(FORM_ADJUST, "ER0012", "", 1, "", "", "청구서와 명세서의 100/100미만 총액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underchong.ToString()) + ")");
                     }
                 }
                 // This and the next two checks apply only from version "087".
                 if ((this.app_100underbonin != cZChung.mBaekUnderBonin) && (TrFuncs.StrNCmp(cZChung.cVersion, "087", 3) >= 0))
                 {
-                    this.WriteError('6', "ER0013", "", 1, "", "", "청구서와 명세서의 100/100미만 본인부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underbonin.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0013", "", 1, "", "", "청구서와 명세서의 100/100미만 본인부담금이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underbonin.ToString()) + ")");
                 }
                 if ((this.app_100underchung != cZChung.mBaekUnderChung) && (TrFuncs.StrNCmp(cZChung.cVersion, "087", 3) >= 0))
                 {
-                    this.WriteError('6', "ER0014", "", 1, "", "", "청구서와 명세서의 100/100미만 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underchung.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0014", "", 1, "", "", "청구서와 명세서의 100/100미만 청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underchung.ToString()) + ")");
                 }
                 if ((this.app_100underbchung != cZChung.mBaekUnderBhChung) && (TrFuncs.StrNCmp(cZChung.cVersion, "087", 3) >= 0))
                 {
-                    this.WriteError('6', "ER0015", "", 1, "", "", "청구서와 명세서의 100/100미만 보훈청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderBhChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underbchung.ToString()) + ")");
+                    this.WriteError(FORM_ADJUST, "ER0015", "", 1, "", "", "청구서와 명세서의 100/100미만 보훈청구액이 불일치합니다.", "(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekUnderBhChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(this.app_100underbchung.ToString()) + ")");
                 }
             }
             // These are cleared after every call, so duplicate tracking starts fresh for the next
