@@ -123,7 +123,7 @@ namespace Torvero.BizCheckLayout
             if (tmpSerial != cZM.lcIlyun)
             {
                 strMsg = "명세서 일련번호의 순서가 올바르지 않음 ";
-                WriteError('6', "MSJ001", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ001", cZM.cIlyun, 5, "", "", strMsg);
                 tmpSerial = cZM.lcIlyun;
             }
 
@@ -134,7 +134,7 @@ namespace Torvero.BizCheckLayout
                 if (cZSL.Count > 40)
                 {
                     strMsg = "한 수진자에대한 상병기재 건수는 최대 40건입니다. 조정하십시오.";
-                    WriteError('6', "DIJ001", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "DIJ001", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else
@@ -142,14 +142,14 @@ namespace Torvero.BizCheckLayout
                 if (cZSL.Count > 30)
                 {
                     strMsg = "한 수진자에대한 상병기재 건수는 최대 30건입니다.";
-                    WriteError('6', "DIJ001", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "DIJ001", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
 
             if (cZSL.Count == 0)
             {
                 strMsg = "명세서에 상병이 존재하지 않습니다.";
-                WriteError('6', "DIJ003", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "DIJ003", cZM.cIlyun, 5, "", "", strMsg);
             }
             else
             {
@@ -168,7 +168,7 @@ namespace Torvero.BizCheckLayout
                     cZS = cZSL[nSangCnt];
                     if (cZC.cChungnum != cZS.cChungnum)
                     {
-                        WriteError('6', "DIJ002", cZS.cIlyun, 2, cZS.nLine.ToString(), cZS.cSang, "청구서 청구번호와 같지 않습니다.");
+                        WriteError(FORM_ADJUST, "DIJ002", cZS.cIlyun, 2, cZS.nLine.ToString(), cZS.cSang, "청구서 청구번호와 같지 않습니다.");
                         nSangCnt++;
                     }
                     else
@@ -185,7 +185,7 @@ namespace Torvero.BizCheckLayout
                                 if (TrFuncs.MidX(cZS.cSang, 1, 3).CompareTo("G40") < 0 || TrFuncs.MidX(cZS.cSang, 1, 3).CompareTo("G41") > 0) //G40 ~ G419
                                 {
                                     strMsg = "제1상병은 정신과 정액관련 상병이어야 합니다.";
-                                    WriteError('5', "DIJ005", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
+                                    WriteError(FORM_CAUTION, "DIJ005", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
                                 }
                             }
                         }
@@ -197,18 +197,18 @@ namespace Torvero.BizCheckLayout
                             || TrFuncs.MidX(cZS.cSang, 1, 1) == "Y")
                         {
                             strMsg = "상해외인 관련 상병은 기재할 수 없습니다. (정신과 관련 상병내역으로 수정하세요)";
-                            WriteError('5', "DIJ004", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
+                            WriteError(FORM_CAUTION, "DIJ004", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
                         }
 
                         //상병코드 없을 경우
                         if (cZS.cSang.Trim() == "")
                         {
                             strMsg = "상병코드가 존재하지 않습니다.";
-                            WriteError('6', "DIJ006", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
+                            WriteError(FORM_ADJUST, "DIJ006", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
                         }
                         else if (gifp_get_sang_sex(clsPBT, cZS.cSang, cZM.cdGesiil, strHangmogNum, ref cIsre_no, ref cJin_isOk, ref cBohoon_isOk, ref retJin_nm, ref iRetJin_Sex, ref iRetJin_Age) == 1 && cBohoon_isOk != 'Y')
                         {
-                            WriteError('6', "DIJ007", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "상병코드가 존재하지 않습니다.");
+                            WriteError(FORM_ADJUST, "DIJ007", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "상병코드가 존재하지 않습니다.");
                         }
 
                         //상병분류구분 체크
@@ -216,7 +216,7 @@ namespace Torvero.BizCheckLayout
                         {
                             if (cZS.cSangGbn.Trim() == "")
                             {
-                                WriteError('6', "DIJ008", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "상병코드에 대한 상병분류구분 미기재");
+                                WriteError(FORM_ADJUST, "DIJ008", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "상병코드에 대한 상병분류구분 미기재");
                             }
                             else if (cZS.cSangGbn == "1" || cZS.cSangGbn == "2" || cZS.cSangGbn == "3" && !bNewDRG) //배제질병도 입력된다면~
                             {
@@ -227,17 +227,17 @@ namespace Torvero.BizCheckLayout
                                     // its own.
                                     if (TrFuncs.StrNCmp(cZS.cSangGbn, cZSL[nSangCnt - 1].cSangGbn, 1) < 0)
                                     {
-                                        WriteError('6', "DIJ010", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "상병코드에 대한 상병분류구분 기재 순서 오류(Sort 오류)");
+                                        WriteError(FORM_ADJUST, "DIJ010", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "상병코드에 대한 상병분류구분 기재 순서 오류(Sort 오류)");
                                     }
                                     else if (cZS.cSangGbn == "1" )
                                     {
-                                        WriteError('6', "DIJ011", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "주상병 코드는 첫라인에 존재하여야 합니다.");
+                                        WriteError(FORM_ADJUST, "DIJ011", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "주상병 코드는 첫라인에 존재하여야 합니다.");
                                     }
                                     
                                 }
                                 else if (nSangCnt == 0 && cZS.cSangGbn != "1")
                                 {
-                                    WriteError('6', "DIJ012", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "첫라인에는 주상병 내역이 존재하여야 합니다.");
+                                    WriteError(FORM_ADJUST, "DIJ012", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "첫라인에는 주상병 내역이 존재하여야 합니다.");
                                 }
 
                                 if (cZS.cSangGbn.Trim() == "2")
@@ -246,7 +246,7 @@ namespace Torvero.BizCheckLayout
                                     if (nJusa > 29)
                                     {
                                         strMsg = "한 수진자에대한 부상병기재 건수는 최대 29건입니다. 조정하십시오.";
-                                        WriteError('6', "DIJ013", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
+                                        WriteError(FORM_ADJUST, "DIJ013", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
                                     }
                                 }
                                 else if (cZS.cSangGbn.Trim() == "3")
@@ -255,13 +255,13 @@ namespace Torvero.BizCheckLayout
                                     if (nBaeje > 10)
                                     {
                                         strMsg = "한 수진자에대한 배제상병 기재 건수는 최대 10건입니다. 조정하십시오.";
-                                        WriteError('6', "DIJ014", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
+                                        WriteError(FORM_ADJUST, "DIJ014", cZS.cIlyun, 2, cZS.nLine.ToString(), "", strMsg);
                                     }
                                 }
                             }
                             else
                             {
-                                WriteError('6', "DIJ009", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "상병코드에 대한 상병분류구분 기재오류");
+                                WriteError(FORM_ADJUST, "DIJ009", cZS.cIlyun, 2, cZS.nLine.ToString(), "", "상병코드에 대한 상병분류구분 기재오류");
                             }
                         }
 
@@ -298,19 +298,19 @@ namespace Torvero.BizCheckLayout
 
                 if (cZC.cChungnum != cZSp.cChungnum)
                 {
-                    WriteError('6', "SPJ001", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, "청구서의 청구번호와 불일치", string.Empty, string.Empty);
+                    WriteError(FORM_ADJUST, "SPJ001", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, "청구서의 청구번호와 불일치", string.Empty, string.Empty);
                 }
 
                 if (cZSp.cDanwi != "1")
                 {
                     strMsg = "발생단위 구분 내역 기재 오류";
-                    WriteError('6', "SPJ002", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                    WriteError(FORM_ADJUST, "SPJ002", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                 }
 
                 if (cZSp.vcSpecial.Trim() == "")
                 {
                     strMsg = "특정코드에 대한 특정내역을 기재하지 않았습니다.";
-                    WriteError('6', "SPJ003", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
+                    WriteError(FORM_ADJUST, "SPJ003", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
                     // An empty entry is reported once and skips all code-specific checks.
                     nSpecialCnt++;
                     continue;
@@ -326,14 +326,14 @@ namespace Torvero.BizCheckLayout
                         || cZSp.vcSpecial.IndexOf("\\") != -1)
                     {
                         strMsg = "원내투약일수(경구) 특정내역 형식 오류";
-                        WriteError('6', "SPJ009", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                        WriteError(FORM_ADJUST, "SPJ009", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                     }
                     // A second MS001 entry is flagged on every extra occurrence, not just once.
                     ++nIlsu[0];
                     if (nIlsu[0] >= 2)
                     {
                         strMsg = "원내투약일수(경구) 특정내역을 2중 기재하였습니다.";
-                        WriteError('5', "SPJ005", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
+                        WriteError(FORM_CAUTION, "SPJ005", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
                     }
                 }
                 else if (cZSp.cCode == "MS002")
@@ -344,13 +344,13 @@ namespace Torvero.BizCheckLayout
                         || cZSp.vcSpecial.IndexOf("\\") != -1)
                     {
                         strMsg = "원내투약일수(주사제) 특정내역 형식 오류";
-                        WriteError('6', "SPJ010", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                        WriteError(FORM_ADJUST, "SPJ010", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                     }
                     ++nIlsu[1];
                     if (nIlsu[1] >= 2)
                     {
                         strMsg = "원내투약일수(주사제) 특정내역을 2중 기재하였습니다.";
-                        WriteError('5', "SPJ006", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                        WriteError(FORM_CAUTION, "SPJ006", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                     }
                 }
                 else if (cZSp.cCode == "MS003")
@@ -361,7 +361,7 @@ namespace Torvero.BizCheckLayout
                         || cZSp.vcSpecial.IndexOf("\\") != -1)
                     {
                         strMsg = "의약분업예외구분코드 특정내역 형식 오류";
-                        WriteError('6', "SPJ007", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                        WriteError(FORM_ADJUST, "SPJ007", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                     }
                     else {
                         // Only a well-formed exception code is kept, so MSJ019/MSJ020 below see it
@@ -379,12 +379,12 @@ namespace Torvero.BizCheckLayout
                         || cZSp.vcSpecial.Trim() == "0000000000000")
                     {
                         strMsg = "주민번호 상이건 기재오류";
-                        WriteError('6', "SPJ008", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                        WriteError(FORM_ADJUST, "SPJ008", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                     }
                     else if (!IsRegiNo(cZM.cJumin.Trim(), '2'))
                     {
                         strMsg = "주민번호 상이건 기재오류";
-                        WriteError('6', "SPJ008", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                        WriteError(FORM_ADJUST, "SPJ008", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                     }
                 }
                 else if (cZSp.cCode == "MT018")
@@ -404,7 +404,7 @@ namespace Torvero.BizCheckLayout
                     if (TrFuncs.StrNCmp(cZM.cdGesiil, "20070701", 8) < 0)
                     {
                         strMsg = "의료급여자격조회 본인부담코드 특정내역 기재 오류(2007/07/01 이전내역에 기재)";
-                        WriteError('6', "SPJ011", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                        WriteError(FORM_ADJUST, "SPJ011", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                     }
                     else
                     {
@@ -412,12 +412,12 @@ namespace Torvero.BizCheckLayout
                             || (TrFuncs.MidX(cZSp.vcSpecial, 1, 1) != "M" && TrFuncs.MidX(cZSp.vcSpecial, 1, 1) != "B"))
                         {
                             strMsg = "의료급여자격조회 본인부담코드 기재오류(자리수부족 or 해당코드 X)";
-                            WriteError('6', "SPJ012", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                            WriteError(FORM_ADJUST, "SPJ012", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                         }
                         else if (!Boho_Jagyuk_BoninCode_Find(cZSp.vcSpecial.Trim()))
                         {
                             strMsg = "의료급여자격조회 본인부담코드가 아닙니다.";
-                            WriteError('6', "SPJ013", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                            WriteError(FORM_ADJUST, "SPJ013", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                         }
                         else if (cZSp.vcSpecial.Trim() == "M003" || cZSp.vcSpecial.Trim() == "M007")
                         {
@@ -426,12 +426,12 @@ namespace Torvero.BizCheckLayout
                             if (cZSp.vcSpecial.Trim() == "M003" && nAge >= 18)
                             {
                                 strMsg = "18세 이상에 본인부담코드(M003)를 기재할 수 없습니다.";
-                                WriteError('6', "SPJ014", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                                WriteError(FORM_ADJUST, "SPJ014", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                             }
                             else if (cZSp.vcSpecial.Trim() == "M007" && nAge > 20)
                             {
                                 strMsg = "21세 이상에 본인부담코드(M007)를 기재할 수 없습니다.";
-                                WriteError('6', "SPJ015", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                                WriteError(FORM_ADJUST, "SPJ015", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                             }
                         }
                         else if (cZSp.vcSpecial.Trim() == "M010" || cZSp.vcSpecial.Trim() == "B004")
@@ -439,13 +439,13 @@ namespace Torvero.BizCheckLayout
                             if (cZM.cBohoJonggu.Trim() != "1" && cZSp.vcSpecial.Trim() == "M010")
                             {
                                 strMsg = "1종이외에 본인부담코드(M010)를 기재할 수 없습니다.";
-                                WriteError('6', "SPJ016", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                                WriteError(FORM_ADJUST, "SPJ016", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                             }
                             else if (cZM.cBohoJonggu.Trim() != "2" && cZM.cBohoJonggu.Trim() != "6" && cZM.cBohoJonggu.Trim() != "8" &&
                                      cZSp.vcSpecial.Trim() == "B004")
                             {
                                 strMsg = "2,6,8종이외에 본인부담코드(B004)를 기재할 수 없습니다.";
-                                WriteError('6', "SPJ017", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                                WriteError(FORM_ADJUST, "SPJ017", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                             }
                         }
 
@@ -465,7 +465,7 @@ namespace Torvero.BizCheckLayout
                                 if (TrFuncs.MidX(strBoninCode, 1, 1) != TrFuncs.MidX(cZSp.vcSpecial, 1, 1))
                                 {
                                     strMsg = "본인부담코드 B와 M은 동시에 기재할 수 없습니다.";
-                                    WriteError('6', "SPJ018", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
+                                    WriteError(FORM_ADJUST, "SPJ018", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, string.Empty, string.Empty);
                                 }
 
                                 strBoninCode = strBoninCode + "|" + cZSp.vcSpecial.Trim();
@@ -478,13 +478,13 @@ namespace Torvero.BizCheckLayout
                     if (TrFuncs.StrNCmp(cZM.cdGesiil, "20070701", 8) < 0)
                     {
                         strMsg = "진료확인번호 특정내역 기재 오류(2007/07/01 이전내역에 기재)";
-                        WriteError('5', "SPJ019", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
+                        WriteError(FORM_CAUTION, "SPJ019", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
                     }
                     else if (cZSp.vcSpecial.Trim().Length != 13
                              || TrFuncs.IsNumeric(cZSp.vcSpecial.Trim()) != 0)
                     {
                         strMsg = "진료확인번호 기재오류(자리수부족, 문자존재)";
-                        WriteError('6', "SPJ020", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
+                        WriteError(FORM_ADJUST, "SPJ020", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
                     }
                     else if (TrFuncs.IsValidDateTime("20" + TrFuncs.MidX(cZSp.vcSpecial, 1, 6)))
                     {
@@ -493,7 +493,7 @@ namespace Torvero.BizCheckLayout
                             if (TrFuncs.IsValidDateTime(cZM.cdIpwonil) && TrFuncs.StrNCmp(cZM.cdIpwonil, "20" + TrFuncs.MidX(cZSp.vcSpecial, 1, 6), 8) > 0)
                             {
                                 strMsg = "분리청구일시 진료확인번호의 진료일자는 최초입원일자보다 적을 수 없습니다.";
-                                WriteError('6', "SPJ022", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
+                                WriteError(FORM_ADJUST, "SPJ022", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
                             }
                         }
                         else
@@ -501,7 +501,7 @@ namespace Torvero.BizCheckLayout
                             if (TrFuncs.IsValidDateTime(cZM.cdGesiil) && TrFuncs.StrNCmp(cZM.cdGesiil, "20" + TrFuncs.MidX(cZSp.vcSpecial, 1, 6), 8) > 0)
                             {
                                 strMsg = "진료확인번호의 진료일자는 진료개시일자보다 적을 수 없습니다.";
-                                WriteError('6', "SPJ023", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
+                                WriteError(FORM_ADJUST, "SPJ023", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
                             }
                         }
 
@@ -518,7 +518,7 @@ namespace Torvero.BizCheckLayout
                             if (strPatinum.IndexOf(cZSp.vcSpecial.Trim()) > -1)
                             {
                                 strMsg = "진료확인번호 중복기재(" + cZSp.vcSpecial.Trim() + ")";
-                                WriteError('5', "SPJ024", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
+                                WriteError(FORM_CAUTION, "SPJ024", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
                             }
 
                             strPatinum = strPatinum + "|" + cZSp.vcSpecial.Trim();
@@ -527,7 +527,7 @@ namespace Torvero.BizCheckLayout
                     else
                     {
                         strMsg = "진료확인번호의 진료일자가 올바르지 않습니다.";
-                        WriteError('6', "SPJ025", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
+                        WriteError(FORM_ADJUST, "SPJ025", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg);
                     }
                 }
                 else if (cZSp.cCode == "MT020")
@@ -539,12 +539,12 @@ namespace Torvero.BizCheckLayout
                         if (cZSp.vcSpecial.Trim() == "")
                         {
                             strMsg = "특정내역 MT020 원내 투약횟수 미기재";
-                            WriteError('6', "SPJ026", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, "", cZSp.cChebangnum);
+                            WriteError(FORM_ADJUST, "SPJ026", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, "", cZSp.cChebangnum);
                         }
                         else if (TrFuncs.IsNumeric(cZSp.vcSpecial.Trim()) != 0 || cZSp.vcSpecial.Trim().Length > 2)
                         {
                             strMsg = "특정내역 MT020 원내 투약횟수 기재형식오류 [ 입력방식 : 9(2) ]";
-                            WriteError('6', "SPJ027", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, "", cZSp.cChebangnum);
+                            WriteError(FORM_ADJUST, "SPJ027", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, "", cZSp.cChebangnum);
                         }
                         else
                         {
@@ -555,14 +555,14 @@ namespace Torvero.BizCheckLayout
                             if (cZM.nNewon < nIdSubuChoeSiganHt)
                             {
                                 strMsg = "입내원일수보다 MT020에 원내 투약횟수가 큽니다.";
-                                WriteError('6', "SPJ028", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, "", cZSp.cChebangnum);
+                                WriteError(FORM_ADJUST, "SPJ028", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, "", cZSp.cChebangnum);
                             }
                         }
                     }
                     else
                     {
                         strMsg = "2008.04.01일부 066 이상버전에서 사용할 수 있는 특정내역[MT020] 기재";
-                        WriteError('5', "SPJ029", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, "", cZSp.cChebangnum);
+                        WriteError(FORM_CAUTION, "SPJ029", cZSp.cIlyun, 3, cZSp.nIndexNum, cZSp.cCode, strMsg, "", cZSp.cChebangnum);
                     }
                 }
 
@@ -591,7 +591,7 @@ namespace Torvero.BizCheckLayout
                 if (cZC.cChungnum != cZChb.cChungnum)
                 {
                     strMsg = "청구서의 청구번호와 청구번호 불일치";
-                    WriteError('6', "WWJ001", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
+                    WriteError(FORM_ADJUST, "WWJ001", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
                     ++nChubang;
                     continue;
                 }
@@ -602,7 +602,7 @@ namespace Torvero.BizCheckLayout
                     if (cZC.cJinyymm != TrFuncs.MidX(cZChb.cChebangNum, 1, 6))
                     {
                         strMsg = "처방전 교부번호와 진료년월 불일치";
-                        WriteError('6', "WWJ002", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
+                        WriteError(FORM_ADJUST, "WWJ002", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
                     }
                 }
                 // The current yyyymm is recomputed for each row. It limits the issue month in the
@@ -618,12 +618,12 @@ namespace Torvero.BizCheckLayout
                     || TrFuncs.MidX(cZChb.cChebangNum, 1, 6).CompareTo(strToday) > 0)
                 {
                     strMsg = "처방전교부번호 작성이 잘못되었습니다.";
-                    WriteError('6', "WWJ003", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
+                    WriteError(FORM_ADJUST, "WWJ003", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
                 }
                 else if (cZM.cdGesiil.CompareTo(TrFuncs.MidX(cZChb.cChebangNum, 1, 8)) > 0)
                 {
                     strMsg = "처방전교부번호의 교부일자가 진료개시일 이전내역입니다.";
-                    WriteError('6', "WWJ004", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
+                    WriteError(FORM_ADJUST, "WWJ004", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
                 }
 
                 // Each later row is compared with this one, so a number repeated n times is
@@ -634,7 +634,7 @@ namespace Torvero.BizCheckLayout
                     if (cZChb.cChebangNum.Trim().CompareTo(cZChubang.cChebangNum.Trim()) == 0)
                     {
                         strMsg = "동일한 처방전교부번호가 존재합니다.";
-                        WriteError('6', "WWJ005", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
+                        WriteError(FORM_ADJUST, "WWJ005", cZChb.cIlyun, 4, cZChb.nLine.ToString(), "", strMsg, "", cZChb.cChebangNum);
                     }
                 }
 
@@ -661,13 +661,13 @@ namespace Torvero.BizCheckLayout
                             if (cZM.nNewon - nIsreCnt < nIdSubuChoeSiganHt)
                             {
                                 strMsg = "원내조제투약횟수(MT020) 산정범위 초과.(처방내역, 원내투약일수 존재)";
-                                WriteError('6', "MSJ093", cZM.cIlyun, 5, "", "", strMsg);
+                                WriteError(FORM_ADJUST, "MSJ093", cZM.cIlyun, 5, "", "", strMsg);
                             }
                         }
                         else if (nIdSubuChoeSiganHt > 0)
                         {
                             strMsg = "원내조제투약횟수(MT020) 산정오류(처방내역 존재, 원내투약일수 미존재)";
-                            WriteError('6', "MSJ096", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ096", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
                     else if (cZM.nTuIlsu > 0)
@@ -675,27 +675,27 @@ namespace Torvero.BizCheckLayout
                         if (nIdSubuChoeSiganHt > cZM.nNewon)
                         {
                             strMsg = "원내조제투약횟수(MT020)는 내원일수보다 클 수 없습니다.(처방내역 미존재, 원내투약일수 존재)";
-                            WriteError('6', "MSJ097", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ097", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
                     else if (nIdSubuChoeSiganHt > 0)
                     {
                         strMsg = "원내조제투약횟수(MT020) 산정오류(처방내역, 원내투약일수 미존재)";
-                        WriteError('6', "MSJ098", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ098", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                 }
                 else if (cZM.nTuIlsu > 0 && nIsreCnt == 0)
                 {
                     strMsg = "원내조제투약횟수(MT020) 미기재.(처방내역 미존재, 원내투약일수 존재)";
-                    WriteError('6', "MSJ098", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ098", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
 
             if (TrFuncs.MidX(cZC.cJinyymm, 1, 6).CompareTo(TrFuncs.MidX(cZM.cdGesiil, 1, 6)) != 0 && cZM.cSusik == "H041")
             {
                 strMsg = "외래진료내역이 청구년월의 범위에 해당하지 않습니다.";
-                WriteError('6', "MSJ002", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ002", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             // Veterans (class 4 or 7) and class 9 must not have a co-payment.
@@ -704,7 +704,7 @@ namespace Torvero.BizCheckLayout
                 if (cZM.mBonin > 0)
                 {
                     strMsg = "보훈환자, 외국인/노숙자에 대한 본인부담금 발생오류";
-                    WriteError('6', "MSJ070", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ070", cZM.cIlyun, 5, "", "", strMsg);
                 }
 
                 if (gstrSamFileVer != "062"
@@ -717,7 +717,7 @@ namespace Torvero.BizCheckLayout
                     if (cZM.cGongsang == "4" || cZM.cGongsang == "7")
                     {
                         strMsg = "060, 061버젼에 보훈관련 공상등구분값 기재";
-                        WriteError('6', "MSJ003", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ003", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
             }
@@ -732,42 +732,42 @@ namespace Torvero.BizCheckLayout
                 if (strBohum == "2" && cZM.cGongsang == "7")
                 {
                     strMsg = "보호진료자격에 공상등구분값 중 보훈국비환자(상이처, 무자격) 구분값(7) 기재";
-                    WriteError('6', "MSJ071", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ071", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (strBohum == "4" && cZM.cGongsang != "0")
                 {
                     strMsg = "외국인/노숙자 진료자격에 공상등구분값 기재오류(정상 : 0)";
-                    WriteError('6', "MSJ073", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ073", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (strBohum == "4" && cZM.cBohoJonggu != "9")
                 {
                     strMsg = "외국인/노숙자 진료자격에 의료급여종별구분값 기재오류(정상 : 9)";
-                    WriteError('6', "MSJ074", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ074", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
 
             if (cZM.cBojangKiho.Trim().Length != 7)
             {
                 strMsg = "의료급여 기관기호 신기관기호 기재(자리수부족 / 초과) 또는 미기재 오류";
-                WriteError('6', "MSJ004", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ004", cZM.cIlyun, 5, "", "", strMsg);
             }
             else if (strBohum == "4"
                     && nosukJaJohapGihoCheck(cZM.cBojangKiho.Trim()) == false)
             {
                 strMsg = "외국인/노숙자관련 보장기관기호 기재오류";
-                WriteError('6', "MSJ075", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ075", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.cName.Trim() == "")
             {
                 strMsg = "세대주 성명을 기재하지 않았습니다.";
-                WriteError('6', "MSJ005", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ005", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.cSujin.Trim() == "")
             {
                 strMsg = "수진자를 기재하지 않았습니다.";
-                WriteError('6', "MSJ006", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ006", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             // Resident number checks run only for local logins whose user kind is not "1".
@@ -784,19 +784,19 @@ namespace Torvero.BizCheckLayout
                             if (TrFuncs.MidX(cZM.cJumin, 7, 7) != "5000000" && TrFuncs.MidX(cZM.cJumin, 7, 7) != "6000000")
                             {
                                 strMsg = "외국인/노숙자 주민번호 기재오류";
-                                WriteError('6', "MSJ088", cZM.cIlyun, 5, "", "", strMsg);
+                                WriteError(FORM_ADJUST, "MSJ088", cZM.cIlyun, 5, "", "", strMsg);
                             }
                         }
                         else if (cZM.cJumin == "0000000000000")
                         {
                             strMsg = "외국인/노숙자 주민번호 기재오류";
-                            WriteError('6', "MSJ088", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ088", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
                     else if (cZM.cJumin.Trim() != "0000000000000")
                     {
                         strMsg = "외국인/노숙자 진료인 경우는 주민번호를 기재하지 않습니다.(자리수를 [0]으로 처리)";
-                        WriteError('5', "MSJ076", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_CAUTION, "MSJ076", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else if (cZM.cJumin.Trim().Length != 13
@@ -804,14 +804,14 @@ namespace Torvero.BizCheckLayout
                          || cZM.cJumin.Trim() == "")
                 {
                     strMsg = "수진자 주민번호 미기재 또는 기재(자리수)오류";
-                    WriteError('6', "MSJ007", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ007", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (TrFuncs.MidX(cZM.cJumin, 8, 6) != "000000")
                 {
                     if (IsRegiNo(cZM.cJumin.Trim(), '2') == false)
                     {
                         strMsg = "수진자 주민번호 착오 (주민번호 : " + TrFuncs.MidX(cZM.cJumin, 1, 6) + "-" + TrFuncs.MidX(cZM.cJumin, 7, 7) + ")";
-                        WriteError('6', "MSJ008", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ008", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else
@@ -823,25 +823,25 @@ namespace Torvero.BizCheckLayout
             if (cZM.cdGesiil.Trim() == "")
             {
                 strMsg = "진료개시일을 기재하지 않았습니다.";
-                WriteError('5', "MSJ009", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_CAUTION, "MSJ009", cZM.cIlyun, 5, "", "", strMsg);
             }
             else if (!TrFuncs.IsValidDateTime(cZM.cdGesiil))
             {
                 strMsg = "진료개시일 형식이 잘못되었습니다.";
-                WriteError('6', "MSJ077", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ077", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             // Separated claims (kind 2) may have zero visit and care days.
             if (cZM.nNewon == 0 && cZM.cChungGubun != "2")
             {
                 strMsg = "내원일수/입원일수가 0이거나 기재하지 않았습니다.";
-                WriteError('6', "MSJ010", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ010", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.nYoyang == 0 && cZM.cChungGubun != "2")
             {
                 strMsg = "당월요양일수(당월진료기간)가 0이거나 기재하지 않았습니다.";
-                WriteError('6', "MSJ011", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ011", cZM.cIlyun, 5, "", "", strMsg);
             }
             else if(cZM.nNewon > 0 || cZM.nYoyang != cZM.nTuIlsu)
             { 
@@ -849,20 +849,20 @@ namespace Torvero.BizCheckLayout
                 if (cZM.cChungGubun == "2")
                 {
                     strMsg = "당월진료기간 및 내원(입원)일수 기재 내역 확인";
-                    WriteError('6', "MSJ012", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ012", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
 
             if (cZM.nYoyang > 0 && cZM.nNewon > 0 && cZM.nNewon > cZM.nYoyang)
             {
                 strMsg = "내원일수(입원일수)가 당월급여(진료)일수보다 큽니다.";
-                WriteError('6', "MSJ013", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ013", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.nYoyang != 0 && cZM.nNewon > cZM.nYoyang)
             {
                 strMsg = "내원일수(입원일수) > 당월급여(진료)일수";
-                WriteError('6', "MSJ016", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ016", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             // The pipe-joined numbers are split back to count the care confirmation numbers. An
@@ -883,14 +883,14 @@ namespace Torvero.BizCheckLayout
                 if (nTemp != cZM.nNewon)
                 {
                     strMsg = "진료확인번호의 갯수와 내원일수가 일치하지 않습니다.";
-                    WriteError('5', "MSJ090", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_CAUTION, "MSJ090", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else if (TrFuncs.StrNCmp(cZM.cdGesiil, "20070701", 8) >= 0
                     && nTemp == 0)
             {
                 strMsg = "의료급여에 대해서는 진료확인번호가 존재하여야 합니다.";
-                WriteError('5', "MSJ090", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_CAUTION, "MSJ090", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.cSusik == "H040" || cZM.cSusik == "H042")
@@ -900,7 +900,7 @@ namespace Torvero.BizCheckLayout
                     if (cZM.nNewon != cZM.nYoyang)
                     {
                         strMsg = "내원일수(입원일수) 또는 당월급여(진료)일수 확인: 투약일수 미존재";
-                        WriteError('6', "MSJ014", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ014", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else if (cZM.nNewon <= cZM.nYoyang)
@@ -913,19 +913,19 @@ namespace Torvero.BizCheckLayout
                         if (cZM.nTuIlsu + cZM.nNewon != cZM.nYoyang)
                         {
                             strMsg = "진료일수와 입원일수, 투약일수와의 관계내역 확인";
-                            WriteError('6', "MSJ015", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ015", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
                     else
                     {
                         strMsg = "진료일수와 입원일수, 투약일수와의 관계내역 확인";
-                        WriteError('6', "MSJ015", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ015", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else
                 {
                     strMsg = "내원일수(입원일수) > 당월급여(진료)일수";
-                    WriteError('6', "MSJ016", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ016", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             //서식번호가 외래인 경우 또는 기타 다른 경우
@@ -936,7 +936,7 @@ namespace Torvero.BizCheckLayout
                     if (cZM.nTuIlsu > 0 && cZM.nYoyang != cZM.nTuIlsu)
                     {
                         strMsg = "1일 내원에 대한 원내투약일수와 당월급여(진료)일수가 같지 않습니다.";
-                        WriteError('6', "MSJ017", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ017", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else if (cZM.nTuIlsu > 0)
@@ -944,7 +944,7 @@ namespace Torvero.BizCheckLayout
                     if (cZM.nTuIlsu + cZM.nNewon < cZM.nYoyang || cZM.nTuIlsu > cZM.nYoyang)
                     {
                         strMsg = "당월급여(진료)일수 산정 오류";
-                        WriteError('6', "MSJ018", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ018", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
 
@@ -953,32 +953,32 @@ namespace Torvero.BizCheckLayout
                     if (strExCode.Trim() == "" && cZM.cSusik == "H041")
                     {
                         strMsg = "예외구분코드를 기재하지 않았습니다.";
-                        WriteError('6', "MSJ019", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ019", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else if (strExCode.Trim() != "" && cZM.cSusik == "H041")
                 {
                     strMsg = "예외구분코드 기재오류";
-                    WriteError('6', "MSJ020", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ020", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else
             {
                 strMsg = "내원일수(입원일수) 또는 당월급여(진료)일수 확인";
-                WriteError('6', "MSJ021", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ021", cZM.cIlyun, 5, "", "", strMsg);
 
                 if (cZM.nTuIlsu > 0)
                 {
                     if (strExCode.Trim() == "" && cZM.cSusik == "H041")
                     {
                         strMsg = "예외구분코드를 기재하지 않았습니다.";
-                        WriteError('6', "MSJ019", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ019", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else if (strExCode.Trim() != "" && cZM.cSusik == "H041")
                 {
                     strMsg = "예외구분코드 기재오류";
-                    WriteError('6', "MSJ020", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ020", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
 
@@ -987,13 +987,13 @@ namespace Torvero.BizCheckLayout
                 if (cZM.nCheIlsu == 0)
                 {
                     strMsg = "원외처방 총처방일수를 기재하지 않았습니다.";
-                    WriteError('6', "MSJ022", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ022", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else if (cZM.nCheIlsu > 0)
             {
                 strMsg = "처방전 내역을 기재하지 않았습니다.";
-                WriteError('6', "MSJ023", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ023", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.cSusik == "H040" && cZM.cChungGubun != "3")
@@ -1007,7 +1007,7 @@ namespace Torvero.BizCheckLayout
                         if (cZM.cSuGubun != "1")
                         {
                             strMsg = "적용수가구분(1) 입원일수기간(1일 - 180일)에 따른 적용값 오류(입원일수 적용수가구분에 대한 명세서 분리건은 무시)";
-                            WriteError('5', "MSJ024", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_CAUTION, "MSJ024", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
                     else if (cZM.nNewon > 180 && cZM.nNewon < 361) //181 ~ 360
@@ -1015,7 +1015,7 @@ namespace Torvero.BizCheckLayout
                         if (cZM.cSuGubun != "2")
                         {
                             strMsg = "적용수가구분(2) 입원일수기간(181일 - 360일)에 따른 적용값 오류(입원일수 적용수가구분에 대한 명세서 분리건은 무시)";
-                            WriteError('6', "MSJ025", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ025", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
                     else if (cZM.nNewon > 360) //361 일 ~ 
@@ -1023,7 +1023,7 @@ namespace Torvero.BizCheckLayout
                         if (cZM.cSuGubun != "3")
                         {
                             strMsg = "적용수가구분(3) 입원일수기간(361일 - )에 따른 적용값 오류(입원일수 적용수가구분에 대한 명세서 분리건은 무시)";
-                            WriteError('5', "MSJ026", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_CAUTION, "MSJ026", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
                 }
@@ -1032,7 +1032,7 @@ namespace Torvero.BizCheckLayout
                     if (cZM.cdGesiil.CompareTo("20020301") < 0)
                     {
                         strMsg = "적용수가구분 미기재 또는 기재오류";
-                        WriteError('6', "MSJ027", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ027", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     // An overnight-leave code (7) allows at most 6 days, and the care days must
@@ -1040,32 +1040,32 @@ namespace Torvero.BizCheckLayout
                     if (cZM.nNewon > 6)
                     {
                         strMsg = "외박인 경우는 6일을 초과할 수 없습니다.";
-                        WriteError('6', "MSJ028", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ028", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     if (cZM.nNewon != cZM.nYoyang)
                     {
                         strMsg = "외박인 경우 입원일수와 당월급여일수가 다를 수 없습니다.";
-                        WriteError('6', "MSJ029", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ029", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else
                 {
                     strMsg = "적용수가구분 미기재 또는 기재오류";
-                    WriteError('6', "MSJ027", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ027", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else if (cZM.cSusik == "H041" && cZM.cSuGubun.Trim() != "")
             {
                 strMsg = "적용수가구분 미기재 또는 기재오류";
-                WriteError('6', "MSJ030", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ030", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             //#본인부담금
             if (cZM.mBonin < 0)
             {
                 strMsg = "본인부담금 산정오류(본인부담금 < 0)";
-                WriteError('6', "MSJ080", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ080", cZM.cIlyun, 5, "", "", strMsg);
             }
             else if (cZM.mBonin > 0)
             {
@@ -1074,7 +1074,7 @@ namespace Torvero.BizCheckLayout
                 if (cZM.mBonin % 10 != 0)
                 {
                     strMsg = "본인부담금(원미만 표시) 기재오류";
-                    WriteError('6', "MSJ031", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ031", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
 
@@ -1084,18 +1084,18 @@ namespace Torvero.BizCheckLayout
                 if (cZM.cGongsang == "7" && strBohum == "3")
                 {
                     strMsg = "청구액 기재오류(보훈환자 상이처, 무자격자는 기재를 안함)";
-                    WriteError('6', "MSJ078", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ078", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (cZM.mChung % 10 != 0)
                 {
                     strMsg = "청구액 (원미만 표시) 기재오류";
-                    WriteError('6', "MSJ032", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ032", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else if (cZM.mChung < 0)
             {
                 strMsg = "청구액 산정오류(청구액 < 0)";
-                WriteError('6', "MSJ079", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ079", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (gstrSamFileVer == "062"
@@ -1109,14 +1109,14 @@ namespace Torvero.BizCheckLayout
                 if (cZM.mBohoonChung < 0)
                 {
                     strMsg = "보훈청구액 산정오류(보훈청구액 < 0)";
-                    WriteError('6', "MSJ081", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ081", cZM.cIlyun, 5, "", "", strMsg);
                 }
 
                 //#진료비총액
                 if (cZM.mJinChong < 0)
                 {
                     strMsg = "진료비총액 산정오류(진료비총액 < 0)";
-                    WriteError('6', "MSJ082", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ082", cZM.cIlyun, 5, "", "", strMsg);
                 }
 
                 //#보훈환자 (상이처, 무자격)
@@ -1127,7 +1127,7 @@ namespace Torvero.BizCheckLayout
                     if (cZM.mBohoonChung > 3000000)
                     {
                         strMsg = "보훈청구액 지원금액인 300만원 초과, 진료연장승인여부 확인하세요";
-                        WriteError('5', "MSJ083", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_CAUTION, "MSJ083", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else
@@ -1137,14 +1137,14 @@ namespace Torvero.BizCheckLayout
                         if (strBohum == "2")
                         {
                             strMsg = "보훈청구액, 진료비총액 기재오류(일반진료인 경우는 기재를 안함)";
-                            WriteError('6', "MSJ084", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ084", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
 
                     if (cZM.mBohoonChung > 0 && strBohum == "4")
                     {
                         strMsg = "보훈청구액 기재오류(외국인/노숙자 진료인 경우는 기재를 안함)";
-                        WriteError('6', "MSJ085", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ085", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
             }
@@ -1152,13 +1152,13 @@ namespace Torvero.BizCheckLayout
             if (cZM.mChong == cZM.mChung && cZM.cBohoJonggu == "2")
             {
                 strMsg = "의료급여 2종 청구액 산정오류(청구액 = 총진료비)";
-                WriteError('6', "MSJ033", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ033", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.mChung != cZM.mChong && (cZM.cBohoJonggu == "1" && TrFuncs.StrNCmp(cZM.cdGesiil, "20070701", 8) < 0))
             {
                 strMsg = "의료급여 1종 청구액 산정오류(정상:청구액 = 총진료비) ";
-                WriteError('6', "MSJ091", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ091", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.mChong > 0)
@@ -1204,7 +1204,7 @@ namespace Torvero.BizCheckLayout
                             strMsg = "총진료비 산정오류 ( " + lTemp2 + " )";
                             // The expected total is passed as an extra argument so the report can
                             // show it.
-                            WriteError('6', "MSJ092", cZM.cIlyun, 5, 0, "", strMsg, lTemp2.ToString());
+                            WriteError(FORM_ADJUST, "MSJ092", cZM.cIlyun, 5, 0, "", strMsg, lTemp2.ToString());
                         }
                     }
                     #endregion
@@ -1245,7 +1245,7 @@ namespace Torvero.BizCheckLayout
                         if (lTemp2 != cZM.mChong)
                         {
                             strMsg = "총진료비 산정오류";
-                            WriteError('6', "MSJ092", cZM.cIlyun, 5, 0, "", strMsg, lTemp2.ToString());
+                            WriteError(FORM_ADJUST, "MSJ092", cZM.cIlyun, 5, 0, "", strMsg, lTemp2.ToString());
                         }
                     }
                 }
@@ -1254,7 +1254,7 @@ namespace Torvero.BizCheckLayout
             if (cZM.cBohoJonggu == "4" && cZM.mBonin > 0)
             {
                 strMsg = "행려환자에게 본인부담금이 발생하였습니다.";
-                WriteError('6', "MSJ034", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ034", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (strJinType == "1")
@@ -1262,7 +1262,7 @@ namespace Torvero.BizCheckLayout
                 if (cZM.cSusik != "H041")
                 {
                     strMsg = "일반내역의  외래관련 서식번호 기재오류(정상 : H041)";
-                    WriteError('6', "MSJ035", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ035", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else if (strJinType == "2")
@@ -1270,7 +1270,7 @@ namespace Torvero.BizCheckLayout
                 if (cZM.cSusik != "H040")
                 {
                     strMsg = "일반내역의 입원관련 서식번호 기재오류(정상 : H040)";
-                    WriteError('6', "MSJ036", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ036", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else if (strJinType == "3")
@@ -1278,7 +1278,7 @@ namespace Torvero.BizCheckLayout
                 if (cZM.cSusik != "H042")
                 {
                     strMsg = "일반내역의 낮병동관련 서식번호 기재오류(정상 : H042)";
-                    WriteError('6', "MSJ037", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ037", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
 
@@ -1291,48 +1291,48 @@ namespace Torvero.BizCheckLayout
                     if (cZM.cChungGubun != "1")
                     {
                         strMsg = "일반내역의 청구구분의 코드 불일치 또는 미기재 오류 (청구서 : " + cZC.cChungGubun + ", 명세서 : " + cZM.cChungGubun + ")";
-                        WriteError('6', "MSJ038", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ038", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     if (cZM.cPreJibul.Trim() == "")
                     {
                         strMsg = "일반내역 청구구분의 사유코드 미기재 오류";
-                        WriteError('6', "MSJ043", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ043", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     if (cZM.cdIpwonil.Trim() != "")
                     {
                         strMsg = "보완청구일 경우 최초입원개시일은 미기재";
-                        WriteError('5', "MSJ087", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_CAUTION, "MSJ087", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else if (cZC.cChungGubun == "2" && cZM.cChungGubun != "2")
                 {
                     strMsg = "일반내역의 청구구분의 코드 불일치 또는 미기재 오류 (청구서 : " + cZC.cChungGubun + ", 명세서 : " + cZM.cChungGubun + ")";
-                    WriteError('6', "MSJ038", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ038", cZM.cIlyun, 5, "", "", strMsg);
                 }
 
                 if (cZM.cPreJubsunum.Trim() == "")
                 {
                     strMsg = "일반내역의 청구구분의 접수번호 미기재 오류";
-                    WriteError('6', "MSJ039", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ039", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (TrFuncs.IsNumeric(cZM.cPreJubsunum.Trim()) != 0)
                 {
                     strMsg = "일반내역의 접수번호 기재 오류";
-                    WriteError('6', "MSJ040", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ040", cZM.cIlyun, 5, "", "", strMsg);
                 }
 
                 if (cZM.cPreIlyun.Trim() == "")
                 {
                     strMsg = "일반내역의 청구구분의 일련번호 미기재 오류";
-                    WriteError('6', "MSJ041", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ041", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (TrFuncs.IsNumeric(cZM.cPreIlyun.Trim()) != 0
                          || TrFuncs.StrToInt(cZM.cPreIlyun) <= 0)
                 {
                     strMsg = "일반내역의 일련번호 기재 오류";
-                    WriteError('6', "MSJ042", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ042", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else if (cZC.cChungGubun.Trim() == "")
@@ -1345,41 +1345,41 @@ namespace Torvero.BizCheckLayout
                         && strJinType == "2")
                     {
                         strMsg = "최초입원개시일 기재형식 오류 또는 미기재";
-                        WriteError('6', "MSJ044", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ044", cZM.cIlyun, 5, "", "", strMsg);
                     }
                     else if (strJinType == "1" && cZM.cdIpwonil.Trim() != "")
                     {
                         strMsg = "외래일 경우 최초입원개시일은 미기재";
-                        WriteError('5', "MSJ045", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_CAUTION, "MSJ045", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     if (cZM.cPreJubsunum.Trim() == "")
                     {
                         strMsg = "일반내역의 청구구분의 접수번호 미기재 오류";
-                        WriteError('6', "MSJ039", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ039", cZM.cIlyun, 5, "", "", strMsg);
                     }
                     else if (TrFuncs.IsNumeric(cZM.cPreJubsunum.Trim()) != 0)
                     {
                         strMsg = "일반내역의 접수번호 기재 오류";
-                        WriteError('6', "MSJ040", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ040", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     if (cZM.cPreIlyun.Trim() == "")
                     {
                         strMsg = "일반내역의 청구구분의 일련번호 미기재 오류";
-                        WriteError('6', "MSJ041", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ041", cZM.cIlyun, 5, "", "", strMsg);
                     }
                     else if (TrFuncs.IsNumeric(cZM.cPreIlyun.Trim()) != 0
                              || TrFuncs.StrToInt(cZM.cPreIlyun) <= 0)
                     {
                         strMsg = "일반내역의 일련번호 기재 오류";
-                        WriteError('6', "MSJ042", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ042", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     if (cZM.cPreJibul.Trim() != "")
                     {
                         strMsg = "일반내역 청구구분의 사유코드 미기재 오류(분리청구는 미기재)";
-                        WriteError('6', "MSJ046", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ046", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else if (cZM.cChungGubun.Trim() == "")
@@ -1387,82 +1387,82 @@ namespace Torvero.BizCheckLayout
                     if (cZM.cPreJubsunum.Trim() != "" || cZM.cPreIlyun.Trim() != "" || cZM.cPreJibul.Trim() != "" || cZM.cdIpwonil.Trim() != "")
                     {
                         strMsg = "일반내역의 청구구분 기재사항 확인";
-                        WriteError('6', "MSJ086", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ086", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else if (cZM.cChungGubun.Trim() != "")
                 {
                     strMsg = "원청구시 일반내역의 청구 구분란에는 기재 불가";
-                    WriteError('6', "MSJ047", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ047", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
             else
             {
                 strMsg = "청구서 내역의 청구구분 기재오류";
-                WriteError('6', "MSJ048", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ048", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             //일반내역의 청구번호, 종별 비교
             if (cZC.cChungnum.Trim() != cZM.cChungnum.Trim())
             {
                 strMsg = "청구서의 청구번호와 일반내역의 청구번호 불일치";
-                WriteError('6', "MSJ049", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ049", cZM.cIlyun, 5, "", "", strMsg);
             }
 
             if (cZM.cBohoJonggu.Trim() == "")
             {
                 strMsg = "일반내역의 의료보호종별구분 미기재";
-                WriteError('6', "MSJ050", cZM.cIlyun, 5, "", "", strMsg);
+                WriteError(FORM_ADJUST, "MSJ050", cZM.cIlyun, 5, "", "", strMsg);
             }
             else
             {
                 if ((cZM.cBohoJonggu == "6" || cZM.cBohoJonggu == "8") && cZM.mJangae == 0)
                 {
                     strMsg = "의료보호의 장애인종별에 대한 장애인의료비 미기재";
-                    WriteError('6', "MSJ051", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ051", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if ((cZM.cBohoJonggu == "6" || cZM.cBohoJonggu == "8") && cZM.mBonin > 0)
                 {
                     strMsg = "장애인종별에 본인부담금 발생";
-                    WriteError('6', "MSJ052", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ052", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (cZM.cBohoJonggu == "1" && cZM.mBonin > 0 && TrFuncs.StrNCmp(cZM.cdGesiil, "20070701", 8) < 0)
                 {
                     strMsg = "급여1종에 본인부담금 발생";
-                     WriteError('6', "MSJ053", cZM.cIlyun, 5, "", "", strMsg); 
+                     WriteError(FORM_ADJUST, "MSJ053", cZM.cIlyun, 5, "", "", strMsg); 
                 }
                 else if (cZM.cBohoJonggu == "1" && cZM.mBonin == 0 && TrFuncs.StrNCmp(cZM.cdGesiil, "20070701", 8) >= 0 && bSChk == false && strJinType == "1" && cZM.cGongsang == "0") //20071127 추가
                 {
                     strMsg = "급여 1종 본인부담금 미발생(본인면제코드 미존재)";
-                    WriteError('6', "MSJ088", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ088", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (cZM.cBohoJonggu == "1" && cZM.mBonin > 0 && TrFuncs.StrNCmp(cZM.cdGesiil, "20070701", 8) >= 0 && bSChk == true && strJinType == "1" && cZM.cGongsang == "0") //20071127 추가
                 {
                     strMsg = "급여 1종 본인부담금 발생(본인면제코드 존재)";
-                    WriteError('6', "MSJ089", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ089", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if ((cZM.cBohoJonggu == "1" || cZM.cBohoJonggu == "2" || cZM.cBohoJonggu == "4" || cZM.cBohoJonggu == "9")
                          && cZM.mJangae > 0)
                 {
                     strMsg = "장애인의료비 발생 오류";
-                    WriteError('6', "MSJ054", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ054", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if ((cZM.cBohoJonggu == "1" || cZM.cBohoJonggu == "4" || cZM.cBohoJonggu == "6" || cZM.cBohoJonggu == "8" || cZM.cBohoJonggu == "9")
                          && cZM.mDebul > 0)
                 {
                     strMsg = "의료급여 2종환자이외에 대불금 기재";
-                    WriteError('6', "MSJ055", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ055", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (strJinType == "1" && cZM.mDebul > 0)
                 {
                     //# 외래일경우 대불금 발생안함.
                     strMsg = "외래명세서에 대불금 기재(입원일 경우에만 발생)";
-                    WriteError('6', "MSJ056", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ056", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (cZM.cBohoJonggu == "2" && cZM.mDebul < 0)
                 {
                     strMsg = "대불금 기재오류(대불금이 0보다 작음)";
-                    WriteError('6', "MSJ057", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ057", cZM.cIlyun, 5, "", "", strMsg);
                 }
                 else if (cZM.cBohoJonggu == "2" && cZM.mDebul > 0)
                 {
@@ -1472,27 +1472,27 @@ namespace Torvero.BizCheckLayout
                     if (cZM.mChong - cZM.mChung < 200000)
                     {
                         strMsg = "본인부담금 20만원 미만에 대불금 기재";
-                        WriteError('6', "MSJ058", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ058", cZM.cIlyun, 5, "", "", strMsg);
                     }
                     else if (cZM.mChong - cZM.mChung <= cZM.mDebul && cZM.cChungGubun != "3")
                     {
                         //# 분리청구는 대불금이 총진료비보다 커도 무방
                         strMsg = "법정 본인부담금 보다 대불금 기재내역이 큽니다.";
-                        WriteError('6', "MSJ059", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ059", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
 
                 if (cZM.mJangae > 0 && (cZM.mJangae % 10) > 0)
                 {
                     strMsg = "장애인(대불금) 기금(원미만 표시) 기재오류";
-                    WriteError('6', "MSJ060", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ060", cZM.cIlyun, 5, "", "", strMsg);
                 }
 
                 // Class codes 1, 2, 4, 5, 6, 8 and 9 are valid. 3 and 7 are rejected here.
                 if (cZM.cBohoJonggu != "1" && cZM.cBohoJonggu != "2" && cZM.cBohoJonggu != "4" && cZM.cBohoJonggu != "5" && cZM.cBohoJonggu != "6" && cZM.cBohoJonggu != "8" && cZM.cBohoJonggu != "9")
                 {
                     strMsg = "의료보호종별구분 기재 오류";
-                    WriteError('6', "MSJ061", cZM.cIlyun, 5, "", "", strMsg);
+                    WriteError(FORM_ADJUST, "MSJ061", cZM.cIlyun, 5, "", "", strMsg);
                 }
             }
 
@@ -1546,7 +1546,7 @@ namespace Torvero.BizCheckLayout
                     if (cZM.mBonin != lBoninAmt)
                     {
                         strMsg = "본인부담금 확인(" + lBoninAmt + ") ";
-                        WriteError('6', "MSJ094", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ094", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     // lBoninAmt is reused here to hold the expected claim amount (total minus the
@@ -1556,7 +1556,7 @@ namespace Torvero.BizCheckLayout
                     if (lBoninAmt != cZM.mChung && cZM.mChung > 0)
                     {
                         strMsg = "청구액 확인(총진료비 - 법정본인부담금 확인)(청구액:" + lBoninAmt + ")";
-                        WriteError('6', "MSJ096", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ096", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
                 else
@@ -1589,7 +1589,7 @@ namespace Torvero.BizCheckLayout
                     if (cZM.mBonin != lBoninAmt)
                     {
                         strMsg = "본인부담금 확인(" + lBoninAmt + ") ";
-                        WriteError('6', "MSJ094", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ094", cZM.cIlyun, 5, "", "", strMsg);
                     }
 
                     // lBoninAmt is reused here to hold the expected claim amount. For example, a
@@ -1599,7 +1599,7 @@ namespace Torvero.BizCheckLayout
                     if (lBoninAmt != cZM.mChung && cZM.mChung > 0)
                     {
                         strMsg = "청구액 확인(총진료비 - 법정본인부담금 확인)(청구액:" + lBoninAmt + ")";
-                        WriteError('6', "MSJ096", cZM.cIlyun, 5, "", "", strMsg);
+                        WriteError(FORM_ADJUST, "MSJ096", cZM.cIlyun, 5, "", "", strMsg);
                     }
                 }
             }
@@ -1617,14 +1617,14 @@ namespace Torvero.BizCheckLayout
                         if (cZM.mJinChong % 10 != 0)
                         {
                             strMsg = "진료비총액(원미만 표시) 기재오류";
-                            WriteError('6', "MSJ062", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ062", cZM.cIlyun, 5, "", "", strMsg);
                         }
                         else
                         {
                             if (cZM.mJinChong <= 0)
                             {
                                 strMsg = "진료비총액 미기재오류";
-                                WriteError('6', "MSJ063", cZM.cIlyun, 5, "", "", strMsg);
+                                WriteError(FORM_ADJUST, "MSJ063", cZM.cIlyun, 5, "", "", strMsg);
                             }
 
                             // For foreigner/homeless cases the claim must equal the full care
@@ -1632,7 +1632,7 @@ namespace Torvero.BizCheckLayout
                             if (cZM.mChung != cZM.mJinChong)
                             {
                                 strMsg = "진료비총액과 청구액 불일치";
-                                WriteError('6', "MSJ064", cZM.cIlyun, 5, "", "", strMsg);
+                                WriteError(FORM_ADJUST, "MSJ064", cZM.cIlyun, 5, "", "", strMsg);
                             }
                         }
                     }
@@ -1641,23 +1641,23 @@ namespace Torvero.BizCheckLayout
                         if (cZM.mJinChong % 10 != 0)
                         {
                             strMsg = "진료비총액(원미만 표시) 기재오류";
-                            WriteError('6', "MSJ062", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ062", cZM.cIlyun, 5, "", "", strMsg);
                         }
                         else if (cZM.mJinChong <= 0)
                         {
                             strMsg = "진료비총액 미기재오류";
-                            WriteError('6', "MSJ063", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ063", cZM.cIlyun, 5, "", "", strMsg);
                         }
 
                         if (cZM.mBohoonChung % 10 != 0)
                         {
                             strMsg = "보훈청구액(원미만 표시) 기재오류";
-                            WriteError('6', "MSJ065", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ065", cZM.cIlyun, 5, "", "", strMsg);
                         }
                         else if (cZM.mBohoonChung != (cZM.mJinChong - cZM.mBonin - cZM.mChung))
                         {
                             strMsg = "보훈청구액 산정오류";
-                            WriteError('6', "MSJ066", cZM.cIlyun, 5, "", "", strMsg);
+                            WriteError(FORM_ADJUST, "MSJ066", cZM.cIlyun, 5, "", "", strMsg);
                         }
                     }
                 }
