@@ -410,7 +410,7 @@ namespace Torvero.BizCheckLayout
 			if (cZChung.nGunsu != tmpSerial)
 			{
 				WriteError(
-					'6'  , "ER0001",  "" ,			1,  "", "", "청구서와 명세서의 건수가 불일치합니다.", 
+					FORM_ADJUST  , "ER0001",  "" ,			1,  "", "", "청구서와 명세서의 건수가 불일치합니다.", 
 					"(청구서 건수 : " + TrFuncs.InsertComma(cZChung.nGunsu.ToString()) + "  명세세 건수 : " + TrFuncs.InsertComma(tmpSerial.ToString()) + ")" );
 			}
 
@@ -418,7 +418,7 @@ namespace Torvero.BizCheckLayout
 			if (cZChung.mChong != app_total_amt)
 			{
 				WriteError(
-					'6'  , "ER0002",  "",			1,  "", "", "청구서와 명세서의 총진료비가 불일치합니다.", 
+					FORM_ADJUST  , "ER0002",  "",			1,  "", "", "청구서와 명세서의 총진료비가 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_total_amt.ToString()) + ")" );
 			}
 
@@ -426,7 +426,7 @@ namespace Torvero.BizCheckLayout
 			if (cZChung.mBonin != app_himself_amt)
 			{
 				WriteError(
-					'6'  , "ER0003",  "",			1,  "", "", "청구서와 명세서의 본인일부부담금이 불일치합니다.", 
+					FORM_ADJUST  , "ER0003",  "",			1,  "", "", "청구서와 명세서의 본인일부부담금이 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_himself_amt.ToString()) + ")" );
 			}
 
@@ -434,7 +434,7 @@ namespace Torvero.BizCheckLayout
 			if (cZChung.mJangae != app_caped_amt)
 			{
 				WriteError(
-					'6'  , "ER0004",  "",			1,  "", "", "청구서와 명세서의 장애인기금이 불일치합니다.", 
+					FORM_ADJUST  , "ER0004",  "",			1,  "", "", "청구서와 명세서의 장애인기금이 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJangae.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_caped_amt.ToString()) + ")" );
 			}
 
@@ -442,7 +442,7 @@ namespace Torvero.BizCheckLayout
 			if (cZChung.mChung != app_amt)
 			{
 				WriteError(
-					'6'  , "ER0005",  "",			1,  "", "", "청구서와 명세서의 청구액이 불일치합니다.", 
+					FORM_ADJUST  , "ER0005",  "",			1,  "", "", "청구서와 명세서의 청구액이 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_amt.ToString()) + ")" );
 			}
 
@@ -450,7 +450,7 @@ namespace Torvero.BizCheckLayout
 			if (app_himself_amt_max != cZChung.mSelfOver)
 			{
 				WriteError(
-					'6'  , "ER0006",  "",			1,  "", "", "청구서와 명세서의 본인부담 상한액 초과금이 불일치합니다.", 
+					FORM_ADJUST  , "ER0006",  "",			1,  "", "", "청구서와 명세서의 본인부담 상한액 초과금이 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSelfOver.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_himself_amt_max.ToString()) + ")" );
 			}
 
@@ -458,7 +458,7 @@ namespace Torvero.BizCheckLayout
 			if (app_bohoon != cZChung.mBohoonChung)
 			{
 				WriteError(
-					'6'  , "ER0007",  "",			1,  "", "", "청구서와 명세서의 보훈청구액이 불일치합니다.", 
+					FORM_ADJUST  , "ER0007",  "",			1,  "", "", "청구서와 명세서의 보훈청구액이 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonChung.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_bohoon.ToString()) + ")" );
 			}
 
@@ -466,7 +466,7 @@ namespace Torvero.BizCheckLayout
 			if (app_jinryo != cZChung.mJinChong)
 			{
 				WriteError(
-					'6'  , "ER0008",  ""	,		1,  "", "", "청구서와 명세서의 진료비 청구액이 불일치합니다.", 
+					FORM_ADJUST  , "ER0008",  ""	,		1,  "", "", "청구서와 명세서의 진료비 청구액이 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mJinChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_jinryo.ToString()) + ")" );
 			}
 
@@ -474,7 +474,7 @@ namespace Torvero.BizCheckLayout
 			if ((app_support != cZChung.mSupport) && (cZChung.cJinGu != "9") && TrFuncs.StrNCmp(cZChung.cVersion, "080", 3) >= 0)
 			{
 				WriteError(
-					'6'  , "ER0009",  ""	,		1,  "", "", "청구서와 명세서의 지원금이 불일치합니다.", 
+					FORM_ADJUST  , "ER0009",  ""	,		1,  "", "", "청구서와 명세서의 지원금이 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mSupport.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_support.ToString()) + ")" );
 			}
 
@@ -484,7 +484,7 @@ namespace Torvero.BizCheckLayout
 				if (TrFuncs.StrNCmp(cZChung.cVersion, "083", 3) >= 0 || TrFuncs.StrNCmp(cZChung.cVersion, "074", 3) == 0)
 				{
 					WriteError(
-						'6'  , "ER0010",  ""	,1,  "", "", "청구서와 명세서의 100/100 본인부담금이 불일치합니다.", 
+						FORM_ADJUST  , "ER0010",  ""	,1,  "", "", "청구서와 명세서의 100/100 본인부담금이 불일치합니다.", 
 						"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBaekBoninChong.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_100bonin.ToString()) + ")" );
 				}
 			}
@@ -493,7 +493,7 @@ namespace Torvero.BizCheckLayout
 			if (app_bohoonbonin != cZChung.mBohoonBonin && TrFuncs.StrNCmp(cZChung.cVersion, "085", 3) >= 0)
 			{
 				WriteError(
-					'6'  , "ER0011",  "",		1,  "", "", "청구서와 명세서의 보훈 본인일부부담금이 불일치합니다.", 
+					FORM_ADJUST  , "ER0011",  "",		1,  "", "", "청구서와 명세서의 보훈 본인일부부담금이 불일치합니다.", 
 					"(청구서 금액 : " + TrFuncs.InsertComma(cZChung.mBohoonBonin.ToString()) + "  명세세 합계금액 : " + TrFuncs.InsertComma(app_bohoonbonin.ToString()) + ")" );
 			}
 
