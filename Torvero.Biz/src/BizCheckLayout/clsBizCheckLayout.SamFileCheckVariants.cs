@@ -57,7 +57,7 @@ namespace Torvero.BizCheckLayout
             foreach (clsZSang objZSang in cSL.cZSangList)
             {
                 if (objZSang.cSang.Trim() != "" && gifp_get_sang_sex(clsPBT, objZSang.cSang, cSL.cZMyungList[0].cdGesiil, "", ref cExistYn, ref cExistN, ref cExist, ref sName, ref nMinAge, ref nMaxAge) == 1 && cExist != 'Y')
-                    WriteError('6', cSL.cZChung.cChungnum, "DI0009", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, "상병 코드 미존재");
+                    WriteError(FORM_ADJUST, cSL.cZChung.cChungnum, "DI0009", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, "상병 코드 미존재");
             }
             return bExistError;
         }
