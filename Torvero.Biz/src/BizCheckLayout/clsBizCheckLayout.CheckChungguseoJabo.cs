@@ -19,12 +19,12 @@ public partial class clsBizCheckLayout
         {
             strMsg = "청구서 내역의 종별(진료)구분 오류 (정상 : 8)";
             strRefVal = "8";
-            WriteError('6', "CG0010", "", 1, "", "", strMsg, strRefVal);
+            WriteError(FORM_ADJUST, "CG0010", "", 1, "", "", strMsg, strRefVal);
         }
         if (cZChung.cSusik != "C010")
         {
             strMsg = "청구서 내역의 보험 서식번호 기재 오류";
-            WriteError('6', "CG0002", "", 1, "", "", strMsg);
+            WriteError(FORM_ADJUST, "CG0002", "", 1, "", "", strMsg);
         }
         if (cZChung.cBunya != "2" && cZChung.cBunya != "6" && cZChung.cBunya != "9" && cZChung.cSamkiho.Trim() != "")
         {
@@ -34,7 +34,7 @@ public partial class clsBizCheckLayout
             if (cZChung.cSamkiho[2] == '1' || cZChung.cSamkiho[2] == '4' || cZChung.cSamkiho[2] == '9')
             {
                 strMsg = "청구서 내역의 진료분야구분 오류기재";
-                WriteError('6', "CG0005", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CG0005", "", 1, "", "", strMsg);
             }
         }
         // The per-department checks here and the allowed-value checks from the cJinGu block
@@ -44,12 +44,12 @@ public partial class clsBizCheckLayout
             if (cZChung.cJinType == "4" || cZChung.cJinType == "9")
             {
                 strMsg = "청구서의 외래 진료형태구분 기재오류";
-                WriteError('6', "CG0006", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CG0006", "", 1, "", "", strMsg);
             }
             else if (cZChung.cJinType == "3" || cZChung.cJinType == "8")
             {
                 strMsg = "청구서의 입원 진료형태구분 기재오류";
-                WriteError('6', "CG0007", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CG0007", "", 1, "", "", strMsg);
             }
         }
         else if (cZChung.cJinGu == "2")
@@ -57,12 +57,12 @@ public partial class clsBizCheckLayout
             if (cZChung.cJinType == "2" || cZChung.cJinType == "9")
             {
                 strMsg = "청구서의 치과외래 진료형태구분 기재오류";
-                WriteError('6', "CG0008", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CG0008", "", 1, "", "", strMsg);
             }
             else if (cZChung.cJinType == "1" || cZChung.cJinType == "8" || cZChung.cJinType == "A")
             {
                 strMsg = "청구서의 치과입원 진료형태구분 기재오류";
-                WriteError('6', "CG0009", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CG0009", "", 1, "", "", strMsg);
             }
         }
         else if (cZChung.cJinGu == "9")
@@ -70,12 +70,12 @@ public partial class clsBizCheckLayout
             if (cZChung.cJinType == "2" || cZChung.cJinType == "4")
             {
                 strMsg = "청구서의 한방외래 진료형태구분 기재오류";
-                WriteError('6', "CHG028", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CHG028", "", 1, "", "", strMsg);
             }
             else if (cZChung.cJinType == "1" || cZChung.cJinType == "3" || cZChung.cJinType == "A")
             {
                 strMsg = "청구서의 한방입원 진료형태구분 기재오류";
-                WriteError('6', "CGH029", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CGH029", "", 1, "", "", strMsg);
             }
         }
         // Author-ID checks are skipped entirely when the login user type is "1".
@@ -84,36 +84,36 @@ public partial class clsBizCheckLayout
             if (cZChung.cJobJumin.Trim() == "" || TrFuncs.IsNumeric(cZChung.cJobJumin) != 0 || cZChung.cJobJumin.Trim().Length < 6)
             {
                 strMsg = "작성자주민번호 기재/미기재 오류";
-                WriteError('6', "CG0011", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CG0011", "", 1, "", "", strMsg);
             }
             else if (!TrFuncs.IsValidDateTime("19" + TrFuncs.MidX(cZChung.cJobJumin, 1, 6)))
             {
                 strMsg = "작성자주민번호 기재/미기재 오류";
-                WriteError('6', "CG0011", "", 1, "", "", strMsg);
+                WriteError(FORM_ADJUST, "CG0011", "", 1, "", "", strMsg);
             }
         }
         if (cZChung.cChungName.Trim() == "")
         {
             strMsg = "청구인 미기재";
-            WriteError('6', "CG0012", "", 1, "", "", strMsg);
+            WriteError(FORM_ADJUST, "CG0012", "", 1, "", "", strMsg);
         }
         if (cZChung.cJobName.Trim() == "")
         {
             strMsg = "작성자 미기재";
-            WriteError('6', "CG0013", "", 1, "", "", strMsg);
+            WriteError(FORM_ADJUST, "CG0013", "", 1, "", "", strMsg);
         }
         if (cZChung.cdChungday.Trim() == "")
         {
             strRefVal = DateTime.Now.ToString("yyyyMMdd");
             strMsg = "청구서내역의 청구일자 미기재 오류 ";
-            WriteError('6', "CG0014", "", 1, "", "", strMsg, strRefVal);
+            WriteError(FORM_ADJUST, "CG0014", "", 1, "", "", strMsg, strRefVal);
         }
         else if (!TrFuncs.IsValidDateTime(cZChung.cdChungday.Trim())
             || TrFuncs.StrNCmp(cZChung.cdChungday.Trim(), TrFuncs.ConvStrYMD(DateTime.Now), 8) > 0)
         {
             strRefVal = DateTime.Now.ToString("yyyyMMdd");
             strMsg = "청구서내역의 청구일자 기재 오류";
-            WriteError('6', "CG0015", "", 1, "", "", strMsg, strRefVal);
+            WriteError(FORM_ADJUST, "CG0015", "", 1, "", "", strMsg, strRefVal);
         }
         // A blank claim unit is allowed here. Only non-blank values outside 0–6 are flagged.
         if (cZChung.cChungDan != "1" && cZChung.cChungDan != "2" && cZChung.cChungDan != "3"
@@ -121,7 +121,7 @@ public partial class clsBizCheckLayout
             && cZChung.cChungDan != "0" && cZChung.cChungDan.Trim() != "")
         {
             strMsg = "해당 청구가능한 주(월통합) 표시범위 오류";
-            WriteError('6', "CG0016", "", 1, "", cZChung.cChungDan, strMsg);
+            WriteError(FORM_ADJUST, "CG0016", "", 1, "", cZChung.cChungDan, strMsg);
         }
         // A blank claim category is allowed. Otherwise it must be 1, 2 or 8.
         if (cZChung.cChungGubun.Trim() != ""
@@ -129,23 +129,23 @@ public partial class clsBizCheckLayout
             && cZChung.cChungGubun != "8")
         {
             strMsg = "청구서 내역의 청구구분 기재오류";
-            WriteError('6', "CG0017", "", 1, "", cZChung.cChungGubun, strMsg);
+            WriteError(FORM_ADJUST, "CG0017", "", 1, "", cZChung.cChungGubun, strMsg);
         }
         // This catches negative counts as well as zero.
         if (cZChung.nGunsu <= 0)
         {
             strMsg = "청구 건수가 0건입니다.";
-            WriteError('6', "CG0018", "", 1, "", cZChung.nGunsu.ToString(), strMsg);
+            WriteError(FORM_ADJUST, "CG0018", "", 1, "", cZChung.nGunsu.ToString(), strMsg);
         }
         if (cZChung.cJinGu != "1" && cZChung.cJinGu != "2" && cZChung.cJinGu != "9")
         {
             strMsg = "청구서의 청구진료구분 미기재";
-            WriteError('6', "CG0023", "", 1, "", cZChung.cJinGu, strMsg);
+            WriteError(FORM_ADJUST, "CG0023", "", 1, "", cZChung.cJinGu, strMsg);
         }
         if (cZChung.cReceive.Trim() != "1")
         {
             strMsg = "청구서의 수신기관 기재 오류 (정상 : 1)";
-            WriteError('6', "CG0024", "", 1, "", cZChung.cJinyymm, strMsg, "1");
+            WriteError(FORM_ADJUST, "CG0024", "", 1, "", cZChung.cJinyymm, strMsg, "1");
         }
         // A hospital level of "3" marks the provider as a clinic, and any other value clears the
         // flag. bYiyuan is always overwritten.
@@ -158,17 +158,17 @@ public partial class clsBizCheckLayout
         if (cZChung.cJinyymm.Trim() == "")
         {
             strMsg = "청구서내역의 진료년월 미기재";
-            WriteError('6', "CG0038", "", 1, "", cZChung.cJinyymm, strMsg);
+            WriteError(FORM_ADJUST, "CG0038", "", 1, "", cZChung.cJinyymm, strMsg);
         }
         else if (cZChung.cJinyymm.CompareTo(TrFuncs.MidX(TrFuncs.ConvStrYMD(DateTime.Today), 1, 6)) > 0)
         {
             strMsg = "청구서내역의 진료년월이 현재일의 년월보다 큽니다.";
-            WriteError('6', "CG0036", "", 1, "", cZChung.cJinyymm, strMsg);
+            WriteError(FORM_ADJUST, "CG0036", "", 1, "", cZChung.cJinyymm, strMsg);
         }
         else if (cZChung.cJinyymm.CompareTo(TrFuncs.MidX(cZChung.cdChungday, 1, 6)) > 0)
         {
             strMsg = "청구서내역의 진료년월이 청구일자의 년월보다 큽니다.";
-            WriteError('6', "CG0037", "", 1, "", cZChung.cJinyymm, strMsg);
+            WriteError(FORM_ADJUST, "CG0037", "", 1, "", cZChung.cJinyymm, strMsg);
         }
 
         if (cZChung.cJinGu == "1")
@@ -176,7 +176,7 @@ public partial class clsBizCheckLayout
             if (cZChung.cJinType != "1" && cZChung.cJinType != "2" && cZChung.cJinType != "A" && cZChung.cJinType != "P" && cZChung.cJinType != "B")
             {
                 strMsg = "진료구분과 무관한 진료형태(" + cZChung.cJinType + ")값 기재";
-                WriteError('6', "CG0039", "", 1, "", cZChung.cJinType, strMsg);
+                WriteError(FORM_ADJUST, "CG0039", "", 1, "", cZChung.cJinType, strMsg);
             }
         }
         else if (cZChung.cJinGu == "2")
@@ -184,7 +184,7 @@ public partial class clsBizCheckLayout
             if (cZChung.cJinType != "3" && cZChung.cJinType != "4")
             {
                 strMsg = "진료구분과 무관한 진료형태(" + cZChung.cJinType + ")값 기재";
-                WriteError('6', "CG0039", "", 1, "", cZChung.cJinType, strMsg);
+                WriteError(FORM_ADJUST, "CG0039", "", 1, "", cZChung.cJinType, strMsg);
             }
         }
         else if (cZChung.cJinGu == "9")
@@ -192,7 +192,7 @@ public partial class clsBizCheckLayout
             if (cZChung.cJinType != "8" && cZChung.cJinType != "9")
             {
                 strMsg = "진료구분과 무관한 진료형태(" + cZChung.cJinType + ")값 기재";
-                WriteError('6', "CG0039", "", 1, "", cZChung.cJinType, strMsg);
+                WriteError(FORM_ADJUST, "CG0039", "", 1, "", cZChung.cJinType, strMsg);
             }
         }
 
@@ -205,7 +205,7 @@ public partial class clsBizCheckLayout
                 if (TrFuncs.StrNCmp(DateTime.Now.ToString("yyyyMMdd"), "20120101", 8) >= 0)
                 {
                     strMsg = "2012/01/01 청구분부터 외래명세서는 방문일자별 청구해야 합니다.";
-                    WriteError('6', "CG0049", "", 1, "", "", strMsg, "");
+                    WriteError(FORM_ADJUST, "CG0049", "", 1, "", "", strMsg, "");
                 }
             }
         }
@@ -216,7 +216,7 @@ public partial class clsBizCheckLayout
             if (cZChung.cChungDan.Trim() != "")
             {
                 strMsg = "청구단위구분 기재 오류(입원은 청구단위구분 미기재)";
-                WriteError('6', "CG0050", "", 1, "", "", strMsg, "");
+                WriteError(FORM_ADJUST, "CG0050", "", 1, "", "", strMsg, "");
             }
         }
         // Any insurer code outside this fixed list raises CCC001, including a blank one.
@@ -242,7 +242,7 @@ public partial class clsBizCheckLayout
             cZChung.cJabo_code != "45")
         {
             strMsg = "보험회사 코드 기재 오류";
-            WriteError('6', "CCC001", "", 1, "", "", strMsg, "");
+            WriteError(FORM_ADJUST, "CCC001", "", 1, "", "", strMsg, "");
         }
     }
 }
