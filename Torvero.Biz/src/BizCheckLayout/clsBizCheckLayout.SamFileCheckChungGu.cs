@@ -47,10 +47,10 @@ namespace Torvero.BizCheckLayout {
             string szMsg;
             string strSex;
             string strJumin;
-            string se;
-            char yym;
-            char ggi;
-            char chloek;
+            string sSangName;
+            char cExist;
+            char cExistN;
+            char cExistYn;
 
             bool bInsurance;
             // Set when a billed drug line needs the drug management fee; it is checked against the
@@ -62,8 +62,8 @@ namespace Torvero.BizCheckLayout {
             bool bFirstJinryo = false;
             bool bChkSang = false;      //진통제 사용 인정 상병 플래그
             bool bChaKiho = false;
-            bool bfind = false;
-            bool bfirst = false;
+            bool bTuyeRoute_B = false;
+            bool bTuyeRoute_C = false;
             bool bGwanryunSusul;
             bool bSusulNext;
             bool bSusulCheck;
@@ -71,7 +71,7 @@ namespace Torvero.BizCheckLayout {
 
             char cBohumType = ' ';
             string ymd_suchug = "";
-            string tmpStr = "";
+            string sPayGubun = "";
             double dQty = 0;
 
             // The third character of cSamkiho selects the institution type; the AH200 check tests
@@ -282,18 +282,18 @@ namespace Torvero.BizCheckLayout {
                         szMsg = "상병미기재";
                         WriteError(FORM_ADJUST, "DI0010", objZSang.cIlyun, 2, objZSang.nLine.ToString(), "", szMsg);
                     } else {
-                        yym = 'N';
-                        ggi = 'N';
-                        chloek = 'N';
-                        se = "";
+                        cExist = 'N';
+                        cExistN = 'N';
+                        cExistYn = 'N';
+                        sSangName = "";
                         nMinAge = 0;
                         nMaxAge = 0;
                         // The lookup fills the sex, age and flag outputs. The reset values above
                         // apply when it does not return 1.
-                        if (gifp_get_sang_sex(clsPBT, objZSang.cSang, objZMyung.cdGesiil, strSex, ref chloek, ref ggi, ref yym, ref se, ref nMinAge, ref nMaxAge) == 1) {
-                            // A missing code is reported only when yym is not 'Y' and st_BSangs is
+                        if (gifp_get_sang_sex(clsPBT, objZSang.cSang, objZMyung.cdGesiil, strSex, ref cExistYn, ref cExistN, ref cExist, ref sSangName, ref nMinAge, ref nMaxAge) == 1) {
+                            // A missing code is reported only when cExist is not 'Y' and st_BSangs is
                             // empty after the lookup.
-                            if (yym != 'Y' && st_BSangs.Count == 0)
+                            if (cExist != 'Y' && st_BSangs.Count == 0)
                                 WriteError(FORM_ADJUST, objZChung.cChungnum, "DI0009", objZSang.cIlyun, 2, objZSang.nLine.ToString(), objZSang.cSang, "상병 코드 미존재");
 
                             // 연령 비교 상병
@@ -349,8 +349,8 @@ namespace Torvero.BizCheckLayout {
             /*********************************************************************************
              *   처방전 점검 영역
              *********************************************************************************/
-            bfind = false;
-            bfirst = false;
+            bTuyeRoute_B = false;
+            bTuyeRoute_C = false;
             for (npSuga = 0; npSuga < cZChubangList.Count; npSuga++) {
                 clsZChubang objZChubang = cZChubangList[npSuga];
 
@@ -358,7 +358,7 @@ namespace Torvero.BizCheckLayout {
 
                 // A -1 from the master check stops all further checks and returns the errors
                 // gathered so far.
-                if (Check_ChuBang_Master(clsPBT, ref objZChubang, objZMyung, objZChung, ref irow, ref bfind, ref bfirst) == -1)
+                if (Check_ChuBang_Master(clsPBT, ref objZChubang, objZMyung, objZChung, ref irow, ref bTuyeRoute_B, ref bTuyeRoute_C) == -1)
                     return bExistError;
 
                 strMaxAge = string.Empty;
@@ -498,13 +498,13 @@ namespace Torvero.BizCheckLayout {
                                     cSL.cZMyungList[0].cSusul = "9";
                                 }
                             }
-                            // tmpStr takes the pay type of the first master row whose date range
+                            // sPayGubun takes the pay type of the first master row whose date range
                             // covers ymd_suchug. It keeps its earlier value when no row matches or
                             // the line is not of type "1".
                             for (hr = 0; hr < st_BSuga.Count; hr++) {
                                 if (TrFuncs.StrToInt(st_BSuga[hr].cdApplyStart) <= TrFuncs.StrToInt(ymd_suchug) &&
                                     TrFuncs.StrToInt(st_BSuga[hr].cdApplyEnd) >= TrFuncs.StrToInt(ymd_suchug)) {
-                                    tmpStr = st_BSuga[hr].cPayGubun.Trim();
+                                    sPayGubun = st_BSuga[hr].cPayGubun.Trim();
                                     break;
                                 }
                             }
@@ -675,7 +675,7 @@ namespace Torvero.BizCheckLayout {
 
                 // Pay type "2" on a fee line is flagged for the listed eligibility codes, blank,
                 // or protection type "9".
-                if (item.cCode.Trim() != "" && tmpStr == "2") {
+                if (item.cCode.Trim() != "" && sPayGubun == "2") {
                     if (objZMyung.cGongsang == "H" ||
                         objZMyung.cGongsang == "C" ||
                         objZMyung.cGongsang == "4" ||
