@@ -15,7 +15,7 @@ namespace Torvero.BizCheckLayout
         /// CG0039) can come from different branches.
         /// </summary>
         public void CheckChungguseo(Torvero.BizSamLoad.clsZChung cZChung){
-            bool istrue = false;
+            bool bJinyymmOk = false;
             // Version "063" is folded into "062" before the version checks further down, so a 063
             // header passes the "older than 062" tests for cBohum 7 and 9.
             cZChung.cVersion = cZChung.cVersion.Equals("063") ? "062" :cZChung.cVersion;
@@ -248,7 +248,7 @@ namespace Torvero.BizCheckLayout
 			    strMsg = "청구서내역의 진료년월이 청구일자의 년월보다 큽니다.";
 			    WriteError(FORM_ADJUST,"CG0037","",1,"",cZChung.cJinyymm, strMsg);
 		    }else{
-                istrue = true;
+                bJinyymmOk = true;
             }
 
 		    if (cZChung.cJinGu == "1") { //외래
@@ -312,7 +312,7 @@ namespace Torvero.BizCheckLayout
 		    if (TrFuncs.IsValidDateTime(cZChung.cdChungday.Trim())) {
 			    // The exam approval number is only required when the claim date is valid, the
 			    // year-month passed every check, and the treatment month is 200804 or later.
-			    if (istrue == true && cZChung.vcExmRecNum.Trim() == "" && 
+			    if (bJinyymmOk == true && cZChung.vcExmRecNum.Trim() == "" && 
                     TrFuncs.StrNCmp(cZChung.cJinyymm,"200804",6) >= 0) {
 				    strMsg = "청구서 내역의 검사승인번호 미기재(요양기관에서 승인받은 검사승인번호를 기재하세요.)";
 				    WriteError(FORM_ADJUST,"CG0046","",1,"","",strMsg,"");
