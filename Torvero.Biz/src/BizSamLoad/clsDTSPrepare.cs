@@ -449,49 +449,49 @@ namespace Torvero.BizSamLoad
         /// </summary>
         public int CreateDTSFile(int iType)
         {
-            int num2;
+            int nRow;
             // Type 0 writes only the header list and touches no other writer.
             if (iType == 0)
             {
-                for (num2 = 0; num2 < this.alJChung.Count; num2++)
+                for (nRow = 0; nRow < this.alJChung.Count; nRow++)
                 {
-                    this.sw00.WriteLine(this.alJChung[num2].ToString());
+                    this.sw00.WriteLine(this.alJChung[nRow].ToString());
                 }
             }
             else if ((iType == 4) || (iType == 5))
             {
                 // For types 4 and 5, sw01 is skipped here because CreateChungDTSFile uses it for
                 // the care rows. The detail lists therefore start at sw02.
-                for (num2 = 0; num2 < this.alJMyung.Count; num2++)
+                for (nRow = 0; nRow < this.alJMyung.Count; nRow++)
                 {
-                    this.sw02.WriteLine(this.alJMyung[num2].ToString());
+                    this.sw02.WriteLine(this.alJMyung[nRow].ToString());
                 }
-                for (num2 = 0; num2 < this.alJSang.Count; num2++)
+                for (nRow = 0; nRow < this.alJSang.Count; nRow++)
                 {
-                    this.sw03.WriteLine(this.alJSang[num2].ToString());
+                    this.sw03.WriteLine(this.alJSang[nRow].ToString());
                 }
-                for (num2 = 0; num2 < this.alJJin.Count; num2++)
+                for (nRow = 0; nRow < this.alJJin.Count; nRow++)
                 {
-                    this.sw04.WriteLine(this.alJJin[num2].ToString());
+                    this.sw04.WriteLine(this.alJJin[nRow].ToString());
                 }
                 // Type 5 has no prescription list, so its special rows take sw05. For type 4,
                 // prescriptions take sw05 and special rows move to sw06.
                 if (iType == 5)
                 {
-                    for (num2 = 0; num2 < this.alJSpecial.Count; num2++)
+                    for (nRow = 0; nRow < this.alJSpecial.Count; nRow++)
                     {
-                        this.sw05.WriteLine(this.alJSpecial[num2].ToString());
+                        this.sw05.WriteLine(this.alJSpecial[nRow].ToString());
                     }
                 }
                 else
                 {
-                    for (num2 = 0; num2 < this.alJChubang.Count; num2++)
+                    for (nRow = 0; nRow < this.alJChubang.Count; nRow++)
                     {
-                        this.sw05.WriteLine(this.alJChubang[num2].ToString());
+                        this.sw05.WriteLine(this.alJChubang[nRow].ToString());
                     }
-                    for (num2 = 0; num2 < this.alJSpecial.Count; num2++)
+                    for (nRow = 0; nRow < this.alJSpecial.Count; nRow++)
                     {
-                        this.sw06.WriteLine(this.alJSpecial[num2].ToString());
+                        this.sw06.WriteLine(this.alJSpecial[nRow].ToString());
                     }
                 }
             }
@@ -499,61 +499,61 @@ namespace Torvero.BizSamLoad
             {
                 // DRG writes five lists. The DRG-specific rows in alDjin take sw03, and the
                 // ordinary treatment rows in alJJin come last on sw05.
-                for (num2 = 0; num2 < this.alJMyung.Count; num2++)
+                for (nRow = 0; nRow < this.alJMyung.Count; nRow++)
                 {
-                    this.sw01.WriteLine(this.alJMyung[num2].ToString());
+                    this.sw01.WriteLine(this.alJMyung[nRow].ToString());
                 }
-                for (num2 = 0; num2 < this.alJSang.Count; num2++)
+                for (nRow = 0; nRow < this.alJSang.Count; nRow++)
                 {
-                    this.sw02.WriteLine(this.alJSang[num2].ToString());
+                    this.sw02.WriteLine(this.alJSang[nRow].ToString());
                 }
-                for (num2 = 0; num2 < this.alDjin.Count; num2++)
+                for (nRow = 0; nRow < this.alDjin.Count; nRow++)
                 {
-                    this.sw03.WriteLine(this.alDjin[num2].ToString());
+                    this.sw03.WriteLine(this.alDjin[nRow].ToString());
                 }
-                for (num2 = 0; num2 < this.alJSpecial.Count; num2++)
+                for (nRow = 0; nRow < this.alJSpecial.Count; nRow++)
                 {
-                    this.sw04.WriteLine(this.alJSpecial[num2].ToString());
+                    this.sw04.WriteLine(this.alJSpecial[nRow].ToString());
                 }
-                for (num2 = 0; num2 < this.alJJin.Count; num2++)
+                for (nRow = 0; nRow < this.alJJin.Count; nRow++)
                 {
-                    this.sw05.WriteLine(this.alJJin[num2].ToString());
+                    this.sw05.WriteLine(this.alJJin[nRow].ToString());
                 }
             }
             else
             {
                 // This covers the remaining types, including 1, 2, 3, 6, 7 and 9. Header rows are
                 // not written here, because type 0 is the header pass.
-                for (num2 = 0; num2 < this.alJMyung.Count; num2++)
+                for (nRow = 0; nRow < this.alJMyung.Count; nRow++)
                 {
-                    this.sw01.WriteLine(this.alJMyung[num2].ToString());
+                    this.sw01.WriteLine(this.alJMyung[nRow].ToString());
                 }
-                for (num2 = 0; num2 < this.alJSang.Count; num2++)
+                for (nRow = 0; nRow < this.alJSang.Count; nRow++)
                 {
-                    this.sw02.WriteLine(this.alJSang[num2].ToString());
+                    this.sw02.WriteLine(this.alJSang[nRow].ToString());
                 }
-                for (num2 = 0; num2 < this.alJJin.Count; num2++)
+                for (nRow = 0; nRow < this.alJJin.Count; nRow++)
                 {
-                    this.sw03.WriteLine(this.alJJin[num2].ToString());
+                    this.sw03.WriteLine(this.alJJin[nRow].ToString());
                 }
                 // Types 2 and 7 write no prescription rows, so special rows take sw04. Every other
                 // type writes prescriptions to sw04 and special rows to sw05.
                 if ((iType == 2) || (iType == 7))
                 {
-                    for (num2 = 0; num2 < this.alJSpecial.Count; num2++)
+                    for (nRow = 0; nRow < this.alJSpecial.Count; nRow++)
                     {
-                        this.sw04.WriteLine(this.alJSpecial[num2].ToString());
+                        this.sw04.WriteLine(this.alJSpecial[nRow].ToString());
                     }
                 }
                 else
                 {
-                    for (num2 = 0; num2 < this.alJChubang.Count; num2++)
+                    for (nRow = 0; nRow < this.alJChubang.Count; nRow++)
                     {
-                        this.sw04.WriteLine(this.alJChubang[num2].ToString());
+                        this.sw04.WriteLine(this.alJChubang[nRow].ToString());
                     }
-                    for (num2 = 0; num2 < this.alJSpecial.Count; num2++)
+                    for (nRow = 0; nRow < this.alJSpecial.Count; nRow++)
                     {
-                        this.sw05.WriteLine(this.alJSpecial[num2].ToString());
+                        this.sw05.WriteLine(this.alJSpecial[nRow].ToString());
                     }
                 }
             }
