@@ -1072,9 +1072,9 @@ namespace Torvero.BizSamLoad
         /// </summary>
         public int LoadDTSFile(int iGubun, bool bErrChk)
         {
-            int num = 0;
-            int num4 = 0;
-            int num5 = 0;
+            int nStep = 0;
+            int nStepTotal = 0;
+            int nStepCut = 0;
             // Only one of load and rite is created, chosen by blLocal. Every later use is guarded
             // by the same flag, so the other one stays null.
             TankDTS.DTSLoad load = null;
@@ -1099,74 +1099,74 @@ namespace Torvero.BizSamLoad
             {
                 rite = new TankSQLite();
             }
-            // Each case sets the table prefix, num4 (the total number of progress steps with the
-            // error check) and num5 (the steps dropped without it). num4 - num5 must equal 1 plus
+            // Each case sets the table prefix, nStepTotal (the total number of progress steps with the
+            // error check) and nStepCut (the steps dropped without it). nStepTotal - nStepCut must equal 1 plus
             // the number of case labels used in the matching loop below.
             switch (iGubun)
             {
                 case 1:
                     cPre = "MD";
-                    num4 = 12;
+                    nStepTotal = 12;
                     // When bErrChk is false, the later check-result steps are cut off. Those are
                     // always the last case labels in each loop, so the data tables still load.
-                    num5 = ((bErrChk == true) ? 0 : 6);
+                    nStepCut = ((bErrChk == true) ? 0 : 6);
                     break;
 
                 case 2:
                     cPre = "KM";
-                    num4 = 10;
-                    num5 = ((bErrChk == true) ? 0 : 5);
+                    nStepTotal = 10;
+                    nStepCut = ((bErrChk == true) ? 0 : 5);
                     break;
 
                 case 3:
                     cPre = "PC";
-                    num4 = 12;
-                    num5 = ((bErrChk == true) ? 0 : 6);
+                    nStepTotal = 12;
+                    nStepCut = ((bErrChk == true) ? 0 : 6);
                     break;
 
                 case 4:
                     cPre = "IA";
-                    num4 = 14;
-                    num5 = ((bErrChk == true) ? 0 : 7);
+                    nStepTotal = 14;
+                    nStepCut = ((bErrChk == true) ? 0 : 7);
                     break;
 
                 case 5:
                     cPre = "IKM";
-                    num4 = 12;
-                    num5 = ((bErrChk == true) ? 0 : 6);
+                    nStepTotal = 12;
+                    nStepCut = ((bErrChk == true) ? 0 : 6);
                     break;
 
                 case 6:
                     cPre = "CAR";
-                    num4 = 12;
-                    num5 = ((bErrChk == true) ? 0 : 6);
+                    nStepTotal = 12;
+                    nStepCut = ((bErrChk == true) ? 0 : 6);
                     break;
 
                 case 7:
                     cPre = "CKM";
-                    num4 = 10;
-                    num5 = ((bErrChk == true) ? 0 : 5);
+                    nStepTotal = 10;
+                    nStepCut = ((bErrChk == true) ? 0 : 5);
                     break;
 
                 case 8:
                     cPre = "DRG";
-                    num4 = 12;
-                    num5 = ((bErrChk == true) ? 0 : 6);
+                    nStepTotal = 12;
+                    nStepCut = ((bErrChk == true) ? 0 : 6);
                     break;
 
                 case 9:
                     cPre = "PG";
-                    num4 = 12;
-                    num5 = ((bErrChk == true) ? 0 : 6);
+                    nStepTotal = 12;
+                    nStepCut = ((bErrChk == true) ? 0 : 6);
                     break;
             }
             if (this.ProgressChange != null)
             {
-                // The first progress call passes the step total num4 - num5. That total is the
+                // The first progress call passes the step total nStepTotal - nStepCut. That total is the
                 // header step plus each loop step. For example, for MD without the error check it
-                // is 12 - 6 = 6, which is 1 header step plus 5 table steps. num is pre-incremented
+                // is 12 - 6 = 6, which is 1 header step plus 5 table steps. nStep is pre-incremented
                 // so that the steps count from 1.
-                this.ProgressChange(++num, "자료를 저장하고 있습니다.", " 청구내역 자료정리 작업중", num4 - num5, true, true, true, true);
+                this.ProgressChange(++nStep, "자료를 저장하고 있습니다.", " 청구내역 자료정리 작업중", nStepTotal - nStepCut, true, true, true, true);
             }
             FileInfo info = null;
             // IA and IKM share a single header table, IA_CGNAE, and CAR and CKM share CAR_CGNAE.
@@ -1216,13 +1216,13 @@ namespace Torvero.BizSamLoad
             {
                 case 1:
                 case 3:
-                    // The loop runs from 1 up to num4 - num5 - 1, so bErrChk decides whether the
+                    // The loop runs from 1 up to nStepTotal - nStepCut - 1, so bErrChk decides whether the
                     // check-result tables are loaded. With iGubun 1 and bErrChk false, 12 - 6 = 6
                     // gives steps 1..5, the data tables only. With bErrChk true, 12 - 0 = 12 gives
                     // steps 1..11, which adds the five *MSG tables.
-                    for (int i = 1; i < (num4 - num5); i++)
+                    for (int nTblStep = 1; nTblStep < (nStepTotal - nStepCut); nTblStep++)
                     {
-                        switch (i)
+                        switch (nTblStep)
                         {
                             case 1:
                                 cTblName = cPre + "_MYNAE";
@@ -1283,7 +1283,7 @@ namespace Torvero.BizSamLoad
                         {
                             // Per-table progress calls pass 0 as the total. Only the first call,
                             // before the header load, sets the total step count.
-                            this.ProgressChange(++num, string.Empty, cConName, 0, true, false, true, false);
+                            this.ProgressChange(++nStep, string.Empty, cConName, 0, true, false, true, false);
                         }
                         // A check-result file that was not written (modes 3, 4 and 6 keep the
                         // results in memory) is skipped like an empty one.
@@ -1319,12 +1319,12 @@ namespace Torvero.BizSamLoad
 
                 case 2:
                 case 7:
-                    // For KM and CKM, num4 is 10 and num5 is 5 or 0. That gives steps 1..4 without
+                    // For KM and CKM, nStepTotal is 10 and nStepCut is 5 or 0. That gives steps 1..4 without
                     // the error check and 1..9 with it. This list has no CBNAE or CBMSG entry, in
                     // line with CreateDTSFile writing no prescription rows for types 2 and 7.
-                    for (int j = 1; j < (num4 - num5); j++)
+                    for (int nTblStep = 1; nTblStep < (nStepTotal - nStepCut); nTblStep++)
                     {
-                        switch (j)
+                        switch (nTblStep)
                         {
                             case 1:
                                 cTblName = cPre + "_MYNAE";
@@ -1373,7 +1373,7 @@ namespace Torvero.BizSamLoad
                         }
                         if (this.ProgressChange != null)
                         {
-                            this.ProgressChange(++num, string.Empty, cConName, 0, true, false, true, false);
+                            this.ProgressChange(++nStep, string.Empty, cConName, 0, true, false, true, false);
                         }
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
@@ -1398,9 +1398,9 @@ namespace Torvero.BizSamLoad
                 case 8:
                     // For DRG, steps run 1..5 or 1..11. The DRG-only tables JRNAE_H and JRMSG_H
                     // come after SPECIAL and after SPMSG respectively.
-                    for (int k = 1; k < (num4 - num5); k++)
+                    for (int nTblStep = 1; nTblStep < (nStepTotal - nStepCut); nTblStep++)
                     {
-                        switch (k)
+                        switch (nTblStep)
                         {
                             case 1:
                                 cTblName = cPre + "_MYNAE";
@@ -1459,7 +1459,7 @@ namespace Torvero.BizSamLoad
                         }
                         if (this.ProgressChange != null)
                         {
-                            this.ProgressChange(++num, string.Empty, cConName, 0, true, false, true, false);
+                            this.ProgressChange(++nStep, string.Empty, cConName, 0, true, false, true, false);
                         }
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
@@ -1482,14 +1482,14 @@ namespace Torvero.BizSamLoad
                     break;
 
                 case 4:
-                    // For IA, num4 is 14 and num5 is 7 or 0. That gives steps 1..6, the care-claim
+                    // For IA, nStepTotal is 14 and nStepCut is 7 or 0. That gives steps 1..6, the care-claim
                     // table plus the data tables, or steps 1..13, which adds the check-result
                     // tables including CGMSG_G. The step numbers must stay in step with the case
                     // labels below. A label beyond the range is never reached, and a missing label
                     // reloads the previous cTblName.
-                    for (int m = 1; m < (num4 - num5); m++)
+                    for (int nTblStep = 1; nTblStep < (nStepTotal - nStepCut); nTblStep++)
                     {
-                        switch (m)
+                        switch (nTblStep)
                         {
                             case 1:
                                 cTblName = cPre + "_CGNAE_G";
@@ -1558,7 +1558,7 @@ namespace Torvero.BizSamLoad
                         }
                         if (this.ProgressChange != null)
                         {
-                            this.ProgressChange(++num, string.Empty, cConName, 0, true, false, true, false);
+                            this.ProgressChange(++nStep, string.Empty, cConName, 0, true, false, true, false);
                         }
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
@@ -1581,11 +1581,11 @@ namespace Torvero.BizSamLoad
                     break;
 
                 case 5:
-                    // For IKM, num4 is 12 and num5 is 6 or 0, so steps run 1..5 or 1..11.
+                    // For IKM, nStepTotal is 12 and nStepCut is 6 or 0, so steps run 1..5 or 1..11.
                     // Prescription tables are left out here, as they are for the other KM types.
-                    for (int n = 1; n < (num4 - num5); n++)
+                    for (int nTblStep = 1; nTblStep < (nStepTotal - nStepCut); nTblStep++)
                     {
-                        switch (n)
+                        switch (nTblStep)
                         {
                             case 1:
                                 cTblName = cPre + "_CGNAE_G";
@@ -1644,12 +1644,12 @@ namespace Torvero.BizSamLoad
                         }
                         if (this.ProgressChange != null)
                         {
-                            this.ProgressChange(++num, string.Empty, cConName, 0, true, false, true, false);
+                            this.ProgressChange(++nStep, string.Empty, cConName, 0, true, false, true, false);
                         }
                         // Step 1 reads the care-claim file under the IA name, while cTblName stays
                         // IKM_CGNAE_G. The file name and the target table differ only for this
                         // step.
-                        if (n == 1)
+                        if (nTblStep == 1)
                         {
                             info = new FileInfo(this.DTSFileName + "_IA_CGNAE_G.EDT");
                         }
@@ -1677,13 +1677,13 @@ namespace Torvero.BizSamLoad
                     break;
 
                 default:
-                    // The default branch covers PG (9), and any iGubun outside 1..9. For PG, num4
-                    // is 12 and num5 is 6 or 0, so steps run 1..5 or 1..11. For an unlisted
-                    // iGubun, num4 and num5 stay 0, so this loop does not run. cPre is also empty
+                    // The default branch covers PG (9), and any iGubun outside 1..9. For PG, nStepTotal
+                    // is 12 and nStepCut is 6 or 0, so steps run 1..5 or 1..11. For an unlisted
+                    // iGubun, nStepTotal and nStepCut stay 0, so this loop does not run. cPre is also empty
                     // in that case, so the header file name becomes DTSFileName + "__CGNAE.EDT".
-                    for (int num6 = 1; num6 < (num4 - num5); num6++)
+                    for (int nTblStep = 1; nTblStep < (nStepTotal - nStepCut); nTblStep++)
                     {
-                        switch (num6)
+                        switch (nTblStep)
                         {
                             case 1:
                                 cTblName = cPre + "_MYNAE";
@@ -1742,7 +1742,7 @@ namespace Torvero.BizSamLoad
                         }
                         if (this.ProgressChange != null)
                         {
-                            this.ProgressChange(++num, string.Empty, cConName, 0, true, false, true, false);
+                            this.ProgressChange(++nStep, string.Empty, cConName, 0, true, false, true, false);
                         }
                         info = new FileInfo(this.DTSFileName + "_" + cTblName + ".EDT");
                         cPath = info.FullName;
