@@ -570,7 +570,7 @@ namespace Torvero.BizSamLoad
         /// </summary>
         private bool datamoveZToJMyung(int nIndex, clsLayout cSL)
         {
-            int num = 0;
+            int nPos = 0;
             // "본인" in either name field is replaced by the other field, so the encrypted name and
             // the patient name hold the actual name.
             if (cSL.cZMyungList[nIndex].cName == "본인")
@@ -670,15 +670,15 @@ namespace Torvero.BizSamLoad
                 if ((cSusik == "H021") || (cSusik == "H023") || (cSusik == "H041") || (cSusik == "H042") || (cSusik == "K021") || (cSusik == "K031"))
                 {
                     char[] chArray = cSL.cZMyungList[nIndex].vcNewon.ToCharArray();
-                    for (num = 0; num < 31; num++)
+                    for (nPos = 0; nPos < 31; nPos++)
                     {
-                        if ((chArray[num] == '9') || (chArray[num] == '1'))
+                        if ((chArray[nPos] == '9') || (chArray[nPos] == '1'))
                         {
-                            chArray[num] = '9';
+                            chArray[nPos] = '9';
                         }
                         else
                         {
-                            chArray[num] = '0';
+                            chArray[nPos] = '0';
                         }
                     }
                     this.cJMyung.vcNewon = new string(chArray);
