@@ -383,7 +383,7 @@ namespace Torvero.BizSamLoad
                 // For claims other than nGubun 5, the type field is 20 characters wide instead of
                 // 2, which shifts the following fields by another 18. On a version-71 claim with
                 // nGubun 4, the posting date therefore starts at 131 + 58 = 189.
-                if (cSL.cZChung.nGubun == 5)
+                if (cSL.cZChung.nGubun == (int)nsGubun.k.k한방병원)
                 {
                     cZMyung.cKwamok = TrFuncs.MidX(sData, 129 + nSpace, 2);         //종별 #
                 }
@@ -562,7 +562,7 @@ namespace Torvero.BizSamLoad
                 cZJin.mAmount = TrFuncs.StrToLong(TrFuncs.MidX(sData, 141, 10), true);//수가금액
                 // The denture field at 151 is read for nGubun 4 claims only. A nGubun 4 line of
                 // length 198 also has its hospital fields read from 151, so the two overlap.
-                if (cSL.cZChung.nGubun != 5)
+                if (cSL.cZChung.nGubun != (int)nsGubun.k.k한방병원)
                 {
                     cZJin.cDenture = TrFuncs.MidX(sData, 151, 32);                  //틀니내역
                 }
@@ -707,7 +707,7 @@ namespace Torvero.BizSamLoad
                 // nGubun 5 claims have no prescription number, so the code and note text start at
                 // 21 and 26. Other claims insert a 13-character prescription number, which moves
                 // the code and note text to 34 and 39.
-                if (cSL.cZChung.nGubun == 5)
+                if (cSL.cZChung.nGubun == (int)nsGubun.k.k한방병원)
                 {
                     cZSpecial.nLine = TrFuncs.StrToInt(TrFuncs.MidX(sData, 17, 4), true);
                     cZSpecial.cCode = TrFuncs.MidX(sData, 21, 5);               //항외코드
