@@ -1075,10 +1075,10 @@ namespace Torvero.BizSamLoad
             int nStep = 0;
             int nStepTotal = 0;
             int nStepCut = 0;
-            // Only one of load and rite is created, chosen by blLocal. Every later use is guarded
+            // Only one of load and sqlite is created, chosen by blLocal. Every later use is guarded
             // by the same flag, so the other one stays null.
             TankDTS.DTSLoad load = null;
-            TankSQLite rite = null;
+            TankSQLite sqlite = null;
             string cPath = string.Empty;
             string cConName = string.Empty;
             string cPre = string.Empty;
@@ -1097,7 +1097,7 @@ namespace Torvero.BizSamLoad
             }
             else
             {
-                rite = new TankSQLite();
+                sqlite = new TankSQLite();
             }
             // Each case sets the table prefix, nStepTotal (the total number of progress steps with the
             // error check) and nStepCut (the steps dropped without it). nStepTotal - nStepCut must equal 1 plus
@@ -1200,7 +1200,7 @@ namespace Torvero.BizSamLoad
                     // goes on to the detail tables either way.
                     load.BulkLoad(ref cPath, ref cTblName, ref cServerName, ref cDB, ref cUserId, ref cPass, ref blMessage, ref blSchemaExist);
                 }
-                else if (!rite.BInsert(cTblName, cPath))
+                else if (!sqlite.BInsert(cTblName, cPath))
                 {
                     // A remote header failure returns 7 before the Delete, so the header file
                     // stays on disk and no detail table is touched.
@@ -1303,7 +1303,7 @@ namespace Torvero.BizSamLoad
                                     TrFuncs.btnOk("작업실패", "확인");
                                 }
                             }
-                            else if (!rite.BInsert(cTblName, cPath))
+                            else if (!sqlite.BInsert(cTblName, cPath))
                             {
                                 // Returning 7 here stops all later tables, and it skips the Delete
                                 // below. The current file and every later file are left on disk.
@@ -1386,7 +1386,7 @@ namespace Torvero.BizSamLoad
                                     TrFuncs.btnOk("작업실패", "확인");
                                 }
                             }
-                            else if (!rite.BInsert(cTblName, cPath))
+                            else if (!sqlite.BInsert(cTblName, cPath))
                             {
                                 return 7;
                             }
@@ -1472,7 +1472,7 @@ namespace Torvero.BizSamLoad
                                     TrFuncs.btnOk("작업실패", "확인");
                                 }
                             }
-                            else if (!rite.BInsert(cTblName, cPath))
+                            else if (!sqlite.BInsert(cTblName, cPath))
                             {
                                 return 7;
                             }
@@ -1571,7 +1571,7 @@ namespace Torvero.BizSamLoad
                                     TrFuncs.btnOk("작업실패", "확인");
                                 }
                             }
-                            else if (!rite.BInsert(cTblName, cPath))
+                            else if (!sqlite.BInsert(cTblName, cPath))
                             {
                                 return 7;
                             }
@@ -1667,7 +1667,7 @@ namespace Torvero.BizSamLoad
                                     TrFuncs.btnOk("작업실패", "확인");
                                 }
                             }
-                            else if (!rite.BInsert(cTblName, cPath))
+                            else if (!sqlite.BInsert(cTblName, cPath))
                             {
                                 return 7;
                             }
@@ -1755,7 +1755,7 @@ namespace Torvero.BizSamLoad
                                     TrFuncs.btnOk("작업실패", "확인");
                                 }
                             }
-                            else if (!rite.BInsert(cTblName, cPath))
+                            else if (!sqlite.BInsert(cTblName, cPath))
                             {
                                 return 7;
                             }
