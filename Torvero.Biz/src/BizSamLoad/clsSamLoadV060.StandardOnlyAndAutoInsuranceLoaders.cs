@@ -434,7 +434,7 @@ namespace Torvero.BizSamLoad
             int nPos2 = 0;
             int iBufTRS;
             int i = 0, m = 0;
-            int m2 = 0;
+            int nNlLen = 0;
             int n;
 
             long recordMemory = 0;
@@ -459,17 +459,17 @@ namespace Torvero.BizSamLoad
             cDts.DTSFileName = this.DTSFileName;
 
             if (f != null)
-                m = TrFuncs.GetFileMaxLine(sFileName, ref m2);
+                m = TrFuncs.GetFileMaxLine(sFileName, ref nNlLen);
 
             StreamReader sr = new StreamReader(sFileName, System.Text.Encoding.Default);
             sr.BaseStream.Seek(0, SeekOrigin.Begin);
             string sBuf = sr.ReadLine();
 
-            // In mode 7, byte offsets are tracked for the position index. m2 is added to each
+            // In mode 7, byte offsets are tracked for the position index. nNlLen is added to each
             // line's length to count the line terminator, as reported by GetFileMaxLine. The
             // header's bytes set the starting offset of the first patient.
             if (TrPublic.loginInfo.iUseGubun == 7)
-                recordMemory = cumulativeBytes = TrFuncs.LenX(sBuf) + m2;
+                recordMemory = cumulativeBytes = TrFuncs.LenX(sBuf) + nNlLen;
 
             sMyung = "0";
 
@@ -615,9 +615,9 @@ namespace Torvero.BizSamLoad
 
                         // In mode 7 the IDX line also records the patient's starting byte offset
                         // and its byte length. The length excludes the final line's terminator, so
-                        // m2 is subtracted once.
+                        // nNlLen is subtracted once.
                         IdxFile.WriteLine(cSL.cZMyungList[nPos2].cIlyun + "|" + cSL.cZMyungList[nPos2].cSujin.Trim() + "|"
-                            + cSL.cZMyungList[nPos2].cJumin + "|" + cSL.cZMyungList[nPos2].cChart.Trim() + "|" + recordMemory + "|" + (totalBytes - m2));
+                            + cSL.cZMyungList[nPos2].cJumin + "|" + cSL.cZMyungList[nPos2].cChart.Trim() + "|" + recordMemory + "|" + (totalBytes - nNlLen));
                         // The next patient starts at the current cumulative offset. Its length
                         // count restarts at zero before this line's bytes are added below.
                         recordMemory = cumulativeBytes;
@@ -663,8 +663,8 @@ namespace Torvero.BizSamLoad
                 {
                     // The line's bytes are counted after any flush, so they belong to the new
                     // patient's length.
-                    cumulativeBytes += TrFuncs.LenX(sBuf) + m2;
-                    totalBytes += TrFuncs.LenX(sBuf) + m2;
+                    cumulativeBytes += TrFuncs.LenX(sBuf) + nNlLen;
+                    totalBytes += TrFuncs.LenX(sBuf) + nNlLen;
                 }
 
                 if (f != null)
@@ -758,7 +758,7 @@ namespace Torvero.BizSamLoad
                 nPos2 = cSL.cZMyungList.Count - 1;
 
                 IdxFile.WriteLine(cSL.cZMyungList[nPos2].cIlyun + "|" + cSL.cZMyungList[nPos2].cSujin.Trim() + "|"
-                    + cSL.cZMyungList[nPos2].cJumin + "|" + cSL.cZMyungList[nPos2].cChart.Trim() + "|" + recordMemory + "|" + (totalBytes - m2));
+                    + cSL.cZMyungList[nPos2].cJumin + "|" + cSL.cZMyungList[nPos2].cChart.Trim() + "|" + recordMemory + "|" + (totalBytes - nNlLen));
                 IdxFile.Close();
             }
 
