@@ -137,12 +137,12 @@ namespace Torvero.BizSamLoad
             // refer to it.
             this.InsertSAMFiletoDB_Chung(cSL);
             int totalLines = lineNo = 0;
-            if (this.f != null)
+            if (this.onProgressChange != null)
             {
                 // The line count of the patient file drives the progress display. The final flags
                 // reset the progress view.
                 totalLines = TrFuncs.GetFileMaxLine(ilbanPath);
-                this.f(lineNo, "총라인수 : " + totalLines, string.Empty, totalLines, true, true, true, true);
+                this.onProgressChange(lineNo, "총라인수 : " + totalLines, string.Empty, totalLines, true, true, true, true);
             }
             // All slots start empty, so the registry branch below always runs. Slots 1, 3 and 4
             // stay empty.
@@ -176,14 +176,14 @@ namespace Torvero.BizSamLoad
                     }
                 }
                 cSL.cZChung.bMx999IsChart = table.Rows[0]["cIsChart"].ToString().Equals("0");
-                // An empty dJaboGasan counts as 0, which triggers the g callback below.
+                // An empty dJaboGasan counts as 0, which triggers the onHpInfo callback below.
                 cSL.cZChung.hosp_gasan = table.Rows[0]["dJaboGasan"].ToString().Trim().Equals(string.Empty) ? 0 : TrFuncs.StrToInt(table.Rows[0]["dJaboGasan"].ToString(), true);
             }
             // The level is stored one below cJong, so cJong "2" gives hosp_level "1".
             cSL.cZChung.hosp_level = ((TrFuncs.StrToInt(TrPublic.loginInfo.cJong, true) - 1)).ToString();
-            if ((this.g != null) && (cSL.cZChung.hosp_gasan == 0))
+            if ((this.onHpInfo != null) && (cSL.cZChung.hosp_gasan == 0))
             {
-                this.g();
+                this.onHpInfo();
             }
             // One iteration handles one patient line. The diagnosis, treatment and special files
             // are read in step with it, so all part files must be sorted in the same patient
@@ -192,9 +192,9 @@ namespace Torvero.BizSamLoad
             {
                 recordCount++;
                 cFName = ilbanReader.ReadLine();
-                if (this.f != null)
+                if (this.onProgressChange != null)
                 {
-                    this.f(++lineNo, "총라인수 : " + totalLines, string.Empty, totalLines, true, false, false, false);
+                    this.onProgressChange(++lineNo, "총라인수 : " + totalLines, string.Empty, totalLines, true, false, false, false);
                 }
                 // cSL holds one patient at a time, so cZMyungList[0] below is always the patient
                 // just parsed.
@@ -409,11 +409,11 @@ namespace Torvero.BizSamLoad
                     this.DTS_File_Close(7);
                     return 3;
                 }
-                if (this.f != null)
+                if (this.onProgressChange != null)
                 {
                     // The progress text shows patients processed out of the header's declared
                     // count, for example "3/120".
-                    this.f(lineNo, "총라인수 : " + totalLines, recordCount + "/" + cSL.cZChung.nGunsu, totalLines, false, false, true, false);
+                    this.onProgressChange(lineNo, "총라인수 : " + totalLines, recordCount + "/" + cSL.cZChung.nGunsu, totalLines, false, false, true, false);
                 }
                 // JS002 notes must be copied onto the treatment lines before the coverage check
                 // and insert, which read out_cls.

@@ -206,14 +206,14 @@ namespace Torvero.BizSamLoad
 			// 준실시간 병상수 적용
 			HospInfoSet(cSL, clsPBT, ref dtHospInfo);
 
-			if(g != null)
+			if(onHpInfo != null)
 			{
-				// A zero add-on or co-payment rate means the hospital info was not ready. g
+				// A zero add-on or co-payment rate means the hospital info was not ready. onHpInfo
 				// refreshes it, and the bed counts are then loaded again so the checks use the new
 				// values.
 				if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0)
 				{
-					g();
+					onHpInfo();
 
 					// 준실시간 병상수 적용
 					HospInfoSet(cSL, clsPBT, ref dtHospInfo);
@@ -228,14 +228,14 @@ namespace Torvero.BizSamLoad
 
 			iCnt = 0;
 
-			if (f != null)
+			if (onProgressChange != null)
             {
                 // The progress total counts statement lines only. The other part files are not
                 // counted.
                 nTotalRows = TrFuncs.GetFileMaxLine(sMyung);
 
 
-                f(iCnt, "총명세서수 : " + nTotalRows, string.Empty, nTotalRows, true, true, true, true);
+                onProgressChange(iCnt, "총명세서수 : " + nTotalRows, string.Empty, nTotalRows, true, true, true, true);
             }
 
 			while (true)
@@ -245,9 +245,9 @@ namespace Torvero.BizSamLoad
 				nDugi++;
 				sLine = srMyung.ReadLine();
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(iCnt,
+                    onProgressChange(iCnt,
                                     "총라인수 : " + nTotalRows,
                                     nDugi + " / " + cSL.cZChung.nGunsu,
                                     nTotalRows,
@@ -616,9 +616,9 @@ namespace Torvero.BizSamLoad
 					}
 				}
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(iCnt,
+                    onProgressChange(iCnt,
                                     "총라인수 : " + nTotalRows,
                                     nDugi + " / " + cSL.cZChung.nGunsu,
                                     nTotalRows,
@@ -693,7 +693,7 @@ namespace Torvero.BizSamLoad
 			cDts.ProgressChange +=new progress_delegate(cDts_ProgressChange);
 			cDts.DTSFileName = this.DTSFileName;
 
-			if (f !=null)
+			if (onProgressChange !=null)
             {
                 nTotalRows  = TrFuncs.GetFileMaxLine(sFileName);
             }
@@ -720,7 +720,7 @@ namespace Torvero.BizSamLoad
 				return 0;
 			}
 
-			if (f != null) f(iCnt, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + nTotalRows + "]", string.Empty, nTotalRows, true, true, true, true);
+			if (onProgressChange != null) onProgressChange(iCnt, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + nTotalRows + "]", string.Empty, nTotalRows, true, true, true, true);
 
 			if (srResult != null)
 			{
@@ -764,11 +764,11 @@ namespace Torvero.BizSamLoad
 			// 준실시간 병상수 적용
 			HospInfoSet(cSL, clsPBT, ref dtHospInfo);
 			
-			if(g != null)
+			if(onHpInfo != null)
 			{
 				if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0 || cSL.cZChung.hosp_gasan_gong == 0)
 				{
-					g();
+					onHpInfo();
 
 					// 준실시간 병상수 적용
 					HospInfoSet(cSL, clsPBT, ref dtHospInfo);
@@ -778,11 +778,11 @@ namespace Torvero.BizSamLoad
 			//148.동일차수내 최초 차수여부 : 병원종별
 			cSL.cZChung.hosp_level = (TrFuncs.StrToInt(TrPublic.loginInfo.cJong, true) - 1).ToString();
 
-			if (g != null)
+			if (onHpInfo != null)
 			{
 				if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0 || cSL.cZChung.hosp_gasan_gong == 0)
 				{
-					g();
+					onHpInfo();
 				}
 			}
 
@@ -828,10 +828,10 @@ namespace Torvero.BizSamLoad
 						}
 					}
                     
-					if (f != null)  f(iCnt, string.Empty, TrFuncs.StrToInt(sDugi) + "/" + cSL.cZChung.nGunsu, nTotalRows, false, false, true, false);					
+					if (onProgressChange != null)  onProgressChange(iCnt, string.Empty, TrFuncs.StrToInt(sDugi) + "/" + cSL.cZChung.nGunsu, nTotalRows, false, false, true, false);					
 				}
 
-                if (f != null) f(iCnt = iCnt+1, string.Empty, TrFuncs.StrToInt(sDugi) +"/"+ cSL.cZChung.nGunsu, nTotalRows, true, false, false, false);
+                if (onProgressChange != null) onProgressChange(iCnt = iCnt+1, string.Empty, TrFuncs.StrToInt(sDugi) +"/"+ cSL.cZChung.nGunsu, nTotalRows, true, false, false, false);
 
 				try
 				{

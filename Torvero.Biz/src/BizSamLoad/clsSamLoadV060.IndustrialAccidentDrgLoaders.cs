@@ -167,12 +167,12 @@ namespace Torvero.BizSamLoad
 
             int iLine = 0;
             int iPos = 0;
-            if (f != null)
+            if (onProgressChange != null)
             {
                 // The progress total is the number of lines in the patient file, because each loop
                 // pass takes one line from it.
                 iLine = TrFuncs.GetFileMaxLine(fileNameSanjaeMy);
-                f(iPos, "총라인수 : " + iLine, "", iLine, true, true, true, true);
+                onProgressChange(iPos, "총라인수 : " + iLine, "", iLine, true, true, true, true);
             }
 
             int cnt = 0;
@@ -196,9 +196,9 @@ namespace Torvero.BizSamLoad
             {
                 cnt = cnt + 1;
                 strBufferSanjae = F_My.ReadLine();
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(++iPos, "총라인수 : " + iLine, "", iLine, true, false, false, false);
+                    onProgressChange(++iPos, "총라인수 : " + iLine, "", iLine, true, false, false, false);
                 }
 
                 // The per-patient state is cleared before parsing. This keeps lists from the
@@ -362,9 +362,9 @@ namespace Torvero.BizSamLoad
                     }
                 }
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(iPos, "총라인수 : " + iLine, cnt.ToString() + " / " + cSL.cZChung.nGunsu, iLine, false, false, true, false);
+                    onProgressChange(iPos, "총라인수 : " + iLine, cnt.ToString() + " / " + cSL.cZChung.nGunsu, iLine, false, false, true, false);
                 }
 
                 // MoveSpecial runs after all four companion groups are loaded, so it sees the
@@ -589,13 +589,13 @@ namespace Torvero.BizSamLoad
             HospInfoSet(cSL, clsPBT, ref dt_hos2);
 
 
-            // The hospital rates are reloaded after g runs only when the add-on or co-payment rate
+            // The hospital rates are reloaded after onHpInfo runs only when the add-on or co-payment rate
             // is 0. This makes those values take effect for this load.
-            if (g != null)
+            if (onHpInfo != null)
             {
                 if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0)
                 {
-                    g();
+                    onHpInfo();
                     HospInfoSet(cSL, clsPBT, ref dt_hos2); //2014.11.03 즉시적용하기 위함.
                 }
             }
@@ -609,10 +609,10 @@ namespace Torvero.BizSamLoad
 
 
             iline = 0;
-            if (f != null)
+            if (onProgressChange != null)
             {
                 iline = TrFuncs.GetFileMaxLine(m_strLogMyung);
-                f(iPos, "총명세서수 : " + iline, "", iline, true, true, true, true);
+                onProgressChange(iPos, "총명세서수 : " + iline, "", iline, true, true, true, true);
             }
 
             while (F_I_Myung.Peek() > -1)
@@ -620,9 +620,9 @@ namespace Torvero.BizSamLoad
                 istate = istate + 1;
                 strData = F_I_Myung.ReadLine();
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(iPos, "총라인수 : " + iline, istate + " / " + cSL.cZChung.nGunsu, iline, false, false, true, false);
+                    onProgressChange(iPos, "총라인수 : " + iline, istate + " / " + cSL.cZChung.nGunsu, iline, false, false, true, false);
                 }
 
                 cSL.Clear();
@@ -1012,9 +1012,9 @@ namespace Torvero.BizSamLoad
                     }
                 }
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(iPos, "총라인수 : " + iline, istate + " / " + cSL.cZChung.nGunsu, iline, false, false, true, false);
+                    onProgressChange(iPos, "총라인수 : " + iline, istate + " / " + cSL.cZChung.nGunsu, iline, false, false, true, false);
                 }
 
                 MoveSpecial(cSL);

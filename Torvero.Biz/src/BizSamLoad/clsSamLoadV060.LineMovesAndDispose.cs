@@ -11,9 +11,9 @@ namespace Torvero.BizSamLoad
 {
     public partial class clsSamLoadV060
     {
-        DATAJUBSU e;
-        progress_delegate f;
-        HospInfo g;
+        DATAJUBSU onDataJubsu;
+        progress_delegate onProgressChange;
+        HospInfo onHpInfo;
 
         private MDCrypto secCryp = null;
 
@@ -276,11 +276,11 @@ namespace Torvero.BizSamLoad
             //ValueChange : V ( if true then pg_Large.Value = Value : End if )
             //TextChange : T
             //MaxChange  : M
-            if (this.f != null)
+            if (this.onProgressChange != null)
             {
                 // Progress is forwarded only when a listener is attached; without one, updates are
                 // dropped silently.
-                f(Value, sText, sProgressText, iMax, ValueChange, TextChange, ProgressText, MaxChange);
+                onProgressChange(Value, sText, sProgressText, iMax, ValueChange, TextChange, ProgressText, MaxChange);
             }
         }
 
@@ -444,7 +444,7 @@ namespace Torvero.BizSamLoad
 
                 // Any exception, including one from the receiving handler, is written to the
                 // console and reported as false instead of being thrown.
-                e(stLST);
+                onDataJubsu(stLST);
             }
             catch (Exception eStroed)
             {

@@ -273,25 +273,25 @@ namespace Torvero.BizSamLoad
             // 청구내역 Parsing
             //-----------------
             y = 0;
-            if (f != null)
+            if (onProgressChange != null)
             {
                 // Total lines in the patients file drive the progress bar; each patient line
                 // advances it by one.
                 x = TrFuncs.GetFileMaxLine(strFile2);
-                f(y, "총라인수 : " + x.ToString(), "", x, true, true, true, true);
+                onProgressChange(y, "총라인수 : " + x.ToString(), "", x, true, true, true, true);
             }
 
             // 의료기관 종별 추가
             HospInfoSet(cSL, clsPBT, ref dt);
 
-            // When the hospital's additional rate or patient-share rate is still zero, g is called
+            // When the hospital's additional rate or patient-share rate is still zero, onHpInfo is called
             // and then the hospital info is loaded again. This lets the per-patient calculations
             // use non-zero values.
-            if (g != null)
+            if (onHpInfo != null)
             {
                 if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0)
                 {
-                    g();
+                    onHpInfo();
                     HospInfoSet(cSL, clsPBT, ref dt);
                 }
             }
@@ -304,8 +304,8 @@ namespace Torvero.BizSamLoad
             {
                 iCount++;
                 sData = srFile1.ReadLine();
-                if (f != null)
-                    f(++y, "총라인수 : " + x.ToString(), "", x, true, false, false, false);
+                if (onProgressChange != null)
+                    onProgressChange(++y, "총라인수 : " + x.ToString(), "", x, true, false, false, false);
 
                 if (setMyungStd060JungsinIlban(sData, cSL) == false)
                 {
@@ -649,8 +649,8 @@ namespace Torvero.BizSamLoad
                     }
                 }
 
-                if (f != null)
-                    f(y, "총라인수 : " + x.ToString(), iCount.ToString() + "/" + cSL.cZChung.nGunsu, x, false, false, true, false);
+                if (onProgressChange != null)
+                    onProgressChange(y, "총라인수 : " + x.ToString(), iCount.ToString() + "/" + cSL.cZChung.nGunsu, x, false, false, true, false);
 
                 //----------------------
                 // 대행청구 특정내역 이동
@@ -870,22 +870,22 @@ namespace Torvero.BizSamLoad
             //-----------------
             
             y = 0;
-            if (f != null)
+            if (onProgressChange != null)
             {
                 x = TrFuncs.GetFileMaxLine(strFile2);
-                f(y, "총라인수 : " + x.ToString(), "", x, true, true, true, true);
+                onProgressChange(y, "총라인수 : " + x.ToString(), "", x, true, true, true, true);
             }
 
             // 의료기관 종별 추가
             HospInfoSet(cSL, clsPBT, ref dt);
 
-            if(g != null)
+            if(onHpInfo != null)
             {
                 // The herbal checks also need the public-insurance additional rate, so a zero
-                // there also triggers g and a reload.
+                // there also triggers onHpInfo and a reload.
                 if(cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0||cSL.cZChung.hosp_gasan_gong == 0)
                 {
-                    g();
+                    onHpInfo();
                     HospInfoSet(cSL, clsPBT, ref dt);
                 }
             }
@@ -895,8 +895,8 @@ namespace Torvero.BizSamLoad
             {
                 iLine++;
                 sData = srFile1.ReadLine();
-                if (f != null)
-                    f(++y, "총라인수 : " + x.ToString(), "", x, true, false, false, false);
+                if (onProgressChange != null)
+                    onProgressChange(++y, "총라인수 : " + x.ToString(), "", x, true, false, false, false);
                 // Clears the layout before parsing, so cZMyungList[0] refers to the current
                 // patient.
                 cSL.Clear();
@@ -1157,8 +1157,8 @@ namespace Torvero.BizSamLoad
                 }
 
 
-                if (f != null)
-                    f(y, "총라인수 : " + x.ToString(), iLine.ToString() + "/" + cSL.cZChung.nGunsu, x, false, false, true, false);
+                if (onProgressChange != null)
+                    onProgressChange(y, "총라인수 : " + x.ToString(), iLine.ToString() + "/" + cSL.cZChung.nGunsu, x, false, false, true, false);
 
 
                 //----------------------

@@ -241,23 +241,23 @@ namespace Torvero.BizSamLoad
 
             rowCount = progCount = 0;
 
-            if (f != null)
+            if (onProgressChange != null)
             {
                 // The line count of the statement file is the progress total. It is only counted
                 // when a progress callback is attached.
                 rowCount = TrFuncs.GetFileMaxLine(str_filename_myung);
-                f(progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, true, true, true);
+                onProgressChange(progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, true, true, true);
             }
 
             HospInfoSet(cSL, clsPBT, ref tx0918);
-            if (g != null)
+            if (onHpInfo != null)
             {
                 // A zero in any of the three hospital rates means the hospital information is
-                // incomplete. The g callback is given one chance to supply it, and then the rates
+                // incomplete. The onHpInfo callback is given one chance to supply it, and then the rates
                 // are reloaded. If they are still zero, loading continues with those values.
                 if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0 || cSL.cZChung.hosp_gasan_gong == 0)
                 {
-                    g();
+                    onHpInfo();
                     HospInfoSet(cSL, clsPBT, ref tx0918);
                 }
             }
@@ -274,9 +274,9 @@ namespace Torvero.BizSamLoad
 
                 temp = sr_myung.ReadLine();
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(++progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, false, false, false);
+                    onProgressChange(++progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, false, false, false);
                 }
 
                 if (!this.setMyungStd060JungsinIlban(temp, cSL))
@@ -617,9 +617,9 @@ namespace Torvero.BizSamLoad
                 }
 
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(progCount, "총라인수 : " + rowCount, loadGunsu + "/" + cSL.cZChung.nGunsu, rowCount, false, false, true, false);
+                    onProgressChange(progCount, "총라인수 : " + rowCount, loadGunsu + "/" + cSL.cZChung.nGunsu, rowCount, false, false, true, false);
                 }
 
                 // The statement is checked and saved, and cSL is then cleared so the next
@@ -796,19 +796,19 @@ namespace Torvero.BizSamLoad
 
             rowCount = progCount = 0;
 
-            if (f != null)
+            if (onProgressChange != null)
             {
                 rowCount = TrFuncs.GetFileMaxLine(str_filename_myung);
-                f(progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, true, true, true);
+                onProgressChange(progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, true, true, true);
             }
 
             HospInfoSet(cSL, clsPBT, ref tx0918);
 
-            if (g != null)
+            if (onHpInfo != null)
             {
                 if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0 || cSL.cZChung.hosp_gasan_gong == 0)
                 {
-                    g();
+                    onHpInfo();
                     HospInfoSet(cSL, clsPBT, ref tx0918);
                 }
             }
@@ -821,9 +821,9 @@ namespace Torvero.BizSamLoad
 
                 temp = sr_myung.ReadLine();
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(++progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, false, false, false);
+                    onProgressChange(++progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, false, false, false);
                 }
 
                 // cSL is cleared before each statement as well as after it, so the statement
@@ -1076,9 +1076,9 @@ namespace Torvero.BizSamLoad
                     }
                 }
 
-                if (f != null)
+                if (onProgressChange != null)
                 {
-                    f(progCount, "총라인수 : " + rowCount, loadGunsu + "/" + cSL.cZChung.nGunsu, rowCount, false, false, true, false);
+                    onProgressChange(progCount, "총라인수 : " + rowCount, loadGunsu + "/" + cSL.cZChung.nGunsu, rowCount, false, false, true, false);
                 }
 
                 this.InsertSAMFiletoDB(cSL);

@@ -38,7 +38,7 @@ namespace Torvero.BizSamLoad {
             cDts.cYkiho = cYkiho;
             cDts.ProgressChange += new progress_delegate(cDts_ProgressChange);
             cDts.DTSFileName = DTSFileName;
-            if (f != null) {
+            if (onProgressChange != null) {
                 nTotal = TrFuncs.GetFileMaxLine(sFileName, ref nMaxNum);
             }
             StreamReader reader = new System.IO.StreamReader(sFileName, System.Text.Encoding.Default);
@@ -64,8 +64,8 @@ namespace Torvero.BizSamLoad {
                 return 0;
 			}
 
-            if (f != null) {
-                f(nProgress, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + nTotal + "]",
+            if (onProgressChange != null) {
+                onProgressChange(nProgress, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + nTotal + "]",
                     string.Empty, nTotal, true, true, true, true);
             }
 
@@ -98,8 +98,8 @@ namespace Torvero.BizSamLoad {
                 strmIndex = new StreamWriter(DTSFileName + "\\" + cSL.cZChung.cChungnum + ".IDX", false, System.Text.Encoding.Default);
             }
 
-            if (f != null) {
-                f(nProgress, " 점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]   [전체 줄수 : " + nTotal + "])",
+            if (onProgressChange != null) {
+                onProgressChange(nProgress, " 점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]   [전체 줄수 : " + nTotal + "])",
                     string.Empty, nTotal, false, true, false, false);
             }
 
@@ -155,11 +155,11 @@ namespace Torvero.BizSamLoad {
             }
 
             HospInfoSet(cSL, clsPBT, ref dtbHospInfo);
-            // If any hospital rate is still 0, g runs first and the settings are loaded again, so
+            // If any hospital rate is still 0, onHpInfo runs first and the settings are loaded again, so
             // the checks never run with zero rates.
-            if (g != null) {
+            if (onHpInfo != null) {
                 if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0 || cSL.cZChung.hosp_gasan_gong == 0) {
-                    g();
+                    onHpInfo();
                     HospInfoSet(cSL, clsPBT, ref dtbHospInfo);
                 }
             }
@@ -239,14 +239,14 @@ namespace Torvero.BizSamLoad {
                         }
                     }
                     #endregion
-                    if (f != null) {
-                        f(nProgress, string.Empty, TrFuncs.StrToInt(pIlyun) + "/" + cSL.cZChung.nGunsu
+                    if (onProgressChange != null) {
+                        onProgressChange(nProgress, string.Empty, TrFuncs.StrToInt(pIlyun) + "/" + cSL.cZChung.nGunsu
                             , nTotal, false, false, true, false);
                     }
                 }
 
-                if (f != null) {
-                    f(++nProgress, string.Empty, TrFuncs.StrToInt(pIlyun) + "/" + cSL.cZChung.nGunsu
+                if (onProgressChange != null) {
+                    onProgressChange(++nProgress, string.Empty, TrFuncs.StrToInt(pIlyun) + "/" + cSL.cZChung.nGunsu
                         , nTotal, true, false, false, false);
                 }
 

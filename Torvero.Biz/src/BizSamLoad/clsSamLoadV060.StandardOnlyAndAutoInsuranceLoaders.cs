@@ -51,7 +51,7 @@ namespace Torvero.BizSamLoad
             cDts.ProgressChange += new progress_delegate(cDts_ProgressChange);
             cDts.DTSFileName = this.DTSFileName;
 
-            if (f != null)
+            if (onProgressChange != null)
                 m = TrFuncs.GetFileMaxLine(sFileName);
 
             StreamReader sr = new StreamReader(sFileName, System.Text.Encoding.Default);
@@ -78,8 +78,8 @@ namespace Torvero.BizSamLoad
                 return 0;
             }
 
-            if (f != null)
-                f(i, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + m + "]",
+            if (onProgressChange != null)
+                onProgressChange(i, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + m + "]",
                     string.Empty, m, true, true, true, true);
 
             // TRS 저장
@@ -127,8 +127,8 @@ namespace Torvero.BizSamLoad
             }
 
 
-            if (f != null)
-                f(i, " 점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]   [전체 줄수 : " + m + "])",
+            if (onProgressChange != null)
+                onProgressChange(i, " 점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]   [전체 줄수 : " + m + "])",
                     string.Empty, m, false, true, false, false);
 
             cZMyung = new clsZMyung();
@@ -160,13 +160,13 @@ namespace Torvero.BizSamLoad
 
             HospInfoSet(cSL, clsPBT, ref dt_hosp);
 
-            // If any hospital add-on rate is still zero, g is called and HospInfoSet runs again to
+            // If any hospital add-on rate is still zero, onHpInfo is called and HospInfoSet runs again to
             // reload the rates.
-            if (g != null)
+            if (onHpInfo != null)
             {
                 if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0 || cSL.cZChung.hosp_gasan_gong == 0)
                 {
-                    g();
+                    onHpInfo();
                     HospInfoSet(cSL, clsPBT, ref dt_hosp);
                 }
             }
@@ -231,11 +231,11 @@ namespace Torvero.BizSamLoad
                         }
                     }
 
-                    if (f != null)
-                        f(i, string.Empty, TrFuncs.StrToInt(sCurrSeri) + "/" + cSL.cZChung.nGunsu, m, false, false, true, false);
+                    if (onProgressChange != null)
+                        onProgressChange(i, string.Empty, TrFuncs.StrToInt(sCurrSeri) + "/" + cSL.cZChung.nGunsu, m, false, false, true, false);
                 }
-                if (f != null)
-                    f(++i, string.Empty, TrFuncs.StrToInt(sCurrSeri) + "/" + cSL.cZChung.nGunsu, m, true, false, false, false);
+                if (onProgressChange != null)
+                    onProgressChange(++i, string.Empty, TrFuncs.StrToInt(sCurrSeri) + "/" + cSL.cZChung.nGunsu, m, true, false, false, false);
 
 
                 #region 2005.5월 기준 신규 SAM파일 매핑         
@@ -458,7 +458,7 @@ namespace Torvero.BizSamLoad
             cDts.ProgressChange += new progress_delegate(cDts_ProgressChange);
             cDts.DTSFileName = this.DTSFileName;
 
-            if (f != null)
+            if (onProgressChange != null)
                 m = TrFuncs.GetFileMaxLine(sFileName, ref nNlLen);
 
             StreamReader sr = new StreamReader(sFileName, System.Text.Encoding.Default);
@@ -492,8 +492,8 @@ namespace Torvero.BizSamLoad
                 return 0;
             }
 
-            if (f != null)
-                f(i, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + m + "]",
+            if (onProgressChange != null)
+                onProgressChange(i, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + m + "]",
                     string.Empty, m, true, true, true, true);
 
             // TRS 저장
@@ -583,11 +583,11 @@ namespace Torvero.BizSamLoad
 
             HospInfoSet(cSL, clsPBT, ref dt_hosp);
 
-            if (g != null)
+            if (onHpInfo != null)
             {
                 if (cSL.cZChung.hosp_gasan == 0)
                 {
-                    g();
+                    onHpInfo();
                     HospInfoSet(cSL, clsPBT, ref dt_hosp);
                 }
             }
@@ -655,8 +655,8 @@ namespace Torvero.BizSamLoad
                         }
                     }
 
-                    if (f != null)
-                        f(i, string.Empty, TrFuncs.StrToInt(sCata) + "/" + cSL.cZChung.nGunsu, m, false, false, true, false);
+                    if (onProgressChange != null)
+                        onProgressChange(i, string.Empty, TrFuncs.StrToInt(sCata) + "/" + cSL.cZChung.nGunsu, m, false, false, true, false);
                 }
 
                 if (TrPublic.loginInfo.iUseGubun == 7)
@@ -667,8 +667,8 @@ namespace Torvero.BizSamLoad
                     totalBytes += TrFuncs.LenX(sBuf) + nNlLen;
                 }
 
-                if (f != null)
-                    f(++i, string.Empty, TrFuncs.StrToInt(sCata) + "/" + cSL.cZChung.nGunsu, m, true, false, false, false);
+                if (onProgressChange != null)
+                    onProgressChange(++i, string.Empty, TrFuncs.StrToInt(sCata) + "/" + cSL.cZChung.nGunsu, m, true, false, false, false);
 
                 #region 2005.5월 기준 신규 SAM파일 매핑         
                 try

@@ -15,9 +15,9 @@ namespace Torvero.BizSamLoad
         public string cYkiho = string.Empty;
         public string sIndexFilePath = string.Empty;
         
-        public event DATAJUBSU dataJubsu { add { e += value; } remove { e -= value; } }
-        public event progress_delegate ProgressChange { add { f += value; } remove { f -= value; } }
-        public event HospInfo hpInfo { add { g += value; } remove { g -= value; } }
+        public event DATAJUBSU dataJubsu { add { onDataJubsu += value; } remove { onDataJubsu -= value; } }
+        public event progress_delegate ProgressChange { add { onProgressChange += value; } remove { onProgressChange -= value; } }
+        public event HospInfo hpInfo { add { onHpInfo += value; } remove { onHpInfo -= value; } }
 
         clsDTSPrepare cDts = new clsDTSPrepare();
 
