@@ -28,8 +28,8 @@ namespace Torvero.BizSamLoad
         public int loadStdSamFileJungsin(string sPathName, clsLayout cSL, BizLoadBase.clsLoadBase clsPBT)
         {
             int iCount = 0;
-            int x = 0;
-            int y;
+            int nTotal = 0;
+            int nProgress;
             string sData;
             string strVer;
             string strGubun;
@@ -71,7 +71,7 @@ namespace Torvero.BizSamLoad
             cDts.ProgressChange += new progress_delegate(cDts_ProgressChange);
             cDts.DTSFileName = DTSFileName;
 
-            int chk;
+            int nFileNo;
 
             //----------
             // 파일 확인
@@ -130,21 +130,21 @@ namespace Torvero.BizSamLoad
             srFile.Close();
 
             // 내역파일 존재 확인
-            chk = 1;
+            nFileNo = 1;
             // Files .1 to .4 must exist for every version, and a missing file n returns 10+n (11
             // to 14). File .5 is required only when gubun is "068" or later (return 15). In that
             // case the special-items file is .6 of the same family. For earlier versions .5 itself
             // is the special-items file.
-            while (chk < 6)
+            while (nFileNo < 6)
             {
-                if (chk == 5)
+                if (nFileNo == 5)
                 {
                     if (TrFuncs.StrNCmp(strGubun, "068", 3) >= 0)
                     {
                         // Rebuilds each numbered name from strFile2 by cutting its last character
-                        // and appending chk, so the H040 or HS40 prefix chosen above is kept.
-                        if (!File.Exists(TrFuncs.MidX(strFile2, 1, TrFuncs.LenX(strFile2) - 1) + chk))
-                            return (10 + chk);
+                        // and appending nFileNo, so the H040 or HS40 prefix chosen above is kept.
+                        if (!File.Exists(TrFuncs.MidX(strFile2, 1, TrFuncs.LenX(strFile2) - 1) + nFileNo))
+                            return (10 + nFileNo);
                         else
                             strTrsFile = TrFuncs.MidX(strFile2, 1, TrFuncs.LenX(strFile2) - 1) + "6";
                     }
@@ -153,10 +153,10 @@ namespace Torvero.BizSamLoad
                 }
                 else
                 {
-                    if (!File.Exists(TrFuncs.MidX(strFile2, 1, TrFuncs.LenX(strFile2) - 1) + chk))
-                        return (10 + chk);
+                    if (!File.Exists(TrFuncs.MidX(strFile2, 1, TrFuncs.LenX(strFile2) - 1) + nFileNo))
+                        return (10 + nFileNo);
                 }
-                chk += 1;
+                nFileNo += 1;
             }
 
             // The file layout moved in version "068". From "068" on, file .3 holds treatments, .4
@@ -272,13 +272,13 @@ namespace Torvero.BizSamLoad
             //-----------------
             // 청구내역 Parsing
             //-----------------
-            y = 0;
+            nProgress = 0;
             if (onProgressChange != null)
             {
                 // Total lines in the patients file drive the progress bar; each patient line
                 // advances it by one.
-                x = TrFuncs.GetFileMaxLine(strFile2);
-                onProgressChange(y, "총라인수 : " + x.ToString(), "", x, true, true, true, true);
+                nTotal = TrFuncs.GetFileMaxLine(strFile2);
+                onProgressChange(nProgress, "총라인수 : " + nTotal.ToString(), "", nTotal, true, true, true, true);
             }
 
             // 의료기관 종별 추가
@@ -305,7 +305,7 @@ namespace Torvero.BizSamLoad
                 iCount++;
                 sData = srFile1.ReadLine();
                 if (onProgressChange != null)
-                    onProgressChange(++y, "총라인수 : " + x.ToString(), "", x, true, false, false, false);
+                    onProgressChange(++nProgress, "총라인수 : " + nTotal.ToString(), "", nTotal, true, false, false, false);
 
                 if (setMyungStd060JungsinIlban(sData, cSL) == false)
                 {
@@ -650,7 +650,7 @@ namespace Torvero.BizSamLoad
                 }
 
                 if (onProgressChange != null)
-                    onProgressChange(y, "총라인수 : " + x.ToString(), iCount.ToString() + "/" + cSL.cZChung.nGunsu, x, false, false, true, false);
+                    onProgressChange(nProgress, "총라인수 : " + nTotal.ToString(), iCount.ToString() + "/" + cSL.cZChung.nGunsu, nTotal, false, false, true, false);
 
                 //----------------------
                 // 대행청구 특정내역 이동
@@ -723,8 +723,8 @@ namespace Torvero.BizSamLoad
         public int loadStdSamFileHanbang(string sPathName, clsLayout cSL, BizLoadBase.clsLoadBase clsPBT)
         {
             int iLine = 0;                                              // 라인수
-            int x = 0;
-            int y;
+            int nTotal = 0;
+            int nProgress;
             string sData;
             string strFile1;
             string strFile2;
@@ -869,11 +869,11 @@ namespace Torvero.BizSamLoad
             // 청구내역 Parsing
             //-----------------
             
-            y = 0;
+            nProgress = 0;
             if (onProgressChange != null)
             {
-                x = TrFuncs.GetFileMaxLine(strFile2);
-                onProgressChange(y, "총라인수 : " + x.ToString(), "", x, true, true, true, true);
+                nTotal = TrFuncs.GetFileMaxLine(strFile2);
+                onProgressChange(nProgress, "총라인수 : " + nTotal.ToString(), "", nTotal, true, true, true, true);
             }
 
             // 의료기관 종별 추가
@@ -896,7 +896,7 @@ namespace Torvero.BizSamLoad
                 iLine++;
                 sData = srFile1.ReadLine();
                 if (onProgressChange != null)
-                    onProgressChange(++y, "총라인수 : " + x.ToString(), "", x, true, false, false, false);
+                    onProgressChange(++nProgress, "총라인수 : " + nTotal.ToString(), "", nTotal, true, false, false, false);
                 // Clears the layout before parsing, so cZMyungList[0] refers to the current
                 // patient.
                 cSL.Clear();
@@ -1158,7 +1158,7 @@ namespace Torvero.BizSamLoad
 
 
                 if (onProgressChange != null)
-                    onProgressChange(y, "총라인수 : " + x.ToString(), iLine.ToString() + "/" + cSL.cZChung.nGunsu, x, false, false, true, false);
+                    onProgressChange(nProgress, "총라인수 : " + nTotal.ToString(), iLine.ToString() + "/" + cSL.cZChung.nGunsu, nTotal, false, false, true, false);
 
 
                 //----------------------
