@@ -36,7 +36,7 @@ namespace Torvero.BizSamLoad
             int nCheckSeri = 0;
             int nPos2 = 0;
             int iBufTRS;
-            int i = 0, m = 0;
+            int nProgress = 0, nTotal = 0;
 
             string[] sSplit;
             System.Data.DataTable dt_hosp = null;
@@ -52,7 +52,7 @@ namespace Torvero.BizSamLoad
             cDts.DTSFileName = this.DTSFileName;
 
             if (onProgressChange != null)
-                m = TrFuncs.GetFileMaxLine(sFileName);
+                nTotal = TrFuncs.GetFileMaxLine(sFileName);
 
             StreamReader sr = new StreamReader(sFileName, System.Text.Encoding.Default);
             sr.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -79,8 +79,8 @@ namespace Torvero.BizSamLoad
             }
 
             if (onProgressChange != null)
-                onProgressChange(i, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + m + "]",
-                    string.Empty, m, true, true, true, true);
+                onProgressChange(nProgress, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + nTotal + "]",
+                    string.Empty, nTotal, true, true, true, true);
 
             // TRS 저장
             if (claimTRS != null)
@@ -128,8 +128,8 @@ namespace Torvero.BizSamLoad
 
 
             if (onProgressChange != null)
-                onProgressChange(i, " 점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]   [전체 줄수 : " + m + "])",
-                    string.Empty, m, false, true, false, false);
+                onProgressChange(nProgress, " 점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]   [전체 줄수 : " + nTotal + "])",
+                    string.Empty, nTotal, false, true, false, false);
 
             cZMyung = new clsZMyung();
             bool blSerial = false;
@@ -232,10 +232,10 @@ namespace Torvero.BizSamLoad
                     }
 
                     if (onProgressChange != null)
-                        onProgressChange(i, string.Empty, TrFuncs.StrToInt(sCurrSeri) + "/" + cSL.cZChung.nGunsu, m, false, false, true, false);
+                        onProgressChange(nProgress, string.Empty, TrFuncs.StrToInt(sCurrSeri) + "/" + cSL.cZChung.nGunsu, nTotal, false, false, true, false);
                 }
                 if (onProgressChange != null)
-                    onProgressChange(++i, string.Empty, TrFuncs.StrToInt(sCurrSeri) + "/" + cSL.cZChung.nGunsu, m, true, false, false, false);
+                    onProgressChange(++nProgress, string.Empty, TrFuncs.StrToInt(sCurrSeri) + "/" + cSL.cZChung.nGunsu, nTotal, true, false, false, false);
 
 
                 #region 2005.5월 기준 신규 SAM파일 매핑         
@@ -433,7 +433,7 @@ namespace Torvero.BizSamLoad
             int nCheckSeri = 0;
             int nPos2 = 0;
             int iBufTRS;
-            int i = 0, m = 0;
+            int nProgress = 0, nTotal = 0;
             int nNlLen = 0;
             int n;
 
@@ -459,7 +459,7 @@ namespace Torvero.BizSamLoad
             cDts.DTSFileName = this.DTSFileName;
 
             if (onProgressChange != null)
-                m = TrFuncs.GetFileMaxLine(sFileName, ref nNlLen);
+                nTotal = TrFuncs.GetFileMaxLine(sFileName, ref nNlLen);
 
             StreamReader sr = new StreamReader(sFileName, System.Text.Encoding.Default);
             sr.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -493,8 +493,8 @@ namespace Torvero.BizSamLoad
             }
 
             if (onProgressChange != null)
-                onProgressChange(i, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + m + "]",
-                    string.Empty, m, true, true, true, true);
+                onProgressChange(nProgress, "점검중입니다. [청구건수 : " + cSL.cZChung.nGunsu + "]     [전체 줄수 : " + nTotal + "]",
+                    string.Empty, nTotal, true, true, true, true);
 
             // TRS 저장
             if (claimTRS != null)
@@ -656,7 +656,7 @@ namespace Torvero.BizSamLoad
                     }
 
                     if (onProgressChange != null)
-                        onProgressChange(i, string.Empty, TrFuncs.StrToInt(sCata) + "/" + cSL.cZChung.nGunsu, m, false, false, true, false);
+                        onProgressChange(nProgress, string.Empty, TrFuncs.StrToInt(sCata) + "/" + cSL.cZChung.nGunsu, nTotal, false, false, true, false);
                 }
 
                 if (TrPublic.loginInfo.iUseGubun == 7)
@@ -668,7 +668,7 @@ namespace Torvero.BizSamLoad
                 }
 
                 if (onProgressChange != null)
-                    onProgressChange(++i, string.Empty, TrFuncs.StrToInt(sCata) + "/" + cSL.cZChung.nGunsu, m, true, false, false, false);
+                    onProgressChange(++nProgress, string.Empty, TrFuncs.StrToInt(sCata) + "/" + cSL.cZChung.nGunsu, nTotal, true, false, false, false);
 
                 #region 2005.5월 기준 신규 SAM파일 매핑         
                 try
