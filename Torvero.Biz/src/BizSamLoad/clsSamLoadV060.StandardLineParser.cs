@@ -18,8 +18,8 @@ namespace Torvero.BizSamLoad
         /// </summary>
         public bool setMyungStd060(string sLineList, string sVer, clsLayout cSL)
         {
-            int iI;
-            int iOK;
+            int iBaseLen;
+            int iFullLen;
             bool blRet = false;
             byte[] byteLine = null;
             string sGubun;
@@ -41,64 +41,64 @@ namespace Torvero.BizSamLoad
                 {
                     #region A일때
 
-                    // iI is the base length of a statement line for each version. Later checks
-                    // accept iI plus 0, 20, 35, 63 or 93 bytes of optional tail. For example,
+                    // iBaseLen is the base length of a statement line for each version. Later checks
+                    // accept iBaseLen plus 0, 20, 35, 63 or 93 bytes of optional tail. For example,
                     // version 083 has a base of 298, so lines of 298, 318, 333, 361 and 391 bytes
                     // are accepted. Any version that no branch below names, such as 060, 061 or
                     // 070, keeps 235.
-                    iI = 235;
+                    iBaseLen = 235;
 
                     if (sVer == "062" || sVer == "063" || sVer == "064")
                     {
-                        iI = 255;
+                        iBaseLen = 255;
                     }
                     else if (sVer == "065")
                     {
-                        iI = 258;
+                        iBaseLen = 258;
                     }
                     else if (sVer == "066")
                     {
-                        iI = 268;
+                        iBaseLen = 268;
                     }
                     else if (sVer == "067" || sVer == "068" || sVer == "069")
                     {
-                        iI = 268;
+                        iBaseLen = 268;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "080", 3) >= 0 && TrFuncs.StrNCmp(sVer, "082", 3) <= 0)
                     {
-                        iI = 288;
+                        iBaseLen = 288;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "083", 3) == 0)
                     {
-                        iI = 298;
+                        iBaseLen = 298;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "085", 3) >= 0 && TrFuncs.StrNCmp(sVer, "086", 3) <= 0)
                     {
-                        iI = 308;
+                        iBaseLen = 308;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "087", 3) >= 0)
                     {
-                        iI = 348;
+                        iBaseLen = 348;
                     }
                     else if (sVer == "072" || sVer == "073")
                     {
-                        iI = 326;
+                        iBaseLen = 326;
                     }
                     else if (sVer == "074" || sVer == "075" || sVer == "076")
                     {
-                        iI = 336;
+                        iBaseLen = 336;
                     }
                     else if (sVer == "077")
                     {
-                        iI = 356;
+                        iBaseLen = 356;
                     }
                     else if (sVer == "078")
                     {
-                        iI = 396;
+                        iBaseLen = 396;
                     }
                     else if (sVer == "079")
                     {
-                        iI = 406;
+                        iBaseLen = 406;
                     }
 
                     // The institution code at bytes 21–28 must equal the code in the file header.
@@ -120,11 +120,11 @@ namespace Torvero.BizSamLoad
                     // chart number, a 35-byte tail, a 63-byte tail or a 93-byte tail. As with the
                     // code check, a length error outside modes 3, 6 and local is ignored, and
                     // parsing goes on at the fixed offsets.
-                    if (TrFuncs.LenX(sLineList) != iI
-                        && TrFuncs.LenX(sLineList) != iI + 20
-                        && TrFuncs.LenX(sLineList) != iI + 35
-                        && TrFuncs.LenX(sLineList) != iI + 63
-                        && TrFuncs.LenX(sLineList) != iI + 93)
+                    if (TrFuncs.LenX(sLineList) != iBaseLen
+                        && TrFuncs.LenX(sLineList) != iBaseLen + 20
+                        && TrFuncs.LenX(sLineList) != iBaseLen + 35
+                        && TrFuncs.LenX(sLineList) != iBaseLen + 63
+                        && TrFuncs.LenX(sLineList) != iBaseLen + 93)
                     {
                         if (TrPublic.loginInfo.iUseGubun == 3 || TrPublic.loginInfo.iUseGubun == 6)
                         {
@@ -210,12 +210,12 @@ namespace Torvero.BizSamLoad
                         // The hospital block is read only for the 63- and 93-byte tails. With a
                         // 20- or 35-byte tail, or none, the rate comes from the header instead, as
                         // in the else branch below.
-                        if (iI + 63 == TrFuncs.LenX(sLineList) || iI + 93 == TrFuncs.LenX(sLineList))
+                        if (iBaseLen + 63 == TrFuncs.LenX(sLineList) || iBaseLen + 93 == TrFuncs.LenX(sLineList))
                         {
                             // The hospital block starts right after the last amount for each
                             // version: 299 for 083, 309 for 085–086, 349 for 087+, 289 for
                             // 080–082, and 269 for the rest. Each start is one byte past the base
-                            // length iI. For example, 083 has a base of 298, so its block starts
+                            // length iBaseLen. For example, 083 has a base of 298, so its block starts
                             // at 299.
                             if (TrFuncs.StrNCmp(sVer, "083", 3) == 0)
                             {
@@ -362,7 +362,7 @@ namespace Torvero.BizSamLoad
                         // Only the 93-byte tail is read here. With a 63-byte tail the hospital
                         // fields stay unset, and unlike the 066+ branch, nGasanyul is not filled
                         // from the header either.
-                        if (iI + 93 == TrFuncs.LenX(sLineList))
+                        if (iBaseLen + 93 == TrFuncs.LenX(sLineList))
                         {
                             // The block starts at 327, which is the base 326 + 1.
                             cZMyung.cHosPatientType = TrFuncs.MidX(byteLine, 327, 2);
@@ -430,7 +430,7 @@ namespace Torvero.BizSamLoad
                         cZMyung.mPogwal = TrFuncs.StrToLong(TrFuncs.MidX(byteLine, 307, 10), true);
                         cZMyung.mHangwiChong = TrFuncs.StrToLong(TrFuncs.MidX(byteLine, 317, 10), true);
                         cZMyung.mPogwalChong = TrFuncs.StrToLong(TrFuncs.MidX(byteLine, 327, 10), true);
-                        if (iI + 93 == TrFuncs.LenX(sLineList))
+                        if (iBaseLen + 93 == TrFuncs.LenX(sLineList))
                         {
                             cZMyung.cHosPatientType = TrFuncs.MidX(byteLine, 337, 2);
                             cZMyung.cHosConNum = TrFuncs.MidX(byteLine, 339, 5);
@@ -532,7 +532,7 @@ namespace Torvero.BizSamLoad
                         // For 077, the block at 357 is one byte past the base 356. For 078 the
                         // block is at 357 + 40 = 397, and for 079 it is at 357 + 50 = 407. Both
                         // equal their base length + 1.
-                        if (iI + 93 == TrFuncs.LenX(sLineList))
+                        if (iBaseLen + 93 == TrFuncs.LenX(sLineList))
                         {
                             cZMyung.cHosPatientType = TrFuncs.MidX(byteLine, 357 + iAdd, 2);
                             cZMyung.cHosConNum = TrFuncs.MidX(byteLine, 359 + iAdd, 5);
@@ -587,7 +587,7 @@ namespace Torvero.BizSamLoad
                         cZMyung.mDebul = TrFuncs.StrToLong(TrFuncs.MidX(byteLine, 229, 10), true);
                         cZMyung.mJinChong = TrFuncs.StrToLong(TrFuncs.MidX(byteLine, 239, 10), true);
                         cZMyung.mBohoonChung = TrFuncs.StrToLong(TrFuncs.MidX(byteLine, 249, 10), true);
-                        if (iI + 63 == TrFuncs.LenX(sLineList) || iI + 93 == TrFuncs.LenX(sLineList))
+                        if (iBaseLen + 63 == TrFuncs.LenX(sLineList) || iBaseLen + 93 == TrFuncs.LenX(sLineList))
                         {
                             cZMyung.cHosPatientType = TrFuncs.MidX(byteLine, 259, 2);
                             cZMyung.cHosConNum = TrFuncs.MidX(byteLine, 261, 5);
@@ -662,8 +662,8 @@ namespace Torvero.BizSamLoad
                         // 271.
                         if (sVer == "060" || sVer == "061")
                         {
-                            if ((iI + 35 == TrFuncs.LenX(sLineList) || iI + 63 == TrFuncs.LenX(sLineList) ||
-                                 iI + 93 == TrFuncs.LenX(sLineList)))
+                            if ((iBaseLen + 35 == TrFuncs.LenX(sLineList) || iBaseLen + 63 == TrFuncs.LenX(sLineList) ||
+                                 iBaseLen + 93 == TrFuncs.LenX(sLineList)))
                             {
                                 cZMyung.cHosPatientType = TrFuncs.MidX(byteLine, 236, 2);
                                 cZMyung.cHosConNum = TrFuncs.MidX(byteLine, 238, 5);
@@ -672,7 +672,7 @@ namespace Torvero.BizSamLoad
                                 cZMyung.cHosKwamok = TrFuncs.MidX(byteLine, 255, 3);
                                 cZMyung.cHosDoctor = TrFuncs.MidX(byteLine, 258, 10);
                                 cZMyung.nGasanyul = TrFuncs.StrToInt(TrFuncs.MidX(byteLine, 268, 3), true);
-                                if (iI + 63 == TrFuncs.LenX(sLineList) || iI + 93 == TrFuncs.LenX(sLineList))
+                                if (iBaseLen + 63 == TrFuncs.LenX(sLineList) || iBaseLen + 93 == TrFuncs.LenX(sLineList))
                                 {
                                     cZMyung.nDisCount = TrFuncs.StrToInt(TrFuncs.MidX(byteLine, 271, 3), true);
                                     cZMyung.cKwamok = TrFuncs.MidX(byteLine, 274, 2);
@@ -703,7 +703,7 @@ namespace Torvero.BizSamLoad
                         }
                         else if (sVer == "062" || sVer == "063" || sVer == "064")
                         {
-                            if (iI + 63 == TrFuncs.LenX(sLineList) || iI + 93 == TrFuncs.LenX(sLineList))
+                            if (iBaseLen + 63 == TrFuncs.LenX(sLineList) || iBaseLen + 93 == TrFuncs.LenX(sLineList))
                             {
                                 cZMyung.cHosPatientType = TrFuncs.MidX(byteLine, 256, 2);
                                 cZMyung.cHosConNum = TrFuncs.MidX(byteLine, 258, 5);
@@ -754,7 +754,7 @@ namespace Torvero.BizSamLoad
                     // A 20-byte tail holds a chart number. It is taken from the last 20 bytes of
                     // the string, whatever the version. It overwrites any chart number set earlier
                     // in this block.
-                    if (TrFuncs.LenX(sLineList) == iI + 20)
+                    if (TrFuncs.LenX(sLineList) == iBaseLen + 20)
                     {
                         cZMyung.cChart = TrFuncs.RMidX(sLineList, 1, 20);
                     }
@@ -802,59 +802,59 @@ namespace Torvero.BizSamLoad
                 {
                     #region B 일때
 
-                    // For diagnosis records, iI and iOK are the base lengths without and with the
+                    // For diagnosis records, iBaseLen and iFullLen are the base lengths without and with the
                     // 32-byte field. Each base also allows a 6-byte hospital specialty tail. For
                     // example, 065–069 accept 34, 40, 66 or 72 bytes. Versions 070–072 and 081–085
                     // fall through to the "<= 085" branch and get 35 and 67. Versions 070–072
                     // reach that branch only because it is tested after the 080 check.
-                    iI = 31;
-                    iOK = 63;
+                    iBaseLen = 31;
+                    iFullLen = 63;
 
                     if (TrFuncs.StrNCmp(sVer, "064", 3) <= 0)
                     {
-                        iI = 31;
-                        iOK = 63;
+                        iBaseLen = 31;
+                        iFullLen = 63;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "065", 3) >= 0 && TrFuncs.StrNCmp(sVer, "069", 3) <= 0)
                     {
-                        iI = 34;
-                        iOK = 66;
+                        iBaseLen = 34;
+                        iFullLen = 66;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "073", 3) >= 0 && TrFuncs.StrNCmp(sVer, "074", 3) <= 0)
                     {
-                        iI = 35;
-                        iOK = 67;
+                        iBaseLen = 35;
+                        iFullLen = 67;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "075", 3) == 0)
                     {
-                        iI = 36;
-                        iOK = 68;
+                        iBaseLen = 36;
+                        iFullLen = 68;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "076", 3) >= 0 && TrFuncs.StrNCmp(sVer, "079", 3) <= 0)
                     {
-                        iI = 47;
-                        iOK = 79;
+                        iBaseLen = 47;
+                        iFullLen = 79;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "080", 3) == 0)
                     {
-                        iI = 34;
-                        iOK = 66;
+                        iBaseLen = 34;
+                        iFullLen = 66;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "085", 3) <= 0)
                     {
-                        iI = 35;
-                        iOK = 67;
+                        iBaseLen = 35;
+                        iFullLen = 67;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "086", 3) >= 0)
                     {
-                        iI = 46;
-                        iOK = 78;
+                        iBaseLen = 46;
+                        iFullLen = 78;
                     }
 
-                    if (TrFuncs.LenX(sLineList) != iI
-                        && TrFuncs.LenX(sLineList) != iI + 6
-                        && TrFuncs.LenX(sLineList) != iOK
-                        && TrFuncs.LenX(sLineList) != iOK + 6)
+                    if (TrFuncs.LenX(sLineList) != iBaseLen
+                        && TrFuncs.LenX(sLineList) != iBaseLen + 6
+                        && TrFuncs.LenX(sLineList) != iFullLen
+                        && TrFuncs.LenX(sLineList) != iFullLen + 6)
                     {
                         if (TrPublic.loginInfo.iUseGubun == 3 || TrPublic.loginInfo.iUseGubun == 6)
                         {
@@ -1149,26 +1149,26 @@ namespace Torvero.BizSamLoad
                     // For prescription records, only the base length or the base plus a 43-byte
                     // hospital tail is accepted. This gives 60/103 or 62/105. Versions that no
                     // branch names, including 060–061 and 070–072, keep 60.
-                    iI = 60;
+                    iBaseLen = 60;
 
                     if (TrFuncs.StrNCmp(sVer, "062", 3) >= 0 && TrFuncs.StrNCmp(sVer, "069", 3) <= 0)
                     {
-                        iI = 60;
+                        iBaseLen = 60;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "073", 3) >= 0 && TrFuncs.StrNCmp(sVer, "079", 3) <= 0)
                     {
-                        iI = 62;
+                        iBaseLen = 62;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "080", 3) >= 0 && TrFuncs.StrNCmp(sVer, "081", 3) <= 0)
                     {
-                        iI = 60;
+                        iBaseLen = 60;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "082", 3) >= 0)
                     {
-                        iI = 62;
+                        iBaseLen = 62;
                     }
 
-                    if (TrFuncs.LenX(sLineList) != iI && TrFuncs.LenX(sLineList) != iI + 43)
+                    if (TrFuncs.LenX(sLineList) != iBaseLen && TrFuncs.LenX(sLineList) != iBaseLen + 43)
                     {
                         if (TrPublic.loginInfo.iUseGubun == 3 || TrPublic.loginInfo.iUseGubun == 6)
                         {
@@ -1373,48 +1373,48 @@ namespace Torvero.BizSamLoad
                     // 32-byte field, and either of those plus a 48-byte hospital tail. For
                     // example, 065–069 accept 79, 127, 111 or 159 bytes. Versions 070–072 and
                     // 082–085 get 101/133.
-                    iI = 72;
-                    iOK = 104;
+                    iBaseLen = 72;
+                    iFullLen = 104;
                     if (TrFuncs.StrNCmp(sVer, "064", 3) <= 0)
                     {
-                        iI = 72;
-                        iOK = 104;
+                        iBaseLen = 72;
+                        iFullLen = 104;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "065", 3) >= 0 && TrFuncs.StrNCmp(sVer, "069", 3) <= 0)
                     {
-                        iI = 79;
-                        iOK = 111;
+                        iBaseLen = 79;
+                        iFullLen = 111;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "073", 3) >= 0 && TrFuncs.StrNCmp(sVer, "075", 3) <= 0)
                     {
-                        iI = 107;
-                        iOK = 139;
+                        iBaseLen = 107;
+                        iFullLen = 139;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "076", 3) >= 0 && TrFuncs.StrNCmp(sVer, "079", 3) <= 0)
                     {
-                        iI = 208;
-                        iOK = 240;
+                        iBaseLen = 208;
+                        iFullLen = 240;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "080", 3) >= 0 && TrFuncs.StrNCmp(sVer, "081", 3) <= 0)
                     {
-                        iI = 99;
-                        iOK = 131;
+                        iBaseLen = 99;
+                        iFullLen = 131;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "085", 3) <= 0)
                     {
-                        iI = 101;
-                        iOK = 133;
+                        iBaseLen = 101;
+                        iFullLen = 133;
                     }
                     else if (TrFuncs.StrNCmp(sVer, "086", 3) >= 0)
                     {
-                        iI = 202;
-                        iOK = 234;
+                        iBaseLen = 202;
+                        iFullLen = 234;
                     }
 
-                    if (TrFuncs.LenX(sLineList) != iI &&
-                            TrFuncs.LenX(sLineList) != iI + 48 &&
-                            TrFuncs.LenX(sLineList) != iOK &&
-                            TrFuncs.LenX(sLineList) != iOK + 48)
+                    if (TrFuncs.LenX(sLineList) != iBaseLen &&
+                            TrFuncs.LenX(sLineList) != iBaseLen + 48 &&
+                            TrFuncs.LenX(sLineList) != iFullLen &&
+                            TrFuncs.LenX(sLineList) != iFullLen + 48)
                     {
                         if (TrPublic.loginInfo.iUseGubun == 3 || TrPublic.loginInfo.iUseGubun == 6)
                         {
