@@ -27,7 +27,7 @@ namespace Torvero.BizSamLoad
 			string sDRGHaengwi1 = "";			/* 보험청구S번호(DRG행위정보) */
 			string sJubsu, sSaup, sMyung, sSanghyung, sJinryo, sSpc, sHaengwi;
 
-			bool bflag = true, bflag21 = true, bflag22 = true, bflag23 = true;
+			bool bReadSang = true, bReadJin = true, bReadSpc = true, bReadHaengwi = true;
 			DataTable dtHospInfo = null;	// 병상수
 
 			cDts.cYkiho = cYkiho;
@@ -326,14 +326,14 @@ namespace Torvero.BizSamLoad
 					}
 				}
 
-				// Look-ahead pattern: when the setter returns with bflag false, the line just read
+				// Look-ahead pattern: when the setter returns with bReadSang false, the line just read
 				// belongs to the next statement. It is kept in sDRGSangbyung1 and re-used without
 				// a new read when the next statement is processed.
 				if(srSanghyung.Peek() > -1)
 				{
 					while (srSanghyung.Peek() > -1)
 					{
-						if (bflag == true)
+						if (bReadSang == true)
 						{
 							sDRGSangbyung1 = srSanghyung.ReadLine();
 						}
@@ -341,7 +341,7 @@ namespace Torvero.BizSamLoad
 						// The serial of the current statement (cZMyungList[0].cIlyun) is what the
 						// setter compares each detail line against to decide whether the line
 						// belongs to this statement.
-						if (setMyungStd060DrgSangbyung(sDRGSangbyung1, cSL, cSL.cZMyungList[0].cIlyun, ref bflag) == false)
+						if (setMyungStd060DrgSangbyung(sDRGSangbyung1, cSL, cSL.cZMyungList[0].cIlyun, ref bReadSang) == false)
 						{
 							srMyung.Close();
 							srSanghyung.Close();
@@ -357,16 +357,16 @@ namespace Torvero.BizSamLoad
 							return 3;
 						}
 
-						if (bflag == false) break;
+						if (bReadSang == false) break;
 					}
 				}
 				else
 				{
 					// The file is exhausted, but a line held over from the previous statement
 					// still has to be applied to this one.
-					if (bflag == false) 
+					if (bReadSang == false) 
 					{
-						if (setMyungStd060DrgSangbyung(sDRGSangbyung1, cSL, cSL.cZMyungList[0].cIlyun, ref bflag) == false)
+						if (setMyungStd060DrgSangbyung(sDRGSangbyung1, cSL, cSL.cZMyungList[0].cIlyun, ref bReadSang) == false)
 						{
 							srMyung.Close();
 							srSanghyung.Close();
@@ -388,11 +388,11 @@ namespace Torvero.BizSamLoad
 				{
 					while (srJinryo.Peek() > -1)
 					{
-						if (bflag21 == true)
+						if (bReadJin == true)
 						{
 							sDRGJinryo1 = srJinryo.ReadLine();
 						}
-						if (setMyungStdDrgJinryo(sDRGJinryo1, cSL, cSL.cZMyungList[0].cIlyun, ref bflag21) == false)
+						if (setMyungStdDrgJinryo(sDRGJinryo1, cSL, cSL.cZMyungList[0].cIlyun, ref bReadJin) == false)
 						{
 							srMyung.Close();
 							srSanghyung.Close();
@@ -407,14 +407,14 @@ namespace Torvero.BizSamLoad
 							DTS_File_Close(8);
 							return 3;
 						}
-						if (bflag21 == false) break;
+						if (bReadJin == false) break;
 					}
 				}
 				else
 				{
-					if (bflag21 == false) 
+					if (bReadJin == false) 
 					{
-						if (setMyungStdDrgJinryo(sDRGJinryo1, cSL, cSL.cZMyungList[0].cIlyun, ref bflag21) == false)
+						if (setMyungStdDrgJinryo(sDRGJinryo1, cSL, cSL.cZMyungList[0].cIlyun, ref bReadJin) == false)
 						{
 							srMyung.Close();
 							srSanghyung.Close();
@@ -436,11 +436,11 @@ namespace Torvero.BizSamLoad
 				{
 					while (srSpc.Peek() > -1)
 					{
-						if (bflag22 == true)
+						if (bReadSpc == true)
 						{
 							sDRGSpc1 = srSpc.ReadLine();
 						}
-						if (setMyungStd060DrgSpecial(sDRGSpc1, cSL, cSL.cZMyungList[0].cIlyun, ref bflag22) == false)
+						if (setMyungStd060DrgSpecial(sDRGSpc1, cSL, cSL.cZMyungList[0].cIlyun, ref bReadSpc) == false)
 						{
 							srMyung.Close();
 							srSanghyung.Close();
@@ -455,14 +455,14 @@ namespace Torvero.BizSamLoad
 							DTS_File_Close(8);
 							return 3;
 						}
-						if (bflag22 == false) break;
+						if (bReadSpc == false) break;
 					}
 				}
 				else
 				{
-					if (bflag22 == false) 
+					if (bReadSpc == false) 
 					{
-						if (setMyungStd060DrgSpecial(sDRGSpc1, cSL, cSL.cZMyungList[0].cIlyun, ref bflag22) == false)
+						if (setMyungStd060DrgSpecial(sDRGSpc1, cSL, cSL.cZMyungList[0].cIlyun, ref bReadSpc) == false)
 						{
 							srMyung.Close();
 							srSanghyung.Close();
@@ -486,11 +486,11 @@ namespace Torvero.BizSamLoad
 					{
 						while (srHaengwi.Peek() > -1)
 						{
-							if (bflag23 == true) 
+							if (bReadHaengwi == true) 
 							{
 								sDRGHaengwi1 = srHaengwi.ReadLine();
 							}
-							if (setMyungStd060DrgHaengwi(sDRGHaengwi1, cSL, cSL.cZMyungList[0].cIlyun, ref bflag23) == false)
+							if (setMyungStd060DrgHaengwi(sDRGHaengwi1, cSL, cSL.cZMyungList[0].cIlyun, ref bReadHaengwi) == false)
 							{
 								srMyung.Close();
 								srSanghyung.Close();
@@ -504,7 +504,7 @@ namespace Torvero.BizSamLoad
 							// Leaves before the result-file read when the line belongs to the next
 							// statement. Its "C" record is read once that statement takes the held
 							// line.
-							if (bflag23 == false) break;
+							if (bReadHaengwi == false) break;
 
 							// 06.01.17 : 060 항결과파일 내용 set
 
@@ -553,11 +553,11 @@ namespace Torvero.BizSamLoad
 					}
 					else
 					{
-						if (bflag23 == false) 
+						if (bReadHaengwi == false) 
 						{
 							// Handles the last held procedure line after the file is exhausted,
 							// including its matching "C" record.
-							if (setMyungStd060DrgHaengwi(sDRGHaengwi1, cSL, cSL.cZMyungList[0].cIlyun, ref bflag23) == false)
+							if (setMyungStd060DrgHaengwi(sDRGHaengwi1, cSL, cSL.cZMyungList[0].cIlyun, ref bReadHaengwi) == false)
 							{
 								srMyung.Close();
 								srSanghyung.Close();
@@ -571,7 +571,7 @@ namespace Torvero.BizSamLoad
 
 							// 06.01.17 : 060 항결과파일 내용 set
 
-							if (bflag23 && (cTRS != null))
+							if (bReadHaengwi && (cTRS != null))
 							{
 								if (TrFuncs.StrNCmp(cTRS.sVer, "T04", 3) >= 0)
 								{
