@@ -427,7 +427,7 @@ namespace Torvero.BizSamLoad
             string pline = string.Empty;
             string strver = string.Empty;
 
-            string strnAee = string.Empty;
+            string strType = string.Empty;
 
             string m_strLogSang, m_strLogJin, m_strLogSpecial, m_strLogMyung, m_strLogHaengUi, m_strLogSulgye;
             string m_strLine = string.Empty;
@@ -472,7 +472,7 @@ namespace Torvero.BizSamLoad
             System.IO.StreamReader F_MyungIlban = new System.IO.StreamReader(sPathName, System.Text.Encoding.Default);
             F_MyungIlban.BaseStream.Seek(0, System.IO.SeekOrigin.Begin); //2012-09-06 BOM처리
             pline = F_MyungIlban.ReadLine();        //청구서1, 명세서1
-            strnAee = "0";
+            strType = "0";
             strver = TrFuncs.MidX(pline, 1, 3);
 
             for (int i = 1; i < 6; i++)
@@ -514,7 +514,7 @@ namespace Torvero.BizSamLoad
                 cTRS = new clsSamLoadTRS();
             }
 
-            if (!setChung(pline, strnAee, strver, cSL))
+            if (!setChung(pline, strType, strver, cSL))
             {
                 F_MyungIlban.Close();
                 return 0;

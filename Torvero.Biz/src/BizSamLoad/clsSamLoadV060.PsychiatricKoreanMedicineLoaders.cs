@@ -31,7 +31,7 @@ namespace Torvero.BizSamLoad
             int nTotal = 0;
             int nProgress;
             string sData;
-            string strVer;
+            string strType;
             string strGubun;
 
             System.IO.StreamReader srFile;                              // 헤더파일
@@ -106,7 +106,7 @@ namespace Torvero.BizSamLoad
             srFile.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             sData = srFile.ReadLine();
 
-            strVer = "0";
+            strType = "0";
             strGubun = TrFuncs.MidX(sData, 1, 3);
             // Gubun "087" and an "H" at column 35 must appear together. Either one without the
             // other stops the load with return value 0 before any detail file is opened.
@@ -122,7 +122,7 @@ namespace Torvero.BizSamLoad
             }
             // setChung fills cSL.cZChung from the header line. The claim number it stores is later
             // compared with the special-items file, so it must run before that check.
-            if (setChung(sData, strVer, strGubun, cSL) == false)
+            if (setChung(sData, strType, strGubun, cSL) == false)
             {
                 srFile.Close();
                 return 0;
