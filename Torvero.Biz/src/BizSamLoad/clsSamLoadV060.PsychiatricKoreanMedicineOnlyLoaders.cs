@@ -39,7 +39,7 @@ namespace Torvero.BizSamLoad
 
             StreamReader rdr2 = null;
             string str_filename_trs = String.Empty;
-            DataTable tx0918 = null;
+            DataTable dtHospInfo = null;
             clsSamLoadTRS clsTRS = null;
 
             string str_Sangbyung_Line = "";
@@ -249,7 +249,7 @@ namespace Torvero.BizSamLoad
                 onProgressChange(progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, true, true, true);
             }
 
-            HospInfoSet(cSL, clsPBT, ref tx0918);
+            HospInfoSet(cSL, clsPBT, ref dtHospInfo);
             if (onHpInfo != null)
             {
                 // A zero in any of the three hospital rates means the hospital information is
@@ -258,7 +258,7 @@ namespace Torvero.BizSamLoad
                 if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0 || cSL.cZChung.hosp_gasan_gong == 0)
                 {
                     onHpInfo();
-                    HospInfoSet(cSL, clsPBT, ref tx0918);
+                    HospInfoSet(cSL, clsPBT, ref dtHospInfo);
                 }
             }
 
@@ -670,7 +670,7 @@ namespace Torvero.BizSamLoad
             StreamReader rdr2 = null;
             clsSamLoadTRS clsTRS = null;
             string str_filename_trs = string.Empty;
-            DataTable tx0918 = null;
+            DataTable dtHospInfo = null;
 
             string str_Sangbyung_Line = "";
             string str_Jinryo_Line = "";
@@ -802,14 +802,14 @@ namespace Torvero.BizSamLoad
                 onProgressChange(progCount, "총라인수 : " + rowCount, String.Empty, rowCount, true, true, true, true);
             }
 
-            HospInfoSet(cSL, clsPBT, ref tx0918);
+            HospInfoSet(cSL, clsPBT, ref dtHospInfo);
 
             if (onHpInfo != null)
             {
                 if (cSL.cZChung.hosp_gasan == 0 || cSL.cZChung.hosp_bonin == 0 || cSL.cZChung.hosp_gasan_gong == 0)
                 {
                     onHpInfo();
-                    HospInfoSet(cSL, clsPBT, ref tx0918);
+                    HospInfoSet(cSL, clsPBT, ref dtHospInfo);
                 }
             }
 
