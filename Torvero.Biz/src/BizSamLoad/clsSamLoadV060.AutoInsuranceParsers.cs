@@ -549,16 +549,16 @@ namespace Torvero.BizSamLoad
         public bool setMyungStdJaboHanbangIlban(string sLineList, clsLayout cSL)
         {
             bool blResult = false;
-            int rtnVal = 167;
+            int nBaseLen = 167;
             string sLine;
             string cSerial;
-            int runlen = 0;
+            int nLineLen = 0;
 
             try
             {
                 sLine = sLineList;
 
-                runlen = TrFuncs.LenX(sLine);
+                nLineLen = TrFuncs.LenX(sLine);
 
                 // The clinic code is at byte 20 here, against 21 in the standard layout, and the
                 // mismatch is enforced only when blLocal is set.
@@ -569,7 +569,7 @@ namespace Torvero.BizSamLoad
                         throw new Exception("요양기관기호 불일치:" + TrFuncs.MidX(sLine, 20, 8));
                     }
                 }
-                if (runlen != rtnVal && runlen != rtnVal + 93)
+                if (nLineLen != nBaseLen && nLineLen != nBaseLen + 93)
                 {
                     if (loginInfo.blLocal)
                     {
@@ -600,7 +600,7 @@ namespace Torvero.BizSamLoad
 
                 // Only the 260-byte layout has the hospital block. Any other length takes
                 // hosp_gasan, even when the length check did not throw.
-                if (rtnVal + 93 == runlen)   //3.1.1 버전 부터는 병원내부서식자료존재
+                if (nBaseLen + 93 == nLineLen)   //3.1.1 버전 부터는 병원내부서식자료존재
                 {
                     // The version is read from the statement (cVersion), not passed in as in the
                     // standard reader.
@@ -669,14 +669,14 @@ namespace Torvero.BizSamLoad
         {
             bool blResult = false;
             string sLine;
-            int runlen = 0;
+            int nLineLen = 0;
 
             try
             {
                 sLine = sLineList;
-                runlen = TrFuncs.LenX(sLineList);
+                nLineLen = TrFuncs.LenX(sLineList);
 
-                switch (runlen)
+                switch (nLineLen)
                 {
                     case 32: break;
                     case 38: break;
