@@ -270,7 +270,7 @@ namespace Torvero.BizSamLoad
                         {
                             if (cSL.cZJinList[iBufTRS].cJH.Equals("2"))
                             {
-                                cSL.cZJinList[iBufTRS].mGasanAmt = TrFuncs.RoundUp((double)
+                                cSL.cZJinList[iBufTRS].mGasanAmt = TrFuncs.RoundUp(
                                     (cSL.cZJinList[iBufTRS].mAmount * (1 + (cZMyung.nGasanyul * .01))), 3);
                             }
                             else
