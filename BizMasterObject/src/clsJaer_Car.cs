@@ -91,8 +91,8 @@ namespace BizMasterObject
         /// </summary>
         public bool IDX_Load()
         {
-            string[] strArray;
-            string str;
+            string[] strRow;
+            string sKey;
 
             if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_IDX.IDX")))
             {
@@ -106,11 +106,11 @@ namespace BizMasterObject
             {
                 throw new FileNotFoundException("File Not Found", "GM_BJAER_C_RES.RES");
             }
-            // num3 tracks the running offset in the RES file and num4 the running offset in the
+            // iRes_Pos tracks the running offset in the RES file and iMst_Pos the offset in the
             // MST file; the index line order must therefore match the order of the records in both
             // files.
-            int num3 = 0;
-            int num4 = 0;
+            int iRes_Pos = 0;
+            int iMst_Pos = 0;
             // Both data files stay open for the life of the object so that lookups can seek into
             // them; Dispose closes them.
             this.fileMaster = new FileStream(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_MST.MST"), FileMode.Open, FileAccess.Read);
@@ -118,18 +118,18 @@ namespace BizMasterObject
             StreamReader reader = new StreamReader(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_IDX.IDX"), Encoding.Default);
             while (reader.Peek() > -1)
             {
-                strArray = reader.ReadLine().Split("|".ToCharArray());
-                str = strArray[0];
+                strRow = reader.ReadLine().Split("|".ToCharArray());
+                sKey = strRow[0];
                 STRUCT_IDX_JAER struct_idx_jaer;
-                struct_idx_jaer.iStart_Res = num3;
-                struct_idx_jaer.iStart_Mst = num4;
-                struct_idx_jaer.iLength_Res = TrFuncs.StrToInt(strArray[1]);
-                struct_idx_jaer.iLength_Mst = TrFuncs.StrToInt(strArray[2]);
+                struct_idx_jaer.iStart_Res = iRes_Pos;
+                struct_idx_jaer.iStart_Mst = iMst_Pos;
+                struct_idx_jaer.iLength_Res = TrFuncs.StrToInt(strRow[1]);
+                struct_idx_jaer.iLength_Mst = TrFuncs.StrToInt(strRow[2]);
                 // A repeated code in the index makes Hashtable.Add throw and stops the load
                 // partway through, leaving IsLoad false.
-                this.IDX_JAER_HASH.Add(str, struct_idx_jaer);
-                num3 += struct_idx_jaer.iLength_Res;
-                num4 += struct_idx_jaer.iLength_Mst;
+                this.IDX_JAER_HASH.Add(sKey, struct_idx_jaer);
+                iRes_Pos += struct_idx_jaer.iLength_Res;
+                iMst_Pos += struct_idx_jaer.iLength_Mst;
             }
             reader.Close();
             this.IsLoad = true;
@@ -201,15 +201,15 @@ namespace BizMasterObject
 
             this.fileMaster.Position = idx_jaer.iStart_Mst;
             this.fileResource.Position = idx_jaer.iStart_Res;
-            int length = Enum.GetValues(typeof(ENUM_JAER_RES)).Length;
-            int num2 = Enum.GetValues(typeof(ENUM_JAER_MST)).Length;
+            int nResFieldCnt = Enum.GetValues(typeof(ENUM_JAER_RES)).Length;
+            int nMstFieldCnt = Enum.GetValues(typeof(ENUM_JAER_MST)).Length;
             // Lengths and offsets are in bytes, so the files must be decoded with the same
             // Encoding.Default used to write them; otherwise multi-byte text would be cut in the
             // wrong place.
             byte[] buffer = new byte[idx_jaer.iLength_Mst];
             this.fileMaster.Read(buffer, 0, buffer.Length);
-            string str = Encoding.Default.GetString(buffer);
-            string[] strArray = str.Split("^".ToCharArray());
+            string sBlock = Encoding.Default.GetString(buffer);
+            string[] sRecords = sBlock.Split("^".ToCharArray());
             STRUCT_GM_BJAER item = new STRUCT_GM_BJAER();
             item.cCode = sCode;
             item.cdApplyEnd = string.Empty;
@@ -225,40 +225,40 @@ namespace BizMasterObject
             // Only the first MST record with at least as many fields as ENUM_JAER_MST has members
             // is used. Note that quality is stored at position 3 and company at position 4,
             // following the enum order.
-            foreach (string str2 in strArray)
+            foreach (string sRecord in sRecords)
             {
-                if (!string.IsNullOrWhiteSpace(str2))
+                if (!string.IsNullOrWhiteSpace(sRecord))
                 {
-                    string[] strArray3 = str2.Split("|".ToCharArray());
-                    if (strArray3.Length >= num2)
+                    string[] sFields = sRecord.Split("|".ToCharArray());
+                    if (sFields.Length >= nMstFieldCnt)
                     {
-                        item.vcCodeName = strArray3[0];
-                        item.vcKukek = strArray3[1];
-                        item.vcDanwi = strArray3[2];
-                        item.vcCompany = strArray3[4];
-                        item.vcSuipCmpn = strArray3[5];
-                        item.vcQuality = strArray3[3];
+                        item.vcCodeName = sFields[0];
+                        item.vcKukek = sFields[1];
+                        item.vcDanwi = sFields[2];
+                        item.vcCompany = sFields[4];
+                        item.vcSuipCmpn = sFields[5];
+                        item.vcQuality = sFields[3];
                         break;
                     }
                 }
             }
             buffer = new byte[idx_jaer.iLength_Res];
             this.fileResource.Read(buffer, 0, buffer.Length);
-            str = Encoding.Default.GetString(buffer);
-            strArray = str.Split("^".ToCharArray());
+            sBlock = Encoding.Default.GetString(buffer);
+            sRecords = sBlock.Split("^".ToCharArray());
             // Every valid RES record adds a copy of the struct, so all entries share the MST
             // fields read above. Records with too few fields are skipped.
-            foreach (string str3 in strArray)
+            foreach (string sRecord in sRecords)
             {
-                if (!string.IsNullOrWhiteSpace(str3))
+                if (!string.IsNullOrWhiteSpace(sRecord))
                 {
-                    string[] strArray5 = str3.Split("|".ToCharArray());
-                    if (strArray5.Length >= length)
+                    string[] sFields = sRecord.Split("|".ToCharArray());
+                    if (sFields.Length >= nResFieldCnt)
                     {
-                        item.cdApplyStart = strArray5[0];
-                        item.cdApplyEnd = strArray5[1];
-                        item.cPayGubun = strArray5[2];
-                        item.mMaxCost = TrFuncs.StrToInt(strArray5[3], true);
+                        item.cdApplyStart = sFields[0];
+                        item.cdApplyEnd = sFields[1];
+                        item.cPayGubun = sFields[2];
+                        item.mMaxCost = TrFuncs.StrToInt(sFields[3], true);
                         list.Add(item);
                     }
                 }
