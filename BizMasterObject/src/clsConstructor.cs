@@ -415,7 +415,7 @@ namespace BizMasterObject
 
     /// <summary>
     /// The member count is the minimum number of fields an MST record needs; clsJaer_Car reads
-    /// these positions by hand, so any reordering here must be matched there.
+    /// the fields by these positions.
     /// </summary>
     public enum ENUM_JAER_MST
     {

@@ -232,12 +232,12 @@ namespace BizMasterObject
                     string[] sFields = sRecord.Split("|".ToCharArray());
                     if (sFields.Length >= nMstFieldCnt)
                     {
-                        item.vcCodeName = sFields[0];
-                        item.vcKukek = sFields[1];
-                        item.vcDanwi = sFields[2];
-                        item.vcCompany = sFields[4];
-                        item.vcSuipCmpn = sFields[5];
-                        item.vcQuality = sFields[3];
+                        item.vcCodeName = sFields[(int)ENUM_JAER_MST._vcName];
+                        item.vcKukek = sFields[(int)ENUM_JAER_MST._vcKukek];
+                        item.vcDanwi = sFields[(int)ENUM_JAER_MST._vcDanwi];
+                        item.vcCompany = sFields[(int)ENUM_JAER_MST._vcCompany];
+                        item.vcSuipCmpn = sFields[(int)ENUM_JAER_MST._vcSuipCmpn];
+                        item.vcQuality = sFields[(int)ENUM_JAER_MST._vcQuality];
                         break;
                     }
                 }
@@ -255,10 +255,10 @@ namespace BizMasterObject
                     string[] sFields = sRecord.Split("|".ToCharArray());
                     if (sFields.Length >= nResFieldCnt)
                     {
-                        item.cdApplyStart = sFields[0];
-                        item.cdApplyEnd = sFields[1];
-                        item.cPayGubun = sFields[2];
-                        item.mMaxCost = TrFuncs.StrToInt(sFields[3], true);
+                        item.cdApplyStart = sFields[(int)ENUM_JAER_RES._vcdFrom];
+                        item.cdApplyEnd = sFields[(int)ENUM_JAER_RES._vcdTo];
+                        item.cPayGubun = sFields[(int)ENUM_JAER_RES._vcPaygubun];
+                        item.mMaxCost = TrFuncs.StrToInt(sFields[(int)ENUM_JAER_RES._vcMaxCost], true);
                         list.Add(item);
                     }
                 }
