@@ -94,17 +94,17 @@ namespace BizMasterObject
             string[] strRow;
             string sKey;
 
-            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_IDX.IDX")))
+            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_IDX)))
             {
-                throw new FileNotFoundException("File Not Found", "GM_BJAER_C_IDX.IDX");
+                throw new FileNotFoundException("File Not Found", filename_IDX);
             }
-            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_MST.MST")))
+            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_MST)))
             {
-                throw new FileNotFoundException("File Not Found", "GM_BJAER_C_MST.MST");
+                throw new FileNotFoundException("File Not Found", filename_MST);
             }
-            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_RES.RES")))
+            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_RES)))
             {
-                throw new FileNotFoundException("File Not Found", "GM_BJAER_C_RES.RES");
+                throw new FileNotFoundException("File Not Found", filename_RES);
             }
             // iRes_Pos tracks the running offset in the RES file and iMst_Pos the offset in the
             // MST file; the index line order must therefore match the order of the records in both
@@ -113,12 +113,12 @@ namespace BizMasterObject
             int iMst_Pos = 0;
             // Both data files stay open for the life of the object so that lookups can seek into
             // them; Dispose closes them.
-            this.fileMaster = new FileStream(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_MST.MST"), FileMode.Open, FileAccess.Read);
-            this.fileResource = new FileStream(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_RES.RES"), FileMode.Open, FileAccess.Read);
-            StreamReader reader = new StreamReader(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BJAER_C_IDX.IDX"), Encoding.Default);
+            this.fileMaster = new FileStream(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_MST), FileMode.Open, FileAccess.Read);
+            this.fileResource = new FileStream(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_RES), FileMode.Open, FileAccess.Read);
+            StreamReader reader = new StreamReader(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_IDX), Encoding.Default);
             while (reader.Peek() > -1)
             {
-                strRow = reader.ReadLine().Split("|".ToCharArray());
+                strRow = reader.ReadLine().Split(FieldSeparate.ToCharArray());
                 sKey = strRow[0];
                 STRUCT_IDX_JAER struct_idx_jaer;
                 struct_idx_jaer.iStart_Res = iRes_Pos;
@@ -209,7 +209,7 @@ namespace BizMasterObject
             byte[] buffer = new byte[idx_jaer.iLength_Mst];
             this.fileMaster.Read(buffer, 0, buffer.Length);
             string sBlock = Encoding.Default.GetString(buffer);
-            string[] sRecords = sBlock.Split("^".ToCharArray());
+            string[] sRecords = sBlock.Split(LineSeparate.ToCharArray());
             STRUCT_GM_BJAER item = new STRUCT_GM_BJAER();
             item.cCode = sCode;
             item.cdApplyEnd = string.Empty;
@@ -229,7 +229,7 @@ namespace BizMasterObject
             {
                 if (!string.IsNullOrWhiteSpace(sRecord))
                 {
-                    string[] sFields = sRecord.Split("|".ToCharArray());
+                    string[] sFields = sRecord.Split(FieldSeparate.ToCharArray());
                     if (sFields.Length >= nMstFieldCnt)
                     {
                         item.vcCodeName = sFields[(int)ENUM_JAER_MST._vcName];
@@ -245,14 +245,14 @@ namespace BizMasterObject
             buffer = new byte[idx_jaer.iLength_Res];
             this.fileResource.Read(buffer, 0, buffer.Length);
             sBlock = Encoding.Default.GetString(buffer);
-            sRecords = sBlock.Split("^".ToCharArray());
+            sRecords = sBlock.Split(LineSeparate.ToCharArray());
             // Every valid RES record adds a copy of the struct, so all entries share the MST
             // fields read above. Records with too few fields are skipped.
             foreach (string sRecord in sRecords)
             {
                 if (!string.IsNullOrWhiteSpace(sRecord))
                 {
-                    string[] sFields = sRecord.Split("|".ToCharArray());
+                    string[] sFields = sRecord.Split(FieldSeparate.ToCharArray());
                     if (sFields.Length >= nResFieldCnt)
                     {
                         item.cdApplyStart = sFields[(int)ENUM_JAER_RES._vcdFrom];
