@@ -67,7 +67,7 @@ namespace BizMasterObject
                 return false;
             }
             STRUCT_GM_BYAKALOW struct_gm_byakalow = new STRUCT_GM_BYAKALOW();
-            List<STRUCT_GM_BYAKALOW> list2 = new List<STRUCT_GM_BYAKALOW>();
+            List<STRUCT_GM_BYAKALOW> listByakalow = new List<STRUCT_GM_BYAKALOW>();
             cCode = string.Empty;
             struct_gm_byakalow.cBaesu = 0;
             struct_gm_byakalow.cCode = string.Empty;
@@ -81,8 +81,8 @@ namespace BizMasterObject
                 // trimming done in get_YakAlow.
                 if (!string.IsNullOrEmpty(cCode) && (cCode != row["cCode"].ToString().Trim()))
                 {
-                    this.BYAKALOW_HASH.Add(cCode, list2);
-                    list2 = new List<STRUCT_GM_BYAKALOW>();
+                    this.BYAKALOW_HASH.Add(cCode, listByakalow);
+                    listByakalow = new List<STRUCT_GM_BYAKALOW>();
                 }
                 struct_gm_byakalow.cCode = row["cCode"].ToString();
                 struct_gm_byakalow.cCode2 = row["cCode2"].ToString();
@@ -90,14 +90,14 @@ namespace BizMasterObject
                 struct_gm_byakalow.cBaesu = TrFuncs.StrToInt(row["cBaesu"].ToString(), true);
                 struct_gm_byakalow.cdApplyEnd = row["cdApplyEnd"].ToString();
                 struct_gm_byakalow.cdApplyStart = row["cdApplyStart"].ToString();
-                list2.Add(struct_gm_byakalow);
+                listByakalow.Add(struct_gm_byakalow);
                 cCode = row["cCode"].ToString().Trim();
             }
             // Stores the last group, which no later code change would store. With no rows the
             // table stays empty and true is still returned.
-            if (list2.Count > 0)
+            if (listByakalow.Count > 0)
             {
-                this.BYAKALOW_HASH.Add(cCode, list2);
+                this.BYAKALOW_HASH.Add(cCode, listByakalow);
             }
             return true;
         }
@@ -130,8 +130,8 @@ namespace BizMasterObject
         /// </summary>
         public bool IDX_Load()
         {
-            string[] strArray;
-            string str;
+            string[] strRow;
+            string sKey;
 
             if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BYAKALOW_IDX.IDX")))
             {
@@ -141,22 +141,22 @@ namespace BizMasterObject
             {
                 throw new FileNotFoundException("File Not Found", "GM_BYAKALOW_RES.RES");
             }
-            int num3 = 0;
+            int iRes_Pos = 0;
             this.fileResource = new FileStream(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BYAKALOW_RES.RES"), FileMode.Open, FileAccess.Read);
             StreamReader reader = new StreamReader(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BYAKALOW_IDX.IDX"), Encoding.Default);
             this.BYAKALOW_HASH = new Hashtable();
             this.IDX_BYAKALOW_HASH = new Hashtable();
             while (reader.Peek() > -1)
             {
-                strArray = reader.ReadLine().Split("|".ToCharArray());
-                str = strArray[0];
+                strRow = reader.ReadLine().Split("|".ToCharArray());
+                sKey = strRow[0];
                 STRUCT_IDX_BYAKALOW struct_idx_byakalow;
-                struct_idx_byakalow.iStart_Res = num3;
-                struct_idx_byakalow.iLength_Res = TrFuncs.StrToInt(strArray[1]);
+                struct_idx_byakalow.iStart_Res = iRes_Pos;
+                struct_idx_byakalow.iLength_Res = TrFuncs.StrToInt(strRow[1]);
                 // A repeated code in the index makes Add throw and stops the load with IsLoad
                 // still false.
-                this.IDX_BYAKALOW_HASH.Add(str, struct_idx_byakalow);
-                num3 += struct_idx_byakalow.iLength_Res;
+                this.IDX_BYAKALOW_HASH.Add(sKey, struct_idx_byakalow);
+                iRes_Pos += struct_idx_byakalow.iLength_Res;
             }
             reader.Close();
             this.IsLoad = true;
@@ -172,27 +172,27 @@ namespace BizMasterObject
             List<STRUCT_GM_BYAKALOW> list = new List<STRUCT_GM_BYAKALOW>();
 
             this.fileResource.Position = idx_byakalow.iStart_Res;
-            int length = Enum.GetValues(typeof(ENUM_BYAKALOW_RES)).Length;
+            int nResFieldCnt = Enum.GetValues(typeof(ENUM_BYAKALOW_RES)).Length;
             byte[] buffer = new byte[idx_byakalow.iLength_Res];
             this.fileResource.Read(buffer, 0, buffer.Length);
-            string str = Encoding.Default.GetString(buffer);
-            string[] strArray = str.Split("^".ToCharArray());
-            foreach (string str2 in strArray)
+            string sBlock = Encoding.Default.GetString(buffer);
+            string[] sRecords = sBlock.Split("^".ToCharArray());
+            foreach (string sRecord in sRecords)
             {
-                if (!string.IsNullOrWhiteSpace(str2))
+                if (!string.IsNullOrWhiteSpace(sRecord))
                 {
-                    string[] strArray3 = str2.Split("|".ToCharArray());
-                    if (strArray3.Length >= length)
+                    string[] sFields = sRecord.Split("|".ToCharArray());
+                    if (sFields.Length >= nResFieldCnt)
                     {
                         STRUCT_GM_BYAKALOW item = new STRUCT_GM_BYAKALOW();
                         item.cCode = sCode.Trim();
                         // The field positions follow ENUM_BYAKALOW_RES: 0 is code2, 1 is baesu, 2
                         // and 3 are the apply dates, and 4 is the pay type.
-                        item.cPayGubun = strArray3[4];
-                        item.cBaesu = TrFuncs.StrToInt(strArray3[1], true);
-                        item.cCode2 = strArray3[0];
-                        item.cdApplyStart = strArray3[2];
-                        item.cdApplyEnd = strArray3[3];
+                        item.cPayGubun = sFields[4];
+                        item.cBaesu = TrFuncs.StrToInt(sFields[1], true);
+                        item.cCode2 = sFields[0];
+                        item.cdApplyStart = sFields[2];
+                        item.cdApplyEnd = sFields[3];
                         list.Add(item);
                     }
                 }
