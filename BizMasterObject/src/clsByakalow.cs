@@ -188,11 +188,11 @@ namespace BizMasterObject
                         item.cCode = sCode.Trim();
                         // The field positions follow ENUM_BYAKALOW_RES: 0 is code2, 1 is baesu, 2
                         // and 3 are the apply dates, and 4 is the pay type.
-                        item.cPayGubun = sFields[4];
-                        item.cBaesu = TrFuncs.StrToInt(sFields[1], true);
-                        item.cCode2 = sFields[0];
-                        item.cdApplyStart = sFields[2];
-                        item.cdApplyEnd = sFields[3];
+                        item.cPayGubun = sFields[(int)ENUM_BYAKALOW_RES.CPAYGUBUN];
+                        item.cBaesu = TrFuncs.StrToInt(sFields[(int)ENUM_BYAKALOW_RES.CBAESU], true);
+                        item.cCode2 = sFields[(int)ENUM_BYAKALOW_RES.CCODE2];
+                        item.cdApplyStart = sFields[(int)ENUM_BYAKALOW_RES.CDAPPLYSTART];
+                        item.cdApplyEnd = sFields[(int)ENUM_BYAKALOW_RES.CDAPPLYEND];
                         list.Add(item);
                     }
                 }
