@@ -133,22 +133,22 @@ namespace BizMasterObject
             string[] strRow;
             string sKey;
 
-            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BYAKALOW_IDX.IDX")))
+            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_IDX)))
             {
-                throw new FileNotFoundException("File Not Found", "GM_BYAKALOW_IDX.IDX");
+                throw new FileNotFoundException("File Not Found", filename_IDX);
             }
-            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BYAKALOW_RES.RES")))
+            if (!File.Exists(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_RES)))
             {
-                throw new FileNotFoundException("File Not Found", "GM_BYAKALOW_RES.RES");
+                throw new FileNotFoundException("File Not Found", filename_RES);
             }
             int iRes_Pos = 0;
-            this.fileResource = new FileStream(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BYAKALOW_RES.RES"), FileMode.Open, FileAccess.Read);
-            StreamReader reader = new StreamReader(string.Format(@"{0}{1}{2}", TrPublic.AppPath, @"\Resource Data\", "GM_BYAKALOW_IDX.IDX"), Encoding.Default);
+            this.fileResource = new FileStream(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_RES), FileMode.Open, FileAccess.Read);
+            StreamReader reader = new StreamReader(string.Format(@"{0}{1}{2}", TrPublic.AppPath, subDirectory, filename_IDX), Encoding.Default);
             this.BYAKALOW_HASH = new Hashtable();
             this.IDX_BYAKALOW_HASH = new Hashtable();
             while (reader.Peek() > -1)
             {
-                strRow = reader.ReadLine().Split("|".ToCharArray());
+                strRow = reader.ReadLine().Split(FieldSeparate.ToCharArray());
                 sKey = strRow[0];
                 STRUCT_IDX_BYAKALOW struct_idx_byakalow;
                 struct_idx_byakalow.iStart_Res = iRes_Pos;
@@ -176,12 +176,12 @@ namespace BizMasterObject
             byte[] buffer = new byte[idx_byakalow.iLength_Res];
             this.fileResource.Read(buffer, 0, buffer.Length);
             string sBlock = Encoding.Default.GetString(buffer);
-            string[] sRecords = sBlock.Split("^".ToCharArray());
+            string[] sRecords = sBlock.Split(LineSeparate.ToCharArray());
             foreach (string sRecord in sRecords)
             {
                 if (!string.IsNullOrWhiteSpace(sRecord))
                 {
-                    string[] sFields = sRecord.Split("|".ToCharArray());
+                    string[] sFields = sRecord.Split(FieldSeparate.ToCharArray());
                     if (sFields.Length >= nResFieldCnt)
                     {
                         STRUCT_GM_BYAKALOW item = new STRUCT_GM_BYAKALOW();
