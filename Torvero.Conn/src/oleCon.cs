@@ -62,7 +62,7 @@ namespace Torvero
 		}
 		public int CmdTrans(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			try
 			{
 				// When no transaction is open, any Transaction left on the shared command from an
@@ -72,11 +72,11 @@ namespace Torvero
 				oCmd.CommandTimeout = nCommandTimeout;
 				oCmd.CommandType = CommandType.Text;
 				oCmd.CommandText = strCommand;
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 				// Parameters are cleared only on success; after a failure they remain and carry
 				// into the next call that uses the shared command.
 				oCmd.Parameters.Clear();
-				return num;
+				return nRowsAffected;
 			}
 			catch(Exception exp)
 			{
@@ -195,7 +195,7 @@ namespace Torvero
 		}
 		public int CmdExecute(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			OleDbTransaction trOwn = null;
 
 			try
@@ -209,9 +209,9 @@ namespace Torvero
 					oCmd.CommandTimeout = nCommandTimeout;
 					oCmd.CommandType  = CommandType.Text;
 					oCmd.CommandText  = strCommand;
-					num = oCmd.ExecuteNonQuery();
+					nRowsAffected = oCmd.ExecuteNonQuery();
 					tr.Commit();
-					return num;
+					return nRowsAffected;
 			}
 			catch(Exception exp2)
 			{
@@ -219,9 +219,9 @@ namespace Torvero
 				// Only a transaction opened by this call is rolled back; one opened by BeginTrans
 				// is left to the caller.
 				if (trOwn != null) trOwn.Rollback();
-				num = -1;
+				nRowsAffected = -1;
 			}	
-			return num;
+			return nRowsAffected;
 		}
 		public string GetOneField(string strCommand)
 		{
