@@ -283,7 +283,7 @@ namespace Torvero
 		/// <returns></returns>
 		public int CmdExecute(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			MySqlTransaction t = null;
 
 			try
@@ -293,11 +293,11 @@ namespace Torvero
 				oCmd.Transaction = tr;
 				oCmd.CommandType  = CommandType.Text;
 				oCmd.CommandText  = strCommand;
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 				tr.Commit();
 				// Parameters are cleared after commit; on failure they stay for the next call.
 				oCmd.Parameters.Clear();
-				return num;
+				return nRowsAffected;
 			}
 			catch (Exception)
 			{
@@ -308,16 +308,16 @@ namespace Torvero
 		}
 		public int CmdTrans(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			try
 			{
 				if (tr != null) oCmd.Transaction = tr;
 				oCmd.CommandTimeout = nCommandTimeout;
 				oCmd.CommandType = CommandType.Text;
 				oCmd.CommandText = strCommand;
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 				oCmd.Parameters.Clear();
-				return num;
+				return nRowsAffected;
 			}
 			catch(Exception exp)
 			{
@@ -346,7 +346,7 @@ namespace Torvero
 		}
 		public int CmdProc(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			MySqlTransaction t = null;
 			try
 			{
@@ -357,12 +357,12 @@ namespace Torvero
 				oCmd.CommandTimeout = nCommandTimeout;
 				oCmd.CommandType  = CommandType.StoredProcedure;
 				oCmd.CommandText  = strCommand;
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 				// Clearing before Commit means a failed commit still loses the parameters, unlike
 				// CmdExecute.
 				oCmd.Parameters.Clear();
 				tr.Commit();
-				return num;
+				return nRowsAffected;
 			}
 			catch
 			{
@@ -462,35 +462,35 @@ namespace Torvero
 		/// </summary>
 		public int CmdExecParam()
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 
 			try
 			{
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 			}
 			catch(Exception exp)
 			{
 				Console.WriteLine(exp.Message);
-				num = -1;
+				nRowsAffected = -1;
 			}	
-			return num;
+			return nRowsAffected;
 		}
 		public int CmdExec(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 
 			try
 			{
 				oCmd.CommandText  = strCommand;
 				oCmd.Connection   = cn;
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 			}
 			catch(Exception exp)
 			{
 				Console.WriteLine(exp.Message);
-				num = -1;
+				nRowsAffected = -1;
 			}	
-			return num;
+			return nRowsAffected;
 		}
 	}
 }
