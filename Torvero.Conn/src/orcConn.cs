@@ -81,7 +81,7 @@ namespace Torvero
 		}
 		public int CmdExecute(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			OleDbCommand oCmd = new OleDbCommand();
 
 			try
@@ -89,19 +89,19 @@ namespace Torvero
 				oCmd.Connection   = cn;
 				oCmd.CommandType  = CommandType.Text;
 				oCmd.CommandText  = strCommand;
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 			}
 			catch
 			{
 				// Errors are swallowed and reported only as -1, with nothing written to the
 				// console unlike the query methods.
-				num = -1;
+				nRowsAffected = -1;
 			}
-			return num;
+			return nRowsAffected;
 		}
 		public int SpExecute(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			OleDbCommand oCmd = new OleDbCommand();
 
 			try
@@ -109,13 +109,13 @@ namespace Torvero
 				oCmd.Connection   = cn;
 				oCmd.CommandType  = CommandType.StoredProcedure;
 				oCmd.CommandText  = strCommand;
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 			}
 			catch
 			{
-				num = -1;
+				nRowsAffected = -1;
 			}
-			return num;
+			return nRowsAffected;
 		}
 		public string GetOneField(string strCommand)
 		{
