@@ -98,7 +98,7 @@ namespace Torvero
 		}
 		public int CmdExecute(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			OleDbCommand oCmd = new OleDbCommand();
 
 			try
@@ -106,21 +106,21 @@ namespace Torvero
 				oCmd.Connection   = cn;
 				oCmd.CommandType  = CommandType.Text;
 				oCmd.CommandText  = strCommand;
-				num = oCmd.ExecuteNonQuery();
-				return num;
+				nRowsAffected = oCmd.ExecuteNonQuery();
+				return nRowsAffected;
 			}
 			catch(Exception exp2)
 			{
 				Console.WriteLine(exp2.Message);
 				// Text-command failures return -2 while SpExecute returns -1, so callers can tell
 				// which path failed.
-				num = -2;
+				nRowsAffected = -2;
 			}	
-			return num;
+			return nRowsAffected;
 		}
 		public int SpExecute(string strCommand)
 		{
-			int num = 0;
+			int nRowsAffected = 0;
 			OleDbCommand oCmd = new OleDbCommand();
 
 			try
@@ -130,13 +130,13 @@ namespace Torvero
 				// this class.
 				oCmd.CommandType  = CommandType.StoredProcedure;
 				oCmd.CommandText  = strCommand;
-				num = oCmd.ExecuteNonQuery();
+				nRowsAffected = oCmd.ExecuteNonQuery();
 			}
 			catch
 			{
-				num = -1;
+				nRowsAffected = -1;
 			}
-			return num;
+			return nRowsAffected;
 		}
 		public string GetOneField(string strCommand)
 		{
