@@ -116,15 +116,15 @@ namespace TankDTS.Torvero
         public bool ConnectExcel(string strFile, string strPassword)
         {
             bool blResult = new bool();
-            string Mystring = System.String.Empty;
+            string strConnectionString = System.String.Empty;
 
-            Mystring = ("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strFile +
+            strConnectionString = ("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strFile +
                        ";Extended Properties=\"Excel 8.0;HDR=YES\"");
 
             try
             {
                 cn = new OleDbConnection();
-                cn.ConnectionString = Mystring;
+                cn.ConnectionString = strConnectionString;
                 cn.Open();
                 blResult = true;
             }
