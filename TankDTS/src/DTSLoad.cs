@@ -235,11 +235,10 @@ namespace TankDTS
                 // Records the exception in the VB runtime error state, which is cleared again
                 // before returning false.
                 ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 // Each failure is appended after a line break rather than replacing the earlier
                 // text, so the field gathers errors across calls on the same instance until a
                 // caller clears it.
-                this.strErrorDescription = this.strErrorDescription + Constants.vbCrLf + ex2.Message;
+                this.strErrorDescription = this.strErrorDescription + Constants.vbCrLf + ex.Message;
                 this.evPackage = null;
                 if (package != null)
                 {
