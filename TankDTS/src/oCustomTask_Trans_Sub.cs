@@ -138,7 +138,7 @@ namespace TankDTS
             {
                 // In Jet mode strTypeName is the numeric DATA_TYPE code as text, not a type name;
                 // only code "3" is handled, and every other code only gets Nullable set.
-                switch (Convert.ToString(strTypeName))
+                switch (strTypeName)
                 {
                     case "3": // Ole Auto Number
                         oColumn.Flags = 102;
