@@ -63,12 +63,12 @@ namespace clsReference
                         // Split always returns at least one element, so this test never fails. An
                         // empty line yields one empty field.
                         if (arrLine.Length != 0)
-                            if (TrFuncs.StrNCmp(sChungnum, arrLine[0], sChungnum.Length) == 0)
+                            if (TrFuncs.StrNCmp(sChungnum, arrLine[(int)LST.cChungnum], sChungnum.Length) == 0)
                             {
                                 // Index 15 is the path column, the same position as
                                 // LST.SmartCheckLocalPath. A matching line with fewer than 16
                                 // fields throws here and ends the search.
-                                sPath = arrLine[15];
+                                sPath = arrLine[(int)LST.SmartCheckLocalPath];
                                 break;
                             }
                     }
