@@ -11,7 +11,7 @@ using Torvero;
 namespace BizLoadBase
 {
 	/// <summary>
-	/// 마스터 데이터 앞단 : 엔진이 시작할 때 002 로더들을 읽고 IPC remoting 으로 등록한다.
+	/// 마스터 데이터 앞단 : 엔진이 시작할 때 BizMasterObject 로더들을 읽고 IPC remoting 으로 등록한다.
 	/// remoting 은 자기 인스턴스를 따로 만들므로 읽은 데이터는 static 으로 두어 모든 인스턴스가 같이 쓴다.
 	/// byte[] 결과는 STRUCT_* 레코드를 Marshal.StructureToPtr 한 이미지(각 Marshal.SizeOf 바이트)를
 	/// 이어 붙인 것 (TrFuncs.ArrayDeserializeMsg / DeserializeMsg 로 푼다).
