@@ -93,9 +93,9 @@ w('GM_JANGB_RES.RES','HA010|CT001^')
 w('GC_MONTH_RES.RES','20260101|1^20260216|1^20260217|1^20260218|1^20260301|1^')
 # 사용자 예외설정 (clsUserSet, ReturnPath.ExceptionUseIni): gbn|code
 w('EM_USERSET_RES.RES','2|09070302\n')
-# 예외 목록 (009 ReturnPath.ExceptionList = Environment\\ExceptionList.ini): code|name
+# 예외 목록 (SmartCheckEngine ReturnPath.ExceptionList = Environment\\ExceptionList.ini): code|name
 w('ExceptionList.ini','010101|의약품 중복\n090703|의약품 허가사항\n',env)
-# 고시 (009 clsMethod.get_notify): taskid(8)|text, '^' = 줄바꿈
+# 고시 (SmartCheckEngine clsMethod.get_notify): taskid(8)|text, '^' = 줄바꿈
 w('GM_NOTIFY_RES.RES','09070300|보건복지부 고시 제2025-1호^허가사항 범위를 넘는 투여는 약값 전액을 환자가 부담한다.\n')
 # 요양기관 정보 (clsHospInfor): ENUM_GH_INFOR 순서
 w('GH_INFOR.SET','|'.join(['20250101',E,'담당자','','','','','1','1','1','15','15','15','15','1','1500','1500','1','1','0','01','3','30','20','2770','0','0','0','0','0','3','15'])+'\n',env)
