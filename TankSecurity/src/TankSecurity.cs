@@ -354,10 +354,9 @@ namespace TankSecurity
             var list = s.Split(',');
             foreach (var item in list)
             {
-                var c = item;
-                if (c.Length == 4 && c.StartsWith("0x"))
+                if (item.Length == 4 && item.StartsWith("0x"))
                 {
-                    sb.Append(c.Substring(2));
+                    sb.Append(item.Substring(2));
                 }
             }
             return sb.ToString();
