@@ -284,12 +284,12 @@ namespace Torvero
 		public int CmdExecute(string strCommand)
 		{
 			int nRowsAffected = 0;
-			MySqlTransaction t = null;
+			MySqlTransaction trOwn = null;
 
 			try
 			{
-				t = cn.BeginTransaction();
-				tr = t;
+				trOwn = cn.BeginTransaction();
+				tr = trOwn;
 				oCmd.Transaction = tr;
 				oCmd.CommandType  = CommandType.Text;
 				oCmd.CommandText  = strCommand;
@@ -302,7 +302,7 @@ namespace Torvero
 			catch (Exception)
 			{
 				// Only a transaction begun by this call is rolled back.
-				if (t != null) t.Rollback();
+				if (trOwn != null) trOwn.Rollback();
 				return -1; 
 			}
 		}
@@ -347,11 +347,11 @@ namespace Torvero
 		public int CmdProc(string strCommand)
 		{
 			int nRowsAffected = 0;
-			MySqlTransaction t = null;
+			MySqlTransaction trOwn = null;
 			try
 			{
-				t = cn.BeginTransaction();
-				tr = t;
+				trOwn = cn.BeginTransaction();
+				tr = trOwn;
 				oCmd.Transaction = tr;
 				oCmd.Connection   = cn;
 				oCmd.CommandTimeout = nCommandTimeout;
@@ -366,7 +366,7 @@ namespace Torvero
 			}
 			catch
 			{
-				if (t != null) t.Rollback();
+				if (trOwn != null) trOwn.Rollback();
 				return -1;
 			}
 		}
