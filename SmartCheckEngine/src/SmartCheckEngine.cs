@@ -527,7 +527,7 @@ namespace GarviVik
 
                         switch (arrMsg[0])
                         {
-                            case "0":               //로그인 요청
+                            case CallGubun.WM_Login:               //로그인 요청
                                 if (Certification)
                                 {
                                     m.Result = (IntPtr)ReturnFlag.Success;
@@ -539,8 +539,8 @@ namespace GarviVik
                                 m.Result = (IntPtr)Login();
                                 break;
 
-                            case "1":               //점검전 부위별 중복 점검 대비
-                            case "2":               //점검결과를 보내주는 경우
+                            case CallGubun.WM_DataCheck:               //점검전 부위별 중복 점검 대비
+                            case CallGubun.WM_DataCheck_All:               //점검결과를 보내주는 경우
                                 if (!Certification)
                                 {
                                     m.Result = (IntPtr)ReturnFlag.CERTIFICATION;
@@ -549,9 +549,9 @@ namespace GarviVik
 
                                 lbMsg.Items.Clear();
                                 txtPrediction.Clear();
-                                txtPrediction.Text = arrMsg[6];
-                                prediction.ResultPath = arrMsg[5];
-                                prediction.DataCheckGbn = arrMsg[0] == "1" ? clsPrediction.DataCheck.Database : clsPrediction.DataCheck.File;
+                                txtPrediction.Text = arrMsg[(int)WndProc_DataCheck.Data];
+                                prediction.ResultPath = arrMsg[(int)WndProc_DataCheck.ResultPath];
+                                prediction.DataCheckGbn = arrMsg[(int)WndProc_DataCheck.Gubun] == CallGubun.WM_DataCheck ? clsPrediction.DataCheck.Database : clsPrediction.DataCheck.File;
 
                                 for (int i = 7; i < arrMsg.Length; i++)
                                     txtPrediction.Text += string.Format("|{0}", arrMsg[i]);
@@ -561,21 +561,21 @@ namespace GarviVik
                                 m.Result = (IntPtr)prediction.checkData(clsLoad);
                                 break;
 
-                            case "3":
-                            case "5":
-                            case WM_CHANNEL_SYNC:
-                            case "4":
-                            case "6":
-                            case "9":
-                            case "7":
-                                if (arrMsg[0] == WM_CHANNEL_SYNC)
-                                    arrMsg[6] = this.MACAddress;
+                            case CallGubun.WM_MpMsgView_S:
+                            case CallGubun.WM_Get_ErrorList:
+                            case CallGubun.WM_Get_MACAddress:
+                            case CallGubun.WM_Reception_State:
+                            case CallGubun.WM_Check_Exception:
+                            case CallGubun.WM_Get_ServiceLife:
+                            case CallGubun.WM_Get_ExceptionList:
+                                if (arrMsg[(int)WndProc_Get_MacAddress.Gubun] == CallGubun.WM_Get_MACAddress)
+                                    arrMsg[(int)WndProc_Get_MacAddress.MACAddress] = this.MACAddress;
 
                                 clsMethod cm = new clsMethod(arrMsg);
                                 m.Result = (IntPtr)cm.Work(arrMsg, clsLoad);
                                 break;
 
-                            case "8":
+                            case CallGubun.WM_Get_UserAccount:
                                 clsLogin cl = new clsLogin();
                                 m.Result = (IntPtr)cl.Get_UserAccount(arrMsg[1], arrMsg[2], arrMsg[5], this.sdMacList);
                                 break;
@@ -615,14 +615,14 @@ namespace GarviVik
 
                 nPortNum = Torvero.TrFuncs.getAvailablePort(nPortNum);
 
-                IpcServerChannel Sielus = null;
+                IpcServerChannel ipcChannel = null;
                 IDictionary props = new Hashtable();
                 props["name"] = "ipc";
                 props["authorizedGroup"] = "Everyone";
                 props["portName"] = "localhost:" + nPortNum;
 
-                Sielus = new IpcServerChannel(props, null);
-                ChannelServices.RegisterChannel(Sielus, false);
+                ipcChannel = new IpcServerChannel(props, null);
+                ChannelServices.RegisterChannel(ipcChannel, false);
 
                 RemotingConfiguration.RegisterWellKnownServiceType(
                     typeof(clsLoadBase), _sUrl, WellKnownObjectMode.Singleton);
