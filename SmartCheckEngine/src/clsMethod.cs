@@ -74,13 +74,13 @@ namespace GarviVik
         public ReturnFlag Reception_State(string[] sData, clsLoadBase clsLoad)
         {
             string sKiho       = sData[(int)WndProc_Reception_State.Kiho];
-            string sinyymm     = sData[(int)WndProc_Reception_State.Jinyymm];
+            string sJinyymm    = sData[(int)WndProc_Reception_State.Jinyymm];
             string sResultPath = sData[(int)WndProc_Reception_State.ResultPath];                        
 
-            if (!IsPlainFileName(sinyymm))
+            if (!IsPlainFileName(sJinyymm))
                 return ReturnFlag.NotExist_ResultFile;
 
-            if (!File.Exists(string.Format(@"{0}{1}\{2}.LST", Torvero.TrPublic.PredictionPath, sSubPath, sinyymm)))
+            if (!File.Exists(string.Format(@"{0}{1}\{2}.LST", Torvero.TrPublic.PredictionPath, sSubPath, sJinyymm)))
                 return ReturnFlag.NotExist_ResultFile;
 
             ReturnFlag flag = ReturnFlag.Success;
@@ -88,7 +88,7 @@ namespace GarviVik
 
             Directory.CreateDirectory(Path.GetDirectoryName(sResultPath));
 
-            StreamReader sr = new StreamReader(string.Format(@"{0}{1}\{2}.LST", Torvero.TrPublic.PredictionPath, sSubPath, sinyymm), Encoding.Default);
+            StreamReader sr = new StreamReader(string.Format(@"{0}{1}\{2}.LST", Torvero.TrPublic.PredictionPath, sSubPath, sJinyymm), Encoding.Default);
             StreamWriter sw = new StreamWriter(sResultPath, false, Encoding.Default);
 
             string[] sIsod;
@@ -164,7 +164,7 @@ namespace GarviVik
         public ReturnFlag Get_ErrorList(string[] sData, clsLoadBase clsLoad)
         {                   
             string sKiho = sData[(int)WndProc_Get_ErrorList.Kiho];
-            string sTempPath = sData[(int)WndProc_Get_ErrorList.Chungnum];
+            string sChungnum = sData[(int)WndProc_Get_ErrorList.Chungnum];
             string sResultPath = sData[(int)WndProc_Get_ErrorList.ResultPath];
 
             ReturnFlag flag = ReturnFlag.Success;
@@ -175,15 +175,15 @@ namespace GarviVik
             {                
                 Directory.CreateDirectory(Path.GetDirectoryName(sResultPath));
 
-                if (!IsPlainFileName(sTempPath))
+                if (!IsPlainFileName(sChungnum))
                     return ReturnFlag.NotExist_ResultFile;
 
-                string sAppPath = clsFunction.GetSmartCheckLocalLSTPath(Torvero.TrPublic.PredictionPath, sTempPath, "");
+                string sAppPath = clsFunction.GetSmartCheckLocalLSTPath(Torvero.TrPublic.PredictionPath, sChungnum, "");
 
-                if (!File.Exists(string.Format(@"{0}\{1}.MEM", sAppPath, sTempPath)))
+                if (!File.Exists(string.Format(@"{0}\{1}.MEM", sAppPath, sChungnum)))
                     return     ReturnFlag.NotExist_ResultFile;
                 
-                File.Copy(string.Format(@"{0}\{1}.MEM", sAppPath, sTempPath), sResultPath, true);                
+                File.Copy(string.Format(@"{0}\{1}.MEM", sAppPath, sChungnum), sResultPath, true);                
             }
             catch
             {
@@ -211,7 +211,7 @@ namespace GarviVik
         #region Get_ExceptionList
         public ReturnFlag Get_ExceptionList(string[] sData, clsLoadBase clsLoad)
         {
-            string sTempPath    = sData[(int)WndProc_Get_ExceptionList.ID];
+            string sID          = sData[(int)WndProc_Get_ExceptionList.ID];
             string sResultPath  = sData[(int)WndProc_Get_ExceptionList.ResultPath];
             
             ReturnFlag flag = ReturnFlag.Success;
@@ -251,7 +251,7 @@ namespace GarviVik
                     {
                         sw.Write(sIsod[(int)ENUM_USERSET_LEVEL.cChungGubun]);
                         sw.Write("{0}", string.Format("{0}{1}", ASC.Ocur, sIsod[(int)ENUM_USERSET_LEVEL.cActualCode]));
-                        sw.Write("{0}", string.Format("{0}{1}", ASC.Ocur, sTempPath));
+                        sw.Write("{0}", string.Format("{0}{1}", ASC.Ocur, sID));
                         RBYTE = clsLoad.get_master_msg(sIsod[(int)ENUM_USERSET_LEVEL.cActualCode][(int)ENUM_USERSET_LEVEL_Level.Special], sIsod[(int)ENUM_USERSET_LEVEL.cActualCode], string.Empty);
                         
                         if (RBYTE == null)
@@ -467,7 +467,7 @@ namespace GarviVik
         {
             try
             {
-                byte[] RBYTE = clsLoad.get_master_msg('*', sTaskID, string.Empty);
+                byte[] RBYTE = clsLoad.get_master_msg(ASC.Ast, sTaskID, string.Empty);
 
                 StreamWriter sw = new StreamWriter(sResultPath, false, Encoding.Default);
 
