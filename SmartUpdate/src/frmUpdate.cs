@@ -234,19 +234,19 @@ namespace SmartCheck
                 listString.Add(@"\UpgradeDb");
                 listString.Add(@"\UpgradeMaster");
 
-                foreach (string strTemp in listString)
+                foreach (string strDir in listString)
                 {
-                    if (!System.IO.Directory.Exists(strCurrentPath + strTemp))
+                    if (!System.IO.Directory.Exists(strCurrentPath + strDir))
                     {
-                        System.IO.Directory.CreateDirectory(strCurrentPath + strTemp);
+                        System.IO.Directory.CreateDirectory(strCurrentPath + strDir);
                     }
                     else
                     {
-                        string[] file = System.IO.Directory.GetFiles(strCurrentPath + strTemp);
+                        string[] file = System.IO.Directory.GetFiles(strCurrentPath + strDir);
 
-                        foreach (string strTemp2 in file)
+                        foreach (string strOldFile in file)
                         {
-                            System.IO.File.Delete(strTemp2);
+                            System.IO.File.Delete(strOldFile);
                         }
                     }
                 }
@@ -275,9 +275,9 @@ namespace SmartCheck
                 return false;
             }
 
-            string[] ArryTemp2 = System.IO.Directory.GetFiles(strCurrentPath + @"\Download", "*.ZIP");
+            string[] arrOldZip = System.IO.Directory.GetFiles(strCurrentPath + @"\Download", "*.ZIP");
 
-            foreach (string zip in ArryTemp2)
+            foreach (string zip in arrOldZip)
             {
                 try
                 {
@@ -289,8 +289,8 @@ namespace SmartCheck
             lbInfor.Text = "  업데이트 내역을 확인중에 있습니다. ";
             lbInfor.Refresh();
 
-            System.Collections.Hashtable hash = new System.Collections.Hashtable();
-            System.Collections.Hashtable hash2 = new System.Collections.Hashtable();
+            System.Collections.Hashtable hashServer = new System.Collections.Hashtable();
+            System.Collections.Hashtable hashLocal = new System.Collections.Hashtable();
             System.Collections.Hashtable hashDown = new System.Collections.Hashtable();
             string strLine;
             string[] strLineSplit;
@@ -308,7 +308,7 @@ namespace SmartCheck
                 dList.filename = strLineSplit[1];
                 dList.gubun = strLineSplit[2];
                 dList.version = strLineSplit[3];
-                hash.Add(dList.filename, dList);
+                hashServer.Add(dList.filename, dList);
             }
             Sr.Close();
 
@@ -325,13 +325,13 @@ namespace SmartCheck
                 dList.filename = strLineSplit[1];
                 dList.gubun = strLineSplit[2];
                 dList.version = strLineSplit[3];
-                hash2.Add(dList.filename, dList);
+                hashLocal.Add(dList.filename, dList);
             }
             Sr.Close();
 
-            this.pgBar.Maximum = hash.Count;
+            this.pgBar.Maximum = hashServer.Count;
             this.pgBar.Value = 0;
-            foreach (string strTemp in hash.Keys)
+            foreach (string strFile in hashServer.Keys)
             {
                 ++this.pgBar.Value;
                 this.pgBar.Refresh();
@@ -339,62 +339,62 @@ namespace SmartCheck
                 DownList dList;
 
 
-                dList = (DownList)hash[strTemp];
-                this.lbUpdateList.Items.Add(strTemp);
+                dList = (DownList)hashServer[strFile];
+                this.lbUpdateList.Items.Add(strFile);
 
                 this.lbUpdateList.Refresh();
                 this.lbUpdateList.SelectedIndex = this.lbUpdateList.Items.Count - 1;
 
-                if (string.Compare(strTemp, "SMARTCHECK.EXE", true) == 0) continue;
-                if (string.Compare(strTemp, "TANKDTSLOAD.DLL", true) == 0) continue;
-                if (string.Compare(strTemp, "ICSHARPCODE.SHARPZIPLIB.DLL", true) == 0) continue;
-                if (string.Compare(strTemp, "Tank.SQLite.SQLiteClient.DLL", true) == 0) continue;
+                if (string.Compare(strFile, "SMARTCHECK.EXE", true) == 0) continue;
+                if (string.Compare(strFile, "TANKDTSLOAD.DLL", true) == 0) continue;
+                if (string.Compare(strFile, "ICSHARPCODE.SHARPZIPLIB.DLL", true) == 0) continue;
+                if (string.Compare(strFile, "Tank.SQLite.SQLiteClient.DLL", true) == 0) continue;
 
                 if (dList.gubun.ToUpper() == "R" || dList.gubun.ToUpper() == "N")
                 {
 
-                    dList.path = strCurrentPath + @"\Download\" + System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP";
+                    dList.path = strCurrentPath + @"\Download\" + System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP";
 
-                    if (!System.IO.File.Exists(strCurrentPath + "\\" + strTemp))
+                    if (!System.IO.File.Exists(strCurrentPath + "\\" + strFile))
                     {
-                        hashDown.Add(strTemp, dList);
+                        hashDown.Add(strFile, dList);
 
-                        openReadFile(System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP", strCurrentPath + @"\Download");
+                        openReadFile(System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP", strCurrentPath + @"\Download");
                     }
 
-                    else if (System.IO.File.Exists(strCurrentPath + "\\" + strTemp))
+                    else if (System.IO.File.Exists(strCurrentPath + "\\" + strFile))
                     {
-                        System.Diagnostics.FileVersionInfo fileinfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(strCurrentPath + "\\" + strTemp);
+                        System.Diagnostics.FileVersionInfo fileinfo = System.Diagnostics.FileVersionInfo.GetVersionInfo(strCurrentPath + "\\" + strFile);
                         if (fileinfo.FileVersion.CompareTo(dList.version) != 0)
                         {
-                            hashDown.Add(strTemp, dList);
+                            hashDown.Add(strFile, dList);
 
-                            openReadFile(System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP", strCurrentPath + @"\Download");
+                            openReadFile(System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP", strCurrentPath + @"\Download");
 
                         }
                     }
                 }
 
-                else if (hash2.ContainsKey(strTemp))
+                else if (hashLocal.ContainsKey(strFile))
                 {
-                    DownList dList2 = (DownList)hash2[strTemp];
-                    if (dList.version != dList2.version)
+                    DownList dListLocal = (DownList)hashLocal[strFile];
+                    if (dList.version != dListLocal.version)
                     {
                         if (dList.gubun == "a")
                         {
-                            dList.path = strCurrentPath + @"\UpgradeMaster\" + System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP";
-                            openReadFile(System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP", strCurrentPath + @"\UpgradeMaster");
+                            dList.path = strCurrentPath + @"\UpgradeMaster\" + System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP";
+                            openReadFile(System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP", strCurrentPath + @"\UpgradeMaster");
 
-                            hashDown.Add(strTemp, dList);
+                            hashDown.Add(strFile, dList);
                         }
                         else
                         {
-                            if (System.IO.File.Exists(strCurrentPath + @"\Download\" + strTemp))
-                                System.IO.File.Delete(strCurrentPath + @"\Download\" + strTemp);
+                            if (System.IO.File.Exists(strCurrentPath + @"\Download\" + strFile))
+                                System.IO.File.Delete(strCurrentPath + @"\Download\" + strFile);
 
-                            dList.path = strCurrentPath + @"\Download\" + System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP";
-                            openReadFile(System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP", strCurrentPath + @"\Download");
-                            hashDown.Add(strTemp, dList);
+                            dList.path = strCurrentPath + @"\Download\" + System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP";
+                            openReadFile(System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP", strCurrentPath + @"\Download");
+                            hashDown.Add(strFile, dList);
                         }
                     }
                 }
@@ -403,30 +403,30 @@ namespace SmartCheck
                 {
                     if (dList.gubun == "a")
                     {
-                        dList.path = strCurrentPath + @"\UpgradeMaster\" + System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP";
-                        openReadFile(System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP", strCurrentPath + @"\UpgradeMaster");
+                        dList.path = strCurrentPath + @"\UpgradeMaster\" + System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP";
+                        openReadFile(System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP", strCurrentPath + @"\UpgradeMaster");
 
-                        hashDown.Add(strTemp, dList);
+                        hashDown.Add(strFile, dList);
                     }
                     else if (dList.gubun == "s")
                     {
 
-                        if (System.IO.File.Exists(strCurrentPath + @"\UpgradeDb\" + strTemp))
-                            System.IO.File.Delete(strCurrentPath + @"\UpgradeDb\" + strTemp);
+                        if (System.IO.File.Exists(strCurrentPath + @"\UpgradeDb\" + strFile))
+                            System.IO.File.Delete(strCurrentPath + @"\UpgradeDb\" + strFile);
 
-                        dList.path = strCurrentPath + @"\UpgradeDb\" + System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP";
-                        openReadFile(System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP", strCurrentPath + @"\UpgradeDb");
+                        dList.path = strCurrentPath + @"\UpgradeDb\" + System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP";
+                        openReadFile(System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP", strCurrentPath + @"\UpgradeDb");
 
-                        hashDown.Add(strTemp, dList);
+                        hashDown.Add(strFile, dList);
                     }
                     else
                     {
-                        if (System.IO.File.Exists(strCurrentPath + @"\Download\" + strTemp))
-                            System.IO.File.Delete(strCurrentPath + @"\Download\" + strTemp);
+                        if (System.IO.File.Exists(strCurrentPath + @"\Download\" + strFile))
+                            System.IO.File.Delete(strCurrentPath + @"\Download\" + strFile);
 
-                        dList.path = strCurrentPath + @"\Download\" + System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP";
-                        openReadFile(System.IO.Path.GetFileNameWithoutExtension(strTemp) + ".ZIP", strCurrentPath + @"\Download");
-                        hashDown.Add(strTemp, dList);
+                        dList.path = strCurrentPath + @"\Download\" + System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP";
+                        openReadFile(System.IO.Path.GetFileNameWithoutExtension(strFile) + ".ZIP", strCurrentPath + @"\Download");
+                        hashDown.Add(strFile, dList);
                     }
                 }
             }
