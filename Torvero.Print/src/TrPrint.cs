@@ -206,8 +206,7 @@ namespace Torvero
 		/// </summary>
 		public void AddSubTitle(string item)                                                                                                                         // 서브 타이틀은 Title에 대한 상세정보 
 		{
-			string tS = item;
-			string[] s = tS.Split('|');
+			string[] s = item.Split('|');
 
 			_trField = new TrField();
 			_trField.Font = _font;
