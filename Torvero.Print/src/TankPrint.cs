@@ -1170,7 +1170,7 @@ namespace Torvero
 		{
 			System.Drawing.Pen myPen;
 
-			string cnt = nPageNum.ToString() + " 페이지";
+			string sPageNo = nPageNum.ToString() + " 페이지";
 
 			// The page number sits one font height above the bottom margin, right-aligned to the
 			// content edge.
@@ -1178,15 +1178,15 @@ namespace Torvero
 
 			// Spaces are measured as '*' so that the trailing space in the label still counts
 			// toward the right-aligned width.
-			grfx.DrawString(cnt, font,Brushes.Black,nContextWidth * 72 / 100 - grfx.MeasureString(cnt.Replace(" ","*"),font).Width + PaperLeftMargin*72/100,fLocation);
-			Print_Add(font,null,cnt,nContextWidth * 72 / 100 - grfx.MeasureString(cnt.Replace(" ","*"),font).Width + PaperLeftMargin*72/100,0,fLocation,0,TankPrintType.TEXT);
+			grfx.DrawString(sPageNo, font,Brushes.Black,nContextWidth * 72 / 100 - grfx.MeasureString(sPageNo.Replace(" ","*"),font).Width + PaperLeftMargin*72/100,fLocation);
+			Print_Add(font,null,sPageNo,nContextWidth * 72 / 100 - grfx.MeasureString(sPageNo.Replace(" ","*"),font).Width + PaperLeftMargin*72/100,0,fLocation,0,TankPrintType.TEXT);
 			
 			//라인을 출력한다.
 			myPen = new System.Drawing.Pen(System.Drawing.Color.Black, 0.5F);
 			myPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
 
 			grfx.DrawLine(myPen, PaperLeftMargin * 72 / 100, fLocation - 3, (PaperLeftMargin+nContextWidth)*72/100,fLocation -3);
-			Print_Add(font,myPen,cnt,PaperLeftMargin * 72 / 100, (PaperLeftMargin+nContextWidth)*72/100,fLocation -3,fLocation -3,TankPrintType.SINGLELINE);
+			Print_Add(font,myPen,sPageNo,PaperLeftMargin * 72 / 100, (PaperLeftMargin+nContextWidth)*72/100,fLocation -3,fLocation -3,TankPrintType.SINGLELINE);
 		}
 		// 윈도우의 위치를 초기화 하고 화면상에 나타낸다.
 		private void prev_Activated(object sender, System.EventArgs e)
