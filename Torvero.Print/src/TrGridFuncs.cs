@@ -181,11 +181,11 @@ namespace Torvero
 
 
             RegistryKey key = null;
-            string[] strGridData;
-            string strGridData2;
-            string[] strGridData3;
+            string[] strEntries;
+            string strSaved;
+            string[] strFields;
 
-            strGridData2 = string.Empty;
+            strSaved = string.Empty;
 
             // CreateSubKey is used even for reading, so loading also creates the key path under
             // HKEY_CURRENT_USER when it is absent.
@@ -195,35 +195,35 @@ namespace Torvero
 
             // The grid's Name is the value name, so two grids sharing a name under the same subkey
             // overwrite each other's layout.
-            strGridData2 = key.GetValue(dgGrid.Name, "Not Found").ToString();
+            strSaved = key.GetValue(dgGrid.Name, "Not Found").ToString();
 
             key.Close();
 
             // With no saved value the grid is returned untouched, keeping its designer layout.
-            if (strGridData2 == "Not Found") return dgGrid;
+            if (strSaved == "Not Found") return dgGrid;
 
             // The stored value is "key,width,position,hidden" per column, joined by "|". For
             // example "Name,120,0,False|Qty,60,1,True" gives two column entries.
-            strGridData = strGridData2.Split("|".ToCharArray());
+            strEntries = strSaved.Split("|".ToCharArray());
 
-            foreach (string strC in strGridData)
+            foreach (string strC in strEntries)
             {
-                strGridData3 = strC.Split(",".ToCharArray());
+                strFields = strC.Split(",".ToCharArray());
                 // Three-field entries carry no hidden flag and still restore width and position;
                 // any other field count is skipped. A column key containing "," or "|" splits into
                 // the wrong count, so that column is not restored.
-                if (strGridData3.Length == 3 || strGridData3.Length == 4)
+                if (strFields.Length == 3 || strFields.Length == 4)
                 {
                     // The try is per entry, so a column key no longer in the grid, or a bad
                     // boolean, skips just that column and the rest still load.
                     try
                     {
-                        dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].Width = TrFuncs.StrToInt(strGridData3[1]);
-                        dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].Header.VisiblePosition = TrFuncs.StrToInt(strGridData3[2]);
+                        dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].Width = TrFuncs.StrToInt(strFields[1]);
+                        dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].Header.VisiblePosition = TrFuncs.StrToInt(strFields[2]);
 
-                        if (strGridData3.Length == 4)
+                        if (strFields.Length == 4)
                         {
-                            dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].Hidden = Convert.ToBoolean(strGridData3[3]);
+                            dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].Hidden = Convert.ToBoolean(strFields[3]);
                         }
                     }
                     catch (Exception e)
@@ -240,37 +240,37 @@ namespace Torvero
 
 
             RegistryKey key = null;
-            string[] strGridData;
-            string strGridData2;
-            string[] strGridData3;
+            string[] strEntries;
+            string strSaved;
+            string[] strFields;
 
-            strGridData2 = string.Empty;
+            strSaved = string.Empty;
 
             key = Registry.CurrentUser.CreateSubKey("TelreLix_Registry_Admin");
             key = key.CreateSubKey("GridSetting");
             key = key.CreateSubKey(strSubKey);
 
-            strGridData2 = key.GetValue(dgGrid.Name, "Not Found").ToString();
+            strSaved = key.GetValue(dgGrid.Name, "Not Found").ToString();
 
             key.Close();
 
-            if (strGridData2 == "Not Found") return dgGrid;
+            if (strSaved == "Not Found") return dgGrid;
 
-            strGridData = strGridData2.Split("|".ToCharArray());
+            strEntries = strSaved.Split("|".ToCharArray());
 
-            foreach (string strC in strGridData)
+            foreach (string strC in strEntries)
             {
-                strGridData3 = strC.Split(",".ToCharArray());
-                if (strGridData3.Length == 3 || strGridData3.Length == 4)
+                strFields = strC.Split(",".ToCharArray());
+                if (strFields.Length == 3 || strFields.Length == 4)
                 {
                     try
                     {
-                        dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].Width = TrFuncs.StrToInt(strGridData3[1]);
-                        dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].Header.VisiblePosition = TrFuncs.StrToInt(strGridData3[2]);
+                        dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].Width = TrFuncs.StrToInt(strFields[1]);
+                        dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].Header.VisiblePosition = TrFuncs.StrToInt(strFields[2]);
 
-                        if (strGridData3.Length == 4)
+                        if (strFields.Length == 4)
                         {
-                            dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].Hidden = Convert.ToBoolean(strGridData3[3]);
+                            dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].Hidden = Convert.ToBoolean(strFields[3]);
                         }
                     }
                     catch (Exception e)
@@ -320,38 +320,38 @@ namespace Torvero
 
 
             RegistryKey key = null;
-            string[] strGridData;
-            string strGridData2;
-            string[] strGridData3;
+            string[] strEntries;
+            string strSaved;
+            string[] strFields;
 
-            strGridData2 = string.Empty;
+            strSaved = string.Empty;
 
             key = Registry.CurrentUser.CreateSubKey("TelreLix_Registry_Admin");
             key = key.CreateSubKey("GridSetting");
             key = key.CreateSubKey(strSubKey);
 
-            strGridData2 = key.GetValue(dgGrid.Name, "Not Found").ToString();
+            strSaved = key.GetValue(dgGrid.Name, "Not Found").ToString();
 
             key.Close();
 
-            if (strGridData2 == "Not Found") return dgGrid;
+            if (strSaved == "Not Found") return dgGrid;
 
-            strGridData = strGridData2.Split("|".ToCharArray());
+            strEntries = strSaved.Split("|".ToCharArray());
 
-            foreach (string strC in strGridData)
+            foreach (string strC in strEntries)
             {
-                strGridData3 = strC.Split(",".ToCharArray());
-                if (strGridData3.Length == 3 || strGridData3.Length == 4)
+                strFields = strC.Split(",".ToCharArray());
+                if (strFields.Length == 3 || strFields.Length == 4)
                 {
                     try
                     {
                         // Height 0 is passed with the saved width.
-                        dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].RowLayoutColumnInfo.PreferredCellSize = new System.Drawing.Size( TrFuncs.StrToInt(strGridData3[1]),0);
-                        dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].Header.VisiblePosition = TrFuncs.StrToInt(strGridData3[2]);
+                        dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].RowLayoutColumnInfo.PreferredCellSize = new System.Drawing.Size( TrFuncs.StrToInt(strFields[1]),0);
+                        dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].Header.VisiblePosition = TrFuncs.StrToInt(strFields[2]);
 
-                        if (strGridData3.Length == 4)
+                        if (strFields.Length == 4)
                         {
-                            dgGrid.DisplayLayout.Bands[0].Columns[strGridData3[0]].Hidden = Convert.ToBoolean(strGridData3[3]);
+                            dgGrid.DisplayLayout.Bands[0].Columns[strFields[0]].Hidden = Convert.ToBoolean(strFields[3]);
                         }
                     }
                     catch (Exception e)
