@@ -184,7 +184,7 @@ namespace Torvero
 
 			// Excel column widths are in 1/256 of a character, so 145 characters comes to 37120
 			// units.
-			double intWidth = _width * 256.0;  
+			double dTotalWidth = _width * 256.0;  
 			double nColWidth = 0;
 
 			for(i = 0; i < _SubTitles.Count; i++)
@@ -195,13 +195,13 @@ namespace Torvero
 			// The space left over is shared evenly among the columns. For example, 37120 wide with
 			// 3 columns totalling 30000 adds 2373 to each. It is never negative, so the columns
 			// never shrink. With no headings this divides by zero and gives NaN.
-			double Val = (intWidth - nColWidth) / _SubTitles.Count;      
+			double dSpare = (dTotalWidth - nColWidth) / _SubTitles.Count;      
 
-			if(Val <0) Val =0;
+			if(dSpare <0) dSpare =0;
 
 			for(i = 0; i < _SubTitles.Count; i++)
 			{
-				_ws.Columns[i].Width += (int)Val;
+				_ws.Columns[i].Width += (int)dSpare;
 				if (_ws2 != null)
 					_ws2.Columns[i].Width = _ws.Columns[i].Width;
 			}
