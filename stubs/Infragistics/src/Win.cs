@@ -1,5 +1,5 @@
 // Stand-in for Infragistics.Win (the commercial Infragistics WinForms shared types, not to be had):
-// Appearance, ValueListItem(s), UIElement and the enums that 004, 007 and 008 call. Only those members.
+// Appearance, ValueListItem(s), UIElement and the enums that clsReference, Torvero.Print and SmartUpdate call. Only those members.
 using System;
 using System.Collections;
 using System.Collections.Generic;
