@@ -1,5 +1,5 @@
 // Stand-in for WMI (System.Management), which Mono leaves unimplemented (NotImplementedException).
-// Only what 008 frmLogin and 009 SmartCheckEngine call: new ManagementClass("Win32_NetworkAdapter")
+// Only what SmartUpdate's frmLogin and the engine form SmartCheckEngine call: new ManagementClass("Win32_NetworkAdapter")
 // .GetInstances(), enumerated as ManagementObject, read by property name and disposed. The
 // instances are this machine's real network adapters (System.Net.NetworkInformation), with the
 // Win32_NetworkAdapter properties the callers read: MacAddress ("AA:BB:CC:DD:EE:FF", null when the
