@@ -1,4 +1,4 @@
-// Example of the 007 print, Excel and grid helpers: a window with a TankGrid that is filled, its
+// Example of the Torvero.Print print, Excel and grid helpers: a window with a TankGrid that is filled, its
 // column layout saved to and restored from the registry (TrGridFuncs), its print previewed
 // (TankPrint) and exported to an .xls file (TrExcel). Dialogs that the helpers open (the preview,
 // the "saved" message) are closed by a timer after a moment, so the program ends by itself.
