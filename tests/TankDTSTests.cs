@@ -8,7 +8,7 @@ namespace SmartCheck.Tests
 {
     public class TankDTSTests
     {
-        // 003 clsDTSPrepare.LoadDTSFile calls it this way (SQL Server, no header row); the package is
+        // Torvero.Biz's clsDTSPrepare.LoadDTSFile calls it this way (SQL Server, no header row); the package is
         // built and executed, and fails where its SQL Server destination is needed.
         [Fact]
         public void BulkLoad_BuildsPackage_FailsAtDestination()
