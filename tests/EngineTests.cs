@@ -13,7 +13,7 @@ using Xunit;
 namespace SmartCheck.Tests
 {
     /// <summary>
-    /// One engine form (SmartCheckEngine, 009) on its own UI thread; messages reach its WndProc as
+    /// One engine form (SmartCheckEngine) on its own UI thread; messages reach its WndProc as
     /// WM_COPYDATA, as the client sends them. Message boxes it raises are closed as a user would.
     /// </summary>
     public class EngineFixture : IDisposable
