@@ -968,7 +968,7 @@ namespace Torvero
 						Print_Add(font,myPen,"",PaperLeftMargin * 72 / 100, (PaperLeftMargin+nContextWidth)*72/100,fSubLine -2.5F,fSubLine -2.5F,TankPrintType.SINGLELINE);
 
 						//텍스트를 출력하고
-						grfx.DrawString(tanklineTemp.Contents,font, Brushes.Black, (float)(PaperLeftMargin*72/100), fSubLine);
+						grfx.DrawString(tanklineTemp.Contents,font, Brushes.Black, PaperLeftMargin*72/100, fSubLine);
 						Print_Add(font,null,tanklineTemp.Contents,PaperLeftMargin*72/100,0,fSubLine,0,TankPrintType.TEXT);
 
 						nRow++;
