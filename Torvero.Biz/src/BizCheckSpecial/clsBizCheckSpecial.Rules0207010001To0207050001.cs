@@ -7,308 +7,308 @@ namespace Torvero.BizCheckSpecial
 	{
 		private int tr_expert_check_0207010001(S_TASK[] sPrmTaskArr)
 		{
-			string text = "";
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			int num5 = 0;
-			int num6 = 0;
-			int num7 = 0;
-			int num8 = 0;
-			double num9 = 0.0;
-			double num10 = 0.0;
-			double num11 = 0.0;
-			double num13 = 0.0;
-			double num14 = 0.0;
-			string text2 = "".PadRight(5);
-			string text3 = "";
-			string empty = string.Empty;
-			num14 = 0.0;
-			num9 = 0.0;
-			num5 = nTaskCnt;
+			string cPairDivCd = "";
+			int nOneIbwonCnt = 0;
+			int nInpatientCnt = 0;
+			int nOtherClsCnt = 0;
+			int nScanIdx = 0;
+			int nCls1Cnt = 0;
+			int nSeqOneIbwonCnt = 0;
+			int nSeqQtyLimit = 0;
+			int nGroupQtyLimit = 0;
+			double dFreqOnlyTotal = 0.0;
+			double dRunQty = 0.0;
+			double dPairQtyTotal = 0.0;
+			double dItemQty = 0.0;
+			double dGroupQty = 0.0;
+			string cWalkSeqNo = "".PadRight(5);
+			string cGroupDivCd = "";
+			string sFetchVal = string.Empty;
+			dGroupQty = 0.0;
+			dFreqOnlyTotal = 0.0;
+			nCls1Cnt = nTaskCnt;
 			// The sort must run before the scan: every grouping loop below relies on items with
 			// the same rule number and treatment code sitting next to each other.
-			tr_expert_process_sort(sPrmTaskArr, ref num5, 3);
-			int num15 = num4 = 0;
-			S_TASK val = sPrmTaskArr[num4];
-			S_TASK val2 = sPrmTaskArr[num15];
-			num = tr_expert_one_ibwon("ALL");
-			num2 = tr_expert_sujin_io_count("1");
-			num8 = 1;
+			tr_expert_process_sort(sPrmTaskArr, ref nCls1Cnt, 3);
+			int nGroupStartIdx = nScanIdx = 0;
+			S_TASK sScanTask = sPrmTaskArr[nScanIdx];
+			S_TASK sGroupStartTask = sPrmTaskArr[nGroupStartIdx];
+			nOneIbwonCnt = tr_expert_one_ibwon("ALL");
+			nInpatientCnt = tr_expert_sujin_io_count("1");
+			nGroupQtyLimit = 1;
 			while (true)
 			{
 				// A group ends when the rule number changes or the code matches neither the
 				// current code nor its paired code, so B3120 and C3825 items are summed as one
 				// group.
-				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0 || (TrFuncs.StrNCmp(val.sItem.cDivCd, text3, 5) != 0 && TrFuncs.StrNCmp(val.sItem.cDivCd, text, 5) != 0))
+				if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0 || (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, cGroupDivCd, 5) != 0 && TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, cPairDivCd, 5) != 0))
 				{
 					// Totals are checked only when the previous group had a positive quantity; on
 					// the first pass both are zero, so nothing is evaluated before the first group
 					// is set up.
-					if (num14 + num9 != 0.0)
+					if (dGroupQty + dFreqOnlyTotal != 0.0)
 					{
-						// num8 is the limit of 1 unit for the whole group, e.g. totals of 1.5 in
+						// nGroupQtyLimit is the limit of 1 unit for the whole group, e.g. totals of 1.5 in
 						// one group go over it by 0.5.
-						if (num14 > (double)num8)
+						if (dGroupQty > (double)nGroupQtyLimit)
 						{
-							if (num3 > 0 && num5 > 0)
+							if (nOtherClsCnt > 0 && nCls1Cnt > 0)
 							{
-								tr_expert_jrnae_apit_rtn(sPrmTaskArr, num15, text2, "ALL", "A", 0.0, "02070102", "B", "X");
+								tr_expert_jrnae_apit_rtn(sPrmTaskArr, nGroupStartIdx, cWalkSeqNo, "ALL", "A", 0.0, "02070102", "B", "X");
 							}
-							else if (num5 > 0 && num3 == 0)
+							else if (nCls1Cnt > 0 && nOtherClsCnt == 0)
 							{
-								if (num > 0 || num2 > 1)
+								if (nOneIbwonCnt > 0 || nInpatientCnt > 1)
 								{
-									S_TASK val3 = val2;
-									int num16 = num15;
-									num6 = 0;
-									text2 = "";
-									TrFuncs.StrNCpy(ref text2, val3.sItem.cSpecSeqNo, 5);
+									S_TASK sWalkTask = sGroupStartTask;
+									int nWalkIdx = nGroupStartIdx;
+									nSeqOneIbwonCnt = 0;
+									cWalkSeqNo = "";
+									TrFuncs.StrNCpy(ref cWalkSeqNo, sWalkTask.sItem.cSpecSeqNo, 5);
 									while (true)
 									{
-										if (TrFuncs.StrNCmp(val3.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val3.sItem.cDivCd, text3, 5) != 0)
+										if (TrFuncs.StrNCmp(sWalkTask.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(sWalkTask.sItem.cDivCd, cGroupDivCd, 5) != 0)
 										{
-											if (TrFuncs.StrNCmp(val3.cRuleNo, strRuleNum, 10) != 0)
+											if (TrFuncs.StrNCmp(sWalkTask.cRuleNo, strRuleNum, 10) != 0)
 											{
 												break;
 											}
-											TrFuncs.StrNCpy(ref text2, val3.sItem.cSpecSeqNo, 5);
-											num6 = tr_expert_one_ibwon(text2);
+											TrFuncs.StrNCpy(ref cWalkSeqNo, sWalkTask.sItem.cSpecSeqNo, 5);
+											nSeqOneIbwonCnt = tr_expert_one_ibwon(cWalkSeqNo);
 										}
-										num16++;
-										if (num16 >= sPrmTaskArr.Length)
+										nWalkIdx++;
+										if (nWalkIdx >= sPrmTaskArr.Length)
 										{
 											break;
 										}
-										val3 = sPrmTaskArr[num16];
+										sWalkTask = sPrmTaskArr[nWalkIdx];
 									}
 								}
 								else
 								{
-									S_TASK val4 = val2;
-									int num16 = num15;
-									num10 = (num13 = 0.0);
-									while (TrFuncs.StrNCmp(val4.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(val4.sItem.cDivCd, text3, 5) == 0)
+									S_TASK sWalkTask = sGroupStartTask;
+									int nWalkIdx = nGroupStartIdx;
+									dRunQty = (dItemQty = 0.0);
+									while (TrFuncs.StrNCmp(sWalkTask.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(sWalkTask.sItem.cDivCd, cGroupDivCd, 5) == 0)
 									{
-										if (tr_expert_special_fetch(val4, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val4, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val4, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val4, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val4.sItem.cDivTypeCd == "1"))
+										if (tr_expert_special_fetch(sWalkTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sWalkTask.sItem.cDivTypeCd == "1"))
 										{
-											num10 += (double)val4.sItem.lMdcnExecFreq;
+											dRunQty += (double)sWalkTask.sItem.lMdcnExecFreq;
 										}
 										else
 										{
-											num10 += val4.sItem.fDdMqtyExecFreq * (double)val4.sItem.lMdcnExecFreq;
+											dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
 										}
-										num13 = val4.sItem.fDdMqtyExecFreq * (double)val4.sItem.lMdcnExecFreq;
-										// num10 is a running total, so only the item that first
+										dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
+										// dRunQty is a running total, so only the item that first
 										// pushes it over the limit, and items after it, are
 										// reduced.
-										if (num10 > (double)num8)
+										if (dRunQty > (double)nGroupQtyLimit)
 										{
 											// Excess over the limit, e.g. running total 2.5 with
 											// limit 1 gives 0.5 to take off this item.
-											double num17 = num10 - (double)num8;
-											int num18 = tr_Expert_lm_double_check(sPrmTaskArr, num15, val4.sItem.cDivCd);
+											double dExcessQty = dRunQty - (double)nGroupQtyLimit;
+											int nMultiSeq = tr_Expert_lm_double_check(sPrmTaskArr, nGroupStartIdx, sWalkTask.sItem.cDivCd);
 											// If the excess is more than this item's own quantity
 											// the item is zeroed; otherwise it is kept as one
 											// execution whose daily quantity is the remainder,
 											// e.g. 2 x 1 = 2 minus excess 0.5 leaves 1.5 x 1.
-											if (num17 > val4.sItem.fDdMqtyExecFreq * (double)val4.sItem.lMdcnExecFreq)
+											if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq)
 											{
 												// Changing lMdcnExecFreq here changes what the outer
 												// loop sees only if S_TASK is a reference type; the
 												// later records use this same object.
-												val4.sItem.lMdcnExecFreq = 0L;
-												tr_expert_jrnae_jojung_insert(val4, "02070101", "B", (num18 == 0) ? "X" : "Y");
+												sWalkTask.sItem.lMdcnExecFreq = 0L;
+												tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", (nMultiSeq == 0) ? "X" : "Y");
 											}
 											else
 											{
-												val4.sItem.lMdcnExecFreq = 1L;
-												val4.sItem.fDdMqtyExecFreq = num13 - num17;
-												tr_expert_jrnae_jojung_insert(val4, "02070101", "B", (num18 == 0) ? "X" : "Y");
+												sWalkTask.sItem.lMdcnExecFreq = 1L;
+												sWalkTask.sItem.fDdMqtyExecFreq = dItemQty - dExcessQty;
+												tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", (nMultiSeq == 0) ? "X" : "Y");
 											}
 										}
-										num16++;
-										if (num16 >= sPrmTaskArr.Length)
+										nWalkIdx++;
+										if (nWalkIdx >= sPrmTaskArr.Length)
 										{
 											break;
 										}
-										val4 = sPrmTaskArr[num16];
+										sWalkTask = sPrmTaskArr[nWalkIdx];
 									}
 								}
 							}
 							else
 							{
-								S_TASK val5 = val2;
-								int num16 = num15;
-								num10 = (num13 = 0.0);
-								while (TrFuncs.StrNCmp(val5.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(val5.sItem.cDivCd, text3, 5) == 0)
+								S_TASK sWalkTask = sGroupStartTask;
+								int nWalkIdx = nGroupStartIdx;
+								dRunQty = (dItemQty = 0.0);
+								while (TrFuncs.StrNCmp(sWalkTask.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(sWalkTask.sItem.cDivCd, cGroupDivCd, 5) == 0)
 								{
-									if (tr_expert_special_fetch(val5, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val5, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val5, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val5, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val5.sItem.cDivTypeCd == "1"))
+									if (tr_expert_special_fetch(sWalkTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sWalkTask.sItem.cDivTypeCd == "1"))
 									{
-										num10 += (double)val5.sItem.lMdcnExecFreq;
+										dRunQty += (double)sWalkTask.sItem.lMdcnExecFreq;
 									}
 									else
 									{
-										num10 += val5.sItem.fDdMqtyExecFreq * (double)val5.sItem.lMdcnExecFreq;
+										dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
 									}
-									num13 = val5.sItem.fDdMqtyExecFreq * (double)val5.sItem.lMdcnExecFreq;
-									if (num10 > (double)num8)
+									dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
+									if (dRunQty > (double)nGroupQtyLimit)
 									{
-										double num17 = num10 - (double)num8;
-										int num18 = tr_Expert_lm_double_check(sPrmTaskArr, num15, val5.sItem.cDivCd);
-										if (num17 > val5.sItem.fDdMqtyExecFreq * (double)val5.sItem.lMdcnExecFreq)
+										double dExcessQty = dRunQty - (double)nGroupQtyLimit;
+										int nMultiSeq = tr_Expert_lm_double_check(sPrmTaskArr, nGroupStartIdx, sWalkTask.sItem.cDivCd);
+										if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq)
 										{
-											val5.sItem.lMdcnExecFreq = 0L;
-											tr_expert_jrnae_jojung_insert(val5, "02070101", "B", (num18 == 0) ? "X" : "Y");
+											sWalkTask.sItem.lMdcnExecFreq = 0L;
+											tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", (nMultiSeq == 0) ? "X" : "Y");
 										}
 										else
 										{
-											val5.sItem.lMdcnExecFreq = 1L;
-											val5.sItem.fDdMqtyExecFreq = num13 - num17;
-											tr_expert_jrnae_jojung_insert(val5, "02070101", "B", (num18 == 0) ? "X" : "Y");
+											sWalkTask.sItem.lMdcnExecFreq = 1L;
+											sWalkTask.sItem.fDdMqtyExecFreq = dItemQty - dExcessQty;
+											tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", (nMultiSeq == 0) ? "X" : "Y");
 										}
 									}
-									num16++;
-									if (num16 >= sPrmTaskArr.Length)
+									nWalkIdx++;
+									if (nWalkIdx >= sPrmTaskArr.Length)
 									{
 										break;
 									}
-									val5 = sPrmTaskArr[num16];
+									sWalkTask = sPrmTaskArr[nWalkIdx];
 								}
 							}
 						}
 						else
 						{
-							S_TASK val6 = val2;
-							int num19 = num15;
-							num13 = (num10 = 0.0);
-							text2 = "";
+							S_TASK sWalkTask = sGroupStartTask;
+							int nWalkIdx = nGroupStartIdx;
+							dItemQty = (dRunQty = 0.0);
+							cWalkSeqNo = "";
 							// This branch resets the running total for each new cSpecSeqNo, so the
-							// limit of num7 = 1 applies per sequence number rather than per group.
-							while (TrFuncs.StrNCmp(val6.sItem.cDivCd, text3, 5) == 0)
+							// limit of nSeqQtyLimit = 1 applies per sequence number rather than per group.
+							while (TrFuncs.StrNCmp(sWalkTask.sItem.cDivCd, cGroupDivCd, 5) == 0)
 							{
-								if (TrFuncs.StrNCmp(val6.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val6.sItem.cSpecSeqNo, text2, 5) != 0)
+								if (TrFuncs.StrNCmp(sWalkTask.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(sWalkTask.sItem.cSpecSeqNo, cWalkSeqNo, 5) != 0)
 								{
-									if (TrFuncs.StrNCmp(val6.cRuleNo, strRuleNum, 10) != 0)
+									if (TrFuncs.StrNCmp(sWalkTask.cRuleNo, strRuleNum, 10) != 0)
 									{
 										break;
 									}
-									TrFuncs.StrNCpy(ref text2, val6.sItem.cSpecSeqNo, 5);
-									num7 = 1;
-									num6 = tr_expert_one_ibwon(text2);
-									num10 = 0.0;
+									TrFuncs.StrNCpy(ref cWalkSeqNo, sWalkTask.sItem.cSpecSeqNo, 5);
+									nSeqQtyLimit = 1;
+									nSeqOneIbwonCnt = tr_expert_one_ibwon(cWalkSeqNo);
+									dRunQty = 0.0;
 								}
-								if (tr_expert_special_fetch(val6, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val6, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val6, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val6, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val6.sItem.cDivTypeCd == "1"))
+								if (tr_expert_special_fetch(sWalkTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sWalkTask.sItem.cDivTypeCd == "1"))
 								{
-									num10 += (double)val6.sItem.lMdcnExecFreq;
+									dRunQty += (double)sWalkTask.sItem.lMdcnExecFreq;
 								}
 								else
 								{
-									num10 += val6.sItem.fDdMqtyExecFreq * (double)val6.sItem.lMdcnExecFreq;
+									dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
 								}
-								num13 = val6.sItem.fDdMqtyExecFreq * (double)val6.sItem.lMdcnExecFreq;
+								dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
 								// Items are cut only when the clause class is '2' or
 								// tr_expert_one_ibwon returned zero for the sequence; otherwise
 								// they are summed but left unchanged.
-								if (tr_Expert_ge_clause_cls(text2) == '2' || num6 == 0)
+								if (tr_Expert_ge_clause_cls(cWalkSeqNo) == '2' || nSeqOneIbwonCnt == 0)
 								{
-									if (num10 > (double)num7)
+									if (dRunQty > (double)nSeqQtyLimit)
 									{
-										double num17 = num10 - (double)num7;
-										if (num17 > val6.sItem.fDdMqtyExecFreq * (double)val6.sItem.lMdcnExecFreq)
+										double dExcessQty = dRunQty - (double)nSeqQtyLimit;
+										if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq)
 										{
-											val6.sItem.lMdcnExecFreq = 0L;
-											tr_expert_jrnae_jojung_insert(val6, "02070101", "B", "X");
+											sWalkTask.sItem.lMdcnExecFreq = 0L;
+											tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", "X");
 										}
 										else
 										{
-											val6.sItem.lMdcnExecFreq = 1L;
-											val6.sItem.fDdMqtyExecFreq = num13 - num17;
-											tr_expert_jrnae_jojung_insert(val6, "02070101", "B", "X");
+											sWalkTask.sItem.lMdcnExecFreq = 1L;
+											sWalkTask.sItem.fDdMqtyExecFreq = dItemQty - dExcessQty;
+											tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", "X");
 										}
 									}
 								}
-								num19++;
-								if (num19 >= sPrmTaskArr.Length)
+								nWalkIdx++;
+								if (nWalkIdx >= sPrmTaskArr.Length)
 								{
 									break;
 								}
-								val6 = sPrmTaskArr[num19];
+								sWalkTask = sPrmTaskArr[nWalkIdx];
 							}
 						}
 					}
 					// Only after the last group is flushed does a rule number change end the scan;
 					// the trailing empty S_TASK makes sure that flush happens at the end of the
 					// array.
-					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0)
 					{
 						break;
 					}
 					// B3120 and C3825 are each other's partner code; any other code is its own
 					// partner, so the second test in the group check simply repeats the first.
-					TrFuncs.StrNCpy(ref text3, val.sItem.cDivCd, 5);
-					if (TrFuncs.StrNCmp(text3, "B3120", 5) == 0)
+					TrFuncs.StrNCpy(ref cGroupDivCd, sScanTask.sItem.cDivCd, 5);
+					if (TrFuncs.StrNCmp(cGroupDivCd, "B3120", 5) == 0)
 					{
-						TrFuncs.StrNCpy(ref text, "C3825", 5);
+						TrFuncs.StrNCpy(ref cPairDivCd, "C3825", 5);
 					}
-					else if (TrFuncs.StrNCmp(text3, "C3825", 5) == 0)
+					else if (TrFuncs.StrNCmp(cGroupDivCd, "C3825", 5) == 0)
 					{
-						TrFuncs.StrNCpy(ref text, "B3120", 5);
+						TrFuncs.StrNCpy(ref cPairDivCd, "B3120", 5);
 					}
 					else
 					{
-						TrFuncs.StrNCpy(ref text, val.sItem.cDivCd, 5);
+						TrFuncs.StrNCpy(ref cPairDivCd, sScanTask.sItem.cDivCd, 5);
 					}
-					val2 = val;
-					num15 = num4;
+					sGroupStartTask = sScanTask;
+					nGroupStartIdx = nScanIdx;
 					// All group totals and counters go back to zero at each group boundary so one
 					// group's amounts never carry over into the next.
-					num14 = (num9 = (num11 = 0.0));
-					num5 = (num3 = 0);
+					dGroupQty = (dFreqOnlyTotal = (dPairQtyTotal = 0.0));
+					nCls1Cnt = (nOtherClsCnt = 0);
 				}
-				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
-					if (TrFuncs.StrNCmp(val.sItem.cDivCd, "B3120", 5) == 0 || TrFuncs.StrNCmp(val.sItem.cDivCd, "C3825", 5) == 0)
+					if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "B3120", 5) == 0 || TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3825", 5) == 0)
 					{
-						if (tr_expert_special_fetch(val, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val.sItem.cDivTypeCd == "1"))
+						if (tr_expert_special_fetch(sScanTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sScanTask.sItem.cDivTypeCd == "1"))
 						{
 							// Items with a JS005 to JS008 flag, or a type-1 item under use mode 3,
-							// count by execution frequency only, in num9, and not by daily
+							// count by execution frequency only, in dFreqOnlyTotal, and not by daily
 							// quantity times frequency.
-							num9 += (int)val.sItem.lMdcnExecFreq;
+							dFreqOnlyTotal += (int)sScanTask.sItem.lMdcnExecFreq;
 						}
 						else
 						{
-							num14 += val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq;
-							num11 += val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq;
+							dGroupQty += sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq;
+							dPairQtyTotal += sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq;
 						}
 					}
 					else
 					{
-						num14 += val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq;
+						dGroupQty += sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq;
 					}
-					// Clause class '1' items are counted in num5 and all others in num3; the mix
+					// Clause class '1' items are counted in nCls1Cnt and all others in nOtherClsCnt; the mix
 					// of the two decides which of the three branches above is used.
-					if (tr_Expert_ge_clause_cls(val.sItem.cSpecSeqNo) == '1')
+					if (tr_Expert_ge_clause_cls(sScanTask.sItem.cSpecSeqNo) == '1')
 					{
-						num5++;
+						nCls1Cnt++;
 					}
 					else
 					{
-						num3++;
+						nOtherClsCnt++;
 					}
 				}
-				num4++;
-				if (num4 >= sPrmTaskArr.Length)
+				nScanIdx++;
+				if (nScanIdx >= sPrmTaskArr.Length)
 				{
 					// Past the end, an empty S_TASK stands in as the current item so the boundary
 					// test fires once more and the last group is flushed.
-					val = new S_TASK();
+					sScanTask = new S_TASK();
 				}
 				else
 				{
-					val = sPrmTaskArr[num4];
+					sScanTask = sPrmTaskArr[nScanIdx];
 				}
 			}
 			return 0;
