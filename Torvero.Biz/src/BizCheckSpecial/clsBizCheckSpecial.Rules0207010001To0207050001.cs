@@ -50,7 +50,7 @@ namespace Torvero.BizCheckSpecial
 					{
 						// nGroupQtyLimit is the limit of 1 unit for the whole group, e.g. totals of 1.5 in
 						// one group go over it by 0.5.
-						if (dGroupQty > (double)nGroupQtyLimit)
+						if (dGroupQty > nGroupQtyLimit)
 						{
 							if (nOtherClsCnt > 0 && nCls1Cnt > 0)
 							{
@@ -93,27 +93,27 @@ namespace Torvero.BizCheckSpecial
 									{
 										if (tr_expert_special_fetch(sWalkTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sWalkTask.sItem.cDivTypeCd == "1"))
 										{
-											dRunQty += (double)sWalkTask.sItem.lMdcnExecFreq;
+											dRunQty += sWalkTask.sItem.lMdcnExecFreq;
 										}
 										else
 										{
-											dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
+											dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq;
 										}
-										dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
+										dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq;
 										// dRunQty is a running total, so only the item that first
 										// pushes it over the limit, and items after it, are
 										// reduced.
-										if (dRunQty > (double)nGroupQtyLimit)
+										if (dRunQty > nGroupQtyLimit)
 										{
 											// Excess over the limit, e.g. running total 2.5 with
 											// limit 1 gives 0.5 to take off this item.
-											double dExcessQty = dRunQty - (double)nGroupQtyLimit;
+											double dExcessQty = dRunQty - nGroupQtyLimit;
 											int nMultiSeq = tr_Expert_lm_double_check(sPrmTaskArr, nGroupStartIdx, sWalkTask.sItem.cDivCd);
 											// If the excess is more than this item's own quantity
 											// the item is zeroed; otherwise it is kept as one
 											// execution whose daily quantity is the remainder,
 											// e.g. 2 x 1 = 2 minus excess 0.5 leaves 1.5 x 1.
-											if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq)
+											if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq)
 											{
 												// Changing lMdcnExecFreq here changes what the outer
 												// loop sees only if S_TASK is a reference type; the
@@ -146,18 +146,18 @@ namespace Torvero.BizCheckSpecial
 								{
 									if (tr_expert_special_fetch(sWalkTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sWalkTask.sItem.cDivTypeCd == "1"))
 									{
-										dRunQty += (double)sWalkTask.sItem.lMdcnExecFreq;
+										dRunQty += sWalkTask.sItem.lMdcnExecFreq;
 									}
 									else
 									{
-										dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
+										dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq;
 									}
-									dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
-									if (dRunQty > (double)nGroupQtyLimit)
+									dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq;
+									if (dRunQty > nGroupQtyLimit)
 									{
-										double dExcessQty = dRunQty - (double)nGroupQtyLimit;
+										double dExcessQty = dRunQty - nGroupQtyLimit;
 										int nMultiSeq = tr_Expert_lm_double_check(sPrmTaskArr, nGroupStartIdx, sWalkTask.sItem.cDivCd);
-										if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq)
+										if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq)
 										{
 											sWalkTask.sItem.lMdcnExecFreq = 0L;
 											tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", (nMultiSeq == 0) ? "X" : "Y");
@@ -201,22 +201,22 @@ namespace Torvero.BizCheckSpecial
 								}
 								if (tr_expert_special_fetch(sWalkTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sWalkTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sWalkTask.sItem.cDivTypeCd == "1"))
 								{
-									dRunQty += (double)sWalkTask.sItem.lMdcnExecFreq;
+									dRunQty += sWalkTask.sItem.lMdcnExecFreq;
 								}
 								else
 								{
-									dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
+									dRunQty += sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq;
 								}
-								dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq;
+								dItemQty = sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq;
 								// Items are cut only when the clause class is '2' or
 								// tr_expert_one_ibwon returned zero for the sequence; otherwise
 								// they are summed but left unchanged.
 								if (tr_Expert_ge_clause_cls(cWalkSeqNo) == '2' || nSeqOneIbwonCnt == 0)
 								{
-									if (dRunQty > (double)nSeqQtyLimit)
+									if (dRunQty > nSeqQtyLimit)
 									{
-										double dExcessQty = dRunQty - (double)nSeqQtyLimit;
-										if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq)
+										double dExcessQty = dRunQty - nSeqQtyLimit;
+										if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq)
 										{
 											sWalkTask.sItem.lMdcnExecFreq = 0L;
 											tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", "X");
@@ -267,7 +267,7 @@ namespace Torvero.BizCheckSpecial
 					dGroupQty = (dFreqOnlyTotal = (dPairQtyTotal = 0.0));
 					nCls1Cnt = (nOtherClsCnt = 0);
 				}
-				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
 					if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "B3120", 5) == 0 || TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3825", 5) == 0)
 					{
@@ -280,13 +280,13 @@ namespace Torvero.BizCheckSpecial
 						}
 						else
 						{
-							dGroupQty += sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq;
-							dPairQtyTotal += sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq;
+							dGroupQty += sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq;
+							dPairQtyTotal += sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq;
 						}
 					}
 					else
 					{
-						dGroupQty += sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq;
+						dGroupQty += sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq;
 					}
 					// Clause class '1' items are counted in nCls1Cnt and all others in nOtherClsCnt; the mix
 					// of the two decides which of the three branches above is used.
