@@ -321,31 +321,31 @@ namespace Torvero.BizCheckSpecial
 		/// </summary>
 		private int tr_Expert_lm_double_check(S_TASK[] sPrmTaskArr, int iPrmTaskArr, string cCode)
 		{
-			string text = "";
-			string text2 = "";
-			S_TASK val = sPrmTaskArr[iPrmTaskArr];
-			TrFuncs.StrNCpy(ref text, val.cRuleNo, 10);
+			string cFirstRuleNo = "";
+			string cSeqNoList = "";
+			S_TASK sScanTask = sPrmTaskArr[iPrmTaskArr];
+			TrFuncs.StrNCpy(ref cFirstRuleNo, sScanTask.cRuleNo, 10);
 			do
 			{
 				// Only the first 9 characters of the code are compared, and IndexOf on the joined
 				// list keeps each sequence number in it only once.
-				if (TrFuncs.StrNCmp(cCode, val.sItem.cDivCd, 9) == 0 && text2.IndexOf(val.sItem.cSpecSeqNo) == -1)
+				if (TrFuncs.StrNCmp(cCode, sScanTask.sItem.cDivCd, 9) == 0 && cSeqNoList.IndexOf(sScanTask.sItem.cSpecSeqNo) == -1)
 				{
-					TrFuncs.StrCat(ref text2, val.sItem.cSpecSeqNo);
-					TrFuncs.StrCat(ref text2, "|");
+					TrFuncs.StrCat(ref cSeqNoList, sScanTask.sItem.cSpecSeqNo);
+					TrFuncs.StrCat(ref cSeqNoList, "|");
 				}
 				iPrmTaskArr++;
 				if (iPrmTaskArr >= sPrmTaskArr.Length)
 				{
-					val = new S_TASK();
+					sScanTask = new S_TASK();
 				}
 				else
 				{
-					val = sPrmTaskArr[iPrmTaskArr];
+					sScanTask = sPrmTaskArr[iPrmTaskArr];
 				}
 			}
-			while (TrFuncs.StrNCmp(val.cRuleNo, text, 10) == 0);
-			if (TrFuncs.LenX(text2) >= 10)
+			while (TrFuncs.StrNCmp(sScanTask.cRuleNo, cFirstRuleNo, 10) == 0);
+			if (TrFuncs.LenX(cSeqNoList) >= 10)
 			{
 				return 1;
 			}
