@@ -359,143 +359,143 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_0207020001(S_TASK[] sPrmTaskArr)
 		{
 			int i;
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			int num5 = 0;
-			int[] array = new int[31];
-			int[] array2 = new int[31];
-			string[] array3 = new string[31];
-			char c = 'N';
-			S_TASK val;
-			int num6 = 0;
-			string empty = string.Empty;
-			string empty2 = string.Empty;
-			string text = "".PadRight(5);
-			string text2 = "";
-			int num7 = 0;
-			array = new int[31];
-			array2 = new int[31];
-			array3 = new string[31];
+			int nSlotEnd = 0;
+			int nSlotStart = 0;
+			int nSeqCnt = 0;
+			int nTailSeqCnt = 0;
+			int nWeekTotalLimit = 0;
+			int[] nSeqExecCnt = new int[31];
+			int[] nSeqLimit = new int[31];
+			string[] cSeqNoArr = new string[31];
+			char cOverFlag = 'N';
+			S_TASK sScanTask;
+			int nScanIdx = 0;
+			string cItemSeqNo = string.Empty;
+			string cGroupDivCd = string.Empty;
+			string cGroupSeqNo = "".PadRight(5);
+			string cInRangeList = "";
+			int nGroupExecCnt = 0;
+			nSeqExecCnt = new int[31];
+			nSeqLimit = new int[31];
+			cSeqNoArr = new string[31];
 			for (int j = 0; j < 31; j++)
 			{
-				array[j] = 0;
-				array2[j] = 0;
-				array3[j] = "";
+				nSeqExecCnt[j] = 0;
+				nSeqLimit[j] = 0;
+				cSeqNoArr[j] = "";
 			}
-			text2 = "";
-			num7 = 0;
-			num4 = nTaskCnt;
-			tr_expert_process_sort(sPrmTaskArr, ref num4, 2);
-			int num8 = num6 = 0;
-			val = sPrmTaskArr[num6];
-			// Each distinct sequence number is stored once, up to the 31 slots of array3.
-			for (int k = 0; k < sPrmTaskArr.Length && num3 < 31; k++)
+			cInRangeList = "";
+			nGroupExecCnt = 0;
+			nTailSeqCnt = nTaskCnt;
+			tr_expert_process_sort(sPrmTaskArr, ref nTailSeqCnt, 2);
+			int nGroupStartIdx = nScanIdx = 0;
+			sScanTask = sPrmTaskArr[nScanIdx];
+			// Each distinct sequence number is stored once, up to the 31 slots of cSeqNoArr.
+			for (int k = 0; k < sPrmTaskArr.Length && nSeqCnt < 31; k++)
 			{
-				empty = sPrmTaskArr[k].sItem.cSpecSeqNo;
-				if (Array.IndexOf(array3, empty, 0, num3) == -1)
+				cItemSeqNo = sPrmTaskArr[k].sItem.cSpecSeqNo;
+				if (Array.IndexOf(cSeqNoArr, cItemSeqNo, 0, nSeqCnt) == -1)
 				{
-					array3[num3++] = empty;
+					cSeqNoArr[nSeqCnt++] = cItemSeqNo;
 				}
 			}
-			array2[0] = num3;
-			array2[1] = 2;
-			num5 = tr_expert_week_chk(array3, array2);
-			// The first num3 - num4 sequence numbers make the in-range list; a group whose
-			// sequence number is in it is checked against the overall total num5, and any other
+			nSeqLimit[0] = nSeqCnt;
+			nSeqLimit[1] = 2;
+			nWeekTotalLimit = tr_expert_week_chk(cSeqNoArr, nSeqLimit);
+			// The first nSeqCnt - nTailSeqCnt sequence numbers make the in-range list; a group whose
+			// sequence number is in it is checked against the overall total nWeekTotalLimit, and any other
 			// group against each slot's limit.
-			for (i = 0; i < num3 - num4; i++)
+			for (i = 0; i < nSeqCnt - nTailSeqCnt; i++)
 			{
-				TrFuncs.StrCat(ref text2, array3[i]);
-				TrFuncs.StrCat(ref text2, "|");
+				TrFuncs.StrCat(ref cInRangeList, cSeqNoArr[i]);
+				TrFuncs.StrCat(ref cInRangeList, "|");
 			}
 			while (true)
 			{
-				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val.sItem.cDivCd, empty2, 5) != 0 || text2.IndexOf(val.sItem.cSpecSeqNo) == -1)
+				if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, cGroupDivCd, 5) != 0 || cInRangeList.IndexOf(sScanTask.sItem.cSpecSeqNo) == -1)
 				{
 					// A 0207020002 item with no 0207020001 result already recorded for it gets its
 					// own 02070202 record.
-					if (val.sItem != null && val.cRuleNo.Trim() == "0207020002" && tr_expert_sang_exists_check(val, "0207020001", "I", "X") != 'Y')
+					if (sScanTask.sItem != null && sScanTask.cRuleNo.Trim() == "0207020002" && tr_expert_sang_exists_check(sScanTask, "0207020001", "I", "X") != 'Y')
 					{
-						tr_expert_jrnae_jojung_insert(val, "02070202", "B", "X");
+						tr_expert_jrnae_jojung_insert(sScanTask, "02070202", "B", "X");
 					}
-					if (num7 != 0)
+					if (nGroupExecCnt != 0)
 					{
-						if (text2.IndexOf(text) != -1)
+						if (cInRangeList.IndexOf(cGroupSeqNo) != -1)
 						{
-							// A total over the overall limit num5 flags the whole group; otherwise
+							// A total over the overall limit nWeekTotalLimit flags the whole group; otherwise
 							// each slot in range is compared with its own limit.
-							if (num7 > num5)
+							if (nGroupExecCnt > nWeekTotalLimit)
 							{
-								c = 'Y';
+								cOverFlag = 'Y';
 							}
-							num2 = 0;
-							num = num3 - num4;
+							nSlotStart = 0;
+							nSlotEnd = nSeqCnt - nTailSeqCnt;
 						}
 						else
 						{
-							num2 = num3 - num4;
-							num = num3;
+							nSlotStart = nSeqCnt - nTailSeqCnt;
+							nSlotEnd = nSeqCnt;
 						}
-						if (c == 'N')
+						if (cOverFlag == 'N')
 						{
-							for (i = num2; i < num; i++)
+							for (i = nSlotStart; i < nSlotEnd; i++)
 							{
-								if (array[i] > array2[i])
+								if (nSeqExecCnt[i] > nSeqLimit[i])
 								{
-									if (text2.IndexOf(text) == -1)
+									if (cInRangeList.IndexOf(cGroupSeqNo) == -1)
 									{
-										tr_expert_jrnae_apit_rtn(sPrmTaskArr, num8, text, "ALL", "A", 0.0, "02070201", "B", "X");
+										tr_expert_jrnae_apit_rtn(sPrmTaskArr, nGroupStartIdx, cGroupSeqNo, "ALL", "A", 0.0, "02070201", "B", "X");
 									}
 									else
 									{
-										c = 'Y';
+										cOverFlag = 'Y';
 									}
 								}
 							}
 						}
-						if (c == 'Y')
+						if (cOverFlag == 'Y')
 						{
-							tr_expert_jrnae_jojung_insert(sPrmTaskArr[num8], "02070201", "B", "X");
+							tr_expert_jrnae_jojung_insert(sPrmTaskArr[nGroupStartIdx], "02070201", "B", "X");
 						}
 					}
-					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0)
 					{
 						break;
 					}
-					// Starting a new group clears the per-slot counts in array but keeps the
-					// limits in array2.
-					num8 = num6;
-					TrFuncs.StrNCpy(ref empty2, val.sItem.cDivCd, 5);
-					TrFuncs.StrNCpy(ref text, val.sItem.cSpecSeqNo, 5);
-					num7 = 0;
-					array = new int[31];
-					for (int num11 = 0; num11 < 31; num11++)
+					// Starting a new group clears the per-slot counts in nSeqExecCnt but keeps the
+					// limits in nSeqLimit.
+					nGroupStartIdx = nScanIdx;
+					TrFuncs.StrNCpy(ref cGroupDivCd, sScanTask.sItem.cDivCd, 5);
+					TrFuncs.StrNCpy(ref cGroupSeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+					nGroupExecCnt = 0;
+					nSeqExecCnt = new int[31];
+					for (int nSlot = 0; nSlot < 31; nSlot++)
 					{
-						array[num11] = 0;
+						nSeqExecCnt[nSlot] = 0;
 					}
-					c = 'N';
+					cOverFlag = 'N';
 				}
-				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
-					num7 += (int)val.sItem.lMdcnExecFreq;
-					for (i = 0; i < num3; i++)
+					nGroupExecCnt += (int)sScanTask.sItem.lMdcnExecFreq;
+					for (i = 0; i < nSeqCnt; i++)
 					{
-						if (TrFuncs.StrNCmp(array3[i], val.sItem.cSpecSeqNo, 5) == 0)
+						if (TrFuncs.StrNCmp(cSeqNoArr[i], sScanTask.sItem.cSpecSeqNo, 5) == 0)
 						{
-							array[i] += (int)val.sItem.lMdcnExecFreq;
+							nSeqExecCnt[i] += (int)sScanTask.sItem.lMdcnExecFreq;
 						}
 					}
 				}
-				num6++;
-				if (num6 >= sPrmTaskArr.Length)
+				nScanIdx++;
+				if (nScanIdx >= sPrmTaskArr.Length)
 				{
-					val = new S_TASK();
+					sScanTask = new S_TASK();
 				}
 				else
 				{
-					val = sPrmTaskArr[num6];
+					sScanTask = sPrmTaskArr[nScanIdx];
 				}
 			}
 			return 0;
