@@ -508,133 +508,133 @@ namespace Torvero.BizCheckSpecial
 		private int tr_expert_check_0207030001(S_TASK[] sPrmTaskArr)
 		{
 			int i;
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			int num4 = 0;
-			char c = 'N';
-			int num5 = 0;
-			int[] array = new int[31];
-			int[] array2 = new int[31];
-			string[] array3 = new string[31];
-			string empty = string.Empty;
-			int num6 = 0;
-			S_TASK val;
-			int num7;
-			int num8;
-			string text = "".PadRight(5);
-			array = new int[31];
-			array2 = new int[31];
-			array3 = new string[31];
+			int nSlotEnd = 0;
+			int nSlotStart = 0;
+			int nSeqCnt = 0;
+			int nTailSeqCnt = 0;
+			char cOverFlag = 'N';
+			int nWeekTotalLimit = 0;
+			int[] nSeqExecCnt = new int[31];
+			int[] nSeqLimit = new int[31];
+			string[] cSeqNoArr = new string[31];
+			string cInRangeList = string.Empty;
+			int nGroupExecCnt = 0;
+			S_TASK sScanTask;
+			int nGroupStartIdx;
+			int nScanIdx;
+			string cLastSeqNo = "".PadRight(5);
+			nSeqExecCnt = new int[31];
+			nSeqLimit = new int[31];
+			cSeqNoArr = new string[31];
 			for (int j = 0; j < 31; j++)
 			{
-				array[j] = 0;
-				array2[j] = 0;
-				array3[j] = "";
+				nSeqExecCnt[j] = 0;
+				nSeqLimit[j] = 0;
+				cSeqNoArr[j] = "";
 			}
-			empty = "";
-			num6 = 0;
-			num4 = nTaskCnt;
-			string text2 = tr_expert_process_sort(sPrmTaskArr, ref num4, 2);
-			num7 = num8 = 0;
-			val = sPrmTaskArr[num8];
-			string[] array4 = text2.Split("|".ToCharArray());
-			foreach (string text4 in array4)
+			cInRangeList = "";
+			nGroupExecCnt = 0;
+			nTailSeqCnt = nTaskCnt;
+			string cSortSeqList = tr_expert_process_sort(sPrmTaskArr, ref nTailSeqCnt, 2);
+			nGroupStartIdx = nScanIdx = 0;
+			sScanTask = sPrmTaskArr[nScanIdx];
+			string[] cSortSeqArr = cSortSeqList.Split("|".ToCharArray());
+			foreach (string cSeqPiece in cSortSeqArr)
 			{
 				// Parsing stops at the first empty piece, so the list's closing '|' adds no empty
-				// slot, or when the 31 slots of array3 are full.
-				if (text4.Equals(string.Empty) || num3 >= 31)
+				// slot, or when the 31 slots of cSeqNoArr are full.
+				if (cSeqPiece.Equals(string.Empty) || nSeqCnt >= 31)
 				{
 					break;
 				}
-				array3[num3++] = text4;
+				cSeqNoArr[nSeqCnt++] = cSeqPiece;
 			}
-			array2[0] = num3;
-			array2[1] = 3;
-			num5 = tr_expert_week_chk(array3, array2);
-			for (i = 0; i < num3 - num4; i++)
+			nSeqLimit[0] = nSeqCnt;
+			nSeqLimit[1] = 3;
+			nWeekTotalLimit = tr_expert_week_chk(cSeqNoArr, nSeqLimit);
+			for (i = 0; i < nSeqCnt - nTailSeqCnt; i++)
 			{
-				TrFuncs.StrCat(ref empty, array3[i]);
-				TrFuncs.StrCat(ref empty, "|");
+				TrFuncs.StrCat(ref cInRangeList, cSeqNoArr[i]);
+				TrFuncs.StrCat(ref cInRangeList, "|");
 			}
 			while (true)
 			{
-				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+				if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0)
 				{
-					if (num6 != 0 && TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					if (nGroupExecCnt != 0 && TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0)
 					{
-						if (empty.IndexOf(text) != -1)
+						if (cInRangeList.IndexOf(cLastSeqNo) != -1)
 						{
-							if (num6 > num5)
+							if (nGroupExecCnt > nWeekTotalLimit)
 							{
-								c = 'Y';
+								cOverFlag = 'Y';
 							}
-							num2 = 0;
-							num = num3 - num4;
+							nSlotStart = 0;
+							nSlotEnd = nSeqCnt - nTailSeqCnt;
 						}
 						else
 						{
-							num2 = num3 - num4;
-							num = num3;
-							// When the first slot's count alone is over num5 and the list holds at
+							nSlotStart = nSeqCnt - nTailSeqCnt;
+							nSlotEnd = nSeqCnt;
+							// When the first slot's count alone is over nWeekTotalLimit and the list holds at
 							// least one 5-character number, the group is flagged.
-							if (array[0] > num5 && TrFuncs.LenX(empty) >= 5)
+							if (nSeqExecCnt[0] > nWeekTotalLimit && TrFuncs.LenX(cInRangeList) >= 5)
 							{
-								c = 'Y';
+								cOverFlag = 'Y';
 							}
-							for (i = num2; i < num; i++)
+							for (i = nSlotStart; i < nSlotEnd; i++)
 							{
-								if (array[i] > array2[i])
+								if (nSeqExecCnt[i] > nSeqLimit[i])
 								{
-									if (empty.IndexOf(text) == -1)
+									if (cInRangeList.IndexOf(cLastSeqNo) == -1)
 									{
-										tr_expert_jrnae_apit_rtn(sPrmTaskArr, num7, text, "ALL", "A", 0.0, "02070301", "B", "X");
+										tr_expert_jrnae_apit_rtn(sPrmTaskArr, nGroupStartIdx, cLastSeqNo, "ALL", "A", 0.0, "02070301", "B", "X");
 									}
 									else
 									{
-										c = 'Y';
+										cOverFlag = 'Y';
 									}
 								}
 							}
 						}
-						if (c == 'Y')
+						if (cOverFlag == 'Y')
 						{
-							tr_expert_jrnae_apit_rtn(sPrmTaskArr, num7, text, "ALL", "A", 0.0, "02070301", "B", "X");
+							tr_expert_jrnae_apit_rtn(sPrmTaskArr, nGroupStartIdx, cLastSeqNo, "ALL", "A", 0.0, "02070301", "B", "X");
 						}
 					}
-					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0)
 					{
 						break;
 					}
-					num7 = num8;
-					num6 = 0;
-					array = new int[31];
-					for (int num12 = 0; num12 < 31; num12++)
+					nGroupStartIdx = nScanIdx;
+					nGroupExecCnt = 0;
+					nSeqExecCnt = new int[31];
+					for (int nSlot = 0; nSlot < 31; nSlot++)
 					{
-						array[num12] = 0;
+						nSeqExecCnt[nSlot] = 0;
 					}
-					c = 'N';
+					cOverFlag = 'N';
 				}
-				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
-					num6 += (int)val.sItem.lMdcnExecFreq;
-					TrFuncs.StrNCpy(ref text, val.sItem.cSpecSeqNo, 5);
-					for (i = 0; i < num3; i++)
+					nGroupExecCnt += (int)sScanTask.sItem.lMdcnExecFreq;
+					TrFuncs.StrNCpy(ref cLastSeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+					for (i = 0; i < nSeqCnt; i++)
 					{
-						if (TrFuncs.StrNCmp(array3[i], val.sItem.cSpecSeqNo, 5) == 0)
+						if (TrFuncs.StrNCmp(cSeqNoArr[i], sScanTask.sItem.cSpecSeqNo, 5) == 0)
 						{
-							array[i] += (int)val.sItem.lMdcnExecFreq;
+							nSeqExecCnt[i] += (int)sScanTask.sItem.lMdcnExecFreq;
 						}
 					}
 				}
-				num8++;
-				if (num8 >= sPrmTaskArr.Length)
+				nScanIdx++;
+				if (nScanIdx >= sPrmTaskArr.Length)
 				{
-					val = new S_TASK();
+					sScanTask = new S_TASK();
 				}
 				else
 				{
-					val = sPrmTaskArr[num8];
+					sScanTask = sPrmTaskArr[nScanIdx];
 				}
 			}
 			return 0;
