@@ -538,8 +538,7 @@ namespace Torvero.BizCheckSpecial
 			string cSortSeqList = tr_expert_process_sort(sPrmTaskArr, ref nTailSeqCnt, 2);
 			nGroupStartIdx = nScanIdx = 0;
 			sScanTask = sPrmTaskArr[nScanIdx];
-			string[] cSortSeqArr = cSortSeqList.Split("|".ToCharArray());
-			foreach (string cSeqPiece in cSortSeqArr)
+			foreach (string cSeqPiece in cSortSeqList.Split("|".ToCharArray()))
 			{
 				// Parsing stops at the first empty piece, so the list's closing '|' adds no empty
 				// slot, or when the 31 slots of cSeqNoArr are full.
