@@ -645,113 +645,113 @@ namespace Torvero.BizCheckSpecial
 		/// </summary>
 		private int tr_expert_check_0207040001(S_TASK[] sPrmTaskArr)
 		{
-			ArrayList arrayList = new ArrayList();
-			ArrayList arrayList2 = new ArrayList();
-			int num = 0;
-			int num2 = 0;
-			int num3 = 0;
-			string cCode = "".PadRight(5);
-			string empty2 = string.Empty;
+			ArrayList alIltuKey = new ArrayList();
+			ArrayList alIltuVal = new ArrayList();
+			int nStayDays = 0;
+			int nRunExecCnt = 0;
+			int nExcessCnt = 0;
+			string cGroupSeqNo = "".PadRight(5);
+			string cGroupDivCd = string.Empty;
 			if (cIsSort == 'Y')
 			{
 				tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
 			}
-			int num4 = 0;
-			int num7;
-			int num5 = num7 = 0;
-			S_TASK val = sPrmTaskArr[num7];
-			S_TASK val2 = sPrmTaskArr[num5];
+			int nGroupExecCnt = 0;
+			int nScanIdx;
+			int nWalkIdx = nScanIdx = 0;
+			S_TASK sScanTask = sPrmTaskArr[nScanIdx];
+			S_TASK sWalkTask = sPrmTaskArr[nWalkIdx];
 			while (true)
 			{
-				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val.sItem.cSpecSeqNo, cCode, 5) != 0 || TrFuncs.StrNCmp(val.sItem.cDivCd, empty2, 5) != 0)
+				if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cGroupSeqNo, 5) != 0 || TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, cGroupDivCd, 5) != 0)
 				{
-					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0)
 					{
 						break;
 					}
-					if (TrFuncs.StrNCmp(val.sItem.cDivCd, empty2, 5) != 0 || TrFuncs.StrNCmp(val.sItem.cSpecSeqNo, cCode, 5) != 0)
+					if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, cGroupDivCd, 5) != 0 || TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cGroupSeqNo, 5) != 0)
 					{
-						TrFuncs.StrNCpy(ref empty2, val.sItem.cDivCd, 5);
-						TrFuncs.StrNCpy(ref cCode, val.sItem.cSpecSeqNo, 5);
-						// num4 is the group's total count, worked out in advance so the E6532
-						// branch can compare the whole group at once, while num2 grows item by
+						TrFuncs.StrNCpy(ref cGroupDivCd, sScanTask.sItem.cDivCd, 5);
+						TrFuncs.StrNCpy(ref cGroupSeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+						// nGroupExecCnt is the group's total count, worked out in advance so the E6532
+						// branch can compare the whole group at once, while nRunExecCnt grows item by
 						// item.
-						num = tr_Expert_ge_inoutday(cCode);
-						num4 = 0;
-						num2 = 0;
-						val2 = val;
-						num5 = num7;
-						while (TrFuncs.StrNCmp(val2.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(val2.sItem.cSpecSeqNo, cCode, 5) == 0 && TrFuncs.StrNCmp(val2.sItem.cDivCd, empty2, 5) == 0)
+						nStayDays = tr_Expert_ge_inoutday(cGroupSeqNo);
+						nGroupExecCnt = 0;
+						nRunExecCnt = 0;
+						sWalkTask = sScanTask;
+						nWalkIdx = nScanIdx;
+						while (TrFuncs.StrNCmp(sWalkTask.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(sWalkTask.sItem.cSpecSeqNo, cGroupSeqNo, 5) == 0 && TrFuncs.StrNCmp(sWalkTask.sItem.cDivCd, cGroupDivCd, 5) == 0)
 						{
-							if (val2.sItem.fDdMqtyExecFreq * (double)val2.sItem.lMdcnExecFreq > 0.0)
+							if (sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq > 0.0)
 							{
-								num4 += (int)val2.sItem.lMdcnExecFreq;
+								nGroupExecCnt += (int)sWalkTask.sItem.lMdcnExecFreq;
 							}
-							num5++;
-							if (num5 >= sPrmTaskArr.Length)
+							nWalkIdx++;
+							if (nWalkIdx >= sPrmTaskArr.Length)
 							{
 								break;
 							}
-							val2 = sPrmTaskArr[num5];
+							sWalkTask = sPrmTaskArr[nWalkIdx];
 						}
 					}
 				}
-				double num6 = tr_expert_iltu_sum(val, ref arrayList, ref arrayList2, '1');
-				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				double dDayQty = tr_expert_iltu_sum(sScanTask, ref alIltuKey, ref alIltuVal, '1');
+				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
-					if (TrFuncs.StrNCmp(val.sItem.cDivCd, "E6532", 5) != 0)
+					if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "E6532", 5) != 0)
 					{
-						if (num6 > 1.0)
+						if (dDayQty > 1.0)
 						{
-							val.sItem.fDdMqtyExecFreq = 1.0;
-							tr_expert_jrnae_jojung_insert(val, "02070402", "B", "X");
+							sScanTask.sItem.fDdMqtyExecFreq = 1.0;
+							tr_expert_jrnae_jojung_insert(sScanTask, "02070402", "B", "X");
 						}
-						num2 += (int)val.sItem.lMdcnExecFreq;
+						nRunExecCnt += (int)sScanTask.sItem.lMdcnExecFreq;
 						// An MT001 'H' flag on the item lifts the day limit. The excess is taken
 						// off this item, and it is zeroed if the excess is larger, e.g. limit 5
 						// with running count 7 takes 2 away.
-						if (num2 > num && tr_expert_special_fetch(val, 'I', "MT001", "H", true) != 'Y')
+						if (nRunExecCnt > nStayDays && tr_expert_special_fetch(sScanTask, 'I', "MT001", "H", true) != 'Y')
 						{
-							num3 = num2 - num;
-							if (num3 > val.sItem.lMdcnExecFreq)
+							nExcessCnt = nRunExecCnt - nStayDays;
+							if (nExcessCnt > sScanTask.sItem.lMdcnExecFreq)
 							{
-								val.sItem.lMdcnExecFreq = 0L;
+								sScanTask.sItem.lMdcnExecFreq = 0L;
 							}
 							else
 							{
-								val.sItem.lMdcnExecFreq -= num3;
+								sScanTask.sItem.lMdcnExecFreq -= nExcessCnt;
 							}
-							tr_expert_jrnae_jojung_insert(val, "02070401", "B", "X");
+							tr_expert_jrnae_jojung_insert(sScanTask, "02070401", "B", "X");
 						}
 					}
 					else
 					{
-						if (num6 > 1.0)
+						if (dDayQty > 1.0)
 						{
-							if (tr_expert_special_fetch(val, 'I', "JT001", "B", true) != 'Y')
+							if (tr_expert_special_fetch(sScanTask, 'I', "JT001", "B", true) != 'Y')
 							{
-								tr_expert_jrnae_msg(val, "02070401", "X", '1');
+								tr_expert_jrnae_msg(sScanTask, "02070401", "X", '1');
 							}
-							else if (val.sItem.fDdMqtyExecFreq > 2.0)
+							else if (sScanTask.sItem.fDdMqtyExecFreq > 2.0)
 							{
-								val.sItem.fDdMqtyExecFreq = 2.0;
-								tr_expert_jrnae_jojung_insert(val, "02070403", "B", "X");
+								sScanTask.sItem.fDdMqtyExecFreq = 2.0;
+								tr_expert_jrnae_jojung_insert(sScanTask, "02070403", "B", "X");
 							}
 						}
-						if (num4 > num)
+						if (nGroupExecCnt > nStayDays)
 						{
-							tr_expert_jrnae_jojung_insert(val, "02070404", "B", "X");
+							tr_expert_jrnae_jojung_insert(sScanTask, "02070404", "B", "X");
 						}
 					}
 				}
-				num7++;
-				if (num7 >= sPrmTaskArr.Length)
+				nScanIdx++;
+				if (nScanIdx >= sPrmTaskArr.Length)
 				{
-					val = new S_TASK();
+					sScanTask = new S_TASK();
 				}
 				else
 				{
-					val = sPrmTaskArr[num7];
+					sScanTask = sPrmTaskArr[nScanIdx];
 				}
 			}
 			return 0;
