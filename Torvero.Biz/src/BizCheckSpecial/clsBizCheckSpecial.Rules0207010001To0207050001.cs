@@ -763,21 +763,21 @@ namespace Torvero.BizCheckSpecial
 		/// </summary>
 		private int tr_expert_check_0207050001(S_TASK[] sPrmTaskArr)
 		{
-			char c = 'N';
-			int num = 0;
-			int num2 = 0;
-			char c2 = 'N';
-			bool flag = false;
-			long num3 = 0L;
-			long num4 = 0L;
-			long num5 = 0L;
-			long num6 = 0L;
-			long num7 = 0L;
-			int num8 = 0;
-			double num9 = 0.0;
-			S_TASK val;
-			string empty = string.Empty;
-			string text = "".PadRight(5);
+			char cMt001Flag = 'N';
+			int nClauseCls = 0;
+			int nStayDays = 0;
+			char cSangFound = 'N';
+			bool bFlagged = false;
+			long lOtherExecCnt = 0L;
+			long lC3711Qty2Cnt = 0L;
+			long lC3710ExecCnt = 0L;
+			long lC3710Qty4Cnt = 0L;
+			long lC3710Qty3Cnt = 0L;
+			int nQtyBudget = 0;
+			double dC3710Qty = 0.0;
+			S_TASK sScanTask;
+			string sFetchVal = string.Empty;
+			string cGroupSeqNo = "".PadRight(5);
 			SortISanSort comparer = new SortISanSort();
 			if (cIsSort == 'Y')
 			{
@@ -786,169 +786,169 @@ namespace Torvero.BizCheckSpecial
 			// This second sort replaces the order from tr_expert_process_sort for the first
 			// nTaskCnt items, and the boundary tests below depend on it.
 			Array.Sort(sPrmTaskArr, 0, nTaskCnt, comparer);
-			int num10 = 0;
-			val = sPrmTaskArr[num10];
+			int nScanIdx = 0;
+			sScanTask = sPrmTaskArr[nScanIdx];
 			while (true)
 			{
-				if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(val.sItem.cSpecSeqNo, text, 5) != 0)
+				if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0 || TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cGroupSeqNo, 5) != 0)
 				{
-					if (num5 > 0)
+					if (lC3710ExecCnt > 0)
 					{
-						foreach (S_TASK val4 in sPrmTaskArr)
+						foreach (S_TASK sEachTask in sPrmTaskArr)
 						{
 							// The 02070502 record is written at group close, only for long stays
 							// (over 21 days), when total C3710 quantity is over the budget and no
 							// other result was set in the group.
-							if (TrFuncs.StrNCmp(val4.sItem.cDivCd, "C3710", 5) == 0 && (double)num8 < num9 && !flag && val4.sItem.cSpecSeqNo == text && num2 > 21)
+							if (TrFuncs.StrNCmp(sEachTask.sItem.cDivCd, "C3710", 5) == 0 && (double)nQtyBudget < dC3710Qty && !bFlagged && sEachTask.sItem.cSpecSeqNo == cGroupSeqNo && nStayDays > 21)
 							{
-								tr_expert_jrnae_jojung_insert(val4, "02070502", "B", "X");
+								tr_expert_jrnae_jojung_insert(sEachTask, "02070502", "B", "X");
 							}
 						}
 					}
-					if (TrFuncs.StrNCmp(val.cRuleNo, strRuleNum, 10) != 0)
+					if (TrFuncs.StrNCmp(sScanTask.cRuleNo, strRuleNum, 10) != 0)
 					{
 						break;
 					}
-					if (tr_expert_special_fetch(val, "MT002", "V001|V002|V003|V004|V005", false) == 'Y')
+					if (tr_expert_special_fetch(sScanTask, "MT002", "V001|V002|V003|V004|V005", false) == 'Y')
 					{
 						return 0;
 					}
-					if (TrFuncs.StrNCmp(val.sItem.cSpecSeqNo, text, 5) != 0)
+					if (TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cGroupSeqNo, 5) != 0)
 					{
-						TrFuncs.StrNCpy(ref text, val.sItem.cSpecSeqNo, 5);
-						num = tr_Expert_ge_clause_cls(text);
-						flag = false;
-						num5 = 0L;
-						num3 = (num6 = (num4 = (num7 = 0L)));
-						num9 = 0.0;
-						num2 = tr_Expert_ge_inoutday(text);
-						c = tr_expert_special_fetch(val, "MT001", "H", false);
-						c2 = tr_expert_sang_exists_check(val, "0207050001", "I", "X", '0');
+						TrFuncs.StrNCpy(ref cGroupSeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+						nClauseCls = tr_Expert_ge_clause_cls(cGroupSeqNo);
+						bFlagged = false;
+						lC3710ExecCnt = 0L;
+						lOtherExecCnt = (lC3710Qty4Cnt = (lC3711Qty2Cnt = (lC3710Qty3Cnt = 0L)));
+						dC3710Qty = 0.0;
+						nStayDays = tr_Expert_ge_inoutday(cGroupSeqNo);
+						cMt001Flag = tr_expert_special_fetch(sScanTask, "MT001", "H", false);
+						cSangFound = tr_expert_sang_exists_check(sScanTask, "0207050001", "I", "X", '0');
 						// The budget is 4 per day for the first 21 days and 2 per day after that,
 						// e.g. 30 days gives 84 + 2 x 9 = 102; 10 days gives 40.
-						if (num2 > 21)
+						if (nStayDays > 21)
 						{
-							num8 = 84;
-							num8 += 2 * (num2 - 21);
+							nQtyBudget = 84;
+							nQtyBudget += 2 * (nStayDays - 21);
 						}
 						else
 						{
-							num8 = 4 * num2;
+							nQtyBudget = 4 * nStayDays;
 						}
 					}
 				}
-				if (val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
-					if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0)
+					if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3710", 5) == 0)
 					{
-						num5 += val.sItem.lMdcnExecFreq;
-						num9 += val.sItem.fDdMqtyExecFreq * (double)val.sItem.lMdcnExecFreq;
+						lC3710ExecCnt += sScanTask.sItem.lMdcnExecFreq;
+						dC3710Qty += sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq;
 					}
 					else
 					{
-						num3 += val.sItem.lMdcnExecFreq;
+						lOtherExecCnt += sScanTask.sItem.lMdcnExecFreq;
 					}
 					// Clause class 49 has its own daily-quantity rules; any other class only
 					// checks C3710 above 2 and C3711 above 1.
-					if (num == 49)
+					if (nClauseCls == 49)
 					{
-						if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0)
+						if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3710", 5) == 0)
 						{
-							if (val.sItem.fDdMqtyExecFreq > 4.0)
+							if (sScanTask.sItem.fDdMqtyExecFreq > 4.0)
 							{
-								flag = true;
-								tr_expert_jrnae_jojung_insert(val, "02070503", "B", "X");
+								bFlagged = true;
+								tr_expert_jrnae_jojung_insert(sScanTask, "02070503", "B", "X");
 							}
-							// Only quantities of exactly 3 or 4 are counted in num7 and num6, so
+							// Only quantities of exactly 3 or 4 are counted in lC3710Qty3Cnt and lC3710Qty4Cnt, so
 							// these counts exclude fractional daily quantities.
-							if (val.sItem.fDdMqtyExecFreq == 3.0)
+							if (sScanTask.sItem.fDdMqtyExecFreq == 3.0)
 							{
-								num7 += val.sItem.lMdcnExecFreq;
-								if (num7 > 21)
+								lC3710Qty3Cnt += sScanTask.sItem.lMdcnExecFreq;
+								if (lC3710Qty3Cnt > 21)
 								{
-									flag = true;
-									tr_expert_jrnae_msg(val, "02070504", "X", '1');
+									bFlagged = true;
+									tr_expert_jrnae_msg(sScanTask, "02070504", "X", '1');
 								}
 							}
-							if (val.sItem.fDdMqtyExecFreq == 4.0)
+							if (sScanTask.sItem.fDdMqtyExecFreq == 4.0)
 							{
-								num6 += val.sItem.lMdcnExecFreq;
+								lC3710Qty4Cnt += sScanTask.sItem.lMdcnExecFreq;
 							}
 						}
-						else if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3711", 5) == 0)
+						else if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3711", 5) == 0)
 						{
-							if (val.sItem.fDdMqtyExecFreq > 2.0)
+							if (sScanTask.sItem.fDdMqtyExecFreq > 2.0)
 							{
-								if (tr_expert_special_fetch(val, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val.sItem.cDivTypeCd == "1"))
+								if (tr_expert_special_fetch(sScanTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sScanTask.sItem.cDivTypeCd == "1"))
 								{
-									if (TrFuncs.RoundTrunc(val.sItem.fDdMqtyExecFreq) > 2)
+									if (TrFuncs.RoundTrunc(sScanTask.sItem.fDdMqtyExecFreq) > 2)
 									{
-										flag = true;
-										tr_expert_jrnae_msg(val, "02070503", "X", '1');
+										bFlagged = true;
+										tr_expert_jrnae_msg(sScanTask, "02070503", "X", '1');
 									}
 								}
 								else
 								{
-									flag = true;
-									tr_expert_jrnae_msg(val, "02070503", "X", '1');
+									bFlagged = true;
+									tr_expert_jrnae_msg(sScanTask, "02070503", "X", '1');
 								}
 							}
-							if (val.sItem.fDdMqtyExecFreq == 2.0)
+							if (sScanTask.sItem.fDdMqtyExecFreq == 2.0)
 							{
-								num4 += val.sItem.lMdcnExecFreq;
+								lC3711Qty2Cnt += sScanTask.sItem.lMdcnExecFreq;
 							}
 						}
-						if (num6 > 21 && TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0 && val.sItem.fDdMqtyExecFreq == 4.0)
+						if (lC3710Qty4Cnt > 21 && TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3710", 5) == 0 && sScanTask.sItem.fDdMqtyExecFreq == 4.0)
 						{
-							flag = true;
-							tr_expert_jrnae_jojung_insert(val, "02070501", "B", "X");
+							bFlagged = true;
+							tr_expert_jrnae_jojung_insert(sScanTask, "02070501", "B", "X");
 						}
 					}
-					else if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0)
+					else if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3710", 5) == 0)
 					{
-						if (val.sItem.fDdMqtyExecFreq > 2.0)
+						if (sScanTask.sItem.fDdMqtyExecFreq > 2.0)
 						{
-							tr_expert_jrnae_msg(val, "02070502", "X", '1');
+							tr_expert_jrnae_msg(sScanTask, "02070502", "X", '1');
 						}
 					}
-					else if (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3711", 5) == 0)
+					else if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3711", 5) == 0)
 					{
-						if (tr_expert_special_fetch(val, "JS005", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS006", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS007", 'L', ref empty) == 'Y' || tr_expert_special_fetch(val, "JS008", 'L', ref empty) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && val.sItem.cDivTypeCd == "1"))
+						if (tr_expert_special_fetch(sScanTask, "JS005", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS006", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS007", 'L', ref sFetchVal) == 'Y' || tr_expert_special_fetch(sScanTask, "JS008", 'L', ref sFetchVal) == 'Y' || (TrPublic.loginInfo.iUseGubun == 3 && sScanTask.sItem.cDivTypeCd == "1"))
 						{
-							if (TrFuncs.RoundTrunc(val.sItem.fDdMqtyExecFreq) > 1)
+							if (TrFuncs.RoundTrunc(sScanTask.sItem.fDdMqtyExecFreq) > 1)
 							{
-								flag = true;
-								tr_expert_jrnae_msg(val, "02070501", "X", '1');
+								bFlagged = true;
+								tr_expert_jrnae_msg(sScanTask, "02070501", "X", '1');
 							}
 						}
-						else if (TrFuncs.RoundTrunc(val.sItem.fDdMqtyExecFreq) > 1)
+						else if (TrFuncs.RoundTrunc(sScanTask.sItem.fDdMqtyExecFreq) > 1)
 						{
-							flag = true;
-							tr_expert_jrnae_msg(val, "02070501", "X", '1');
+							bFlagged = true;
+							tr_expert_jrnae_msg(sScanTask, "02070501", "X", '1');
 						}
 					}
 					// The execution total for the item's code going over the day count takes
 					// precedence; unless MT001 'H' is set, it is recorded before the 02070505
 					// message is considered.
-					if (((TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0 && num5 > num2) || (TrFuncs.StrNCmp(val.sItem.cDivCd, "C3711", 5) == 0 && num3 > num2)) && c != 'Y')
+					if (((TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3710", 5) == 0 && lC3710ExecCnt > nStayDays) || (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3711", 5) == 0 && lOtherExecCnt > nStayDays)) && cMt001Flag != 'Y')
 					{
-						flag = true;
-						tr_expert_jrnae_jojung_insert(val, "02070504", "B", "X");
+						bFlagged = true;
+						tr_expert_jrnae_jojung_insert(sScanTask, "02070504", "B", "X");
 					}
-					else if (!flag && c2 != 'Y' && TrFuncs.StrNCmp(val.sItem.cDivCd, "C3710", 5) == 0)
+					else if (!bFlagged && cSangFound != 'Y' && TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3710", 5) == 0)
 					{
-						flag = true;
-						tr_expert_jrnae_msg(val, "02070505", "X", '1');
+						bFlagged = true;
+						tr_expert_jrnae_msg(sScanTask, "02070505", "X", '1');
 					}
 				}
-				num10++;
-				if (num10 >= sPrmTaskArr.Length)
+				nScanIdx++;
+				if (nScanIdx >= sPrmTaskArr.Length)
 				{
-					val = new S_TASK();
+					sScanTask = new S_TASK();
 				}
 				else
 				{
-					val = sPrmTaskArr[num10];
+					sScanTask = sPrmTaskArr[nScanIdx];
 				}
 			}
 			return 0;
