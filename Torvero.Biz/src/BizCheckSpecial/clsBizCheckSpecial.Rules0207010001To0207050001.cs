@@ -477,7 +477,7 @@ namespace Torvero.BizCheckSpecial
 					}
 					cOverFlag = 'N';
 				}
-				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
 					nGroupExecCnt += (int)sScanTask.sItem.lMdcnExecFreq;
 					for (i = 0; i < nSeqCnt; i++)
@@ -614,7 +614,7 @@ namespace Torvero.BizCheckSpecial
 					}
 					cOverFlag = 'N';
 				}
-				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
 					nGroupExecCnt += (int)sScanTask.sItem.lMdcnExecFreq;
 					TrFuncs.StrNCpy(ref cLastSeqNo, sScanTask.sItem.cSpecSeqNo, 5);
@@ -683,7 +683,7 @@ namespace Torvero.BizCheckSpecial
 						nWalkIdx = nScanIdx;
 						while (TrFuncs.StrNCmp(sWalkTask.cRuleNo, strRuleNum, 10) == 0 && TrFuncs.StrNCmp(sWalkTask.sItem.cSpecSeqNo, cGroupSeqNo, 5) == 0 && TrFuncs.StrNCmp(sWalkTask.sItem.cDivCd, cGroupDivCd, 5) == 0)
 						{
-							if (sWalkTask.sItem.fDdMqtyExecFreq * (double)sWalkTask.sItem.lMdcnExecFreq > 0.0)
+							if (sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq > 0.0)
 							{
 								nGroupExecCnt += (int)sWalkTask.sItem.lMdcnExecFreq;
 							}
@@ -697,7 +697,7 @@ namespace Torvero.BizCheckSpecial
 					}
 				}
 				double dDayQty = tr_expert_iltu_sum(sScanTask, ref alIltuKey, ref alIltuVal, '1');
-				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
 					if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "E6532", 5) != 0)
 					{
@@ -799,7 +799,7 @@ namespace Torvero.BizCheckSpecial
 							// The 02070502 record is written at group close, only for long stays
 							// (over 21 days), when total C3710 quantity is over the budget and no
 							// other result was set in the group.
-							if (TrFuncs.StrNCmp(sEachTask.sItem.cDivCd, "C3710", 5) == 0 && (double)nQtyBudget < dC3710Qty && !bFlagged && sEachTask.sItem.cSpecSeqNo == cGroupSeqNo && nStayDays > 21)
+							if (TrFuncs.StrNCmp(sEachTask.sItem.cDivCd, "C3710", 5) == 0 && nQtyBudget < dC3710Qty && !bFlagged && sEachTask.sItem.cSpecSeqNo == cGroupSeqNo && nStayDays > 21)
 							{
 								tr_expert_jrnae_jojung_insert(sEachTask, "02070502", "B", "X");
 							}
@@ -837,12 +837,12 @@ namespace Torvero.BizCheckSpecial
 						}
 					}
 				}
-				if (sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq > 0.0)
+				if (sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq > 0.0)
 				{
 					if (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "C3710", 5) == 0)
 					{
 						lC3710ExecCnt += sScanTask.sItem.lMdcnExecFreq;
-						dC3710Qty += sScanTask.sItem.fDdMqtyExecFreq * (double)sScanTask.sItem.lMdcnExecFreq;
+						dC3710Qty += sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq;
 					}
 					else
 					{
