@@ -9,26 +9,26 @@ namespace Torvero.BizCheckSpecial
 
         private int tr_expert_check_0707010001(S_TASK[] sPrmTaskArr)
         {
-            char ch = 'N';
-            char ch2 = 'N';
-            char ch3 = 'N';
-            char ch4 = 'N';
-            int num4 = 0;
-            int num2 = 0;
-            int num3 = 0;
-            double num6 = 0.0;
-            string str = "".PadRight(5);
-            string str2 = "".PadRight(10);
-            num3 = num2 = 0;
-            S_TASK s_task = sPrmTaskArr[num2];
-            S_TASK s_task2 = sPrmTaskArr[num3];
+            char cDiagIn0001 = 'N';
+            char cDiagIn0002 = 'N';
+            char cDiagIn0003 = 'N';
+            char cDiagAll0001 = 'N';
+            int nStayDays = 0;
+            int nScanIdx = 0;
+            int nFirstIdx = 0;
+            double dRunCnt = 0.0;
+            string cStaySeqNo = "".PadRight(5);
+            string cStayRuleNo = "".PadRight(10);
+            nFirstIdx = nScanIdx = 0;
+            S_TASK sScanTask = sPrmTaskArr[nScanIdx];
+            S_TASK sFirstTask = sPrmTaskArr[nFirstIdx];
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
-            num3 = num2 = 0;
-            s_task = sPrmTaskArr[num2];
-            s_task2 = sPrmTaskArr[num3];
+            nFirstIdx = nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            sFirstTask = sPrmTaskArr[nFirstIdx];
             // The first task is handled before the rule is compared, and index 0 is read up front.
             // The array must not be empty.
             do
@@ -36,52 +36,52 @@ namespace Torvero.BizCheckSpecial
                 // Lookups run again only when the stay (5 chars) or the rule (10 chars) changes.
                 // Tasks of one stay must therefore be contiguous, which the sort gives only when
                 // cIsSort is 'Y'.
-                if ((TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0) || (TrFuncs.StrNCmp(s_task.cRuleNo, str2, 10) != 0))
+                if ((TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cStaySeqNo, 5) != 0) || (TrFuncs.StrNCmp(sScanTask.cRuleNo, cStayRuleNo, 10) != 0))
                 {
-                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
-                    TrFuncs.StrNCpy(ref str2, s_task.cRuleNo, 10);
-                    ch = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
-                    ch2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
-                    ch3 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0003", "I", "X");
-                    ch4 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "O", "X");
-                    num6 = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0004", "X", "T");
-                    num4 = this.tr_Expert_ge_inoutday(s_task.sItem.cSpecSeqNo);
+                    TrFuncs.StrNCpy(ref cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cStayRuleNo, sScanTask.cRuleNo, 10);
+                    cDiagIn0001 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001", "I", "X");
+                    cDiagIn0002 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0002", "I", "X");
+                    cDiagIn0003 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0003", "I", "X");
+                    cDiagAll0001 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001", "O", "X");
+                    dRunCnt = this.tr_expert_sunhaeng_exists(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0004", "X", "T");
+                    nStayDays = this.tr_Expert_ge_inoutday(sScanTask.sItem.cSpecSeqNo);
                 }
-                // A zero prior count keeps num6 at zero, so the day test below cannot fire for
-                // that stay unless the day count is negative. Otherwise num6 grows task by task
+                // A zero prior count keeps dRunCnt at zero, so the day test below cannot fire for
+                // that stay unless the day count is negative. Otherwise dRunCnt grows task by task
                 // within the stay. For example, prior 2 on a 7-day stay with frequencies 3 then 4
                 // gives 5, then 9>7, so only the second task gets the "02" adjustment.
-                if (num6 > 0.0)
+                if (dRunCnt > 0.0)
                 {
-                    num6 += s_task.sItem.lMdcnExecFreq;
+                    dRunCnt += sScanTask.sItem.lMdcnExecFreq;
                 }
-                if (num6 > num4)
+                if (dRunCnt > nStayDays)
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02", "B", "X");
                 }
-                else if (((ch != 'Y') && (ch2 != 'Y')) && (ch3 != 'Y'))
+                else if (((cDiagIn0001 != 'Y') && (cDiagIn0002 != 'Y')) && (cDiagIn0003 != 'Y'))
                 {
-                    if (this.tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, num2, "12|13|", "X", "A") > 0)
+                    if (this.tr_expert_existkwamok_kwamokcnt(sPrmTaskArr, nScanIdx, "12|13|", "X", "A") > 0)
                     {
-                        this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "B", "X");
+                        this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01", "B", "X");
                     }
-                    else if (ch4 == 'Y')
+                    else if (cDiagAll0001 == 'Y')
                     {
-                        this.tr_expert_jrnae_msg(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "N", '1');
+                        this.tr_expert_jrnae_msg(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02", "N", '1');
                     }
                     else
                     {
-                        this.tr_expert_jrnae_msg(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "N", '1');
+                        this.tr_expert_jrnae_msg(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01", "N", '1');
                     }
                 }
-                num2++;
-                if (num2 >= sPrmTaskArr.Length)
+                nScanIdx++;
+                if (nScanIdx >= sPrmTaskArr.Length)
                 {
                     break;
                 }
-                s_task = sPrmTaskArr[num2];
+                sScanTask = sPrmTaskArr[nScanIdx];
             }
-            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            while (TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) == 0);
             return 0;
         }
 
