@@ -87,86 +87,86 @@ namespace Torvero.BizCheckSpecial
 
         private int tr_expert_check_0710010001(S_TASK[] sPrmTaskArr)
         {
-            int num2 = 0;
-            int num3 = 0;
-            char ch = ' ';
-            double num6 = 0.0;
-            S_TASK s_task;
-            int num4;
-            S_TASK s_task2;
-            int num5;
-            int num7;
-            string str = "".PadRight(5);
-            string str2 = "";
-            num7 = num5 = 0;
-            s_task2 = sPrmTaskArr[num5];
-            S_TASK s_task3 = sPrmTaskArr[num7];
-            string str3 = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "01";
-            string str4 = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "0001";
+            int nGroupExecCnt = 0;
+            int nStayDays = 0;
+            char cStayClauseCls = ' ';
+            double dPriorCnt = 0.0;
+            S_TASK sGroupTask;
+            int nGroupStartIdx;
+            S_TASK sScanTask;
+            int nScanIdx;
+            int nFirstIdx;
+            string cStaySeqNo = "".PadRight(5);
+            string cGroupDivCd = "";
+            nFirstIdx = nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            S_TASK sFirstTask = sPrmTaskArr[nFirstIdx];
+            string cAdjCode01 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01";
+            string cPrecId0001 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001";
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
-            num7 = num5 = 0;
-            s_task2 = sPrmTaskArr[num5];
-            s_task3 = sPrmTaskArr[num7];
-            num4 = num5;
-            s_task = s_task2;
+            nFirstIdx = nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            sFirstTask = sPrmTaskArr[nFirstIdx];
+            nGroupStartIdx = nScanIdx;
+            sGroupTask = sScanTask;
             while (true)
             {
-                if (((TrFuncs.StrNCmp(s_task2.cRuleNo, this.strRuleNum, 10) != 0) || (TrFuncs.StrNCmp(s_task2.sItem.cSpecSeqNo, str, 5) != 0)) || (TrFuncs.StrNCmp(s_task2.sItem.cDivCd, str2, 5) != 0))
+                if (((TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) != 0) || (TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cStaySeqNo, 5) != 0)) || (TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, cGroupDivCd, 5) != 0))
                 {
                     // When a group closes (a new rule, stay or division, or the empty end marker),
                     // every task of the closed group is flagged. The walk starts at that group's
-                    // first index num4 and runs while the saved rule, stay and division still
+                    // first index nGroupStartIdx and runs while the saved rule, stay and division still
                     // match. It fires only for clause class '2' with a positive prior count. For
-                    // example, num6=3 prior, num2=5 in this group and num3=7 days gives 8>7, so
-                    // every task in the group gets the str3 adjustment.
-                    if (((ch == '2') && (num6 > 0.0)) && ((num2 + num6) > num3))
+                    // example, dPriorCnt=3 prior, nGroupExecCnt=5 in this group and nStayDays=7 days gives 8>7, so
+                    // every task in the group gets the cAdjCode01 adjustment.
+                    if (((cStayClauseCls == '2') && (dPriorCnt > 0.0)) && ((nGroupExecCnt + dPriorCnt) > nStayDays))
                     {
                         do
                         {
-                            this.tr_expert_jrnae_jojung_insert(s_task, str3, "B", "X");
-                            num4++;
-                            if (num4 >= sPrmTaskArr.Length)
+                            this.tr_expert_jrnae_jojung_insert(sGroupTask, cAdjCode01, "B", "X");
+                            nGroupStartIdx++;
+                            if (nGroupStartIdx >= sPrmTaskArr.Length)
                             {
                                 break;
                             }
-                            s_task = sPrmTaskArr[num4];
+                            sGroupTask = sPrmTaskArr[nGroupStartIdx];
                         }
-                        while (((TrFuncs.StrNCmp(this.strRuleNum, s_task.cRuleNo, 10) == 0) && (TrFuncs.StrNCmp(str, s_task.sItem.cSpecSeqNo, 5) == 0)) && (TrFuncs.StrNCmp(str2, s_task.sItem.cDivCd, 5) == 0));
+                        while (((TrFuncs.StrNCmp(this.strRuleNum, sGroupTask.cRuleNo, 10) == 0) && (TrFuncs.StrNCmp(cStaySeqNo, sGroupTask.sItem.cSpecSeqNo, 5) == 0)) && (TrFuncs.StrNCmp(cGroupDivCd, sGroupTask.sItem.cDivCd, 5) == 0));
                     }
-                    if (TrFuncs.StrNCmp(s_task2.cRuleNo, this.strRuleNum, 10) != 0)
+                    if (TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) != 0)
                     {
                         break;
                     }
-                    if (TrFuncs.StrNCmp(s_task2.sItem.cSpecSeqNo, str, 5) != 0)
+                    if (TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cStaySeqNo, 5) != 0)
                     {
-                        TrFuncs.StrNCpy(ref str, s_task2.sItem.cSpecSeqNo, 5);
-                        num3 = this.tr_Expert_ge_inoutday(str);
-                        num6 = this.tr_expert_sunhaeng_exists(s_task2, str4, "X", "U");
-                        ch = this.tr_Expert_ge_clause_cls(str);
+                        TrFuncs.StrNCpy(ref cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+                        nStayDays = this.tr_Expert_ge_inoutday(cStaySeqNo);
+                        dPriorCnt = this.tr_expert_sunhaeng_exists(sScanTask, cPrecId0001, "X", "U");
+                        cStayClauseCls = this.tr_Expert_ge_clause_cls(cStaySeqNo);
                     }
-                    TrFuncs.StrNCpy(ref str2, s_task2.sItem.cDivCd, 5);
-                    num2 = 0;
-                    s_task = s_task2;
-                    num4 = num5;
+                    TrFuncs.StrNCpy(ref cGroupDivCd, sScanTask.sItem.cDivCd, 5);
+                    nGroupExecCnt = 0;
+                    sGroupTask = sScanTask;
+                    nGroupStartIdx = nScanIdx;
                 }
-                if ((s_task2.sItem.fDdMqtyExecFreq * s_task2.sItem.lMdcnExecFreq) > 0.0)
+                if ((sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq) > 0.0)
                 {
-                    num2 += (int)s_task2.sItem.lMdcnExecFreq;
+                    nGroupExecCnt += (int)sScanTask.sItem.lMdcnExecFreq;
                 }
-                num5++;
-                if (num5 >= sPrmTaskArr.Length)
+                nScanIdx++;
+                if (nScanIdx >= sPrmTaskArr.Length)
                 {
                     // Past the end an empty S_TASK stands in, so its rule compares unequal at the
                     // top of the loop. The last group still gets its closing check before the
                     // break at 137. This break is the only way out of the while(true).
-                    s_task2 = new S_TASK();
+                    sScanTask = new S_TASK();
                 }
                 else
                 {
-                    s_task2 = sPrmTaskArr[num5];
+                    sScanTask = sPrmTaskArr[nScanIdx];
                 }
             }
             return 0;
