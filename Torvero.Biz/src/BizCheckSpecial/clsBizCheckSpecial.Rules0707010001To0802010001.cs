@@ -174,105 +174,105 @@ namespace Torvero.BizCheckSpecial
 
         private int tr_expert_check_0711010001(S_TASK[] sPrmTaskArr)
         {
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
-            int num6 = 0;
-            int num7 = 0;
-            S_TASK s_task;
-            int num8;
-            string str = "".PadRight(5);
-            string[] sPrmTaskList = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
-            int[] numArray = new int[0x1f];
-            string str3;
-            char ch = ' ';
-            char ch2 = ' ';
-            double num11 = 0.0;
-            num8 = 0;
-            s_task = sPrmTaskArr[num8];
+            int nSortCnt = 0;
+            int nStayCnt = 0;
+            int nRuleExecCnt = 0;
+            int nStayDays = 0;
+            int nWeekTotalLimit = 0;
+            int nStayExecCnt = 0;
+            S_TASK sScanTask;
+            int nScanIdx;
+            string cStaySeqNo = "".PadRight(5);
+            string[] cStaySeqArr = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
+            int[] nStayLimit = new int[0x1f];
+            string cSortSeq;
+            char cStayClauseCls = ' ';
+            char cDiagIn0001 = ' ';
+            double dPriorCnt = 0.0;
+            nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
             for (int i = 0; i < 0x1f; i++)
             {
-                sPrmTaskList[i] = "";
-                numArray[i] = 0;
+                cStaySeqArr[i] = "";
+                nStayLimit[i] = 0;
             }
-            string str4 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01";
-            string str5 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02";
-            string str6 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03";
-            string str7 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "04";
-            string str8 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "05";
-            string str9 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
-            string str10 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
-            num2 = this.nTaskCnt;
+            string cAdjCode01 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01";
+            string cAdjCode02 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02";
+            string cAdjCode03 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "03";
+            string cAdjCode04 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "04";
+            string cAdjCode05 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "05";
+            string cPrecId0001 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001";
+            string cDiagId0001 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001";
+            nSortCnt = this.nTaskCnt;
             // Sort mode 2 returns a '|'-separated list of stays. Empty pieces are skipped. The
             // list has a slot per task, so every stay fits.
-            string str11 = this.tr_expert_process_sort(sPrmTaskArr, ref num2, 2);
-            num8 = 0;
-            s_task = sPrmTaskArr[num8];
-            string[] strArray = str11.Split(new char[] { '|' });
-            for (int j = 0; j < strArray.Length; j++)
+            string cSortSeqList = this.tr_expert_process_sort(sPrmTaskArr, ref nSortCnt, 2);
+            nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            string[] cSortSeqArr = cSortSeqList.Split(new char[] { '|' });
+            for (int j = 0; j < cSortSeqArr.Length; j++)
             {
-                if (strArray[j].Length != 0)
+                if (cSortSeqArr[j].Length != 0)
                 {
-                    str3 = strArray[j];
-                    sPrmTaskList[num3++] = str3;
+                    cSortSeq = cSortSeqArr[j];
+                    cStaySeqArr[nStayCnt++] = cSortSeq;
                 }
             }
             // Slot 0 carries the stay count and slot 1 the value 2, in the layout
-            // tr_expert_week_chk receives. Its result num6 is computed once for the whole rule.
-            numArray[0] = num3;
-            numArray[1] = 2;
+            // tr_expert_week_chk receives. Its result nWeekTotalLimit is computed once for the whole rule.
+            nStayLimit[0] = nStayCnt;
+            nStayLimit[1] = 2;
             ArrayList synonyms = new ArrayList();
             synonyms.Add("650000490");
             synonyms.Add("650000450");
-            num6 = this.tr_expert_week_chk(sPrmTaskList, numArray);
+            nWeekTotalLimit = this.tr_expert_week_chk(cStaySeqArr, nStayLimit);
             do
             {
-                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
+                if (TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cStaySeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
-                    num7 = 0;
-                    ch = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
-                    num5 = this.tr_Expert_ge_inoutday(s_task.sItem.cSpecSeqNo);
-                    num11 = this.tr_expert_sunhaeng_exists(s_task, str9, "X", "T");
-                    ch2 = this.tr_expert_sang_exists_check(s_task, str10, "I", "X");
+                    TrFuncs.StrNCpy(ref cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+                    nStayExecCnt = 0;
+                    cStayClauseCls = this.tr_Expert_ge_clause_cls(sScanTask.sItem.cSpecSeqNo);
+                    nStayDays = this.tr_Expert_ge_inoutday(sScanTask.sItem.cSpecSeqNo);
+                    dPriorCnt = this.tr_expert_sunhaeng_exists(sScanTask, cPrecId0001, "X", "T");
+                    cDiagIn0001 = this.tr_expert_sang_exists_check(sScanTask, cDiagId0001, "I", "X");
                 }
-                // num4 is never reset, so the class '2' week limit test uses the total across all
+                // nRuleExecCnt is never reset, so the class '2' week limit test uses the total across all
                 // stays of the rule.
-                num4 += (int)s_task.sItem.lMdcnExecFreq;
+                nRuleExecCnt += (int)sScanTask.sItem.lMdcnExecFreq;
                 // Only the first matching branch acts. Each acting branch also runs
                 // CheckConnection with the "03" code and the two listed codes.
-                if (ch2 == 'N')
+                if (cDiagIn0001 == 'N')
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, str5, "B", "N");
-                    CheckConnection(s_task, str6, "B", synonyms);
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode02, "B", "N");
+                    CheckConnection(sScanTask, cAdjCode03, "B", synonyms);
                 }
-                else if (s_task.sItem.fDdMqtyExecFreq > 1.0)
+                else if (sScanTask.sItem.fDdMqtyExecFreq > 1.0)
                 {
                     // The daily quantity is capped to 1 before the adjustment is recorded, so the
                     // insert sees the capped value.
-                    s_task.sItem.fDdMqtyExecFreq = 1.0;
-                    this.tr_expert_jrnae_jojung_insert(s_task, str4, "B", "X");
-                    CheckConnection(s_task, str6, "B", synonyms);
+                    sScanTask.sItem.fDdMqtyExecFreq = 1.0;
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode01, "B", "X");
+                    CheckConnection(sScanTask, cAdjCode03, "B", synonyms);
                 }
-                else if ((ch == '2') && (num4 > num6))
+                else if ((cStayClauseCls == '2') && (nRuleExecCnt > nWeekTotalLimit))
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, str8, "B", "N");
-                    CheckConnection(s_task, str6, "B", synonyms);
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode05, "B", "N");
+                    CheckConnection(sScanTask, cAdjCode03, "B", synonyms);
                 }
-                else if ((num11 > 0.0) && ((num7 + num11) > num5))
+                else if ((dPriorCnt > 0.0) && ((nStayExecCnt + dPriorCnt) > nStayDays))
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, str7, "B", "X");
-                    CheckConnection(s_task, str6, "B", synonyms);
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode04, "B", "X");
+                    CheckConnection(sScanTask, cAdjCode03, "B", synonyms);
                 }
-                num8++;
-                if (num8 >= sPrmTaskArr.Length)
+                nScanIdx++;
+                if (nScanIdx >= sPrmTaskArr.Length)
                 {
                     break;
                 }
-                s_task = sPrmTaskArr[num8];
+                sScanTask = sPrmTaskArr[nScanIdx];
             }
-            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            while (TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) == 0);
             return 0;
         }
 
