@@ -185,7 +185,6 @@ namespace Torvero.BizCheckSpecial
             string cStaySeqNo = "".PadRight(5);
             string[] cStaySeqArr = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
             int[] nStayLimit = new int[0x1f];
-            string cSortSeq;
             char cStayClauseCls = ' ';
             char cDiagIn0001 = ' ';
             double dPriorCnt = 0.0;
@@ -214,8 +213,7 @@ namespace Torvero.BizCheckSpecial
             {
                 if (cSortSeqArr[j].Length != 0)
                 {
-                    cSortSeq = cSortSeqArr[j];
-                    cStaySeqArr[nStayCnt++] = cSortSeq;
+                    cStaySeqArr[nStayCnt++] = cSortSeqArr[j];
                 }
             }
             // Slot 0 carries the stay count and slot 1 the value 2, in the layout
