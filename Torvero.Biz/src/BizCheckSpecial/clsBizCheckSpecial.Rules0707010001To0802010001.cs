@@ -276,156 +276,156 @@ namespace Torvero.BizCheckSpecial
 
         private int tr_expert_check_0712010001(S_TASK[] sPrmTaskArr)
         {
-            char ch = 'N';
-            char ch2 = 'N';
-            char ch3 = 'N';
-            int num4;
-            int num5;
-            int num2 = 0;
-            string str = "".PadRight(5);
-            string str2;
-            string str3;
-            string str4;
-            string str5;
-            string str6;
-            S_TASK s_task;
-            double num7 = 0.0;
-            double num8 = 0.0;
-            double num9 = 0.0;
-            double num10 = 0.0;
-            double num11 = 0.0;
-            double num12 = 0.0;
-            double num13 = 0.0;
-            double num14 = 0.0;
-            num5 = num4 = 0;
-            s_task = sPrmTaskArr[num4];
-            S_TASK s_task2 = sPrmTaskArr[num5];
-            str2 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01";
-            str3 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02";
-            str4 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03";
-            str5 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "04";
-            str6 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "05";
-            string str9 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
+            char cDiagIn0001 = 'N';
+            char cDiagIn0002 = 'N';
+            char cStayClauseCls = 'N';
+            int nScanIdx;
+            int nStayStartIdx;
+            int nStayDays = 0;
+            string cStaySeqNo = "".PadRight(5);
+            string cAdjCode01;
+            string cAdjCode02;
+            string cAdjCode03;
+            string cAdjCode04;
+            string cAdjCode05;
+            S_TASK sScanTask;
+            double dPrior0001 = 0.0;
+            double dPrior0002 = 0.0;
+            double dPrior0003 = 0.0;
+            double dPrior0004 = 0.0;
+            double dPrior0005 = 0.0;
+            double dPrior0006 = 0.0;
+            double dStayCountedQty = 0.0;
+            double dStayQty = 0.0;
+            nStayStartIdx = nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            S_TASK sFirstTask = sPrmTaskArr[nStayStartIdx];
+            cAdjCode01 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01";
+            cAdjCode02 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02";
+            cAdjCode03 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "03";
+            cAdjCode04 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "04";
+            cAdjCode05 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "05";
+            string cDiagId0001 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001";
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
-            num5 = num4 = 0;
-            s_task = sPrmTaskArr[num4];
-            s_task2 = sPrmTaskArr[num5];
+            nStayStartIdx = nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            sFirstTask = sPrmTaskArr[nStayStartIdx];
             while (true)
             {
-                if ((TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) != 0) || (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0))
+                if ((TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) != 0) || (TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cStaySeqNo, 5) != 0))
                 {
                     // Totals are settled once per stay, when the stay or rule changes. With class
-                    // ch3 '1' and both counts positive, only the larger of num7 and num8 is kept
-                    // and num10 is dropped. For example, num7=3 and num8=5 gives num7=0. Then 5 +
-                    // num9 2 + num13 4 = 11 > num2 10 flags the whole stay from its first index
-                    // num5.
-                    if (((num7 + num8) + num9) + num10 > 0.0)
+                    // cStayClauseCls '1' and both counts positive, only the larger of dPrior0001 and dPrior0002 is kept
+                    // and dPrior0004 is dropped. For example, dPrior0001=3 and dPrior0002=5 gives dPrior0001=0. Then 5 +
+                    // dPrior0003 2 + dStayCountedQty 4 = 11 > nStayDays 10 flags the whole stay from its first index
+                    // nStayStartIdx.
+                    if (((dPrior0001 + dPrior0002) + dPrior0003) + dPrior0004 > 0.0)
                     {
-                        if (ch3 == '1')
+                        if (cStayClauseCls == '1')
                         {
-                            if ((num7 > 0.0) && (num8 > 0.0))
+                            if ((dPrior0001 > 0.0) && (dPrior0002 > 0.0))
                             {
-                                if (num7 > num8)
+                                if (dPrior0001 > dPrior0002)
                                 {
-                                    num8 = 0.0;
+                                    dPrior0002 = 0.0;
                                 }
                                 else
                                 {
-                                    num7 = 0.0;
+                                    dPrior0001 = 0.0;
                                 }
                             }
-                            num10 = 0.0;
+                            dPrior0004 = 0.0;
                         }
-                        if (((((num7 + num8) + num9) + num10) + num13) > num2)
+                        if (((((dPrior0001 + dPrior0002) + dPrior0003) + dPrior0004) + dStayCountedQty) > nStayDays)
                         {
-                            this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, num5, str, "ALL", "A", 0.0, "07120103", "B", "N");
+                            this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nStayStartIdx, cStaySeqNo, "ALL", "A", 0.0, "07120103", "B", "N");
                         }
                     }
-                    if (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) != 0)
+                    if (TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) != 0)
                     {
                         break;
                     }
-                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
-                    num5 = num4;
-                    num14 = num13 = num10 = num9 = num8 = num7 = 0.0;
-                    ch = this.tr_expert_sang_exists_check(s_task, str9, "I", "X");
-                    ch2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
-                    num2 = this.tr_Expert_ge_inoutday(str);
-                    ch3 = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
-                    num7 = this.tr_expert_sunhaeng_exists(s_task, "0712010001", "X", "T");
-                    num8 = this.tr_expert_sunhaeng_exists(s_task, "0712010002", "X", "T");
-                    num9 = this.tr_expert_sunhaeng_exists(s_task, "0712010003", "X", "T");
-                    num11 = this.tr_expert_sunhaeng_exists(s_task, "0712010005", "X", "T");
-                    num12 = this.tr_expert_sunhaeng_exists(s_task, "0712010006", "X", "T");
-                    // Outside clause class '1', num10 becomes the largest of num10, num7 and num8,
-                    // and num7 and num8 are zeroed so only one of them counts. For example,
-                    // num10=2, num7=4, num8=3 leaves num10=4, num7=0, num8=0.
-                    if (ch3 != '1')
+                    TrFuncs.StrNCpy(ref cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+                    nStayStartIdx = nScanIdx;
+                    dStayQty = dStayCountedQty = dPrior0004 = dPrior0003 = dPrior0002 = dPrior0001 = 0.0;
+                    cDiagIn0001 = this.tr_expert_sang_exists_check(sScanTask, cDiagId0001, "I", "X");
+                    cDiagIn0002 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0002", "I", "X");
+                    nStayDays = this.tr_Expert_ge_inoutday(cStaySeqNo);
+                    cStayClauseCls = this.tr_Expert_ge_clause_cls(sScanTask.sItem.cSpecSeqNo);
+                    dPrior0001 = this.tr_expert_sunhaeng_exists(sScanTask, "0712010001", "X", "T");
+                    dPrior0002 = this.tr_expert_sunhaeng_exists(sScanTask, "0712010002", "X", "T");
+                    dPrior0003 = this.tr_expert_sunhaeng_exists(sScanTask, "0712010003", "X", "T");
+                    dPrior0005 = this.tr_expert_sunhaeng_exists(sScanTask, "0712010005", "X", "T");
+                    dPrior0006 = this.tr_expert_sunhaeng_exists(sScanTask, "0712010006", "X", "T");
+                    // Outside clause class '1', dPrior0004 becomes the largest of dPrior0004, dPrior0001 and dPrior0002,
+                    // and dPrior0001 and dPrior0002 are zeroed so only one of them counts. For example,
+                    // dPrior0004=2, dPrior0001=4, dPrior0002=3 leaves dPrior0004=4, dPrior0001=0, dPrior0002=0.
+                    if (cStayClauseCls != '1')
                     {
-                        num10 = this.tr_expert_sunhaeng_exists(s_task, "0712010004", "X", "U");
-                        if (num10 < num7)
+                        dPrior0004 = this.tr_expert_sunhaeng_exists(sScanTask, "0712010004", "X", "U");
+                        if (dPrior0004 < dPrior0001)
                         {
-                            num10 = num7;
+                            dPrior0004 = dPrior0001;
                         }
-                        num7 = 0.0;
-                        if (num10 < num8)
+                        dPrior0001 = 0.0;
+                        if (dPrior0004 < dPrior0002)
                         {
-                            num10 = num8;
+                            dPrior0004 = dPrior0002;
                         }
-                        num8 = 0.0;
+                        dPrior0002 = 0.0;
                     }
                 }
-                if ((ch != 'Y') && (ch2 != 'Y'))
+                if ((cDiagIn0001 != 'Y') && (cDiagIn0002 != 'Y'))
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, str2, "B", "N");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode01, "B", "N");
                 }
-                // num14 and num13 are reset for each stay, so the 15 and 7 thresholds apply to
+                // dStayQty and dStayCountedQty are reset for each stay, so the 15 and 7 thresholds apply to
                 // the running total of this stay. A total above 15 records an adjustment. A total
                 // above 7 only sends a message. For example, totals of 6 then 9 give no action,
                 // then a message.
-                if ((s_task.sItem.fDdMqtyExecFreq * s_task.sItem.lMdcnExecFreq) > 0.0)
+                if ((sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq) > 0.0)
                 {
-                    num14 += s_task.sItem.fDdMqtyExecFreq * s_task.sItem.lMdcnExecFreq;
-                    // num13 takes every item except those with clause code "U"; "U" items are
+                    dStayQty += sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq;
+                    // dStayCountedQty takes every item except those with clause code "U"; "U" items are
                     // included only when the stay's clause class is '1'.
-                    if ((s_task.sItem.cSpecClauseCd.Trim() != "U") || ((s_task.sItem.cSpecClauseCd.Trim() == "U") && (ch3 == '1')))
+                    if ((sScanTask.sItem.cSpecClauseCd.Trim() != "U") || ((sScanTask.sItem.cSpecClauseCd.Trim() == "U") && (cStayClauseCls == '1')))
                     {
-                        num13 += s_task.sItem.fDdMqtyExecFreq * s_task.sItem.lMdcnExecFreq;
+                        dStayCountedQty += sScanTask.sItem.fDdMqtyExecFreq * sScanTask.sItem.lMdcnExecFreq;
                     }
-                    if (num14 > 15.0)
+                    if (dStayQty > 15.0)
                     {
-                        this.tr_expert_jrnae_jojung_insert(s_task, str3, "B", "N");
+                        this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode02, "B", "N");
                     }
-                    else if (num14 > 7.0)
+                    else if (dStayQty > 7.0)
                     {
-                        this.tr_expert_jrnae_msg(s_task, str2, "N", '1');
+                        this.tr_expert_jrnae_msg(sScanTask, cAdjCode01, "N", '1');
                     }
-                    else if ((num11 > 0.0) && ((num11 + num14) > num2))
+                    else if ((dPrior0005 > 0.0) && ((dPrior0005 + dStayQty) > nStayDays))
                     {
-                        this.tr_expert_jrnae_jojung_insert(s_task, str6, "B", "N");
+                        this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode05, "B", "N");
                     }
-                    else if ((num12 > 0.0) && ((num12 + num14) > num2))
+                    else if ((dPrior0006 > 0.0) && ((dPrior0006 + dStayQty) > nStayDays))
                     {
-                        this.tr_expert_jrnae_jojung_insert(s_task, str5, "B", "N");
+                        this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode04, "B", "N");
                     }
-                    if ((TrFuncs.StrNCmp(s_task.sItem.cDivCd, "MM131", 5) == 0) && (ch2 == 'Y'))
+                    if ((TrFuncs.StrNCmp(sScanTask.sItem.cDivCd, "MM131", 5) == 0) && (cDiagIn0002 == 'Y'))
                     {
-                        this.tr_expert_jrnae_msg(s_task, str2, "N", '2');
+                        this.tr_expert_jrnae_msg(sScanTask, cAdjCode01, "N", '2');
                     }
                 }
-                num4++;
-                if (num4 >= sPrmTaskArr.Length)
+                nScanIdx++;
+                if (nScanIdx >= sPrmTaskArr.Length)
                 {
                     // An empty S_TASK past the end forces the rule comparison to differ, so the
                     // last stay gets its closing total check before the loop breaks at 328.
-                    s_task = new S_TASK();
+                    sScanTask = new S_TASK();
                 }
                 else
                 {
-                    s_task = sPrmTaskArr[num4];
+                    sScanTask = sPrmTaskArr[nScanIdx];
                 }
             }
             return 0;
