@@ -434,78 +434,78 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_0712030001(S_TASK[] sPrmTaskArr)
         {
             int nTaskIdx;
-            char ch = 'N';
-            char ch2 = 'N';
-            char ch3 = 'N';
-            double num4 = 0.0;
-            int num5 = 0;
-            int num6 = 0;
+            char cDiagIn0001 = 'N';
+            char cStayClauseCls = 'N';
+            char cDiagAll0001 = 'N';
+            double dRuleExecCnt = 0.0;
+            int nWeekTotalLimit = 0;
+            int nStayCnt = 0;
             int[] numArray = new int[0x1f];
-            int[] numArray2 = new int[0x1f];
-            string[] synonyms = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
-            string str = "".PadRight(5);
-            double num10 = 0.0;
+            int[] nStayLimit = new int[0x1f];
+            string[] cStaySeqArr = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
+            string cStaySeqNo = "".PadRight(5);
+            double dPrior0001 = 0.0;
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
             nTaskIdx = 0;
-            S_TASK s_task = sPrmTaskArr[nTaskIdx];
+            S_TASK sScanTask = sPrmTaskArr[nTaskIdx];
             for (int i = 0; i < 0x1f; i++)
             {
                 numArray[i] = 0;
-                numArray2[i] = 0;
-                synonyms[i] = "";
+                nStayLimit[i] = 0;
+                cStaySeqArr[i] = "";
             }
             do
             {
-                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
+                if (TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cStaySeqNo, 5) != 0)
                 {
-                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
-                    ch = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
-                    ch3 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "O", "X");
-                    num10 = this.tr_expert_sunhaeng_exists(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "X", "Y");
-                    // Each new stay is appended to the list, and the weekly limit num5 is
+                    TrFuncs.StrNCpy(ref cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+                    cDiagIn0001 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001", "I", "X");
+                    cDiagAll0001 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001", "O", "X");
+                    dPrior0001 = this.tr_expert_sunhaeng_exists(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001", "X", "Y");
+                    // Each new stay is appended to the list, and the weekly limit nWeekTotalLimit is
                     // recomputed over all stays seen so far. The list has a slot per task.
-                    TrFuncs.StrNCpy(ref synonyms[num6++], str, 5);
-                    ch2 = this.tr_Expert_ge_clause_cls(s_task.sItem.cSpecSeqNo);
-                    numArray2[0] = num6;
-                    numArray2[1] = 2;
-                    num5 = this.tr_expert_week_chk(synonyms, numArray2);
+                    TrFuncs.StrNCpy(ref cStaySeqArr[nStayCnt++], cStaySeqNo, 5);
+                    cStayClauseCls = this.tr_Expert_ge_clause_cls(sScanTask.sItem.cSpecSeqNo);
+                    nStayLimit[0] = nStayCnt;
+                    nStayLimit[1] = 2;
+                    nWeekTotalLimit = this.tr_expert_week_chk(cStaySeqArr, nStayLimit);
                 }
-                // num4 is not reset per stay, so both the weekly limit and the cap of 28 compare
+                // dRuleExecCnt is not reset per stay, so both the weekly limit and the cap of 28 compare
                 // against the running total of the whole rule.
-                num4 += s_task.sItem.lMdcnExecFreq;
+                dRuleExecCnt += sScanTask.sItem.lMdcnExecFreq;
                 // The branch order sets priority: class '2' with the outer flag first, then the
                 // weekly limit, then 28, then a missing diagnosis.
-                if ((ch3 == 'Y') && (ch2 == '2'))
+                if ((cDiagAll0001 == 'Y') && (cStayClauseCls == '2'))
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "04", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "04", "B", "X");
                 }
-                else if (num4 > num5)
+                else if (dRuleExecCnt > nWeekTotalLimit)
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02", "B", "X");
                 }
-                else if (num4 > 28.0)
+                else if (dRuleExecCnt > 28.0)
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "03", "B", "X");
                 }
-                else if (ch != 'Y')
+                else if (cDiagIn0001 != 'Y')
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01", "B", "X");
                 }
-                else if (((ch == 'Y') && (num10 > 0.0)) && (ch2 == '2'))
+                else if (((cDiagIn0001 == 'Y') && (dPrior0001 > 0.0)) && (cStayClauseCls == '2'))
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "05", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "05", "B", "X");
                 }
                 nTaskIdx++;
                 if (nTaskIdx >= sPrmTaskArr.Length)
                 {
                     break;
                 }
-                s_task = sPrmTaskArr[nTaskIdx];
+                sScanTask = sPrmTaskArr[nTaskIdx];
             }
-            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            while (TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) == 0);
             return 0;
         }
 
