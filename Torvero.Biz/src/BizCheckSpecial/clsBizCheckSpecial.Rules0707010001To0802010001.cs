@@ -512,42 +512,42 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_0712050001(S_TASK[] sPrmTaskArr)
         {
             int nTaskIdx;
-            char ch = 'N';
-            double num2 = 0.0;
-            string str = "".PadRight(5);
+            char cDiagIn0001 = 'N';
+            double dStayExecCnt = 0.0;
+            string cStaySeqNo = "".PadRight(5);
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
             nTaskIdx = 0;
-            S_TASK s_task = sPrmTaskArr[nTaskIdx];
+            S_TASK sScanTask = sPrmTaskArr[nTaskIdx];
             do
             {
-                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
+                if (TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cStaySeqNo, 5) != 0)
                 {
                     // This count restarts per stay, so the limit of 28 here applies to each stay
                     // on its own. For example, 20 then 10 in one stay flags the second task.
-                    num2 = 0.0;
-                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
-                    ch = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
+                    dStayExecCnt = 0.0;
+                    TrFuncs.StrNCpy(ref cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+                    cDiagIn0001 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001", "I", "X");
                 }
-                num2 += s_task.sItem.lMdcnExecFreq;
-                if (ch != 'Y')
+                dStayExecCnt += sScanTask.sItem.lMdcnExecFreq;
+                if (cDiagIn0001 != 'Y')
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01", "B", "X");
                 }
-                else if (num2 > 28.0)
+                else if (dStayExecCnt > 28.0)
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02", "B", "X");
                 }
                 nTaskIdx++;
                 if (nTaskIdx >= sPrmTaskArr.Length)
                 {
                     break;
                 }
-                s_task = sPrmTaskArr[nTaskIdx];
+                sScanTask = sPrmTaskArr[nTaskIdx];
             }
-            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            while (TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) == 0);
             return 0;
         }
 
