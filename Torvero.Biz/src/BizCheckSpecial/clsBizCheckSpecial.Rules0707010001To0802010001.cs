@@ -554,65 +554,65 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_0712070001(S_TASK[] sPrmTaskArr)
         {
             int nTaskIdx;
-            char ch = 'N';
-            char ch2 = 'N';
-            double num4 = 0.0;
-            string str = "".PadRight(5);
-            int num = 0;
-            int num6 = 0;
+            char cDiagIn0001 = 'N';
+            char cDiagIn0002 = 'N';
+            double dStayQty = 0.0;
+            string cStaySeqNo = "".PadRight(5);
+            int nStayCnt = 0;
+            int nWeekTotalLimit = 0;
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
             nTaskIdx = 0;
-            S_TASK s_task = sPrmTaskArr[nTaskIdx];
+            S_TASK sScanTask = sPrmTaskArr[nTaskIdx];
             int[] numArray = new int[0x1f];
-            int[] numArray2 = new int[0x1f];
-            string[] str2 = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
+            int[] nStayLimit = new int[0x1f];
+            string[] cStaySeqArr = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
             for (int i = 0; i < 0x1f; i++)
             {
                 numArray[i] = 0;
-                numArray2[i] = 0;
-                str2[i] = "";
+                nStayLimit[i] = 0;
+                cStaySeqArr[i] = "";
             }
             do
             {
-                if (TrFuncs.StrNCmp(s_task.sItem.cSpecSeqNo, str, 5) != 0)
+                if (TrFuncs.StrNCmp(sScanTask.sItem.cSpecSeqNo, cStaySeqNo, 5) != 0)
                 {
-                    // The count restarts per stay, but the weekly limit num6 is taken over all
+                    // The count restarts per stay, but the weekly limit nWeekTotalLimit is taken over all
                     // stays listed so far.
-                    num4 = 0.0;
-                    TrFuncs.StrNCpy(ref str, s_task.sItem.cSpecSeqNo, 5);
-                    TrFuncs.StrNCpy(ref str2[num++], str, 5);
-                    numArray2[0] = num;
-                    numArray2[1] = 2;
-                    num6 = this.tr_expert_week_chk(str2, numArray2);
-                    ch = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001", "I", "X");
-                    ch2 = this.tr_expert_sang_exists_check(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0002", "I", "X");
+                    dStayQty = 0.0;
+                    TrFuncs.StrNCpy(ref cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+                    TrFuncs.StrNCpy(ref cStaySeqArr[nStayCnt++], cStaySeqNo, 5);
+                    nStayLimit[0] = nStayCnt;
+                    nStayLimit[1] = 2;
+                    nWeekTotalLimit = this.tr_expert_week_chk(cStaySeqArr, nStayLimit);
+                    cDiagIn0001 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001", "I", "X");
+                    cDiagIn0002 = this.tr_expert_sang_exists_check(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0002", "I", "X");
                 }
                 // This accumulates frequency times daily quantity, so 3 executions at 2 a day add
                 // 6.
-                num4 += s_task.sItem.lMdcnExecFreq * s_task.sItem.fDdMqtyExecFreq;
-                if ((ch != 'Y') && (ch2 != 'Y'))
+                dStayQty += sScanTask.sItem.lMdcnExecFreq * sScanTask.sItem.fDdMqtyExecFreq;
+                if ((cDiagIn0001 != 'Y') && (cDiagIn0002 != 'Y'))
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01", "B", "X");
                 }
-                else if ((num4 > num6) && (ch == 'Y'))
+                else if ((dStayQty > nWeekTotalLimit) && (cDiagIn0001 == 'Y'))
                 {
-                    this.tr_expert_jrnae_jojung_insert(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02", "B", "X");
+                    this.tr_expert_jrnae_jojung_insert(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02", "B", "X");
                 }
-                else if ((ch == 'Y') && (ch2 != 'Y'))
+                else if ((cDiagIn0001 == 'Y') && (cDiagIn0002 != 'Y'))
                 {
-                    this.tr_expert_jrnae_msg(s_task, TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "01", "N", '1');
+                    this.tr_expert_jrnae_msg(sScanTask, TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01", "N", '1');
                 }
                 nTaskIdx++;
                 if (nTaskIdx >= sPrmTaskArr.Length)
                 {
                     break;
                 }
-                s_task = sPrmTaskArr[nTaskIdx];
+                sScanTask = sPrmTaskArr[nTaskIdx];
             }
-            while (TrFuncs.StrNCmp(s_task.cRuleNo, this.strRuleNum, 10) == 0);
+            while (TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) == 0);
             return 0;
         }
 
