@@ -623,89 +623,89 @@ namespace Torvero.BizCheckSpecial
 
         private int tr_expert_check_0801010001(S_TASK[] sPrmTaskArr)
         {
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 1;
+            int nAdmTermDays = 0;
+            int nSpecialistCnt = 0;
+            int nSubjChk = 1;
             // For these use and check settings the whole rule is skipped.
             if ((TrPublic.loginInfo.iUseGubun == 3) || (TrPublic.loginInfo.iUseGubun == 5) || (TrPublic.loginInfo.iUseGubun == 6) || (TrPublic.loginInfo.iAllCheck == 1) || (TrPublic.loginInfo.iAllCheck == 2))
             {
                 return 0;
             }
-            string str;
-            string str2;
-            string str4;
-            string str5;
-            string str6;
-            char ch;
-            string str8;
-            S_TASK s_task;
-            int num5;
-            string str10 = "".PadRight(5);
-            string str9 = "";
-            num5 = 0;
-            s_task = sPrmTaskArr[num5];
-            str = "";
-            str2 = "";
-            ch = ' ';
-            num2 = 0;
-            str4 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "02";
-            str5 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "03";
-            str6 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "06";
-            str8 = TrFuncs.MidX(s_task.cRuleNo, 1, 6) + "0001";
+            string cStayFromDate;
+            string cStayEndDate;
+            string cMsgCode02;
+            string cMsgCode03;
+            string cMsgCode06;
+            char cStayHospType;
+            string cDiagId0001;
+            S_TASK sScanTask;
+            int nScanIdx;
+            string cStaySeqNo = "".PadRight(5);
+            string cGroupDivCd = "";
+            nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            cStayFromDate = "";
+            cStayEndDate = "";
+            cStayHospType = ' ';
+            nAdmTermDays = 0;
+            cMsgCode02 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02";
+            cMsgCode03 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "03";
+            cMsgCode06 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "06";
+            cDiagId0001 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "0001";
             if (this.cIsSort == 'Y')
             {
                 this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 1);
             }
-            num5 = 0;
-            s_task = sPrmTaskArr[num5];
+            nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
             do
             {
-                TrFuncs.StrNCpy(ref str9, s_task.sItem.cDivCd, 5);
-                if (TrFuncs.StrNCmp(str10, s_task.sItem.cSpecSeqNo, 5) != 0)
+                TrFuncs.StrNCpy(ref cGroupDivCd, sScanTask.sItem.cDivCd, 5);
+                if (TrFuncs.StrNCmp(cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5) != 0)
                 {
-                    str = "";
-                    str2 = "";
-                    TrFuncs.StrNCpy(ref str10, s_task.sItem.cSpecSeqNo, 5);
-                    num3 = this.tr_expert_junmoon_cnt(s_task, TrFuncs.StrToInt(CONST_STR_JUNGSIN), ref num2);
-                    this.tr_expert_jikgoon_cnt(s_task, 200);
-                    ch = this.tr_expert_get_hosp_type1(s_task);
-                    num4 = this.tr_expert_subj_chk(s_task, "03");
-                    this.tr_expert_sang_exists_check(s_task, str8, "I", "X");
-                    this.tr_Expert_ge_inoutday(str10);
-                    this.tr_Expert_ge_get_from_end_date(s_task.sItem, ref str, ref str2);
+                    cStayFromDate = "";
+                    cStayEndDate = "";
+                    TrFuncs.StrNCpy(ref cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5);
+                    nSpecialistCnt = this.tr_expert_junmoon_cnt(sScanTask, TrFuncs.StrToInt(CONST_STR_JUNGSIN), ref nAdmTermDays);
+                    this.tr_expert_jikgoon_cnt(sScanTask, 200);
+                    cStayHospType = this.tr_expert_get_hosp_type1(sScanTask);
+                    nSubjChk = this.tr_expert_subj_chk(sScanTask, "03");
+                    this.tr_expert_sang_exists_check(sScanTask, cDiagId0001, "I", "X");
+                    this.tr_Expert_ge_inoutday(cStaySeqNo);
+                    this.tr_Expert_ge_get_from_end_date(sScanTask.sItem, ref cStayFromDate, ref cStayEndDate);
                 }
                 // The inner loop walks one division within one stay. The outer loop moves to the
-                // next stay, and str9 takes the new division at 618.
+                // next stay, and cGroupDivCd takes the new division at the top of the outer loop.
                 do
                 {
                     // Messages go out only when no qualifying specialist is counted, and all three
                     // need sCheckDoctor "Y". A hospital type other than '3' takes precedence over
                     // the subject check.
-                    if (num3 <= 0)
+                    if (nSpecialistCnt <= 0)
                     {
-                        if ((ch != '3') && (this.sCheckDoctor == "Y"))
+                        if ((cStayHospType != '3') && (this.sCheckDoctor == "Y"))
                         {
-                            this.tr_expert_jrnae_msg(s_task, str4, "N", '1');
+                            this.tr_expert_jrnae_msg(sScanTask, cMsgCode02, "N", '1');
                         }
-                        else if ((num4 != 0) && (this.sCheckDoctor == "Y"))
+                        else if ((nSubjChk != 0) && (this.sCheckDoctor == "Y"))
                         {
-                            this.tr_expert_jrnae_msg(s_task, str6, "N", '1');
+                            this.tr_expert_jrnae_msg(sScanTask, cMsgCode06, "N", '1');
                         }
                         else if (this.sCheckDoctor == "Y")
                         {
-                            this.tr_expert_jrnae_msg(s_task, str5, "N", '1');
+                            this.tr_expert_jrnae_msg(sScanTask, cMsgCode03, "N", '1');
                         }
                     }
-                    num5++;
-                    if (num5 >= sPrmTaskArr.Length)
+                    nScanIdx++;
+                    if (nScanIdx >= sPrmTaskArr.Length)
                     {
                         break;
                     }
-                    s_task = sPrmTaskArr[num5];
+                    sScanTask = sPrmTaskArr[nScanIdx];
                 }
-                while ((TrFuncs.StrNCmp(this.strRuleNum, s_task.cRuleNo, 10) == 0) && ((TrFuncs.StrNCmp(str10, s_task.sItem.cSpecSeqNo, 5) == 0) && (TrFuncs.StrNCmp(str9, s_task.sItem.cDivCd, 5) == 0)));
+                while ((TrFuncs.StrNCmp(this.strRuleNum, sScanTask.cRuleNo, 10) == 0) && ((TrFuncs.StrNCmp(cStaySeqNo, sScanTask.sItem.cSpecSeqNo, 5) == 0) && (TrFuncs.StrNCmp(cGroupDivCd, sScanTask.sItem.cDivCd, 5) == 0)));
             }
-            while ((num5 < sPrmTaskArr.Length) && (TrFuncs.StrNCmp(this.strRuleNum, s_task.cRuleNo, 10) == 0));
+            while ((nScanIdx < sPrmTaskArr.Length) && (TrFuncs.StrNCmp(this.strRuleNum, sScanTask.cRuleNo, 10) == 0));
             return 0;
         }
 
