@@ -711,162 +711,162 @@ namespace Torvero.BizCheckSpecial
 
         private int tr_expert_check_0802010001(S_TASK[] sPrmTaskArr)
         {
-            int nTaskCnt;
-            int num;
-            int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
+            int nGroupStartIdx;
+            int nSumExecCnt;
+            int nWeekTotalLimit = 0;
+            int nSlot = 0;
+            int nStaysWithExec = 0;
             "".PadRight(5);
-            string str;
-            string str2;
-            string[] sPrmTaskList;
-            int[] numArray;
-            double[] numArray2;
-            int num6 = 0;
-            string str3;
-            string s_task;
-            S_TASK s_task2;
-            int num7;
-            int num8;
-            string str5 = "";
-            num8 = num7 = 0;
-            s_task2 = sPrmTaskArr[num7];
-            S_TASK s_task3 = sPrmTaskArr[num8];
-            str3 = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "01";
-            s_task = TrFuncs.MidX(s_task2.cRuleNo, 1, 6) + "02";
-            sPrmTaskList = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
-            numArray = new int[sPrmTaskList.Length];
-            numArray2 = new double[sPrmTaskList.Length];
+            string cSortSeqList;
+            string cSortSeq;
+            string[] cStaySeqArr;
+            int[] nStayLimit;
+            double[] dStayExecSum;
+            int nStayCnt = 0;
+            string cAdjCode01;
+            string cAdjCode02;
+            S_TASK sScanTask;
+            int nScanIdx;
+            int nFirstIdx;
+            string cGroupDivCd = "";
+            nFirstIdx = nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            S_TASK sFirstTask = sPrmTaskArr[nFirstIdx];
+            cAdjCode01 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "01";
+            cAdjCode02 = TrFuncs.MidX(sScanTask.cRuleNo, 1, 6) + "02";
+            cStaySeqArr = new string[Math.Max(0x1f, sPrmTaskArr.Length)];
+            nStayLimit = new int[cStaySeqArr.Length];
+            dStayExecSum = new double[cStaySeqArr.Length];
             for (int i = 0; i < 0x1f; i++)
             {
-                sPrmTaskList[i] = "";
+                cStaySeqArr[i] = "";
                 if (i < 0x1f)
                 {
-                    numArray[i] = 0;
-                    numArray2[i] = 0.0;
+                    nStayLimit[i] = 0;
+                    dStayExecSum[i] = 0.0;
                 }
             }
-            numArray[0] = 0;
+            nStayLimit[0] = 0;
             // Only rule 0802020001 passes 2 in slot 1; every other rule passes 1.
-            if (TrFuncs.StrNCmp("0802020001", s_task2.cRuleNo, 10) == 0)
+            if (TrFuncs.StrNCmp("0802020001", sScanTask.cRuleNo, 10) == 0)
             {
-                numArray[1] = 2;
+                nStayLimit[1] = 2;
             }
             else
             {
-                numArray[1] = 1;
+                nStayLimit[1] = 1;
             }
             // Sort mode 2 updates this.nTaskCnt through ref. The code below uses it as the number
             // of trailing stays in the list that are checked one by one.
-            str = this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 2);
-            num = num4 = num3 = 0;
-            num8 = num7 = 0;
-            s_task2 = sPrmTaskArr[num7];
-            s_task3 = sPrmTaskArr[num8];
-            nTaskCnt = num7;
-            string[] strArray = str.Split(new char[] { '|' });
+            cSortSeqList = this.tr_expert_process_sort(sPrmTaskArr, ref this.nTaskCnt, 2);
+            nSumExecCnt = nStaysWithExec = nSlot = 0;
+            nFirstIdx = nScanIdx = 0;
+            sScanTask = sPrmTaskArr[nScanIdx];
+            sFirstTask = sPrmTaskArr[nFirstIdx];
+            nGroupStartIdx = nScanIdx;
+            string[] cSortSeqArr = cSortSeqList.Split(new char[] { '|' });
             // An empty stay list ends the rule before any weekly check.
-            if (((strArray[0].Length == 0) && (strArray.Length == 1)))
+            if (((cSortSeqArr[0].Length == 0) && (cSortSeqArr.Length == 1)))
             {
                 return 0;
             }
-            for (int j = 0; j < strArray.Length; j++)
+            for (int j = 0; j < cSortSeqArr.Length; j++)
             {
-                if (strArray[j].Length != 0)
+                if (cSortSeqArr[j].Length != 0)
                 {
-                    str2 = strArray[j];
-                    TrFuncs.StrNCpy(ref sPrmTaskList[num6++], str2, 5);
+                    cSortSeq = cSortSeqArr[j];
+                    TrFuncs.StrNCpy(ref cStaySeqArr[nStayCnt++], cSortSeq, 5);
                 }
             }
-            numArray[0] = num6;
-            num2 = this.tr_expert_week_chk(sPrmTaskList, numArray, 7);
+            nStayLimit[0] = nStayCnt;
+            nWeekTotalLimit = this.tr_expert_week_chk(cStaySeqArr, nStayLimit, 7);
             do
             {
-                num = 0;
-                nTaskCnt = num7;
+                nSumExecCnt = 0;
+                nGroupStartIdx = nScanIdx;
                 // Groups here are divisions. Per-stay sums restart for each division.
-                TrFuncs.StrNCpy(ref str5, s_task2.sItem.cDivCd, 5);
-                for (int k = 0; k < num6; k++)
+                TrFuncs.StrNCpy(ref cGroupDivCd, sScanTask.sItem.cDivCd, 5);
+                for (int k = 0; k < nStayCnt; k++)
                 {
-                    numArray2[k] = 0.0;
+                    dStayExecSum[k] = 0.0;
                 }
                 do
                 {
-                    num3 = 0;
-                    while (num3 < num6)
+                    nSlot = 0;
+                    while (nSlot < nStayCnt)
                     {
-                        if (TrFuncs.StrNCmp(sPrmTaskList[num3], s_task2.sItem.cSpecSeqNo, 5) == 0)
+                        if (TrFuncs.StrNCmp(cStaySeqArr[nSlot], sScanTask.sItem.cSpecSeqNo, 5) == 0)
                         {
-                            numArray2[num3] += s_task2.sItem.lMdcnExecFreq;
+                            dStayExecSum[nSlot] += sScanTask.sItem.lMdcnExecFreq;
                             break;
                         }
-                        num3++;
+                        nSlot++;
                     }
-                    if (s_task2.sItem.fDdMqtyExecFreq > 1.0)
+                    if (sScanTask.sItem.fDdMqtyExecFreq > 1.0)
                     {
-                        s_task2.sItem.fDdMqtyExecFreq = 1.0;
-                        this.tr_expert_jrnae_jojung_insert(s_task2, str3, "B", "N");
+                        sScanTask.sItem.fDdMqtyExecFreq = 1.0;
+                        this.tr_expert_jrnae_jojung_insert(sScanTask, cAdjCode01, "B", "N");
                     }
-                    num7++;
-                    if (num7 >= sPrmTaskArr.Length)
+                    nScanIdx++;
+                    if (nScanIdx >= sPrmTaskArr.Length)
                     {
                         break;
                     }
-                    s_task2 = sPrmTaskArr[num7];
+                    sScanTask = sPrmTaskArr[nScanIdx];
                 }
-                while ((TrFuncs.StrNCmp(s_task2.cRuleNo, this.strRuleNum, 10) == 0) && (TrFuncs.StrNCmp(str5, s_task2.sItem.cDivCd, 5) == 0));
-                // The first num6 - nTaskCnt stays are summed together. For example, with num6=5
+                while ((TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) == 0) && (TrFuncs.StrNCmp(cGroupDivCd, sScanTask.sItem.cDivCd, 5) == 0));
+                // The first nStayCnt - nTaskCnt stays are summed together. For example, with nStayCnt=5
                 // and nTaskCnt=2, indices 0..2 are summed and 3..4 are checked alone at 795.
-                if ((num6 - this.nTaskCnt) - 1 >= 0)
+                if ((nStayCnt - this.nTaskCnt) - 1 >= 0)
                 {
-                    num3 = 0;
-                    num = 0;
-                    num4 = 0;
-                    while (num3 <= ((num6 - this.nTaskCnt) - 1))
+                    nSlot = 0;
+                    nSumExecCnt = 0;
+                    nStaysWithExec = 0;
+                    while (nSlot <= ((nStayCnt - this.nTaskCnt) - 1))
                     {
-                        // A single stay above its own slot limit sets -1. The num >= 0 guard then
+                        // A single stay above its own slot limit sets -1. The nSumExecCnt >= 0 guard then
                         // stops further summing, so the -1 survives.
-                        if (numArray2[num3] > numArray[num3])
+                        if (dStayExecSum[nSlot] > nStayLimit[nSlot])
                         {
-                            num = -1;
+                            nSumExecCnt = -1;
                         }
-                        else if (num >= 0)
+                        else if (nSumExecCnt >= 0)
                         {
-                            num += (int)numArray2[num3];
+                            nSumExecCnt += (int)dStayExecSum[nSlot];
                         }
-                        if (numArray2[num3] > 0.0)
+                        if (dStayExecSum[nSlot] > 0.0)
                         {
-                            // num4 counts stays with any executions. More than one passes "Y" as
+                            // nStaysWithExec counts stays with any executions. More than one passes "Y" as
                             // the last argument at 791.
-                            num4++;
+                            nStaysWithExec++;
                         }
-                        num3++;
+                        nSlot++;
                     }
                 }
-                // A combined total above the weekly limit num2 is treated like a single-stay
+                // A combined total above the weekly limit nWeekTotalLimit is treated like a single-stay
                 // overrun.
-                if (((num >= 0) && ((num6 - this.nTaskCnt) - 1) >= 0) && (num > num2))
+                if (((nSumExecCnt >= 0) && ((nStayCnt - this.nTaskCnt) - 1) >= 0) && (nSumExecCnt > nWeekTotalLimit))
                 {
-                    num = -1;
+                    nSumExecCnt = -1;
                 }
-                if (num < 0)
+                if (nSumExecCnt < 0)
                 {
                     // The adjustment covers the division group starting at its first index, saved
-                    // in the local nTaskCnt.
-                    this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nTaskCnt, "2", str5, "A", 0.0, s_task, "B", (num4 > 1) ? "Y" : "X");
+                    // in nGroupStartIdx.
+                    this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nGroupStartIdx, "2", cGroupDivCd, "A", 0.0, cAdjCode02, "B", (nStaysWithExec > 1) ? "Y" : "X");
                 }
                 if (this.nTaskCnt > 0)
                 {
-                    for (num3 = num6 - this.nTaskCnt; num3 <= (num6 - 1); num3++)
+                    for (nSlot = nStayCnt - this.nTaskCnt; nSlot <= (nStayCnt - 1); nSlot++)
                     {
-                        if (numArray2[num3] > numArray[num3])
+                        if (dStayExecSum[nSlot] > nStayLimit[nSlot])
                         {
-                            this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nTaskCnt, sPrmTaskList[num3], str5, "A", 0.0, s_task, "B", "X");
+                            this.tr_expert_jrnae_apit_rtn(sPrmTaskArr, nGroupStartIdx, cStaySeqArr[nSlot], cGroupDivCd, "A", 0.0, cAdjCode02, "B", "X");
                         }
                     }
                 }
             }
-            while ((num7 < sPrmTaskArr.Length) && (TrFuncs.StrNCmp(s_task2.cRuleNo, this.strRuleNum, 10) == 0));
+            while ((nScanIdx < sPrmTaskArr.Length) && (TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) == 0));
             return 0;
         }
     }
