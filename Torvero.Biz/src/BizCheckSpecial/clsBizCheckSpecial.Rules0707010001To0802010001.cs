@@ -718,7 +718,6 @@ namespace Torvero.BizCheckSpecial
             int nStaysWithExec = 0;
             "".PadRight(5);
             string cSortSeqList;
-            string cSortSeq;
             string[] cStaySeqArr;
             int[] nStayLimit;
             double[] dStayExecSum;
@@ -774,8 +773,7 @@ namespace Torvero.BizCheckSpecial
             {
                 if (cSortSeqArr[j].Length != 0)
                 {
-                    cSortSeq = cSortSeqArr[j];
-                    TrFuncs.StrNCpy(ref cStaySeqArr[nStayCnt++], cSortSeq, 5);
+                    TrFuncs.StrNCpy(ref cStaySeqArr[nStayCnt++], cSortSeqArr[j], 5);
                 }
             }
             nStayLimit[0] = nStayCnt;
