@@ -161,7 +161,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     // Past the end an empty S_TASK stands in, so its rule compares unequal at the
                     // top of the loop. The last group still gets its closing check before the
-                    // break at 137. This break is the only way out of the while(true).
+                    // break that follows it. That break is the only way out of the while(true).
                     sScanTask = new S_TASK();
                 }
                 else
@@ -420,7 +420,7 @@ namespace Torvero.BizCheckSpecial
                 if (nScanIdx >= sPrmTaskArr.Length)
                 {
                     // An empty S_TASK past the end forces the rule comparison to differ, so the
-                    // last stay gets its closing total check before the loop breaks at 328.
+                    // last stay gets its closing total check before the loop breaks.
                     sScanTask = new S_TASK();
                 }
                 else
@@ -814,7 +814,7 @@ namespace Torvero.BizCheckSpecial
                 }
                 while ((TrFuncs.StrNCmp(sScanTask.cRuleNo, this.strRuleNum, 10) == 0) && (TrFuncs.StrNCmp(cGroupDivCd, sScanTask.sItem.cDivCd, 5) == 0));
                 // The first nStayCnt - nTaskCnt stays are summed together. For example, with nStayCnt=5
-                // and nTaskCnt=2, indices 0..2 are summed and 3..4 are checked alone at 795.
+                // and nTaskCnt=2, indices 0..2 are summed and 3..4 are checked alone further down.
                 if ((nStayCnt - this.nTaskCnt) - 1 >= 0)
                 {
                     nSlot = 0;
@@ -835,7 +835,7 @@ namespace Torvero.BizCheckSpecial
                         if (dStayExecSum[nSlot] > 0.0)
                         {
                             // nStaysWithExec counts stays with any executions. More than one passes "Y" as
-                            // the last argument at 791.
+                            // the last argument of the group adjustment below.
                             nStaysWithExec++;
                         }
                         nSlot++;
