@@ -36,7 +36,7 @@ namespace Torvero.BizCheckSpecial
             _ = sPrmTaskArr[num];
             do
             {
-                // The text buffer starts as five spaces, so the first item always differs from it
+                // strPrevSpecSeqNo starts as five spaces, so the first item always differs from it
                 // and triggers the lookups before any item is judged.
                 if (TrFuncs.StrNCmp(sTask.sItem.cSpecSeqNo, strPrevSpecSeqNo, 5) != 0)
                 {
