@@ -115,9 +115,9 @@ namespace Torvero.BizCheckSpecial
 											// e.g. 2 x 1 = 2 minus excess 0.5 leaves 1.5 x 1.
 											if (dExcessQty > sWalkTask.sItem.fDdMqtyExecFreq * sWalkTask.sItem.lMdcnExecFreq)
 											{
-												// Changing lMdcnExecFreq here changes what the outer
-												// loop sees only if S_TASK is a reference type; the
-												// later records use this same object.
+												// S_TASK is a class, so this changes the record in
+												// the array, which the outer loop and the later
+												// records see.
 												sWalkTask.sItem.lMdcnExecFreq = 0L;
 												tr_expert_jrnae_jojung_insert(sWalkTask, "02070101", "B", (nMultiSeq == 0) ? "X" : "Y");
 											}

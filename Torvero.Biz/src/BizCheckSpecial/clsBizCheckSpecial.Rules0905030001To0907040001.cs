@@ -371,8 +371,7 @@ namespace Torvero.BizCheckSpecial
                     // 1.0.
                     if ((isN0655 == 'Y') && (clauseCls != '1'))
                     {
-                        // task is a copy when S_TASK is a value type, so whether this edit reaches
-                        // the array depends on how S_TASK is declared.
+                        // S_TASK is a class, so this edit reaches the task in the array.
                         task.sItem.fDdMqtyExecFreq = 0.0;
                         this.tr_expert_jrnae_jojung_insert(task, "09070101", "B", "X");
                     }
