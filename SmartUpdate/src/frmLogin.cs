@@ -395,7 +395,7 @@ namespace SmartCheck
 					rk.SetValue("phone", obHosp[5]);
 					rk.SetValue("fax", obHosp[6]);
 					rk.SetValue("id", obHosp[7]);
-					rk.SetValue("pw", obHosp[8]);
+					rk.SetValue("pw", EncryptStr(obHosp[8].ToString()));
 					rk.SetValue("userip", sIp);
 					rk.SetValue("userphone", obHosp[9]);
 					rk.SetValue("useremail", obHosp[10]);
