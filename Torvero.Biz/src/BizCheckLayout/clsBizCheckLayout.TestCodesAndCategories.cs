@@ -535,7 +535,7 @@ namespace Torvero.BizCheckLayout
             {
                 bFind = true;
             }
-            else if (sTemp1 == "AN" && strCode != "AN100")
+            else if (sTemp1 == "AN" && sTemp2 != "AN100")
             {
                 bFind = true;
             }
