@@ -505,7 +505,7 @@ namespace Torvero.BizCheckSpecial
                 switch (sTask.sItem.cMainCompnCd)
                 {
                     case "133201ATB": n_mqty_comp = 100; break;
-                    case "133202ATB": n_mqty_comp = CONST_LEN_HWAKIN; break;
+                    case "133202ATB": n_mqty_comp = 50; break;
                     case "133201ACR": n_mqty_comp = 100; break;
                     case "133201ATR": n_mqty_comp = 200; break;
                     case "506100ATB": n_mqty_comp = 100; break;

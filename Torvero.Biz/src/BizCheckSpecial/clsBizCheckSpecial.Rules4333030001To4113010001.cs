@@ -992,9 +992,7 @@ namespace Torvero.BizCheckSpecial
                 switch (s_Task.sItem.cMainCompnCd)
                 {
                     case "229701BIJ":
-                        // The weight for this code comes from a shared constant rather than a
-                        // literal.
-                        nWeight = CONST_LEN_ARRAY;
+                        nWeight = 150;
                         break;
                     case "229702BIJ":
                         nWeight = 300;
