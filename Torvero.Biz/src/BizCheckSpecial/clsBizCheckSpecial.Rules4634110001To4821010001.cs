@@ -42,7 +42,7 @@ namespace Torvero.BizCheckSpecial
                     cIsSang2 = tr_expert_sang_exists_check(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0002", "I", "X");
                 }
-                if (cIsSang1 != 'Y' || cIsSang2 != 'Y')
+                if (cIsSang1 != 'Y' && cIsSang2 != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(sTask, cNowJrnaeKey, "B", "X");
                 }
