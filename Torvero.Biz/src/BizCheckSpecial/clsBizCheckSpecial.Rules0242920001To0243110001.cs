@@ -713,8 +713,7 @@ namespace Torvero.BizCheckSpecial
 
                     c_sangbyung1 = tr_expert_sang_exists_check(one_task, TrFuncs.MidX(one_task.cRuleNo, 1, 6) + "00" +
                         TrFuncs.RMidX(one_task.cRuleNo.Trim(), 1, 2), "I", "X");
-                    c_sangbyung2 = tr_expert_sang_exists_check(one_task, TrFuncs.MidX(one_task.cRuleNo, 1, 6) + "00" +
-                        TrFuncs.RMidX(one_task.cRuleNo.Trim(), 1, 2), "I", "X");
+                    c_sangbyung2 = tr_expert_sang_exists_check(one_task, TrFuncs.MidX(one_task.cRuleNo, 1, 6) + "0002", "I", "X");
                 }
 
                 if (c_sangbyung2 == 'Y')
