@@ -191,55 +191,55 @@ namespace Torvero.BizCheckSpecial
 								break;
 							default:break;
 						}
-					}
-					// This compares the whole strings with ==, not a three-character prefix. A
-					// value with padding or extra characters such as "114 " will not match, unlike
-					// the StrNCmp checks elsewhere.
-					if(sPrmItmt.cMedcEftDivNo=="114"&&
-						sPrmItmt.cMdcCors=="A"&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101302CSP",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101303ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101304AEL",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101305ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101402ATR",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101403ASS",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101404ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101405ATR",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101406ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"166201ACH",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"233801ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"233802ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"233803ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"251800ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"2423",4)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"348201ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"430600ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"415501ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"415601ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"416601ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"480600ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101401ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"499401ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"509501ATB",9)!=0&&
-						TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"513000ATB",9)!=0)
-					{
-						sPrmItmt.cPrecBId.Add("3234020031","");
-						iPrmPrecBCnt = iPrmPrecBCnt + 1;
-					}
-					// && binds tighter than ||, so this reads as (611 to 619) or exactly "629".
-					// Adding brackets around the || part would change which items match.
-					if(TrFuncs.StrNCmp(sPrmItmt.cMedcEftDivNo.ToString(),"611",3)>=0 &&		// 귀점비제(611~619까지)
-						TrFuncs.StrNCmp(sPrmItmt.cMedcEftDivNo.ToString(),"619",3)<=0 ||
-						sPrmItmt.cMedcEftDivNo=="629")
-					{						// 기타이과용제
-						sPrmItmt.cPrecBId.Add("3234010001","");
-						iPrmPrecBCnt = iPrmPrecBCnt + 1;
-					}
-					if(TrFuncs.StrNCmp(sPrmItmt.cMedcEftDivNo.ToString(),"133",3)==0 ||		// 귀눈용제
-						TrFuncs.StrNCmp(sPrmItmt.cMedcEftDivNo.ToString(),"622",3)==0)
-					{			// 귀눈점비제
-						sPrmItmt.cPrecBId.Add("0244210001","");
-						iPrmPrecBCnt = iPrmPrecBCnt + 1;
+						// This compares the whole strings with ==, not a three-character prefix. A
+						// value with padding or extra characters such as "114 " will not match, unlike
+						// the StrNCmp checks elsewhere.
+						if(sPrmItmt.cMedcEftDivNo=="114"&&
+							sPrmItmt.cMdcCors=="A"&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101302CSP",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101303ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101304AEL",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101305ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101402ATR",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101403ASS",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101404ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101405ATR",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101406ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"166201ACH",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"233801ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"233802ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"233803ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"251800ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"2423",4)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"348201ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"430600ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"415501ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"415601ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"416601ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"480600ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"101401ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"499401ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"509501ATB",9)!=0&&
+							TrFuncs.StrNCmp(sPrmItmt.cMainCompnCd.ToString(),"513000ATB",9)!=0)
+						{
+							sPrmItmt.cPrecBId.Add("3234020031","");
+							iPrmPrecBCnt = iPrmPrecBCnt + 1;
+						}
+						// && binds tighter than ||, so this reads as (611 to 619) or exactly "629".
+						// Adding brackets around the || part would change which items match.
+						if(TrFuncs.StrNCmp(sPrmItmt.cMedcEftDivNo.ToString(),"611",3)>=0 &&		// 귀점비제(611~619까지)
+							TrFuncs.StrNCmp(sPrmItmt.cMedcEftDivNo.ToString(),"619",3)<=0 ||
+							sPrmItmt.cMedcEftDivNo=="629")
+						{						// 기타이과용제
+							sPrmItmt.cPrecBId.Add("3234010001","");
+							iPrmPrecBCnt = iPrmPrecBCnt + 1;
+						}
+						if(TrFuncs.StrNCmp(sPrmItmt.cMedcEftDivNo.ToString(),"133",3)==0 ||		// 귀눈용제
+							TrFuncs.StrNCmp(sPrmItmt.cMedcEftDivNo.ToString(),"622",3)==0)
+						{			// 귀눈점비제
+							sPrmItmt.cPrecBId.Add("0244210001","");
+							iPrmPrecBCnt = iPrmPrecBCnt + 1;
+						}
 					}
 				}
 				else if(sPrmItmt.cDivTypeCd[0]=='4')
