@@ -575,14 +575,17 @@ namespace Torvero.BizCheckSpecial
 							{
 								// The fifth character of the division code, read as an ASCII
 								// digit, picks the bucket: "KK042" gives 2, stored at index 1. A
-								// last digit of 0, 8 or 9 falls outside the 7-slot arrays and
-								// throws.
+								// last digit of 0, 8 or 9 has no slot in the 7-slot arrays and is
+								// not counted.
 								li_div_cnt = Convert.ToInt32(sTask.sItem.cDivCd[4]) - 48;
 
-								ld_apit_opd_tqty[li_div_cnt - 1] += sTask.sItem.fDdMqtyExecFreq; //분류별 청구 횟수
-								ld_apit_opd_cpl[li_div_cnt - 1] += sTask.sItem.lMdcnExecFreq;
-								ld_apit_opd_amt[li_div_cnt - 1] += sTask.sItem.lMdcnExecFreq *
-									sTask.sItem.fDdMqtyExecFreq;
+								if (li_div_cnt >= 1 && li_div_cnt <= 7)
+								{
+									ld_apit_opd_tqty[li_div_cnt - 1] += sTask.sItem.fDdMqtyExecFreq; //분류별 청구 횟수
+									ld_apit_opd_cpl[li_div_cnt - 1] += sTask.sItem.lMdcnExecFreq;
+									ld_apit_opd_amt[li_div_cnt - 1] += sTask.sItem.lMdcnExecFreq *
+										sTask.sItem.fDdMqtyExecFreq;
+								}
 							}
 							i++;
 							if (i >= sPrmTaskArr.Length) break;
