@@ -134,6 +134,33 @@ namespace SmartCheck.Tests
         }
 
         [Fact]
+        public void OutpatientLabRule_DivisionDigitWithoutBucket_DoesNotAbortCheck()
+        {
+            // Rule 0503010001 sums KK04x lines by their last digit into 7 buckets; "KK048" once ran past them and threw
+            // instead of getting the message for codes other than KK042 and KK045.
+            S_TASK[] aTask = { new S_TASK { sItem = new CLS_JG_JRNAE { cSpecSeqNo = "00001", cDivCd = "KK048", lLnNo = 1, lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } } };
+
+            Assert.Single(RunRule("0503010001", "clMsgLog", new[] { new CLS_JG_MYNAE() }, aTask));
+        }
+
+        [Fact]
+        public void PrescriptionTopicalCodes_OnlyForOriginA()
+        {
+            // A type-2 ear drop (class 611) takes 3234010001 for origin 'A' only; origin 'C' once took it too.
+            string[] Codes(string sCors)
+            {
+                CLS_JG_JRNAE sItem = new CLS_JG_JRNAE { cPrscAdmType = "2 ", cDivTypeCd = "3", cMdcCors = sCors, cMedcEftDivNo = "611", cMainCompnCd = "100000ATE" };
+                object[] aArg = { sItem, 0 };
+                typeof(clsBizCheckSpecial).GetMethod("tr_expert_gem_prcb_hrdcding", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new clsBizCheckSpecial(), aArg);
+                Assert.Equal(sItem.cPrecBId.Count, (int)aArg[1]);
+                return sItem.cPrecBId.Keys.Cast<string>().ToArray();
+            }
+
+            Assert.Contains("3234010001", Codes("A"));
+            Assert.DoesNotContain("3234010001", Codes("C"));
+        }
+
+        [Fact]
         public void RuleTable_FindsEveryHandler()
         {
             string[] sRules = typeof(clsBizCheckSpecial).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)
