@@ -480,6 +480,7 @@ namespace Torvero.BizCheckSpecial
         private int tr_expert_check_3219170001(S_TASK[] sPrmTaskArr)
         {
             Char CheckR = 'N';
+            Char CheckR1 = 'N';
             S_TASK SpecTask;
             int i;
             String lastspec = "".PadRight(5);
@@ -497,12 +498,11 @@ namespace Torvero.BizCheckSpecial
                     TrFuncs.StrNCpy(ref lastspec, SpecTask.sItem.cSpecSeqNo, 5);
                     TrFuncs.StrNCpy(ref LastRuleCode, SpecTask.cRuleNo, 10);
                     CheckR = tr_expert_sang_exists_check(SpecTask, TrFuncs.MidX(SpecTask.cRuleNo, 1, 6) + "0001", "I", "X");
-                    // The result of the patient-group lookup is discarded, so only the diagnosis
-                    // decides between the entries here.
-                    tr_expert_special_fetch(SpecTask, "MT002", "V001|V003", false);
+                    // Either the diagnosis or the patient group lets the line on to the dose check.
+                    CheckR1 = tr_expert_special_fetch(SpecTask, "MT002", "V001|V003", false);
                 }
 
-                if (CheckR != 'Y')
+                if (CheckR != 'Y' && CheckR1 != 'Y')
                 {
                     tr_expert_jrnae_jojung_insert(SpecTask, TrFuncs.MidX(SpecTask.cRuleNo, 1, 6) + CONST_STR_PREC_01, "B", "X");
                 }
@@ -702,9 +702,8 @@ namespace Torvero.BizCheckSpecial
             string sRuleNo = TrFuncs.MidX(TaskCom.cRuleNo, 1, 6) + "0001";
             string sRule2No = TrFuncs.MidX(TaskCom.cRuleNo, 1, 6) + "0002";
 
-            // This method does not read the first element again after the sort, so TaskCom still
-            // holds the element that was at index 0 before sorting.
             if (cIsSort == 'Y') tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+            i = 0; TaskCom = sPrmTaskArr[i];
 
             do
             {
@@ -772,6 +771,7 @@ namespace Torvero.BizCheckSpecial
             string sRule2No = TrFuncs.MidX(TaskCom.cRuleNo, 1, 6) + "0002";
 
             if (cIsSort == 'Y') tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+            i = 0; TaskCom = sPrmTaskArr[i];
 
             do
             {
@@ -846,6 +846,7 @@ namespace Torvero.BizCheckSpecial
 
 
             if (cIsSort == 'Y') tr_expert_process_sort(sPrmTaskArr, ref nTaskCnt, 1);
+            i = 0; TaskCom = sPrmTaskArr[i];
 
             do
             {
