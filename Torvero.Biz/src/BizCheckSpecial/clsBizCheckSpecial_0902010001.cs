@@ -63,17 +63,16 @@ namespace Torvero.BizCheckSpecial
 						break;
 					}
 		
-					TrFuncs.StrNCpy(ref curKey, pSTask.sItem.cDivCd, 9  );
 					spc5Freq = 0;
 					spc9Freq = 0;
                     
-					// Compares against the updated key, so it never differs here; index and
-					// specCnt are reset only at the very start.
+					// A new five-character division code starts a new group at this task.
 					if( TrFuncs.StrNCmp(curKey, pSTask.sItem.cDivCd, 5) != 0 )
 					{
 						index = j;
 						specCnt = 0;
 					}
+					TrFuncs.StrNCpy(ref curKey, pSTask.sItem.cDivCd, 9  );
 					if( TrFuncs.StrNCmp(pSTask.sItem.cSpecSeqNo, curSpecSeqNo, 5) != 0 )
 					{
 						TrFuncs.StrNCpy(ref curSpecSeqNo, pSTask.sItem.cSpecSeqNo, 5  );
