@@ -469,7 +469,7 @@ namespace Torvero.BizSamLoad
 								// Care types 9 and 5, and type 1 when position 7 of the claim
 								// number is D, take the line number from position 20 of the claim
 								// line; all others not in field 8 use position 21. Read_Line_2
-								// drops the type 1/D case.
+								// takes the same positions.
 								if ( cSL.cZChung.cJinGu.Trim() == "9" || cSL.cZChung.cJinGu.Trim() == "5" 
 									|| (cSL.cZChung.cJinGu.Trim() == "1" && TrFuncs.MidX(cSL.cZChung.cChungnum, 7, 1) == "D") )		// 입원환자의 조리 중식식대
 								{
@@ -678,7 +678,8 @@ namespace Torvero.BizSamLoad
                                 nJin_gubun = sJinryo[1];
                                 nJin_Ilyun = sJinryo[2];
                                 nJin_julnum = sJinryo[3];
-                                if ( cSL.cZChung.cJinGu.Trim() == "9" || cSL.cZChung.cJinGu.Trim() == "5" )
+                                if ( cSL.cZChung.cJinGu.Trim() == "9" || cSL.cZChung.cJinGu.Trim() == "5"
+                                    || (cSL.cZChung.cJinGu.Trim() == "1" && TrFuncs.MidX(cSL.cZChung.cChungnum, 7, 1) == "D") )
                                 {
                                     sCompareStr = TrFuncs.MidX(sReadLine, 20, 4);
                                 }
