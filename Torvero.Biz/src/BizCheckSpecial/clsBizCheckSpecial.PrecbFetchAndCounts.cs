@@ -758,6 +758,7 @@ namespace Torvero.BizCheckSpecial
                 {
                     if (TrFuncs.StrNCmp(cSeqNo[x], this.s_Mynae[y].cSpecSeqNo, 5) == 0)
                     {
+                        cnt = st = 0;
                         if (this.s_Mynae[y].cAppSmlClauseCls[0] == '1')
                         {
                             // For class '1', the count is estimated from lVscn days: ct per full
@@ -844,8 +845,8 @@ namespace Torvero.BizCheckSpecial
                                 }//if
                             }//for
                         }
-                        // cnt is not reset between matched rows in this overload, so a later row's
-                        // result includes earlier totals.
+                        // cnt and st are reset for each matched row, so each row's result is its own
+                        // count and its first visit starts its own window.
                         if (x < iCount.Length)
                             iCount[x] = cnt;
                     }
