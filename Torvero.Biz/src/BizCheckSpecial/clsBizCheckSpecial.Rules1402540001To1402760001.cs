@@ -1261,7 +1261,10 @@ namespace Torvero.BizCheckSpecial
                     chSangExistYn = tr_expert_sang_exists_check(sTask,
                         TrFuncs.MidX(sTask.cRuleNo, 1, 6) + "0001", "I", "X");
 
-                    // The limit is reset to 20 for each claim and raised to 40 for long stays.
+                    // The totals and the limit are reset for each claim; the limit is 20, raised
+                    // to 40 for long stays.
+                    lOfferDay = 0;
+                    fExceed12TotAmt = 0d;
                     lMaxExecFreq = 20;
 
                     ilNalsu = tr_Expert_ge_inoutday(agTmpSpecSeqNo);
@@ -1273,8 +1276,6 @@ namespace Torvero.BizCheckSpecial
                         lMaxExecFreq = 40;
                     }
                 }
-                // Both totals run across every item checked by this rule and are not reset when
-                // the claim changes, while the limit they are compared to is reset per claim.
                 lOfferDay = lOfferDay + sTask.sItem.lMdcnExecFreq;
                 // Each item adds its daily quantity times its day count. For example, 0.5 × 30 + 1
                 // × 8 = 23, which is above the limit of 20.
