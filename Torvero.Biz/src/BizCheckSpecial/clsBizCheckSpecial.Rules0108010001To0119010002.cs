@@ -1180,18 +1180,22 @@ namespace Torvero.BizCheckSpecial
                     nChk = tr_expert_month_count(sKey);
 
                     // dAmt1 to dAmt3, nCnt and the fetched list start again at each group
-                    // boundary, and only the group's first item is added.
+                    // boundary, and every item of the group is added.
                     dAmt1 = dAmt2 = dAmt3 = 0.0;
                     nCnt = 0;
                     strChk = string.Empty;
-                    if (TrFuncs.StrNCmp(sTask.sItem.cDivCd, "AH100", 5) == 0 ||
-                        TrFuncs.StrNCmp(sTask.sItem.cDivCd, "AH800", 5) == 0 ||
-                        TrFuncs.StrNCmp(sTask.sItem.cDivCd, "AH900", 5) == 0)
-                        dAmt1 = dAmt1 + (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
-                    else if (TrFuncs.StrNCmp(sTask.sItem.cDivCd, "AH300", 5) == 0)
-                        dAmt2 = dAmt2 + (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
-                    else if (TrFuncs.StrNCmp(sTask.sItem.cDivCd, "AH400", 5) == 0)
-                        dAmt3 = dAmt3 + (sTask.sItem.fDdMqtyExecFreq * sTask.sItem.lMdcnExecFreq);
+                    for (int k = nSeq; k < sPrmTaskArr.Length && TrFuncs.StrNCmp(sPrmTaskArr[k].sItem.cSpecSeqNo, sKey, 5) == 0; k++)
+                    {
+                        S_TASK kTask = sPrmTaskArr[k];
+                        if (TrFuncs.StrNCmp(kTask.sItem.cDivCd, "AH100", 5) == 0 ||
+                            TrFuncs.StrNCmp(kTask.sItem.cDivCd, "AH800", 5) == 0 ||
+                            TrFuncs.StrNCmp(kTask.sItem.cDivCd, "AH900", 5) == 0)
+                            dAmt1 = dAmt1 + (kTask.sItem.fDdMqtyExecFreq * kTask.sItem.lMdcnExecFreq);
+                        else if (TrFuncs.StrNCmp(kTask.sItem.cDivCd, "AH300", 5) == 0)
+                            dAmt2 = dAmt2 + (kTask.sItem.fDdMqtyExecFreq * kTask.sItem.lMdcnExecFreq);
+                        else if (TrFuncs.StrNCmp(kTask.sItem.cDivCd, "AH400", 5) == 0)
+                            dAmt3 = dAmt3 + (kTask.sItem.fDdMqtyExecFreq * kTask.sItem.lMdcnExecFreq);
+                    }
 
                     if (cGeneralChk == '1')
                     {
