@@ -846,7 +846,7 @@ namespace Torvero.BizCheckSpecial
 
 						nChokFreq = tr_Expert_ge_inoutday(szPreDateCd);
 						nDayCount = tr_expert_injung_uninjung_age_cnt(pt_task1, 8, "I", true);
-						nDayCount1 = tr_expert_injung_uninjung_age_cnt(pt_task1, 8, "I", true);
+						nDayCount1 = tr_expert_injung_uninjung_age_cnt(pt_task1, 8, "I", false);
 						tr_Expert_ge_get_from_end_date(pt_task1.sItem, ref szFrDt, ref szToDt);
 					}
 
