@@ -745,9 +745,9 @@ namespace Torvero.BizCheckSpecial
 
                             DateTime end = DateTime.Parse(stuInDate[n2].cTo.Substring(0, 4) + "-" + stuInDate[n2].cTo.Substring(4, 2) + "-" + stuInDate[n2].cTo.Substring(6, 2));
 
-                            // Days counts the gap, not inclusive days: a range from 20240301 to
-                            // 20240303 adds 2, not 3.
-                            nTckCnt = nTckCnt + end.Subtract(from).Days;
+                            // Both ends count: a range from 20240301 to 20240303 adds 3, and a
+                            // one-day range adds 1.
+                            nTckCnt = nTckCnt + end.Subtract(from).Days + 1;
                         }
                         catch
                         {
