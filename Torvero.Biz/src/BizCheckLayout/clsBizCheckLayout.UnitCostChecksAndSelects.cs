@@ -650,9 +650,9 @@ namespace Torvero.BizCheckLayout
                     }
                     else
                     {
-                        // The first two branches test the same date, so the 68.8 branch can never
-                        // be reached; dates before 20010101 leave val_chk at 0.
-                        if (TrFuncs.StrNCmp(cd_adpt_dt, "20140101", 8) >= 0)
+                        // Dates from 20150101 take 70, each year from 2001 to 2014 its own
+                        // factor; dates before 20010101 leave val_chk at 0.
+                        if (TrFuncs.StrNCmp(cd_adpt_dt, "20150101", 8) >= 0)
                         {
                             val_chk = 70;
                         }
