@@ -43,11 +43,10 @@ namespace Torvero.BizCheckSpecial
                     (TrFuncs.StrNCmp(sTask.sItem.cDivCd, cPrevUniqCd, 5) != 0))
                 {
                     // Checks the group that just ended: if the summed execution days exceed the
-                    // allowed count, the message is attached to sTask, which is already the first
-                    // record after that group.
+                    // allowed count, the message is attached to that group's first record.
                     if (nOverDayCnt > nOver4DaysCnt)
                     {
-                        tr_expert_jrnae_msg(sTask, "14002502", "X", CONST_CHAR_MSGGUBUN);
+                        tr_expert_jrnae_msg(sPrmTaskArr[DaysIdx], "14002502", "X", CONST_CHAR_MSGGUBUN);
                     }
 
                     // Leaves only after the last group has been checked, so the final group is
