@@ -721,7 +721,7 @@ namespace Torvero.BizCheckSpecial
 
         /// <summary>
         /// Records reduction 01 on each item when the second prior treatment exists but the first
-        /// does not; a surgery record for the patient ends the check entirely.
+        /// does not; a patient with a surgery record gets none.
         /// </summary>
         private int tr_expert_check_0926380001(S_TASK[] sPrmTaskArr)
         {
@@ -755,11 +755,11 @@ namespace Torvero.BizCheckSpecial
                     mAntiCnt = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + "0001", "X", "Y");
                     mAntiGiCnt = tr_expert_sunhaeng_exists(mTASK, TrFuncs.MidX(mTASK.cRuleNo, 1, 6) + "0002", "X", "Y");
 
-                    // The surgery test returns from the method, not the group, so later patients
-                    // are also skipped.
+                    // A surgery record leaves out this patient's items only; later patients are
+                    // still checked.
                     if (tr_expert_susul_exists(CONST_CC, "") > 0)
                     {
-                        return 0;
+                        mAntiGiCnt = 0;
                     }
                 }
 
