@@ -809,8 +809,8 @@ namespace Torvero.BizCheckSpecial
                     tr_expert_special_fetch(sTaskTemp, "JS008", 'L', ref sValue) == 'Y' ||
                     (TrPublic.loginInfo.iUseGubun == 3 && sTaskTemp.sItem.cDivTypeCd == "1"))
                 {
-                    // Truncation applies only to type-"1" items, e.g. 1.5 x 2 adds 2 rather than
-                    // 3.
+                    // Special items of any division type, and type-"1" items in use mode 3, are
+                    // truncated, as in the sibling rules, e.g. 1.5 x 2 adds 2 rather than 3.
                     dAllTotal += TrFuncs.RoundTrunc(sTaskTemp.sItem.fDdMqtyExecFreq) * sTaskTemp.sItem.lMdcnExecFreq;
                 }
                 else
