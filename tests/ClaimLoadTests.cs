@@ -125,6 +125,22 @@ namespace SmartCheck.Tests
             Assert.Equal("HOSP002", cSL.cZChubangList[0].cHosCode);
         }
 
+        // A type 1 claim with D at position 7 of its claim number carries the treatment line number at position 20 of the
+        // claim line, as in the fixed-width TRS; the pipe-delimited T05 line once was compared at 21 and rejected.
+        [Fact]
+        public void TrsTreatmentLine_TypeOneClaimWithD_ComparesLineAt20()
+        {
+            clsLayout cSL = new clsLayout();
+            cSL.cZChung.cJinGu = "1";
+            cSL.cZChung.cChungnum = "250100D001";
+            cSL.cZJinList.Add(new clsZJin());
+            StreamReader srTrs = new StreamReader(new MemoryStream(System.Text.Encoding.Default.GetBytes(
+                "250100D001|3|00001|0001|1|01|001|001|01|HOSP001|DR001|DR002\r\n")));
+            string sMsg = "";
+            Assert.True(new clsSamLoadTRS { sVer = "T05" }.Read_Line_2(ref srTrs, cSL, "250100D00100001C0100001AA154", "C", ref sMsg));
+            Assert.Equal("HOSP001", cSL.cZJinList[0].cHosCode);
+        }
+
         // A TRS header whose version code is in lower case ("t05") is still read with the T05 fields.
         [Fact]
         public void TrsFile_LowerCaseVersionIsMerged()

@@ -71,23 +71,46 @@ namespace SmartCheck.Tests
         }
 
         // Runs one rule's handler on its tasks as tr_expert_gem_exp_job hands them over, over the given statements; gives the rule's log (clJojLog or clMsgLog).
-        static System.Collections.IEnumerable RunRule(string sRule, string sLog, CLS_JG_MYNAE[] aMynae, S_TASK[] aTask)
+        // fSetup may set more of the checker's fields (through Set) before the handler runs.
+        static System.Collections.IEnumerable RunRule(string sRule, string sLog, CLS_JG_MYNAE[] aMynae, S_TASK[] aTask, Action<clsBizCheckSpecial> fSetup = null)
         {
-            clsBizCheckSpecial cSpecial = new clsBizCheckSpecial();
+            clsBizCheckSpecial cSpecial = WithStatements(aMynae);
             BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic;
-            JG_MYNAE_Collection cMynae = new JG_MYNAE_Collection();
-            foreach (CLS_JG_MYNAE sMynae in aMynae) cMynae.Add(sMynae);
-            typeof(clsBizCheckSpecial).GetField("s_Mynae", bf).SetValue(cSpecial, cMynae);
-            typeof(clsBizCheckSpecial).GetField("nSujinCnt", bf).SetValue(cSpecial, aMynae.Length);
+            foreach (string sAnyLog in new[] { "clJojLog", "clMsgLog" })
+                Set(cSpecial, sAnyLog, Activator.CreateInstance(typeof(clsBizCheckSpecial).GetField(sAnyLog, bf).FieldType));
             FieldInfo fLog = typeof(clsBizCheckSpecial).GetField(sLog, bf);
-            fLog.SetValue(cSpecial, Activator.CreateInstance(fLog.FieldType));
             typeof(clsBizCheckSpecial).GetField("strRuleNum", bf).SetValue(cSpecial, sRule);
             typeof(clsBizCheckSpecial).GetField("cIsSort", bf).SetValue(cSpecial, 'N');
             foreach (S_TASK sTask in aTask) sTask.cRuleNo = sRule;
+            fSetup?.Invoke(cSpecial);
 
             Assert.Equal(0, typeof(clsBizCheckSpecial).GetMethod("tr_expert_check_" + sRule, bf).Invoke(cSpecial, new object[] { aTask }));
             return (System.Collections.IEnumerable)fLog.GetValue(cSpecial);
         }
+
+        static clsBizCheckSpecial WithStatements(CLS_JG_MYNAE[] aMynae)
+        {
+            clsBizCheckSpecial cSpecial = new clsBizCheckSpecial();
+            JG_MYNAE_Collection cMynae = new JG_MYNAE_Collection();
+            foreach (CLS_JG_MYNAE sMynae in aMynae) cMynae.Add(sMynae);
+            Set(cSpecial, "s_Mynae", cMynae);
+            Set(cSpecial, "nSujinCnt", aMynae.Length);
+            return cSpecial;
+        }
+
+        static void Set(clsBizCheckSpecial cSpecial, string sField, object oValue) =>
+            typeof(clsBizCheckSpecial).GetField(sField, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(cSpecial, oValue);
+
+        static object Call(clsBizCheckSpecial cSpecial, string sMethod, Type[] aTypes, params object[] aArg) =>
+            typeof(clsBizCheckSpecial).GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic, null, aTypes, null).Invoke(cSpecial, aArg);
+
+        static S_TASK Task(string sSeq, int nLine, long lDays, double fDose, string sDivCd = null) =>
+            new S_TASK { sItem = new CLS_JG_JRNAE { cSpecSeqNo = sSeq, lLnNo = nLine, lMdcnExecFreq = lDays, fDdMqtyExecFreq = fDose, cDivCd = sDivCd ?? new CLS_JG_JRNAE().cDivCd } };
+
+        // The log's entries as "serial|line|code" (code: cSubtaskId of an adjustment, cMsgCd of a message).
+        static string[] Entries(System.Collections.IEnumerable cLog, string sCode = "cSubtaskId") => cLog.Cast<object>()
+            .Select(o => o.GetType().GetField("cSpecSeqNo").GetValue(o) + "|" + o.GetType().GetField("cLnNo").GetValue(o) + "|"
+                + ((string)o.GetType().GetField(sCode).GetValue(o)).Trim()).ToArray();
 
         [Fact]
         public void WeekRule_MoreThan31Statements_IsChecked()
@@ -158,6 +181,131 @@ namespace SmartCheck.Tests
 
             Assert.Contains("3234010001", Codes("A"));
             Assert.DoesNotContain("3234010001", Codes("C"));
+        }
+
+        [Fact]
+        public void IngredientRules_CheckEveryTaskAfterTheirSort()
+        {
+            // Rules 3219320001, 3219340001 and 3219350001 sort their tasks first; the task first before the sort was
+            // once checked twice and the one first after it never. Without their diagnoses each task gets 01.
+            CLS_JG_MYNAE[] aMynae = { new CLS_JG_MYNAE { cSpecSeqNo = "00001" }, new CLS_JG_MYNAE { cSpecSeqNo = "00002" } };
+            foreach (string sRule in new[] { "3219320001", "3219340001", "3219350001" })
+                Assert.Equal(new[] { "00001|1|" + sRule.Substring(0, 6) + "01", "00002|1|" + sRule.Substring(0, 6) + "01" },
+                    Entries(RunRule(sRule, "clJojLog", aMynae, new[] { Task("00002", 1, 1, 1), Task("00001", 1, 1, 1) }, c =>
+                    {
+                        Set(c, "cIsSort", 'Y');
+                        Set(c, "nTaskCnt", 2);
+                    })).OrderBy(e => e));
+        }
+
+        [Fact]
+        public void AdolescentUlcerDoseRule_PatientGroupWithoutDiagnosis_TakesTheDoseCheck()
+        {
+            // Rule 3219170001: a patient of group V001 (MT002) without the diagnosis goes on to the daily dose check (over 4: 02).
+            System.Collections.IEnumerable cLog = RunRule("3219170001", "clJojLog", new[] { new CLS_JG_MYNAE { cSpecSeqNo = "00001" } },
+                new[] { Task("00001", 1, 1, 5) }, c => Set(c, "h_Specials", new System.Collections.Hashtable {
+                    ["00001"] = new List<CLS_SPECIAL> { new CLS_SPECIAL { cCode = "MT002", vcSpecial = "V001" } } }));
+            Assert.Equal(new[] { "00001|1|32191702" }, Entries(cLog));
+        }
+
+        [Fact]
+        public void SpecialistSurchargeRule_EachGroupFlagsFromItsOwnStart()
+        {
+            // Rule 0902010001: with a prior 0902010001 use, both specialist lines (AA254, AB254) are over their limit, and
+            // each group's 09020107 goes on the claim's lines from that group on; the second group once began again at
+            // the first line and flagged it twice.
+            S_PREC sPrec = new S_PREC { cRuleNo = "0902010001", sItem = new CLS_JG_JRNAE { cSpecSeqNo = "00001", cDivTypeCd = "3", lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } };
+            System.Collections.IEnumerable cLog = RunRule("0902010001", "clJojLog",
+                new[] { new CLS_JG_MYNAE { cSpecSeqNo = "00001", cAppSmlClauseCls = "1", cDiagFrDt = "20240301", cDiagToDt = "20240331" } },
+                new[] { Task("00001", 1, 1, 1, "AA2540000"), Task("00001", 2, 1, 1, "AB2540000") }, c =>
+                {
+                    Set(c, "arHoliday", new System.Collections.Hashtable());
+                    Set(c, "dtLoadHoliday", DateTime.Now);
+                    ((S_PREC[])typeof(clsBizCheckSpecial).GetField("aprec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c))[0] = sPrec;
+                    Set(c, "nTask_SunhaengRCnt", 1);
+                });
+            Assert.Equal(new[] { "00001|1|09020107", "00001|2|09020107", "00001|2|09020107" }, Entries(cLog).OrderBy(e => e));
+        }
+
+        [Fact]
+        public void WeekCount_EachStatementCountsItsOwnVisits()
+        {
+            // Two visits a week: days 1-3 of the first statement count 2, day 10 of the second 1 (once 3, the first one's
+            // count and window carried on).
+            clsBizCheckSpecial cSpecial = WithStatements(new[] {
+                new CLS_JG_MYNAE { cSpecSeqNo = "00001", cAppSmlClauseCls = "2", cSecVistDt = "1110000000000000000000000000000" },
+                new CLS_JG_MYNAE { cSpecSeqNo = "00002", cAppSmlClauseCls = "2", cSecVistDt = "0000000001000000000000000000000" } });
+            int[] iCount = { 2, 2, 0 };
+            Call(cSpecial, "tr_expert_week_chk", new[] { typeof(string[]), typeof(int[]) }, new[] { "00001", "00002" }, iCount);
+            Assert.Equal(new[] { 2, 1 }, iCount.Take(2));
+        }
+
+        [Fact]
+        public void SpecialPersonDoseRule_TotalRestartsPerClaim()
+        {
+            // Rule 1402760001 limits a claim's total to 20; 15 in each of two claims once summed to 30 and gave the second 01.
+            CLS_JG_MYNAE[] aMynae = { new CLS_JG_MYNAE { cSpecSeqNo = "00001" }, new CLS_JG_MYNAE { cSpecSeqNo = "00002" } };
+            Assert.Empty(RunRule("1402760001", "clMsgLog", aMynae, new[] { Task("00001", 1, 15, 1), Task("00002", 1, 15, 1) }));
+        }
+
+        [Fact]
+        public void KoreanMedicineRule_SumsEveryItemOfTheGroup()
+        {
+            // Rule 0118010001: two AH400 lines of a one-month inpatient claim sum to 2, over the month count 1 (01180103);
+            // only the first line was once summed.
+            Assert.Equal(new[] { "00001|1|01180103", "00001|2|01180103" }, Entries(RunRule("0118010001", "clMsgLog",
+                new[] { new CLS_JG_MYNAE { cSpecSeqNo = "00001", cAppSmlClauseCls = "1", cDiagFrDt = "20240301", cDiagToDt = "20240331" } },
+                new[] { Task("00001", 1, 1, 1, "AH400"), Task("00001", 2, 1, 1, "AH400") }), "cMsgCd"));
+        }
+
+        [Fact]
+        public void SalineRule_PatientOfAgeAtTheStartOnly_GetsTheMessage()
+        {
+            // Rule 0507030001: a patient of 8 at the first treatment day and 9 at the last gets 05070302 on the J0043 line,
+            // from the day count up to the birthday at the first day; both counts once read the last day.
+            System.Data.DataTable dtJikss = new System.Data.DataTable();
+            foreach (string sCol in new[] { "cAdptFrDt", "cAdptToDt", "cGnlNopCd", "lNopCnt" }) dtJikss.Columns.Add(sCol);
+            dtJikss.Rows.Add("20000101", "99991231", "71", "1");
+            System.Collections.IEnumerable cLog = RunRule("0507030001", "clMsgLog", new[] { new CLS_JG_MYNAE { cSpecSeqNo = "00001",
+                    cAppSmlClauseCls = "1", cDiagFrDt = "20240301", cDiagToDt = "20240331", cPatJuminNo = "1503153000000", lVscn = 31 } },
+                new[] { Task("00001", 1, 1, 1, "J0043") }, c => Set(c, "dtJikss", dtJikss));
+            Assert.Equal(new[] { "00001|1|05070302" }, Entries(cLog, "cMsgCd"));
+        }
+
+        [Fact]
+        public void ExceptionDays_InpatientRangeCountsBothEnds()
+        {
+            // A one-day inpatient range (clause class 1) is one exception day; it once counted 0.
+            clsBizCheckSpecial cSpecial = WithStatements(new[] {
+                new CLS_JG_MYNAE { cSpecSeqNo = "00001", cAppSmlClauseCls = "1", cDiagFrDt = "20240301", cDiagToDt = "20240301" } });
+            Assert.Equal(1, Call(cSpecial, "tr_Expert_lm_adm_exclusive_cnt", new[] { typeof(S_TASK), typeof(string) }, Task("00001", 1, 1, 1), "AA100|"));
+        }
+
+        [Fact]
+        public void InfantNursingRule_DaysOverLimit_FlagTheGroupNotTheNextRecord()
+        {
+            // Rule 1400250001: a patient who turns 10 on 20240315 may have 17 days to 20240331; 10 + 10 days exceed them.
+            // The 14002502 message goes on the group's first line; past the last group it once went to an empty record and threw.
+            System.Collections.IEnumerable cLog = RunRule("1400250001", "clMsgLog", new[] { new CLS_JG_MYNAE { cSpecSeqNo = "00001",
+                    cAppSmlClauseCls = "1", cDiagFrDt = "20240301", cDiagToDt = "20240331", cPatJuminNo = "1403153000000" } },
+                new[] { Task("00001", 1, 10, 1, "AA100"), Task("00001", 2, 10, 1, "AA100") });
+            Assert.Equal(new[] { "00001|1|14002502" }, Entries(cLog, "cMsgCd").Where(e => e.EndsWith("14002502")));
+        }
+
+        [Fact]
+        public void AntibioticRule_SurgeryOfOnePatient_OthersStillChecked()
+        {
+            // Rule 0926380001: both patients had the second prior treatment (0926380002) and not the first; the first patient's
+            // surgery leaves out only that patient, where it once ended the whole check.
+            CLS_JG_MYNAE[] aMynae = { new CLS_JG_MYNAE { cSpecSeqNo = "00001", lSusulCnt = 1 }, new CLS_JG_MYNAE { cSpecSeqNo = "00002", lSusulCnt = 0 } };
+            System.Collections.IEnumerable cLog = RunRule("0926380001", "clJojLog", aMynae, new[] { Task("00001", 1, 1, 1), Task("00002", 1, 1, 1) }, c =>
+            {
+                S_PREC[] aPrec = (S_PREC[])typeof(clsBizCheckSpecial).GetField("aprec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
+                for (int n = 0; n < 2; n++)
+                    aPrec[n] = new S_PREC { cRuleNo = "0926380002", sItem = new CLS_JG_JRNAE { cSpecSeqNo = aMynae[n].cSpecSeqNo, cDivTypeCd = "3", lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } };
+                Set(c, "nTask_SunhaengRCnt", 2);
+            });
+            Assert.Equal(new[] { "00002|1|09263801" }, Entries(cLog));
         }
 
         [Fact]
