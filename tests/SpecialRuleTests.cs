@@ -79,8 +79,8 @@ namespace SmartCheck.Tests
             foreach (string sAnyLog in new[] { "clJojLog", "clMsgLog" })
                 Set(cSpecial, sAnyLog, Activator.CreateInstance(typeof(clsBizCheckSpecial).GetField(sAnyLog, bf).FieldType));
             FieldInfo fLog = typeof(clsBizCheckSpecial).GetField(sLog, bf);
-            typeof(clsBizCheckSpecial).GetField("strRuleNum", bf).SetValue(cSpecial, sRule);
-            typeof(clsBizCheckSpecial).GetField("cIsSort", bf).SetValue(cSpecial, 'N');
+            Set(cSpecial, "strRuleNum", sRule);
+            Set(cSpecial, "cIsSort", 'N');
             foreach (S_TASK sTask in aTask) sTask.cRuleNo = sRule;
             fSetup?.Invoke(cSpecial);
 
@@ -103,6 +103,15 @@ namespace SmartCheck.Tests
 
         static object Call(clsBizCheckSpecial cSpecial, string sMethod, Type[] aTypes, params object[] aArg) =>
             typeof(clsBizCheckSpecial).GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic, null, aTypes, null).Invoke(cSpecial, aArg);
+
+        // Earlier prescriptions of rule sRule, one line each for the given statements (read by tr_expert_sunhaeng_exists).
+        static void PriorUse(clsBizCheckSpecial cSpecial, string sRule, params string[] sSeqs)
+        {
+            S_PREC[] aPrec = (S_PREC[])typeof(clsBizCheckSpecial).GetField("aprec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cSpecial);
+            for (int n = 0; n < sSeqs.Length; n++)
+                aPrec[n] = new S_PREC { cRuleNo = sRule, sItem = new CLS_JG_JRNAE { cSpecSeqNo = sSeqs[n], cDivTypeCd = "3", lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } };
+            Set(cSpecial, "nTask_SunhaengRCnt", sSeqs.Length);
+        }
 
         static S_TASK Task(string sSeq, int nLine, long lDays, double fDose, string sDivCd = null) =>
             new S_TASK { sItem = new CLS_JG_JRNAE { cSpecSeqNo = sSeq, lLnNo = nLine, lMdcnExecFreq = lDays, fDdMqtyExecFreq = fDose, cDivCd = sDivCd ?? new CLS_JG_JRNAE().cDivCd } };
@@ -214,15 +223,13 @@ namespace SmartCheck.Tests
             // Rule 0902010001: with a prior 0902010001 use, both specialist lines (AA254, AB254) are over their limit, and
             // each group's 09020107 goes on the claim's lines from that group on; the second group once began again at
             // the first line and flagged it twice.
-            S_PREC sPrec = new S_PREC { cRuleNo = "0902010001", sItem = new CLS_JG_JRNAE { cSpecSeqNo = "00001", cDivTypeCd = "3", lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } };
             System.Collections.IEnumerable cLog = RunRule("0902010001", "clJojLog",
                 new[] { new CLS_JG_MYNAE { cSpecSeqNo = "00001", cAppSmlClauseCls = "1", cDiagFrDt = "20240301", cDiagToDt = "20240331" } },
                 new[] { Task("00001", 1, 1, 1, "AA2540000"), Task("00001", 2, 1, 1, "AB2540000") }, c =>
                 {
                     Set(c, "arHoliday", new System.Collections.Hashtable());
                     Set(c, "dtLoadHoliday", DateTime.Now);
-                    ((S_PREC[])typeof(clsBizCheckSpecial).GetField("aprec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c))[0] = sPrec;
-                    Set(c, "nTask_SunhaengRCnt", 1);
+                    PriorUse(c, "0902010001", "00001");
                 });
             Assert.Equal(new[] { "00001|1|09020107", "00001|2|09020107", "00001|2|09020107" }, Entries(cLog).OrderBy(e => e));
         }
@@ -298,13 +305,8 @@ namespace SmartCheck.Tests
             // Rule 0926380001: both patients had the second prior treatment (0926380002) and not the first; the first patient's
             // surgery leaves out only that patient, where it once ended the whole check.
             CLS_JG_MYNAE[] aMynae = { new CLS_JG_MYNAE { cSpecSeqNo = "00001", lSusulCnt = 1 }, new CLS_JG_MYNAE { cSpecSeqNo = "00002", lSusulCnt = 0 } };
-            System.Collections.IEnumerable cLog = RunRule("0926380001", "clJojLog", aMynae, new[] { Task("00001", 1, 1, 1), Task("00002", 1, 1, 1) }, c =>
-            {
-                S_PREC[] aPrec = (S_PREC[])typeof(clsBizCheckSpecial).GetField("aprec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
-                for (int n = 0; n < 2; n++)
-                    aPrec[n] = new S_PREC { cRuleNo = "0926380002", sItem = new CLS_JG_JRNAE { cSpecSeqNo = aMynae[n].cSpecSeqNo, cDivTypeCd = "3", lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } };
-                Set(c, "nTask_SunhaengRCnt", 2);
-            });
+            System.Collections.IEnumerable cLog = RunRule("0926380001", "clJojLog", aMynae, new[] { Task("00001", 1, 1, 1), Task("00002", 1, 1, 1) },
+                c => PriorUse(c, "0926380002", "00001", "00002"));
             Assert.Equal(new[] { "00002|1|09263801" }, Entries(cLog));
         }
 
