@@ -311,6 +311,21 @@ namespace SmartCheck.Tests
         }
 
         [Fact]
+        public void DoseByFormRule_SeveralForms_TakesTheFirstTestedFormsCode()
+        {
+            // Rule 0926150001: a child of 3 with all four earlier forms and a daily quantity of 1 takes the code of the form
+            // tested first (injection, 0.16: 09261506); it once came from whichever allowed value the hash order gave first.
+            System.Collections.IEnumerable cLog = RunRule("0926150001", "clJojLog", new[] { new CLS_JG_MYNAE { cSpecSeqNo = "00001",
+                    cDiagFrDt = "20240301", cPatJuminNo = "2003153000000" } }, new[] { Task("00001", 1, 1, 1) }, c =>
+                {
+                    PriorUse(c, "0926150001", "00001", "00001", "00001", "00001");
+                    S_PREC[] aPrec = (S_PREC[])typeof(clsBizCheckSpecial).GetField("aprec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
+                    for (int n = 1; n < 4; n++) aPrec[n].cRuleNo = "092615000" + (n + 1);
+                });
+            Assert.Equal(new[] { "00001|1|09261506" }, Entries(cLog));
+        }
+
+        [Fact]
         public void RuleTable_FindsEveryHandler()
         {
             string[] sRules = typeof(clsBizCheckSpecial).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic)

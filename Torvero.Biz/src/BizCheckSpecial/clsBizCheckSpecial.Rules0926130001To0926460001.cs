@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Specialized;
+using System.Collections.Generic;
 
 namespace Torvero.BizCheckSpecial
 {
@@ -135,7 +135,7 @@ namespace Torvero.BizCheckSpecial
                 CONST_RULE_NO = "".PadRight(9),
                 mfromDt = string.Empty, mpat_jumin_no = string.Empty, mCODE = String.Empty;
             double m1 = 0, m2 = 0, m3 = 0, m4 = 0;
-            StringDictionary dicResult = new StringDictionary();
+            Dictionary<string, string> dicResult = new Dictionary<string, string>();
 
             if (this.cIsSort == 'Y')
             {
@@ -358,8 +358,8 @@ namespace Torvero.BizCheckSpecial
                     // reductions.
                     if (!dicResult.ContainsKey(mTASK.sItem.fDdMqtyExecFreq.ToString()) && mCODE != "04")
                     {
-                        // Only the first key in the dictionary's enumeration order gives the
-                        // reduction code; StringDictionary does not promise insertion order.
+                        // Only the first key gives the reduction code. Dictionary gives its keys in
+                        // the order they were added while none is removed, so it is the first form's.
                         foreach (string wKey in dicResult.Keys)
                         {
                             tr_expert_jrnae_jojung_insert(mTASK, dicResult[wKey], "B", "X");
