@@ -21,7 +21,7 @@ namespace Torvero.BizSamLoad {
 		/// <returns></returns>
 		public int loadStdSamFile(string sFileName, clsLayout cSL, BizLoadBase.clsLoadBase clsPBT) {
 			string cMessage = string.Empty, cTRSData = string.Empty, cEncYkiho, cLine, cVer, SerialArea = "*****", pIlyun = string.Empty;
-            int nNowJgCnt = 0, nMaxNum = 0;
+            int nNowJgCnt = 0, nMaxNum = 0, nRet = 10;
             StreamReader cPreFile = null;
             clsSamLoadTRS cTRS = null;
             int nProgress, nTotal;
@@ -220,10 +220,10 @@ namespace Torvero.BizSamLoad {
                                 cDts.DTSFileName = string.Format("{0}\\{1}\\{2}", DTSFileName, sClaimSamPath, cSL.cZMyungList[nMaxNum].cIlyun);
 
                                 DTS_File_Open(cSL.cZChung.nGubun);
-                                InsertSAMFiletoDB(cSL);
+                                if (InsertSAMFiletoDB(cSL) != 0) nRet = 7;
                                 DTS_File_Close(cSL.cZChung.nGubun, 1);
                             } else {
-                                InsertSAMFiletoDB(cSL);
+                                if (InsertSAMFiletoDB(cSL) != 0) nRet = 7;
                             }
 
                             if (TrPublic.loginInfo.iUseGubun == 6 || TrPublic.loginInfo.iAllCheck == 1) {
@@ -355,14 +355,14 @@ namespace Torvero.BizSamLoad {
                         cDts.DTSFileName = string.Format("{0}\\{1}\\{2}", DTSFileName, sClaimSamPath, cSL.cZMyungList[nMaxNum].cIlyun);
 
                         DTS_File_Open(cSL.cZChung.nGubun);
-                        InsertSAMFiletoDB(cSL);
+                        if (InsertSAMFiletoDB(cSL) != 0) nRet = 7;
                         DTS_File_Close(cSL.cZChung.nGubun, 1);
 
                         if (TrPublic.loginInfo.iUseGubun == 6 || TrPublic.loginInfo.iAllCheck == 1) {
                             biz.Write_Error_DTSFile(cSL, clsPBT);
                         }
                     } else {
-                        InsertSAMFiletoDB(cSL);
+                        if (InsertSAMFiletoDB(cSL) != 0) nRet = 7;
                     }
                 } catch (Exception e) {
                     TrFuncs.btnOk(e.Message, "서식점검 오류");
@@ -394,7 +394,9 @@ namespace Torvero.BizSamLoad {
             cSamLoadV060_dataJubsu(this, cSL);
 
             if (TrPublic.loginInfo.iUseGubun != 2) InsertDB(cSL.cZChung.nGubun, true, true);
-            return 10;
+            // A claim whose rows could not be moved (InsertSAMFiletoDB gives 7) is missing from the
+            // stored data, so the load returns 7 and not 10.
+            return nRet;
         }//void loadStdSamFile
 
         public int InsertSAMFiletoDB_Chung(clsLayout cSL) {

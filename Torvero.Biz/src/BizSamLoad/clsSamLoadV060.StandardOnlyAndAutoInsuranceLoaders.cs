@@ -34,7 +34,7 @@ namespace Torvero.BizSamLoad
             string sCata = string.Empty;
 
             int nCheckSeri = 0;
-            int nPos2 = 0;
+            int nPos2 = 0, nRet = 10;
             int iBufTRS;
             int nProgress = 0, nTotal = 0;
 
@@ -214,11 +214,11 @@ namespace Torvero.BizSamLoad
                                     this.DTSFileName, clsSamLoadV060.sClaimSamPath, cSL.cZMyungList[nPos2].cIlyun);
 
                                 DTS_File_Open(cSL.cZChung.nGubun);
-                                InsertSAMFiletoDB(cSL);
+                                if (InsertSAMFiletoDB(cSL) != 0) nRet = 7;
                                 DTS_File_Close(cSL.cZChung.nGubun, 1);
                             }
                             else
-                                InsertSAMFiletoDB(cSL);
+                                if (InsertSAMFiletoDB(cSL) != 0) nRet = 7;
 
                             // cSL is cleared after a successful store. If the check or the insert
                             // throws, the message is shown and cSL is cleared in the catch.
@@ -361,11 +361,11 @@ namespace Torvero.BizSamLoad
                             this.DTSFileName, clsSamLoadV060.sClaimSamPath, cSL.cZMyungList[nPos2].cIlyun);
 
                         DTS_File_Open(cSL.cZChung.nGubun);
-                        InsertSAMFiletoDB(cSL);
+                        if (InsertSAMFiletoDB(cSL) != 0) nRet = 7;
                         DTS_File_Close(cSL.cZChung.nGubun, 1);
                     }
                     else
-                        InsertSAMFiletoDB(cSL);
+                        if (InsertSAMFiletoDB(cSL) != 0) nRet = 7;
                 }
                 catch (Exception Ex)
                 {
@@ -411,7 +411,8 @@ namespace Torvero.BizSamLoad
             else
                 InsertDB(cSL.cZChung.nGubun, true, false);
 
-            return 10;
+            // As in loadStdSamFile, a claim whose rows could not be moved makes the load return 7.
+            return nRet;
         }
 
         #endregion        
