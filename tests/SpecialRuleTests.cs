@@ -104,13 +104,14 @@ namespace SmartCheck.Tests
         static object Call(clsBizCheckSpecial cSpecial, string sMethod, Type[] aTypes, params object[] aArg) =>
             typeof(clsBizCheckSpecial).GetMethod(sMethod, BindingFlags.Instance | BindingFlags.NonPublic, null, aTypes, null).Invoke(cSpecial, aArg);
 
-        // Earlier prescriptions of rule sRule, one line each for the given statements (read by tr_expert_sunhaeng_exists).
-        static void PriorUse(clsBizCheckSpecial cSpecial, string sRule, params string[] sSeqs)
+        // Earlier prescriptions of rule sRule, one line each for the given statements (read by tr_expert_sunhaeng_exists); gives the rows.
+        static S_PREC[] PriorUse(clsBizCheckSpecial cSpecial, string sRule, params string[] sSeqs)
         {
             S_PREC[] aPrec = (S_PREC[])typeof(clsBizCheckSpecial).GetField("aprec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cSpecial);
             for (int n = 0; n < sSeqs.Length; n++)
                 aPrec[n] = new S_PREC { cRuleNo = sRule, sItem = new CLS_JG_JRNAE { cSpecSeqNo = sSeqs[n], cDivTypeCd = "3", lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } };
             Set(cSpecial, "nTask_SunhaengRCnt", sSeqs.Length);
+            return aPrec;
         }
 
         static S_TASK Task(string sSeq, int nLine, long lDays, double fDose, string sDivCd = null) =>
@@ -318,8 +319,7 @@ namespace SmartCheck.Tests
             System.Collections.IEnumerable cLog = RunRule("0926150001", "clJojLog", new[] { new CLS_JG_MYNAE { cSpecSeqNo = "00001",
                     cDiagFrDt = "20240301", cPatJuminNo = "2003153000000" } }, new[] { Task("00001", 1, 1, 1) }, c =>
                 {
-                    PriorUse(c, "0926150001", "00001", "00001", "00001", "00001");
-                    S_PREC[] aPrec = (S_PREC[])typeof(clsBizCheckSpecial).GetField("aprec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
+                    S_PREC[] aPrec = PriorUse(c, "0926150001", "00001", "00001", "00001", "00001");
                     for (int n = 1; n < 4; n++) aPrec[n].cRuleNo = "092615000" + (n + 1);
                 });
             Assert.Equal(new[] { "00001|1|09261506" }, Entries(cLog));
