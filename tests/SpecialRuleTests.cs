@@ -171,9 +171,7 @@ namespace SmartCheck.Tests
         {
             // Rule 0503010001 sums KK04x lines by their last digit into 7 buckets; "KK048" once ran past them and threw
             // instead of getting the message for codes other than KK042 and KK045.
-            S_TASK[] aTask = { new S_TASK { sItem = new CLS_JG_JRNAE { cSpecSeqNo = "00001", cDivCd = "KK048", lLnNo = 1, lMdcnExecFreq = 1, fDdMqtyExecFreq = 1 } } };
-
-            Assert.Single(RunRule("0503010001", "clMsgLog", new[] { new CLS_JG_MYNAE() }, aTask));
+            Assert.Single(RunRule("0503010001", "clMsgLog", new[] { new CLS_JG_MYNAE() }, new[] { Task("00001", 1, 1, 1, "KK048") }));
         }
 
         [Fact]
